@@ -1,0 +1,9 @@
+using Game.Core;
+
+namespace Game.Environment
+{
+    public interface IMapZonesController
+    {
+        void AddZones(MapZone[] zones);
+    }
+}

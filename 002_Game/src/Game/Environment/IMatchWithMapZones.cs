@@ -1,0 +1,7 @@
+namespace Game.Environment
+{
+    public interface IMatchWithMapZones
+    {
+        IMapZonesController MapZonesController { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game.Equipment
+{
+    public interface IEquipmentComponent
+    {
+        IEquipment Equipment { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game.Inbox
+{
+    public enum InboxVersion
+    {
+        V1, V2
+    }
+}

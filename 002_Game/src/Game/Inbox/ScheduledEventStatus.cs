@@ -1,0 +1,9 @@
+namespace Game.Inbox
+{
+    public enum ScheduledEventStatus
+    {
+        NOT_STARTED,
+        ACTIVE,
+        CLOSED,
+    }
+}

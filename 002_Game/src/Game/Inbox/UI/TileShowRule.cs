@@ -1,0 +1,8 @@
+namespace Game.Inbox.UI
+{
+    public enum TileShowRule
+    {
+        SHOW_ALWAYS,
+        HIDE_ALWAYS,
+    }
+}

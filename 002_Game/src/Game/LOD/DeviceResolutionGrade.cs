@@ -1,0 +1,9 @@
+namespace Game.LOD
+{
+    public enum DeviceResolutionGrade
+    {
+        SD,
+        HD,
+        UHD,
+    }
+}

@@ -1,0 +1,15 @@
+using Game.Debug.Mail;
+
+namespace Game.Mail
+{
+    /// <summary>
+    /// Sent immediately to subscribers when the application reloads.
+    /// </summary>
+    public class ApplicationReloadingMessage : MailMessage
+    {
+        public ApplicationReloadingMessage() : base(StorageType.IMMEDIATE_NOTIFICATION)
+        {
+
+        }
+    }
+}

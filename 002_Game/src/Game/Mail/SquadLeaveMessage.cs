@@ -1,0 +1,10 @@
+namespace Game.Mail
+{
+    /// <summary>
+    /// When SquadManager receives this message, it leaves the current squad.
+    /// </summary>
+    public class SquadLeaveMessage : SquadInstanceChangedMessage
+    {
+
+    }
+}

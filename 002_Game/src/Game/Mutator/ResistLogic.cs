@@ -1,0 +1,9 @@
+namespace Game.Mutator
+{
+    public enum ResistLogic
+    {
+        CalculateAll,
+        CalculateSeparate,
+        NotCalculate
+    }
+}

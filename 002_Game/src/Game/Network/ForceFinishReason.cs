@@ -1,0 +1,8 @@
+namespace Game.Network
+{
+    public enum ForceFinishReason
+    {
+        FORCE_FAIL,
+        TIMEOUT,
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Game.Network
+{
+    public interface IConnectionTracker
+    {
+        Action             onConnectionDropDetected { get; set; }
+        IConnectionManager ConnectionManager        { get; set; }
+    }
+}

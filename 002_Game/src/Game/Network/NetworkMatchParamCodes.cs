@@ -1,0 +1,7 @@
+namespace Game.Network
+{
+    public static class NetworkMatchParamCodes
+    {
+        public const byte PlayerGameInfo = 1;
+    }
+}

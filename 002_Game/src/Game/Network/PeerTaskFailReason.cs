@@ -1,0 +1,11 @@
+namespace Game.Network
+{
+    public enum PeerTaskFailReason
+    {
+        Busy,
+        Banned,
+        Unknown,
+        ForceFail,
+        Timeout,
+    }
+}

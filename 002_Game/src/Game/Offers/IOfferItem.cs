@@ -1,0 +1,7 @@
+namespace Game.Offers
+{
+    public interface IOfferItem
+    {
+        OfferItemType ItemType { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game.Offers
+{
+    public interface IOfferPrice
+    {
+        bool IsAvailable { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game.Offers
+{
+    public interface IOfferPurchase : IPurchase
+    {
+        IOffer Offer { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+namespace Game.Offers
+{
+    public interface IRenderer
+    {
+        void Render(Action<Texture> callback);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Game.Offers
+{
+    public enum OfferPurchaseModel
+    {
+        ByReal,
+        ByInGameCurrency,
+        Undefined,
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace Game.Offers
+{
+    public enum OfferState
+    {
+        Unread,
+        Read,
+        NotStarted,
+        Invalidated
+    }
+}

@@ -1,0 +1,9 @@
+namespace Game.Offers
+{
+    public enum PurchaseState
+    {
+        Created,
+        Running,
+        Finished
+    }
+}

@@ -1,0 +1,9 @@
+namespace Game.Offers.UI
+{
+    public enum ViewVisibilityState
+    {
+        Invisible,
+        VisiblePartially,
+        Visible
+    }
+}

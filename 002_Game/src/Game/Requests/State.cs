@@ -1,0 +1,9 @@
+namespace Game.Requests
+{
+    public enum State
+    {
+        CREATED,
+        ACTIVE,
+        CLOSED
+    }
+}

@@ -1,0 +1,9 @@
+namespace Game.UI
+{
+    public enum UIControlState
+    {
+        Disabled,
+        Enabled,
+        Active
+    }
+}

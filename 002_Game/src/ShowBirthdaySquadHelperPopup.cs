@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ShowBirthdaySquadHelperPopup : MonoBehaviour {
+    public void OnClick() {
+        BirthdayPopup.CreateFromSquadScreen();
+    }
+}
