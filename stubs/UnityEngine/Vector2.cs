@@ -1,4 +1,4 @@
-// Stands in for Unity's Vector2.
+// Stands in for Unity's Vector2: a 2D vector with real math.
 using System;
 
 namespace UnityEngine
@@ -63,6 +63,56 @@ namespace UnityEngine
 		public static bool operator !=(Vector2 a, Vector2 b)
 		{
 			return !(a == b);
+		}
+
+		public Vector2 normalized
+		{
+			get
+			{
+				float m = magnitude;
+				return m > 1E-05f ? this / m : zero;
+			}
+		}
+
+		public static float Distance(Vector2 a, Vector2 b)
+		{
+			return (a - b).magnitude;
+		}
+
+		public static float Dot(Vector2 a, Vector2 b)
+		{
+			return a.x * b.x + a.y * b.y;
+		}
+
+		public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
+		{
+			t = Mathf.Clamp01(t);
+			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
+		}
+
+		public static Vector2 Scale(Vector2 a, Vector2 b)
+		{
+			return new Vector2(a.x * b.x, a.y * b.y);
+		}
+
+		public static implicit operator Vector2(Vector3 v)
+		{
+			return new Vector2(v.x, v.y);
+		}
+
+		public static implicit operator Vector3(Vector2 v)
+		{
+			return new Vector3(v.x, v.y, 0f);
+		}
+
+		public static implicit operator Vector2(Vector4 v)
+		{
+			return new Vector2(v.x, v.y);
+		}
+
+		public static implicit operator Vector4(Vector2 v)
+		{
+			return new Vector4(v.x, v.y, 0f, 0f);
 		}
 
 		public float sqrMagnitude
