@@ -1,6 +1,7 @@
 // Stands in for Unity's Application: the data paths and product settings the host sets, log events, quitting.
 using System;
 using System.IO;
+using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -42,6 +43,42 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
 		public static bool IsQuitting { get; private set; }
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+
+		/// <summary>Set by the host: whether the device is online.</summary>
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+		/// <summary>The build index of the active scene (legacy API).</summary>
+		public static int loadedLevel
+		{
+			get { return SceneManager.GetActiveScene().buildIndex; }
+		}
+
+		public static string loadedLevelName
+		{
+			get { return SceneManager.GetActiveScene().name; }
+		}
+
+		/// <summary>Loads a scene by build index in place of the current one (legacy API).</summary>
+		public static void LoadLevel(int index)
+		{
+			SceneManager.LoadScene(index);
+		}
+
+		public static void LoadLevel(string name)
+		{
+			SceneManager.LoadScene(name);
+		}
+
+		public static AsyncOperation LoadLevelAsync(int index)
+		{
+			return SceneManager.LoadSceneAsync(index);
+		}
+
+		public static AsyncOperation LoadLevelAsync(string levelName)
+		{
+			return SceneManager.LoadSceneAsync(levelName);
+		}
 
 		/// <summary>The folder for files kept between runs; the host points it at a folder on this machine.</summary>
 		public static string persistentDataPath
@@ -76,15 +113,17 @@ namespace UnityEngine
 				threaded(condition, stackTrace, type);
 		}
 
-		/// <summary>Sends OnApplicationQuit to the behaviours and marks the application as quitting.</summary>
+		/// <summary>Sends OnApplicationQuit to the behaviours, saves PlayerPrefs and marks the application as quitting.</summary>
 		public static void Quit()
 		{
 			if (IsQuitting)
 				return;
 			IsQuitting = true;
 			EngineLoop.Broadcast("OnApplicationQuit");
+			PlayerPrefs.Save();
 		}
 
+		/// <summary>There is no browser to open the link in.</summary>
 		public static void OpenURL(string url)
 		{
 		}

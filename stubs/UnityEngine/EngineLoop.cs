@@ -134,7 +134,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message method found by name (of any visibility); an exception is logged, as Unity does.</summary>
-		internal static object Call(MonoBehaviour behaviour, string message, params object[] args)
+		internal static object Call(Object behaviour, string message, params object[] args)
 		{
 			var method = FindMethod(behaviour.GetType(), message);
 			if (method == null)
@@ -392,6 +392,12 @@ namespace UnityEngine
 				if (go.transform.parent != null)
 					go.transform.parent.DetachChild(go.transform);
 				return;
+			}
+			var asset = obj as ScriptableObject;
+			if (asset != null && !asset.IsDestroyed)
+			{
+				Call(asset, "OnDisable");
+				Call(asset, "OnDestroy");
 			}
 			var component = obj as Component;
 			if (component is Transform)

@@ -155,6 +155,9 @@ namespace UnityEngine
 			{
 				var copy = Cloner.CloneAsset(original);
 				copy.name = original.name + "(Clone)";
+				var asset = copy as ScriptableObject;
+				if (asset != null)
+					asset.Enable();
 				return copy;
 			}
 			var cloneGo = Cloner.CloneHierarchy(sourceGo, parent, worldPositionStays);

@@ -31,7 +31,8 @@ namespace UnityEngine
 			var asset = loader != null ? loader(path, systemTypeInstance) : null;
 			if (asset != null)
 				return asset;
-			if (systemTypeInstance == typeof(Object) || typeof(GameObject) == systemTypeInstance || typeof(Component).IsAssignableFrom(systemTypeInstance))
+			if (systemTypeInstance == typeof(Object) || typeof(GameObject) == systemTypeInstance || typeof(Component).IsAssignableFrom(systemTypeInstance)
+				|| typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance))
 				return null;
 			if (systemTypeInstance.IsAbstract)
 				return null;
