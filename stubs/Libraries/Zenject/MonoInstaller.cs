@@ -1,0 +1,32 @@
+// Stands in for Zenject's MonoInstaller, run by its own Awake and Start as Zenject's scene context would run it.
+using UnityEngine;
+
+namespace Zenject
+{
+	/// <summary>
+	/// Installs its bindings into its container on Awake and builds the NonLazy ones; on Start it
+	/// initializes the bound IInitializable services.
+	/// </summary>
+	public abstract class MonoInstaller : MonoBehaviour
+	{
+		private DiContainer _container;
+
+		protected DiContainer Container
+		{
+			get { return _container ?? (_container = new DiContainer()); }
+		}
+
+		public abstract void InstallBindings();
+
+		private void Awake()
+		{
+			InstallBindings();
+			Container.ResolveRoots();
+		}
+
+		private void Start()
+		{
+			Container.Initialize();
+		}
+	}
+}
