@@ -12,14 +12,10 @@ namespace RSG
 
 		IPromise Then(Action onResolved);
 
-		IPromise Then(Action onResolved, Action<Exception> onRejected);
-
 		/// <summary>
 		/// Chains the promise the handler returns: the result settles as that one does.
 		/// </summary>
 		IPromise Then(Func<IPromise> onResolved);
-
-		IPromise<TConvert> Then<TConvert>(Func<IPromise<TConvert>> onResolved);
 
 		/// <summary>
 		/// The result resolves once the handler has taken the rejection, or as this one resolves.
@@ -37,7 +33,5 @@ namespace RSG
 		void Done();
 
 		void Done(Action onResolved);
-
-		void Done(Action onResolved, Action<Exception> onRejected);
 	}
 }

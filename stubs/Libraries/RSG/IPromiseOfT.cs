@@ -10,16 +10,15 @@ namespace RSG
 	{
 		PromiseState CurState { get; }
 
-		IPromise Then(Action<T> onResolved);
-
-		IPromise Then(Action<T> onResolved, Action<Exception> onRejected);
+		/// <summary>
+		/// The result resolves with the same value once the handler has run.
+		/// </summary>
+		IPromise<T> Then(Action<T> onResolved);
 
 		/// <summary>
 		/// Chains the promise the handler returns: the result settles as that one does.
 		/// </summary>
 		IPromise Then(Func<T, IPromise> onResolved);
-
-		IPromise<TConvert> Then<TConvert>(Func<T, IPromise<TConvert>> onResolved);
 
 		/// <summary>
 		/// Turns the value into another.
@@ -35,13 +34,12 @@ namespace RSG
 		/// <summary>
 		/// Runs on resolve or reject (not on cancel); the result then settles as this one did.
 		/// </summary>
-		IPromise<T> Finally(Action onComplete);
+		IPromise Finally(Action onComplete);
 
 		/// <summary>
-		/// Ends the chain: a rejection left unhandled raises Promise.UnhandledException.
+		/// Ends the chain: a rejection left unhandled, or thrown by the handler, raises
+		/// Promise.UnhandledException.
 		/// </summary>
-		void Done();
-
 		void Done(Action<T> onResolved);
 
 		void Done(Action<T> onResolved, Action<Exception> onRejected);

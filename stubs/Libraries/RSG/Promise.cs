@@ -93,27 +93,10 @@ namespace RSG
 
 		public IPromise Then(Action onResolved)
 		{
-			return Then(onResolved, null);
-		}
-
-		public IPromise Then(Action onResolved, Action<Exception> onRejected)
-		{
 			var result = new Promise();
-			_settlement.Chain(result._settlement, () =>
+			_settlement.ChainResolved(result._settlement, () =>
 			{
-				if (CurState == PromiseState.Resolved)
-				{
-					onResolved();
-				}
-				else if (onRejected != null)
-				{
-					onRejected(_settlement.Error);
-				}
-				else
-				{
-					result.Reject(_settlement.Error);
-					return;
-				}
+				onResolved();
 				result.Resolve();
 			});
 			return result;
@@ -123,14 +106,6 @@ namespace RSG
 		{
 			var result = new Promise();
 			_settlement.ChainResolved(result._settlement, () => Settlement.Of(onResolved()).Forward(result._settlement));
-			return result;
-		}
-
-		public IPromise<TConvert> Then<TConvert>(Func<IPromise<TConvert>> onResolved)
-		{
-			var result = new Promise<TConvert>();
-			var next = Settlement.Of(result);
-			_settlement.ChainResolved(next, () => Settlement.Of(onResolved()).Forward(next));
 			return result;
 		}
 
@@ -167,11 +142,6 @@ namespace RSG
 		public void Done(Action onResolved)
 		{
 			Then(onResolved).Done();
-		}
-
-		public void Done(Action onResolved, Action<Exception> onRejected)
-		{
-			Then(onResolved, onRejected).Done();
 		}
 
 		internal static void PropagateUnhandledException(object sender, Exception ex)

@@ -50,31 +50,13 @@ namespace RSG
 			return promise;
 		}
 
-		public IPromise Then(Action<T> onResolved)
+		public IPromise<T> Then(Action<T> onResolved)
 		{
-			return Then(onResolved, null);
-		}
-
-		public IPromise Then(Action<T> onResolved, Action<Exception> onRejected)
-		{
-			var result = new Promise();
-			var next = Settlement.Of(result);
-			_settlement.Chain(next, () =>
+			var result = new Promise<T>();
+			_settlement.ChainResolved(result._settlement, () =>
 			{
-				if (CurState == PromiseState.Resolved)
-				{
-					onResolved(Value);
-				}
-				else if (onRejected != null)
-				{
-					onRejected(_settlement.Error);
-				}
-				else
-				{
-					result.Reject(_settlement.Error);
-					return;
-				}
-				result.Resolve();
+				onResolved(Value);
+				result.Resolve(Value);
 			});
 			return result;
 		}
@@ -82,14 +64,6 @@ namespace RSG
 		public IPromise Then(Func<T, IPromise> onResolved)
 		{
 			var result = new Promise();
-			var next = Settlement.Of(result);
-			_settlement.ChainResolved(next, () => Settlement.Of(onResolved(Value)).Forward(next));
-			return result;
-		}
-
-		public IPromise<TConvert> Then<TConvert>(Func<T, IPromise<TConvert>> onResolved)
-		{
-			var result = new Promise<TConvert>();
 			var next = Settlement.Of(result);
 			_settlement.ChainResolved(next, () => Settlement.Of(onResolved(Value)).Forward(next));
 			return result;
@@ -120,30 +94,39 @@ namespace RSG
 			return result;
 		}
 
-		public IPromise<T> Finally(Action onComplete)
+		public IPromise Finally(Action onComplete)
 		{
-			var result = new Promise<T>();
-			_settlement.Chain(result._settlement, () =>
+			var result = new Promise();
+			var next = Settlement.Of(result);
+			_settlement.Chain(next, () =>
 			{
 				onComplete();
-				_settlement.Forward(result._settlement);
+				_settlement.Forward(next);
 			});
 			return result;
 		}
 
-		public void Done()
-		{
-			Catch(ex => Promise.PropagateUnhandledException(this, ex));
-		}
-
 		public void Done(Action<T> onResolved)
 		{
-			Then(onResolved).Done();
+			Then(onResolved).Catch(ex => Promise.PropagateUnhandledException(this, ex));
 		}
 
 		public void Done(Action<T> onResolved, Action<Exception> onRejected)
 		{
-			Then(onResolved, onRejected).Done();
+			var result = new Promise();
+			_settlement.Chain(Settlement.Of(result), () =>
+			{
+				if (CurState == PromiseState.Resolved)
+				{
+					onResolved(Value);
+				}
+				else
+				{
+					onRejected(_settlement.Error);
+				}
+				result.Resolve();
+			});
+			result.Done();
 		}
 	}
 }
