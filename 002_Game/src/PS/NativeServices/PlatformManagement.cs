@@ -5,8 +5,8 @@ namespace PS.NativeServices
 {
 	/// <summary>
 	/// What the native layer reports about the device. This host has no native layer: the device is
-	/// the machine the game runs on, with a hardware keyboard unless the application runs as a
-	/// mobile platform.
+	/// the one SystemInfo names, with a hardware keyboard unless the application runs as a mobile
+	/// platform, and without Java.
 	/// </summary>
 	public static class PlatformManagement
 	{
@@ -44,7 +44,7 @@ namespace PS.NativeServices
 				var hasKeyboard = !Application.isMobilePlatform;
 				if (_currentDevice == null)
 				{
-					_currentDevice = new DeviceInfo(Environment.MachineName, hasKeyboard, _cursor);
+					_currentDevice = new DeviceInfo(SystemInfo.deviceName, hasKeyboard, _cursor);
 				}
 				else if (_currentDevice.HasQwertyKeyboard != hasKeyboard)
 				{
@@ -54,6 +54,21 @@ namespace PS.NativeServices
 						handler(_currentDevice);
 				}
 				return _currentDevice;
+			}
+		}
+
+		/// <summary>
+		/// The Java class, or null on a device without it; this host has no Java at all.
+		/// </summary>
+		public static AndroidJavaClass LoadJavaClass(string className)
+		{
+			try
+			{
+				return new AndroidJavaClass(className);
+			}
+			catch (AndroidJavaException)
+			{
+				return null;
 			}
 		}
 	}
