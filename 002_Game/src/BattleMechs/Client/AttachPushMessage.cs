@@ -1,16 +1,21 @@
 using System;
 using System.Xml.Serialization;
+using ProtoBuf;
 
-namespace BattleMechs.Client
+namespace BattleMechs.Client.Message
 {
 	[XmlTypeAttribute(TypeName = "attachPushMessage")]
 	[Serializable]
+	[ProtoContract]
 	public class AttachPushMessage
 	{
+		[ProtoMember(1)]
 		[XmlElement]
 		public String pushId;
+		[ProtoMember(2)]
 		[XmlElement]
 		public String locale;
+		[ProtoMember(3)]
 		[XmlElement]
 		public String store;
 

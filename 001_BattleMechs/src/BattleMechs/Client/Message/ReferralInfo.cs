@@ -18,7 +18,7 @@ namespace BattleMechs.Client.Message
         /// Proto tags 1 to 6 are fixed and must not be reused.
         /// </summary>
         [ProtoMember(1)]
-		public Player Invitee;
+		public Api.V1.Players.Player Invitee;
 
 		[ProtoMember(2)]
 		public long RegisterTime;
@@ -42,7 +42,7 @@ namespace BattleMechs.Client.Message
 	    /// <summary>
 	    /// Leaves Store null. Use the six-argument constructor when the store is known.
 	    /// </summary>
-	    public Referral(Player invitee, long registerTime, int influence, string storeName, string socialId)
+	    public Referral(Api.V1.Players.Player invitee, long registerTime, int influence, string storeName, string socialId)
 		{
 			Invitee = invitee;
 			RegisterTime = registerTime;
@@ -51,7 +51,7 @@ namespace BattleMechs.Client.Message
 			SocialId = socialId;
 		}
 
-        public Referral(Player invitee, long registerTime, int influence, string storeName, string socialId, string store)
+        public Referral(Api.V1.Players.Player invitee, long registerTime, int influence, string storeName, string socialId, string store)
         {
             Invitee = invitee;
             RegisterTime = registerTime;

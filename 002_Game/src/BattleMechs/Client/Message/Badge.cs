@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using ProtoBuf;
 
 namespace BattleMechs.Client.Message {
 	[XmlTypeAttribute(TypeName = "badgeRequestMessage")]
@@ -16,8 +17,12 @@ namespace BattleMechs.Client.Message {
 	/// </summary>
 	[XmlTypeAttribute(TypeName = "badgeResponseMessage")]
 	[Serializable]
-	public class BadgeResponseMessage {
+	[ProtoContract]
+	[ProtoInclude(100, typeof(GarageMessage))]
+	public class BadgeResponseMessage : AbstractMessage {
+		[ProtoMember(1)]
 		public int questBadge;
+		[ProtoMember(2)]
 		public long lastQuestModificationTime;
 	}
 }

@@ -1,32 +1,22 @@
 using System;
 using System.Xml.Serialization;
+using ProtoBuf;
 
-namespace BattleMechs.Client.Message.Event
+namespace BattleMechs.Client.Message
 {
 	[XmlTypeAttribute(TypeName = "eventRatingMessage")]
 	[Serializable]
+	[ProtoContract]
 	public class EventRatingMessage
 	{
+        [ProtoMember(1)]
         [XmlElement]
 		public Collection<RatingPlaceMessage> top;
+        [ProtoMember(2)]
         [XmlElement]
 		public Collection<RatingPlaceMessage> neighbours;
+		[ProtoMember(3)]
 		[XmlElement]
         public Collection<RatingPlaceMessage> friends;
-    }
-
-	/// <summary>
-	/// This type name is capitalised, unlike the others; XML names are case-sensitive.
-	/// </summary>
-	[XmlTypeAttribute(TypeName = "RatingPlaceMessage")]
-	[Serializable]
-	public class RatingPlaceMessage
-	{
-		public int place;
-		public int scores;
-		/// <summary>
-		/// Each player is a Friend, carrying identity, playerId and name.
-		/// </summary>
-		public Friend player;
     }
 }

@@ -1,3 +1,5 @@
+using MessagePack;
+
 namespace GeneratedSerializers.Formatters.BattleMechs.Client.Message.Chest {
     #pragma warning disable 219
     #pragma warning disable 168
