@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using RSG;
 using Scripts.Utils;

@@ -16,7 +16,7 @@ namespace BattleMechs.Client
 		/// Posts the identity list to "rating/" plus the event id under the "event" resource and
 		/// returns the holder from DoPost.
 		/// </summary>
-		public Game.Core.Holder Rating(string eventId, List<Identity> identities, Action<EventRatingMessage> onOk, ErrorCallback onError)
+		public global::Game.Core.Holder Rating(string eventId, List<Identity> identities, Action<EventRatingMessage> onOk, ErrorCallback onError)
 		{
 			IdentityList idList = new IdentityList(identities);
 			return DoPost<EventRatingMessage>("rating/" + eventId, idList, onOk, onError);

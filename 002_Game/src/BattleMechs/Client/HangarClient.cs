@@ -148,7 +148,7 @@ namespace BattleMechs.Client
                 // Requests go out only from a joined room, or from the master server while in a
                 // squad. They never go out during a match or while NetworkManager is busy.
                 return  !Player.clansDisabled &&
-                        Game.Match.Match.instance == null &&
+                        global::Game.Match.Match.instance == null &&
                         ValidServer &&
                         (PhotonNetwork.connectionStateDetailed == PeerState.Joined ||
                          (PhotonNetwork.connectionStateDetailed == PeerState.ConnectedToMaster && 
@@ -181,7 +181,7 @@ namespace BattleMechs.Client
                 // rejected on the master server therefore fails at once with 403 instead of
                 // joining a room.
                 if (Player.clansDisabled ||
-                    Game.Match.Match.instance != null ||
+                    global::Game.Match.Match.instance != null ||
                     PhotonNetwork.connectionStateDetailed == PeerState.ConnectedToMaster) 
                     return false;
                 // A disconnected client may connect whatever the last server address was.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Offer;
 using Game.Core;
 using Scripts.Utils;

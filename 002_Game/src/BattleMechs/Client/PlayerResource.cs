@@ -72,7 +72,7 @@ namespace BattleMechs.Client
 		public Holder AddSystemSlot(Action<int> action, ErrorCallback onError)
 		{
 			// Only the new slot count reaches the caller. The rest of AddSlotResponse is dropped.
-			return DoPost("addspecializationslot", null, (AddSlotResponse bean) =>
+			return DoPost("addspecializationslot", new object(), (AddSlotResponse bean) =>
 			{
 				action(bean.currentCount);
 			}, onError);

@@ -12,12 +12,12 @@ namespace BattleMechs.Client
         {
         }
 
-        public Game.Core.Holder Active(Action<AllProposalsMessage> action, ErrorCallback onError)
+        public global::Game.Core.Holder Active(Action<AllProposalsMessage> action, ErrorCallback onError)
         {
             return DoGet("active", action, onError);
         }
         
-        public Game.Core.Holder All(Action<AllProposalsMessage> action, ErrorCallback onError)
+        public global::Game.Core.Holder All(Action<AllProposalsMessage> action, ErrorCallback onError)
         {
             return DoGet("all", action, onError);
         }
