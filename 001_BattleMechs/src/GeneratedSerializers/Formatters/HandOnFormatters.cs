@@ -1,6 +1,8 @@
 // The generated formatters that GeneratedResolverGetFormatterHelper names but the generated code
 // lacks; each hands its type on to MessagePack's standard resolver (HandOnFormatter).
 
+#pragma warning disable 612, 618
+
 namespace GeneratedSerializers.Formatters.BattleMechs.Client.Message
 {
     public sealed class AbstractMessageFormatter : global::GeneratedSerializers.Formatters.HandOnFormatter<global::BattleMechs.Client.Message.AbstractMessage>
@@ -285,3 +287,5 @@ namespace GeneratedSerializers.Formatters.BattleMechs.Client.Message.balance
     {
     }
 }
+
+#pragma warning restore 612, 618
