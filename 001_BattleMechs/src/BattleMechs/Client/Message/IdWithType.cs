@@ -6,6 +6,7 @@ namespace BattleMechs.Client.Message
 {
     [ProtoContract]
 	[ProtoInclude(100, typeof(MechViewMessage))]
+	[ProtoInclude(101, typeof(SellResponse))]
     [XmlType("idWithType")]
     [MessagePack.MessagePackObject(true)]
     public class IdWithType : BeanWithId
