@@ -31,6 +31,10 @@ public sealed partial class ProtoSerializer : TypeModel
 	/// </summary>
 	private static readonly RuntimeTypeModel _handOn = RuntimeTypeModel.Create();
 
+	/// <summary>
+	/// A type's key from knownTypes, or a new key for a [ProtoContract] type it doesn't list; -1
+	/// for other types, which TypeModel then treats as lists or plain values.
+	/// </summary>
 	protected override int GetKeyImpl(Type type)
 	{
 		lock (_keysLock)
@@ -68,6 +72,9 @@ public sealed partial class ProtoSerializer : TypeModel
 		}
 	}
 
+	/// <summary>
+	/// Writes with 004's generated Write where there is one for exactly this type, else hands on.
+	/// </summary>
 	protected override void Serialize(int key, object value, ProtoWriter dest)
 	{
 		Type type = value.GetType();
@@ -84,6 +91,10 @@ public sealed partial class ProtoSerializer : TypeModel
 		else WriteHandOn(value, dest);
 	}
 
+	/// <summary>
+	/// Reads into value (or a new instance of the key's type) with 004's generated Read where
+	/// there is one, else hands on.
+	/// </summary>
 	protected override object Deserialize(int key, object value, ProtoReader source)
 	{
 		Type type = value != null ? value.GetType() : TypeOfKey(key);
