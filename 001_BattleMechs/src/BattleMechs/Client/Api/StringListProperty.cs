@@ -1,0 +1,7 @@
+using ProtoBuf;
+
+namespace BattleMechs.Client.Api
+{
+	[ProtoContract]
+	public class StringListProperty {}
+}

@@ -1,0 +1,7 @@
+using ProtoBuf;
+
+namespace BattleMechs.Client.Api.V1.Clans
+{
+	[ProtoContract]
+	public class GetClanRequestsOfMembershipResponse {}
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace BattleMechs.Client.Api.V1.Duels
+{
+	/// <summary>
+	/// A duel as the server holds it: the chosen preferences and the maps each mode allows.
+	/// </summary>
+	[ProtoContract]
+	public class Duel
+	{
+		[ProtoMember(1)]
+		public DuelPreferences DuelPreferences { get; set; }
+
+		[ProtoMember(2)]
+		public DuelLocationConfig LocationConfig { get; set; }
+
+		/// <summary>
+		/// The maps a duel may be played on in one game mode.
+		/// </summary>
+		[ProtoContract]
+		public class DuelGameModeLocations
+		{
+			[ProtoMember(1)]
+			public Matchmaking2.GameMode GameMode { get; set; }
+
+			[ProtoMember(2)]
+			public List<string> Location { get; set; }
+		}
+
+		[ProtoContract]
+		public class DuelLocationConfig
+		{
+			[ProtoMember(1)]
+			public List<DuelGameModeLocations> GameModeLocations { get; set; }
+		}
+
+		public enum DuelPreferencesType {}
+	}
+}

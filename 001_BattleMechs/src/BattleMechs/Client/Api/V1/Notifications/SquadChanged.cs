@@ -1,0 +1,7 @@
+using ProtoBuf;
+
+namespace BattleMechs.Client.Api.V1.Notifications
+{
+	[ProtoContract]
+	public class SquadChanged {}
+}
