@@ -40,13 +40,14 @@ namespace ZENRIVAN.Logs.Infrastructure
             TagsMask = tagsMask;
 
             // Starts with the outer stack trace, then adds each inner exception's message and
-            // trace, outermost first.
+            // trace on lines of their own, outermost first.
             var builder = new StringBuilder(exception.StackTrace);
 
             for (Exception inner = exception.InnerException; inner != null; inner = inner.InnerException)
             {
+                builder.AppendLine();
                 builder.AppendLine(inner.Message);
-                builder.AppendLine(inner.StackTrace);
+                builder.Append(inner.StackTrace);
             }
 
             StackTrace = builder.ToString();
