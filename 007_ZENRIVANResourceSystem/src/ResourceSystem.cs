@@ -6,7 +6,7 @@ using ZENRIVAN.Common.Unity;
 using ZENRIVAN.ResourceSystem.Infrastructure;
 using ZENRIVAN.ResourceSystem.ResourceProviders.AssetsProvider;
 using ZENRIVAN.ResourceSystem.ResourceProviders.ExternalResourceProvider;
-using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 namespace ZENRIVAN.ResourceSystem
 {

@@ -233,7 +233,7 @@ namespace ZENRIVAN.ResourceSystem.Common
                 var cacheFolder = FileCache.GetCacheFolder();
                 var cachePath = Path.Combine(cacheFolder, fileInfo.Path);
                 FileLoader.LoadFile(url, cachePath,
-                    loadFileProgress => { onRequestProgress(loadFileProgress * ProgressPartLoadFile); },
+                    loadFileProgress => { onRequestProgress(loadFileProgress); },
                     downloadResponse =>
                         {
                             lock(_downloadRequests)

@@ -16,14 +16,12 @@ namespace ZENRIVAN.ResourceSystem.Infrastructure
         internal override void Complete()
         {
             base.Complete();
-            // Response must be non-null; it is invoked with no null check.
-            Response.Call();
-        }
-
-        internal override void Complete(System.Exception error)
-        {
-            base.Complete(error);
-            Response.Call(error);
+            // Response must be non-null; it is invoked with no null check. Complete(error) sets
+            // Error and comes here, so the response fires once.
+            if (Error != null)
+                Response.Call(Error);
+            else
+                Response.Call();
         }
 
     }

@@ -206,12 +206,12 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ResourceFolderResourceProvid
 
         public override void UnloadCurrentScene()
         {
-            ZENRIVAN.ResourceSystem.ResourceProviders.AssetsProvider.SceneManager.UnloadCurrentScene();
+            this.SceneManager.UnloadCurrentScene();
         }
 
         private void LoadScene(LoadSceneRequest loadSceneRequest)
         {
-            ZENRIVAN.ResourceSystem.ResourceProviders.AssetsProvider.SceneManager.LoadScene(loadSceneRequest.SceneKey, loadSceneRequest.Referrer,
+            this.SceneManager.LoadScene(loadSceneRequest.SceneKey, loadSceneRequest.Referrer,
                             loadSceneRequest.OnProgress, (response) =>
                                                                        {
                     if (response.HasErrors)
