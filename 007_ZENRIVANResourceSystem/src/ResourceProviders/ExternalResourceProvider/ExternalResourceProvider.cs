@@ -209,7 +209,7 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ExternalResourceProvider
                         TContentResourceType result = resource as TContentResourceType;
                         if (result == null)
                         {
-                            throw new Exception(string.Format("Can't cast resource of type '{0}' to '{1}'", contentResourceType.Name, resource.GetType().Name));
+                            throw new Exception(string.Format("Can't cast resource of type '{0}' to '{1}'", resource.GetType().Name, contentResourceType.Name));
                         }
 
                         request.Complete(result);
