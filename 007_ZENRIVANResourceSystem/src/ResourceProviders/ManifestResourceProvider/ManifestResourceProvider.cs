@@ -297,7 +297,7 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ManifestResourceProvider
 				int index = i;
 				string assetKey = assetKeys[i];
 				LoadAssetRequest<TAssetType> request = LoadAsset<TAssetType>(assetKey, referrer, response => { onAssetLoad(assetKey, response.Success); }, progress => { onAssetProgress(index, progress); },
-					priority, forceReferenceInfo);
+					priority, forceReferenceInfo, loadMode);
 				requests.Add(request);
 			}
 
@@ -559,7 +559,7 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ManifestResourceProvider
 				}
 
 				SceneManager.LoadScene(sceneInfo.Name, referrer,
-					progress => { loadSceneRequest.OnProgress.Invoke(0.7f + 0.3f * progress); }, onSceneLoaded, LoadSceneMode.Single);
+					progress => { loadSceneRequest.OnProgress.Invoke(0.7f + 0.3f * progress); }, onSceneLoaded, loadSceneRequest.LoadSceneMode);
 			};
 
 			OnResponse onAssetsLoaded = response =>
