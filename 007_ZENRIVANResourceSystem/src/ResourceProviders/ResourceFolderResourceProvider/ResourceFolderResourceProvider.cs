@@ -129,7 +129,7 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ResourceFolderResourceProvid
                 var loadRequest = LoadAsset<TAssetType>(assetKey, referrer, (response) =>
                                                                             onAssetLoad(assetKey, response.Success),
                                                         (progress) => onAssetProgress(index, progress),
-                                                        priority);
+                                                        priority, forceReferenceInfo, loadMode);
                 result.Add(loadRequest);
             }
             return result;
