@@ -41,16 +41,14 @@ namespace PS.NativeServices
 		{
 			get
 			{
+				var deviceName = SystemInfo.deviceName;
 				var hasKeyboard = !Application.isMobilePlatform;
-				if (_currentDevice == null)
+				if (_currentDevice == null || _currentDevice.DeviceName != deviceName || _currentDevice.HasQwertyKeyboard != hasKeyboard)
 				{
-					_currentDevice = new DeviceInfo(SystemInfo.deviceName, hasKeyboard, _cursor);
-				}
-				else if (_currentDevice.HasQwertyKeyboard != hasKeyboard)
-				{
-					_currentDevice = new DeviceInfo(_currentDevice.DeviceName, hasKeyboard, _cursor);
+					var keyboardChanged = _currentDevice != null && _currentDevice.HasQwertyKeyboard != hasKeyboard;
+					_currentDevice = new DeviceInfo(deviceName, hasKeyboard, _cursor);
 					var handler = OnDeviceConfigurationChanged;
-					if (handler != null)
+					if (keyboardChanged && handler != null)
 						handler(_currentDevice);
 				}
 				return _currentDevice;
