@@ -79,6 +79,22 @@ namespace Tests.Zenrivan
         }
 
         [Fact]
+        public void Unload_ByOneReferrer_KeepsTheAssetForTheOther()
+        {
+            var other = new GameObject("other");
+            var hero = Load("hero", _owner);
+            Load("hero", other);
+
+            _system.Unload("hero", GameObjectReferrer.Create(_owner));
+            Assert.True(_provider.IsInMemory("hero"));
+            Assert.True(hero != null);
+
+            _system.Unload("hero", GameObjectReferrer.Create(other));
+            Assert.False(_provider.IsInMemory("hero"));
+            Object.DestroyImmediate(other);
+        }
+
+        [Fact]
         public void UnloadUnused_KeepsAssetsWhileAnyReferrerLives()
         {
             var other = new GameObject("other");

@@ -60,6 +60,18 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.AssetsProvider
 			ReferenceInfos.RemoveAll(item => IsSameReferenceInfos(referenceInfo, item));
 		}
 
+		/// <summary>
+		/// Removes the reference; true when the entry held it and no reference is left.
+		/// </summary>
+		public bool ReleaseReference(ReferenceInfo referenceInfo)
+		{
+			if (!ContainsReference(referenceInfo))
+				return false;
+
+			RemoveReference(referenceInfo);
+			return ReferenceInfos.Count == 0;
+		}
+
 		public void AddReference(ReferenceInfo referenceInfo)
 		{
 			if (ContainsReference(referenceInfo))

@@ -412,9 +412,9 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ManifestResourceProvider
 
 		public override void Unload(List<string> assetKeys, ReferenceInfo referenceInfo)
 		{
-			// Only assets that are in the list and held by this exact reference are released.
-			// Other referrers keep their assets.
-			List<string> unloadedAssets = AssetMemoryCache.UnloadAssets(info => assetKeys.Contains(info.Key) && info.ContainsReference(referenceInfo));
+			// Only this exact reference is released from the listed assets; an asset is unloaded
+			// once no reference is left, so other referrers keep their assets.
+			List<string> unloadedAssets = AssetMemoryCache.UnloadAssets(info => assetKeys.Contains(info.Key) && info.ReleaseReference(referenceInfo));
 			UnloadUnusedBundles(unloadedAssets);
 		}
 

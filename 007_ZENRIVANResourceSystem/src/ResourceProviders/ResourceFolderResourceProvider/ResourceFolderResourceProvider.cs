@@ -225,9 +225,9 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ResourceFolderResourceProvid
 
         public override void Unload(List<string> assetKeys, ReferenceInfo referenceInfo)
         {
-            // Unloads only cached entries for the listed keys that still hold this reference; keys
-            // are compared exactly, so they must already be lower-case.
-            AssetMemoryCache.UnloadAssets(info => assetKeys.Contains(info.Key) && info.ContainsReference(referenceInfo));
+            // Releases this reference from the cached entries for the listed keys and unloads those
+            // left with no reference; keys are compared exactly, so they must already be lower-case.
+            AssetMemoryCache.UnloadAssets(info => assetKeys.Contains(info.Key) && info.ReleaseReference(referenceInfo));
             // Releases Unity memory for assets that lost their last reference.
             Resources.UnloadUnusedAssets();
         }
