@@ -1,62 +1,36 @@
-// Stands in for Unity's UnityEngine.Events: UnityEvent and its listener delegates.
+// Stands in for Unity's UnityEvent and UnityEvent<T0>: listeners added from code (not copied by Instantiate) and the stored calls.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
-
-	public delegate void UnityAction<T0>(T0 arg0);
-
-	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-
-	/// <summary>Keeps the listeners added at run time, in order; Invoke calls those present when it starts.</summary>
 	[Serializable]
-	public abstract class UnityEventBase
+	public class UnityEvent : UnityEventBase
 	{
 		[NonSerialized]
-		private readonly List<Delegate> _listeners = new List<Delegate>();
+		private List<UnityAction> _listeners = new List<UnityAction>();
 
-		protected void AddDelegate(Delegate listener)
+		public void AddListener(UnityAction call)
 		{
-			if (listener != null)
-				_listeners.Add(listener);
+			_listeners.Add(call);
 		}
 
-		protected void RemoveDelegate(Delegate listener)
+		/// <summary>Removes every registration of the listener (the same method on the same target).</summary>
+		public void RemoveListener(UnityAction call)
 		{
-			int index = _listeners.LastIndexOf(listener);
-			if (index >= 0)
-				_listeners.RemoveAt(index);
+			_listeners.RemoveAll(l => l == call);
 		}
 
-		public void RemoveAllListeners()
+		public override void RemoveAllListeners()
 		{
 			_listeners.Clear();
 		}
 
-		protected Delegate[] Listeners()
-		{
-			return _listeners.ToArray();
-		}
-	}
-
-	[Serializable]
-	public class UnityEvent : UnityEventBase
-	{
-		public void AddListener(UnityAction call)
-		{
-			AddDelegate(call);
-		}
-
-		public void RemoveListener(UnityAction call)
-		{
-			RemoveDelegate(call);
-		}
-
+		/// <summary>Calls the stored calls, then the listeners as they were when Invoke began.</summary>
 		public void Invoke()
 		{
-			foreach (UnityAction listener in Listeners())
+			InvokePersistent(new object[0]);
+			foreach (var listener in _listeners.ToArray())
 				listener();
 		}
 	}
@@ -64,19 +38,30 @@ namespace UnityEngine.Events
 	[Serializable]
 	public abstract class UnityEvent<T0> : UnityEventBase
 	{
+		[NonSerialized]
+		private List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
+
 		public void AddListener(UnityAction<T0> call)
 		{
-			AddDelegate(call);
+			_listeners.Add(call);
 		}
 
+		/// <summary>Removes every registration of the listener (the same method on the same target).</summary>
 		public void RemoveListener(UnityAction<T0> call)
 		{
-			RemoveDelegate(call);
+			_listeners.RemoveAll(l => l == call);
 		}
 
+		public override void RemoveAllListeners()
+		{
+			_listeners.Clear();
+		}
+
+		/// <summary>Calls the stored calls, then the listeners as they were when Invoke began.</summary>
 		public void Invoke(T0 arg0)
 		{
-			foreach (UnityAction<T0> listener in Listeners())
+			InvokePersistent(new object[] { arg0 });
+			foreach (var listener in _listeners.ToArray())
 				listener(arg0);
 		}
 	}
