@@ -14,6 +14,12 @@ namespace UnityEngine
 
 		public static GameObject CloneHierarchy(GameObject source, Transform parent, bool worldPositionStays)
 		{
+			return CloneHierarchy(source, parent, worldPositionStays, null);
+		}
+
+		/// <summary>Copies the hierarchy; place (if given) sets the copy's transform before Awake runs.</summary>
+		public static GameObject CloneHierarchy(GameObject source, Transform parent, bool worldPositionStays, Action<Transform> place)
+		{
 			var map = new Dictionary<Object, Object>();
 			var root = CreateCopies(source, map);
 			root.name = source.name + "(Clone)";
@@ -25,6 +31,8 @@ namespace UnityEngine
 			}
 			if (parent != null)
 				root.transform.SetParent(parent, worldPositionStays);
+			if (place != null)
+				place(root.transform);
 			EngineLoop.AwakeHierarchy(root);
 			return root;
 		}

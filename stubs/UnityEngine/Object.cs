@@ -130,6 +130,31 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original, parent, worldPositionStays);
 		}
 
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+		{
+			return (T)Instantiate((Object)original, position, rotation, null);
+		}
+
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+		{
+			return (T)Instantiate((Object)original, position, rotation, parent);
+		}
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			return Instantiate(original, position, rotation, null);
+		}
+
+		/// <summary>Copies the object and puts the copy at the world position and rotation (under parent, if given).</summary>
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+		{
+			return Instantiate(original, parent, false, t =>
+			{
+				t.position = position;
+				t.rotation = rotation;
+			});
+		}
+
 		public static Object Instantiate(Object original)
 		{
 			return Instantiate(original, null, false);
@@ -147,6 +172,11 @@ namespace UnityEngine
 		/// </summary>
 		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays)
 		{
+			return Instantiate(original, parent, worldPositionStays, null);
+		}
+
+		private static Object Instantiate(Object original, Transform parent, bool worldPositionStays, Action<Transform> place)
+		{
 			if (IsNull(original))
 				throw new ArgumentException("The Object you want to instantiate is null.");
 			var component = original as Component;
@@ -160,7 +190,7 @@ namespace UnityEngine
 					asset.Enable();
 				return copy;
 			}
-			var cloneGo = Cloner.CloneHierarchy(sourceGo, parent, worldPositionStays);
+			var cloneGo = Cloner.CloneHierarchy(sourceGo, parent, worldPositionStays, place);
 			if (component == null)
 				return cloneGo;
 			int index = sourceGo.Components.IndexOf(component);

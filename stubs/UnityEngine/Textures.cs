@@ -216,15 +216,9 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A part of a texture drawn in the UI; only its name is kept.</summary>
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; internal set; }
-		public Rect rect { get; internal set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : string.Empty };
-		}
 	}
 
 	public static class GL
