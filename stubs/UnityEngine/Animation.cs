@@ -14,21 +14,6 @@ namespace UnityEngine
 		{
 			get { return Hash; }
 		}
-
-		public int shortNameHash
-		{
-			get { return Hash; }
-		}
-
-		public float normalizedTime
-		{
-			get { return Time; }
-		}
-
-		public bool IsName(string name)
-		{
-			return Animator.StringToHash(name) == Hash;
-		}
 	}
 
 	/// <summary>Keeps parameters (bools, floats, ints, triggers) and the state last played.</summary>
@@ -100,11 +85,6 @@ namespace UnityEngine
 			IsInPlayback = true;
 		}
 
-		public void StopPlayback()
-		{
-			IsInPlayback = false;
-		}
-
 		public void SetTrigger(string name)
 		{
 			_parameters[StringToHash(name)] = true;
@@ -135,11 +115,6 @@ namespace UnityEngine
 			_parameters[id] = value;
 		}
 
-		public bool GetBool(string name)
-		{
-			return Get(StringToHash(name), false);
-		}
-
 		public void SetFloat(string name, float value)
 		{
 			_parameters[StringToHash(name)] = value;
@@ -150,11 +125,6 @@ namespace UnityEngine
 			_parameters[id] = value;
 		}
 
-		public float GetFloat(string name)
-		{
-			return Get(StringToHash(name), 0f);
-		}
-
 		public void SetInteger(string name, int value)
 		{
 			_parameters[StringToHash(name)] = value;
@@ -163,17 +133,6 @@ namespace UnityEngine
 		public void SetInteger(int id, int value)
 		{
 			_parameters[id] = value;
-		}
-
-		public int GetInteger(string name)
-		{
-			return Get(StringToHash(name), 0);
-		}
-
-		private T Get<T>(int id, T fallback)
-		{
-			object value;
-			return _parameters.TryGetValue(id, out value) && value is T ? (T)value : fallback;
 		}
 	}
 

@@ -24,9 +24,6 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
-		public bool mute { get; set; }
-
 		/// <summary>True from Play until the clip's length has passed (always, when looping), or until Stop.</summary>
 		public bool isPlaying
 		{
@@ -34,13 +31,8 @@ namespace UnityEngine
 			{
 				if (!_playing || clip == null)
 					return false;
-				return loop || (Time.time - _playStart) * Mathf.Abs(pitch) < clip.length;
+				return loop || Time.time - _playStart < clip.length;
 			}
-		}
-
-		public float time
-		{
-			get { return isPlaying ? (Time.time - _playStart) * Mathf.Abs(pitch) : 0f; }
 		}
 
 		public void Play()

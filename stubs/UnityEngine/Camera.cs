@@ -19,9 +19,6 @@ namespace UnityEngine
 		public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public RenderTexture targetTexture { get; set; }
-		public int cullingMask { get; set; } = -1;
-		public float depth { get; set; }
-
 		/// <summary>The first enabled camera tagged "MainCamera".</summary>
 		public static Camera main
 		{
@@ -65,12 +62,6 @@ namespace UnityEngine
 			float x = local.x / (local.z * HalfHeight * aspect);
 			float y = local.y / (local.z * HalfHeight);
 			return new Vector3((x + 1f) * 0.5f, (y + 1f) * 0.5f, local.z);
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			var viewport = WorldToViewportPoint(position);
-			return new Vector3(viewport.x * pixelWidth, viewport.y * pixelHeight, viewport.z);
 		}
 
 		/// <summary>The ray from the camera through a screen point (pixels), starting on the near plane.</summary>

@@ -30,35 +30,16 @@ namespace UnityEngine
 		ReachableViaLocalAreaNetwork = 2
 	}
 
-	public enum ScreenOrientation
-	{
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
-	}
-
 	public static class Screen
 	{
 		public static int width { get; set; } = 1920;
 		public static int height { get; set; } = 1080;
-		public static float dpi { get; set; } = 320f;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
-		public static int sleepTimeout { get; set; } = -2;
 	}
 
 	public static class SystemInfo
 	{
 		public static string deviceModel { get; set; } = "Stand-in Device";
-		public static string deviceName { get; set; } = "stand-in";
-		public static string deviceUniqueIdentifier { get; set; } = "00000000000000000000000000000000";
 		public static string operatingSystem { get; set; } = "Android OS 8.0.0 / API-26";
-		public static int systemMemorySize { get; set; } = 4096;
-		public static int graphicsMemorySize { get; set; } = 1024;
-		public static string graphicsDeviceName { get; set; } = "Stand-in GPU";
-		public static int processorCount { get; set; } = 4;
-
 		/// <summary>The colour format is supported; a depth target is not (the stand-in has no depth buffers).</summary>
 		public static bool SupportsRenderTextureFormat(RenderTextureFormat format)
 		{
@@ -71,6 +52,5 @@ namespace UnityEngine
 		/// <summary>0 full texture resolution, 1 half, 2 a quarter, ...</summary>
 		public static int masterTextureLimit { get; set; }
 		public static int vSyncCount { get; set; } = 1;
-		public static int antiAliasing { get; set; }
 	}
 }

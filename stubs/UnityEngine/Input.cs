@@ -53,22 +53,12 @@ namespace UnityEngine
 			get { return 0; }
 		}
 
-		public static Vector3 mousePosition
-		{
-			get { return Vector3.zero; }
-		}
-
 		public static bool GetKey(KeyCode key)
 		{
 			return false;
 		}
 
 		public static bool GetKeyDown(KeyCode key)
-		{
-			return false;
-		}
-
-		public static bool GetKeyUp(KeyCode key)
 		{
 			return false;
 		}
@@ -91,21 +81,6 @@ namespace UnityEngine
 		public static float GetAxis(string axisName)
 		{
 			return 0f;
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return false;
-		}
-
-		public static bool GetMouseButtonDown(int button)
-		{
-			return false;
-		}
-
-		public static bool GetMouseButtonUp(int button)
-		{
-			return false;
 		}
 
 		public static string[] GetJoystickNames()

@@ -238,11 +238,6 @@ namespace UnityEngine
 			get { return _playing; }
 		}
 
-		public int particleCount
-		{
-			get { return _particles.Count; }
-		}
-
 		private IEnumerable<ParticleSystem> Systems(bool withChildren)
 		{
 			return withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this };
@@ -298,20 +293,6 @@ namespace UnityEngine
 		public void Emit(int count)
 		{
 			Emit(new EmitParams(), count);
-		}
-
-		public int GetParticles(Particle[] particles)
-		{
-			int count = Mathf.Min(particles.Length, _particles.Count);
-			_particles.CopyTo(0, particles, 0, count);
-			return count;
-		}
-
-		public void SetParticles(Particle[] particles, int size)
-		{
-			_particles.Clear();
-			for (int i = 0; i < size && i < particles.Length; i++)
-				_particles.Add(particles[i]);
 		}
 	}
 }

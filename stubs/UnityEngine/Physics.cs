@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
 		public float mass { get; set; } = 1f;
 		public bool isKinematic { get; set; }
 		public bool useGravity { get; set; } = true;
@@ -66,11 +65,6 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
-
-		public Rigidbody attachedRigidbody
-		{
-			get { return GetComponentInParent<Rigidbody>(); }
-		}
 	}
 
 	public class BoxCollider : Collider
@@ -100,10 +94,6 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = -5;
-
-		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-
 		/// <summary>No colliders are simulated, so a ray hits nothing.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
@@ -114,11 +104,6 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-		}
-
-		public static int RaycastNonAlloc(Ray ray, RaycastHit[] results, float maxDistance, int layerMask)
-		{
-			return 0;
 		}
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)

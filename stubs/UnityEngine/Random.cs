@@ -30,15 +30,5 @@ namespace UnityEngine
 		{
 			return max > min ? _random.Next(min, max) : min;
 		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float angle = value * 2f * Mathf.PI;
-				float radius = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius);
-			}
-		}
 	}
 }

@@ -26,21 +26,9 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A shader of that name (a blank one: nothing is drawn).</summary>
-		public static Shader Find(string name)
-		{
-			return new Shader { name = name };
-		}
-
 		public static void SetGlobalTexture(string name, Texture value)
 		{
 			Globals[PropertyToID(name)] = value;
-		}
-
-		public static Texture GetGlobalTexture(string name)
-		{
-			object value;
-			return Globals.TryGetValue(PropertyToID(name), out value) ? value as Texture : null;
 		}
 	}
 
@@ -74,18 +62,6 @@ namespace UnityEngine
 
 		public Shader shader { get; set; }
 
-		public Color color
-		{
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
-		}
-
-		public Texture mainTexture
-		{
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
 		public Vector2 mainTextureOffset
 		{
 			get { return Get("_MainTex_Offset", Vector2.zero); }
@@ -113,11 +89,6 @@ namespace UnityEngine
 			}
 			_ids.Add(id);
 			_values.Add(value);
-		}
-
-		public bool HasProperty(string name)
-		{
-			return _ids.Contains(Shader.PropertyToID(name));
 		}
 
 		public void SetColor(string name, Color value)
@@ -170,19 +141,9 @@ namespace UnityEngine
 			Set(nameID, value);
 		}
 
-		public Vector4 GetVector(string name)
-		{
-			return Get(Shader.PropertyToID(name), Vector4.zero);
-		}
-
 		public void SetTexture(string name, Texture value)
 		{
 			Set(Shader.PropertyToID(name), value);
-		}
-
-		public Texture GetTexture(string name)
-		{
-			return Get<Texture>(name, null);
 		}
 
 		public void EnableKeyword(string keyword)
@@ -194,11 +155,6 @@ namespace UnityEngine
 		public void DisableKeyword(string keyword)
 		{
 			_keywords.Remove(keyword);
-		}
-
-		public bool IsKeywordEnabled(string keyword)
-		{
-			return _keywords.Contains(keyword);
 		}
 	}
 
@@ -212,11 +168,6 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 
 		public Bounds localBounds { get; set; }
-
-		public Bounds bounds
-		{
-			get { return new Bounds(transform.TransformPoint(localBounds.center), Vector3.Scale(transform.lossyScale, localBounds.size)); }
-		}
 
 		/// <summary>The renderer's own copies of its shared materials, made on first use, as in Unity.</summary>
 		public Material[] materials
@@ -366,18 +317,10 @@ namespace UnityEngine
 		}
 	}
 
-	public enum LightType
-	{
-		Spot,
-		Directional,
-		Point
-	}
-
 	public class Light : Behaviour
 	{
 		public Color color { get; set; } = Color.white;
 		public float intensity { get; set; } = 1f;
-		public LightType type { get; set; } = LightType.Point;
 	}
 
 	public class Projector : Behaviour

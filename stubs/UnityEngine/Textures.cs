@@ -103,13 +103,6 @@ namespace UnityEngine
 			Array.Copy(colors, Pixels, colors.Length);
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			x = Mathf.Clamp(x, 0, width - 1);
-			y = Mathf.Clamp(y, 0, height - 1);
-			return Pixels[y * width + x];
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			if (x >= 0 && y >= 0 && x < width && y < height)
@@ -191,12 +184,6 @@ namespace UnityEngine
 			var texture = new RenderTexture(width, height, depthBuffer, format);
 			texture.Create();
 			return texture;
-		}
-
-		public static void ReleaseTemporary(RenderTexture temp)
-		{
-			if (temp != null)
-				temp.Release();
 		}
 
 		public bool Create()
