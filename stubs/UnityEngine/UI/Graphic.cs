@@ -28,7 +28,7 @@ namespace UnityEngine.UI
 				if (_material != null)
 					return _material;
 				if (_defaultMaterial == null)
-					_defaultMaterial = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" };
+					_defaultMaterial = new Material((Shader)null) { name = "Default UI Material" };
 				return _defaultMaterial;
 			}
 			set { _material = value; }
