@@ -103,13 +103,6 @@ namespace UnityEngine
 			Array.Copy(colors, Pixels, colors.Length);
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			x = Mathf.Clamp(x, 0, width - 1);
-			y = Mathf.Clamp(y, 0, height - 1);
-			return Pixels[y * width + x];
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			if (x >= 0 && y >= 0 && x < width && y < height)
@@ -193,12 +186,6 @@ namespace UnityEngine
 			return texture;
 		}
 
-		public static void ReleaseTemporary(RenderTexture temp)
-		{
-			if (temp != null)
-				temp.Release();
-		}
-
 		public bool Create()
 		{
 			_created = true;
@@ -216,15 +203,9 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A part of a texture drawn in the UI; only its name is kept.</summary>
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; internal set; }
-		public Rect rect { get; internal set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : string.Empty };
-		}
 	}
 
 	public static class GL
