@@ -34,8 +34,8 @@ namespace Tests.Foundation
 		public void OnAPixelbookControlManagerStaysOffTheQueue()
 		{
 			EngineLoop.Reset();
-			var deviceName = SystemInfo.deviceName;
-			SystemInfo.deviceName = "Google Pixelbook";
+			var deviceName = SystemInfo.deviceModel;
+			SystemInfo.deviceModel = "Google Pixelbook";
 			try
 			{
 				var manager = new ControlManager();
@@ -47,7 +47,7 @@ namespace Tests.Foundation
 			}
 			finally
 			{
-				SystemInfo.deviceName = deviceName;
+				SystemInfo.deviceModel = deviceName;
 			}
 		}
 	}

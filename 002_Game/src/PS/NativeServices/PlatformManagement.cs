@@ -41,7 +41,7 @@ namespace PS.NativeServices
 		{
 			get
 			{
-				var deviceName = SystemInfo.deviceName;
+				var deviceName = SystemInfo.deviceModel;
 				var hasKeyboard = !Application.isMobilePlatform;
 				if (_currentDevice == null || _currentDevice.DeviceName != deviceName || _currentDevice.HasQwertyKeyboard != hasKeyboard)
 				{
