@@ -38,7 +38,6 @@ namespace BattleMechs.Client.ModelV2 { }
 namespace BattleMechs.Client.Net.Extensions { }
 namespace BattleMechs.Client.Parameters { }
 namespace BattleMechs.Client.Requests { }
-namespace BattleMechs.Client.Tasks { }
 namespace BattleMechs.Client.Types { }
 namespace BattleMechs.ClientApi.Game { }
 namespace BattleMechs.ClientApi.Message { }
@@ -50,7 +49,6 @@ namespace BattleMechs.Common.Utils { }
 namespace BattleMechs.Data.Storage { }
 namespace BattleMechs.ResourceLoader { }
 namespace BattleMechs.Services.Feature { }
-namespace BattleMechs.UI { }
 namespace BattleMechs.Utils { }
 namespace BattleMechsClient { }
 namespace Battlemechs.Messages { }
@@ -100,10 +98,6 @@ namespace Game.Core.Signals { }
 namespace Game.Data { }
 namespace Game.DataModel { }
 namespace Game.Exceptions { }
-namespace Game.Game { }
-namespace Game.GameUI.Settings { }
-namespace Game.Gameplay.DynamicObjects { }
-namespace Game.Gameplay.Utils { }
 namespace Game.Garage { }
 namespace Game.Http { }
 namespace Game.Hud { }
@@ -126,7 +120,6 @@ namespace Game.Repository { }
 namespace Game.Requests.Core { }
 namespace Game.Requests.UI { }
 namespace Game.ScriptActions { }
-namespace Game.Scripts.Utils { }
 namespace Game.Serialization { }
 namespace Game.Services { }
 namespace Game.Session { }
@@ -136,7 +129,6 @@ namespace Game.Statistics.Trackers { }
 namespace Game.Storage { }
 namespace Game.Tutorials { }
 namespace Game.UI.Shared { }
-namespace Game.UI.Skin { }
 namespace Game.Ui.Abilities.ViewModels { }
 namespace Game.Weapon.BounceWeapon { }
 namespace GameCore.AlneviaCommon.Player { }
@@ -149,8 +141,6 @@ namespace GameUI.Presets { }
 namespace GameUI.ResearchCenter { }
 namespace GameUI.Tools.ValueViewDelegates { }
 namespace GameUI.Tools.Vector4ViewDelegates { }
-namespace GameUI.UI { }
-namespace GameUI.UI_2._0.WindowCommons.Ext { }
 namespace GameUI.UI_3._0.CommonLinks { }
 namespace GameUI.UI_3._0.Components { }
 namespace GameUI.UI_3._0.Localization { }
@@ -160,7 +150,6 @@ namespace GroundCheckers { }
 namespace Gui { }
 namespace Loader { }
 namespace Logs { }
-namespace MVCS.Definitions { }
 namespace MVCS.Services.Happenings.Containers { }
 namespace MVCS.Services.ScratchCards { }
 namespace MVCS.Services.Utils { }
@@ -188,11 +177,9 @@ namespace Rest.Core.Locations { }
 namespace Scripts.Client { }
 namespace Scripts.Controller { }
 namespace Scripts.Core { }
-namespace Scripts.GameUI.Matchmaking { }
 namespace Scripts.Helpers { }
 namespace Scripts.Localization { }
 namespace Scripts.Logic.Renderer.Scene_objects { }
-namespace Scripts.Utils.ExitGames.Client.Photon.Extended { }
 namespace Scripts.View.GenericGacha { }
 namespace Serialization.Json { }
 namespace Server.Common.Api { }
@@ -202,7 +189,6 @@ namespace Settings { }
 namespace Solvovel.App.Components.Buttons { }
 namespace Solvovel.App.Components.Common { }
 namespace Solvovel.App.Components.DataGroup { }
-namespace Solvovel.App.Components.Links.Common { }
 namespace Solvovel.App.Items.Client { }
 namespace Solvovel.App.Logging { }
 namespace Solvovel.App.MVCS.Model.Wallet { }
@@ -227,8 +213,6 @@ namespace TransitionsSetup { }
 namespace UI.HUDUtils { }
 namespace UI.Services { }
 namespace UITools { }
-namespace UI_2.Scripts.Common.LabelsConfigurator { }
-namespace UI_2.Scripts.Promo { }
 namespace UI_2._0.Backoffice.Utils { }
 namespace UI_2._0.Components.Infinite_scroll_rect { }
 namespace UI_2._0.Events { }

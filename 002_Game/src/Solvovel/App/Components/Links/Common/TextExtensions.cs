@@ -1,0 +1,16 @@
+using UnityEngine.UI;
+
+namespace Solvovel.App.Components.Links.Common
+{
+	public static class TextExtensions
+	{
+		/// <summary>
+		/// Sets the label's text; a missing or destroyed label is left alone.
+		/// </summary>
+		public static void TrySetText(this Text label, string text)
+		{
+			if (label != null)
+				label.text = text;
+		}
+	}
+}
