@@ -1,4 +1,5 @@
 using System;
+using BattleMechs.Client.Message;
 using UnityEngine;
 
 /// <summary>
@@ -40,6 +41,16 @@ public static class ServerTimeUtils
 	public static float GetDeltaTimeInSec(long serverTime)
 	{
 		return (serverTime - currentServerTime) / 1000f;
+	}
+
+	/// <summary>
+	/// Seconds left of a running upgrade (its start time plus its duration in seconds), or 0 once
+	/// it is over.
+	/// </summary>
+	public static float GetUpgradeRestTime(UpgradeResponse upgrade)
+	{
+		var rest = GetDeltaTimeInSec(upgrade.startTime + upgrade.upgradeTime * 1000L);
+		return rest > 0f ? rest : 0f;
 	}
 
 	/// <summary>
