@@ -1,7 +1,6 @@
 using Core;
 using Game.Mail;
 using UI.Battle.BattleCurrency;
-using Logger = Solvovel.App.Logs.Logger;
 
 
 /// <summary>

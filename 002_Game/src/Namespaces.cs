@@ -56,6 +56,8 @@ namespace BuffShop { }
 namespace BuildSettings { }
 namespace ChatGame.Datastructures { }
 namespace ChatHelper { }
+namespace Client.Common.Helpers { }
+namespace Client.Utils { }
 namespace ClientCommon.Components { }
 namespace ClientCommon.DataStructures { }
 namespace ClientCommon.Economy.Cost { }

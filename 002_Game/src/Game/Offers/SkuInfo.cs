@@ -2,7 +2,6 @@ using BattleMechs.Client.Api.V1.Items;
 using BattleMechs.Client.Api.V1.Shop;
 using Game.Mail;
 using Game.Storage;
-using Game.Time;
 using UnityEngine;
 using BattleMechs.Client.Api.V1.Offers;
 

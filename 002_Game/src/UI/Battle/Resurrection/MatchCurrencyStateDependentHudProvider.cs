@@ -1,7 +1,6 @@
 using Core;
 using Game.Mail;
 using Game.Utils;
-using Logger = Solvovel.App.Logs.Logger;
 using Solvovel.App.Utils.DisposableManagement;
 using UI.Battle.BattleCurrency;
 using UnityEngine;

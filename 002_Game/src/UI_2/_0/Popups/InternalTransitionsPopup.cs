@@ -1,5 +1,4 @@
 using Game.Mail;
-using Game.News;
 using UnityEngine;
 
 namespace UI_2._0.Popups
