@@ -240,7 +240,8 @@ namespace UnityEngine
 			var coroutine = new Coroutine(owner, routine, methodName);
 			Coroutines.Add(coroutine);
 			Advance(coroutine);
-			return coroutine;
+			// As in Unity, a routine that ends before its first yield gives no handle.
+			return coroutine.Done ? null : coroutine;
 		}
 
 		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> match)
