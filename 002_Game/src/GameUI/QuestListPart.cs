@@ -14,9 +14,9 @@ namespace GameUI
     /// </summary>
     public class QuestListPart : BaseUIScreenPart,
         Game.Mail.IMailSubscriber<Game.Mail.FacebookLinkChangedMailMessage>,
-        Game.Mail.IMailSubscriber<Game.Mail.QuestSkippedMailMessage>,
-        Game.Mail.IMailSubscriber<Game.Mail.QuestFinishedMailMessage>,
-        Game.Mail.IMailSubscriber<Game.Mail.QuestErrorReceivedMailMessage>
+        Game.Mail.IMailSubscriber<global::QuestSkippedMailMessage>,
+        Game.Mail.IMailSubscriber<global::QuestFinishedMailMessage>,
+        Game.Mail.IMailSubscriber<global::QuestErrorReceivedMailMessage>
     {
         [SerializeField]
         private Text _skipText;

@@ -1,5 +1,3 @@
-using Game.Debug.Mail;
-
 namespace Game.Mail
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using Game.Debug.Mail;
-
 namespace Game.Mail
 {
     public class GameplayStartedMessage : MailMessage

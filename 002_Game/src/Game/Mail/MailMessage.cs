@@ -32,7 +32,7 @@ namespace Game.Mail
         {
         }
 
-        public MailMessage(StorageType storage, string id)
+        public MailMessage(StorageType storage, string id = null)
         {
             MailType = storage;
             Id = id;

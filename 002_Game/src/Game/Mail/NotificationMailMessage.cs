@@ -1,6 +1,7 @@
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Message;
 using ClientCommons;
+using NotificationType = BattleMechs.Client.Api.V1.NotificationType;
 
 
 namespace Game.Mail

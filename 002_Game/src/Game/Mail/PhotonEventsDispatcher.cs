@@ -12,8 +12,8 @@ namespace Game.Mail
 {
     /// <summary>
     /// Turns Photon push-notification events into inbox messages. Squad notices become
-    /// SquadNotification, matchmaking notices become MMMailMessage, and everything else becomes
-    /// ClanMailMessage.
+    /// SquadNotificationReceived, matchmaking notices become MMNotificationReceived, and everything
+    /// else becomes ClanNotificationReceived.
     /// </summary>
     public class PhotonEventsDispatcher : Controller
     {
@@ -51,8 +51,8 @@ namespace Game.Mail
                 return;
 
             // The sender id carries the notification type here. Enum.ToObject does not check the
-            // value, so one that matches no case falls through to the ClanMailMessage below with a
-            // null notification.
+            // value, so one that matches no case falls through to the ClanNotificationReceived below
+            // with a null notification.
             NotificationType type = (NotificationType)Enum.ToObject(typeof(NotificationType), senderId);
 
             object notification = null;
@@ -96,38 +96,38 @@ namespace Game.Mail
                 // Matchmaking notices return early, so they never become clan mail.
                 case NotificationType.GameRoomCreated:
                     var gameRoomCreated = Deserialize(typeof (Api.V1.Notifications.GameRoomCreated), content as byte[]) as Api.V1.Notifications.GameRoomCreated;
-                    MailMessenger.AddMessageToInbox(new MMMailMessage(type, gameRoomCreated));
+                    MailMessenger.AddMessageToInbox(new MMNotificationReceived(type, gameRoomCreated));
                     return;     
                 
                 case NotificationType.MatchMakingSessionInvalidated:
                     var matchMakingSessionInvalidated = Deserialize(typeof (Api.V1.Notifications.MatchMakingSessionInvalidated), content as byte[]) as Api.V1.Notifications.MatchMakingSessionInvalidated;
-                    MailMessenger.AddMessageToInbox(new MMMailMessage(type, matchMakingSessionInvalidated));
+                    MailMessenger.AddMessageToInbox(new MMNotificationReceived(type, matchMakingSessionInvalidated));
                     return;
                 
-                // Squad notices also return early and are wrapped as SquadNotification.
+                // Squad notices also return early and are wrapped as SquadNotificationReceived.
                 case NotificationType.SquadChanged:
                     var squadChanged = Deserialize(typeof (Api.V1.Notifications.SquadChanged), content as byte[]) as Api.V1.Notifications.SquadChanged;
-                    MailMessenger.AddMessageToInbox(new SquadNotification(type, squadChanged));
+                    MailMessenger.AddMessageToInbox(new SquadNotificationReceived(type, squadChanged));
                     return;
 
                 case NotificationType.SquadJoinedMatchMaking:
                     var squadJoinedMatchMaking = Deserialize(typeof (Api.V1.Notifications.SquadJoinedMatchMaking), content as byte[]) as Api.V1.Notifications.SquadJoinedMatchMaking;
-                    MailMessenger.AddMessageToInbox(new SquadNotification(type, squadJoinedMatchMaking));
+                    MailMessenger.AddMessageToInbox(new SquadNotificationReceived(type, squadJoinedMatchMaking));
                     return;
                 
                 case NotificationType.SquadLeftMatchMaking:
                     var squadLeftMatchMaking = Deserialize(typeof (Api.V1.Notifications.SquadLeftMatchMaking), content as byte[]) as Api.V1.Notifications.SquadLeftMatchMaking;
-                    MailMessenger.AddMessageToInbox(new SquadNotification(type, squadLeftMatchMaking));
+                    MailMessenger.AddMessageToInbox(new SquadNotificationReceived(type, squadLeftMatchMaking));
                     return;
                 
                 case NotificationType.SquadInviteReceived:
                     var squadInviteReceived = Deserialize(typeof (Api.V1.Notifications.SquadInviteReceived), content as byte[]) as Api.V1.Notifications.SquadInviteReceived;
-                    MailMessenger.AddMessageToInbox(new SquadNotification(type, squadInviteReceived));
+                    MailMessenger.AddMessageToInbox(new SquadNotificationReceived(type, squadInviteReceived));
                     return;
                 
                 case NotificationType.SquadMemberKicked:
                     var squadMemberKicked = Deserialize(typeof (Api.V1.Notifications.SquadMemberKicked), content as byte[]) as Api.V1.Notifications.SquadMemberKicked;
-                    MailMessenger.AddMessageToInbox(new SquadNotification(type, squadMemberKicked));
+                    MailMessenger.AddMessageToInbox(new SquadNotificationReceived(type, squadMemberKicked));
                     return;
 
                 case NotificationType.Unknown:
@@ -137,7 +137,7 @@ namespace Game.Mail
             }
             
             // Reached by the clan types, TextMessage and any unlisted type.
-            MailMessenger.AddMessageToInbox(new ClanMailMessage(type, notification));
+            MailMessenger.AddMessageToInbox(new ClanNotificationReceived(type, notification));
         }
     }
 }
