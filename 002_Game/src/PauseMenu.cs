@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class PauseMenu : Resolver
 {
-    [Inject] public LevelController levelController;
+    [WRInject] public LevelController levelController;
 
     [SerializeField] private MonoBehaviour  _spawnButtonComponent = null;
     [SerializeField] private MonoBehaviour  _leaveButtonComponent = null;

@@ -12,7 +12,7 @@ public class TutorialVictory : Resolver
     private const string _leaveSceneName = "";
     private const int _leaveSceneIndex = 0;
 
-    [Inject] public LevelController levelController;
+    [WRInject] public LevelController levelController;
 
     [SerializeField] private Button _button = null;
     [SerializeField] private Text   _text = null;

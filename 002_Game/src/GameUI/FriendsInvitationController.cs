@@ -12,10 +12,10 @@ namespace GameUI
 	/// </summary>
 	public class FriendsInvitationController : Controller, IMailSubscriber<ScreenChangedMessage>, IMailSubscriber<InviteMailMessage>
 	{
-		[Inject]
+		[WRInject]
 		public ChatManager chatManager;
 
-		[Inject]
+		[WRInject]
 		public CoroutineRunner coroutineRunner;
 
 		private Coroutine _invitation;

@@ -12,7 +12,7 @@ namespace Game.Core
     /// </summary>
     public class GameplayDebugUiManager : Controller
     {
-        [Inject]
+        [WRInject]
         public CoroutineRunner coroutineRunner;
 
         SpeedView _speedView;

@@ -34,7 +34,7 @@ namespace Game.Network
     /// </summary>
     public class NetworkOperationManager : Controller, IPhotonPeerListener
     {
-        [Inject]
+        [WRInject]
         public CoroutineRunner coroutineRunner;
 
         const float _timeoutCheckFrequency = 1f;
