@@ -1,0 +1,54 @@
+using BattleMechs.Client;
+using Game.Core.Balance;
+using Game.LOD;
+using GameUI;
+
+namespace Game.Core
+{
+	/// <summary>
+	/// The context that lives as long as the application: App begins it first. Its services are
+	/// begun in the order of the fields, the coroutine runner first, as mail is delivered on it.
+	/// </summary>
+	public class ApplicationContext : Context
+	{
+		[WRInject]
+		public static CoroutineRunner CoroutineRunner;
+
+		[WRInject]
+		public static Tasks.Manager Manager;
+
+		[WRInject]
+		public static ServerBalanceService ServerBalanceService;
+
+		[WRInject]
+		public static RenderImageCacheService RenderImageCacheService;
+
+		[WRInject]
+		public static PlayerProfileStorageService PlayerProfileStorageService;
+
+		/// <summary>
+		/// The client of the hangar server; not a service, it is made when the context begins.
+		/// </summary>
+		public static HangarClient HangarClient;
+
+		/// <summary>
+		/// The queue that the REST requests run on (the same service as Manager).
+		/// </summary>
+		public static Tasks.Manager TasksManager
+		{
+			get { return Manager; }
+		}
+
+		public override void Begin()
+		{
+			base.Begin();
+			HangarClient = new HangarClient();
+		}
+
+		public override void End()
+		{
+			HangarClient = null;
+			base.End();
+		}
+	}
+}
