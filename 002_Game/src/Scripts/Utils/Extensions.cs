@@ -72,5 +72,13 @@ namespace Scripts.Utils
 		{
 			return list != null && index.InListRange(list.Count);
 		}
+
+		/// <summary>
+		/// The text as UTF-8, the encoding request bodies declare.
+		/// </summary>
+		public static byte[] GetBytes(this string text)
+		{
+			return System.Text.Encoding.UTF8.GetBytes(text);
+		}
 	}
 }

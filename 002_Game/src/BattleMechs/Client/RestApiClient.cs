@@ -1,0 +1,93 @@
+using System;
+using BattleMechs.Client.Message;
+using UnityEngine;
+
+namespace BattleMechs.Client
+{
+	/// <summary>
+	/// The REST server's address and its resources. Each resource takes API_URL when first used, so
+	/// setting API_URL makes them anew.
+	/// </summary>
+	public static class RestApiClient
+	{
+		private static string _apiUrl;
+		private static MonoBehaviour _monoBehaviour;
+		private static PlayerResource _playerResource;
+		private static FestivalResource _festivalResource;
+		private static LabResource _labResource;
+		private static MatchMakingResource _matchMakingResource;
+
+		/// <summary>
+		/// The base URL of the REST API, a setting the host points at its server.
+		/// </summary>
+		public static string API_URL
+		{
+			get { return _apiUrl; }
+			set
+			{
+				_apiUrl = value;
+				_playerResource = null;
+				_festivalResource = null;
+				_labResource = null;
+				_matchMakingResource = null;
+			}
+		}
+
+		/// <summary>
+		/// Whether requests that may ask for MessagePack answers do so.
+		/// </summary>
+		public static bool MsgPackEnabled { get; set; }
+
+		/// <summary>
+		/// The server refused MessagePack: requests ask for XML from now on.
+		/// </summary>
+		public static void ForceDisableMsgPack()
+		{
+			MsgPackEnabled = false;
+		}
+
+		public static void SubscribeToResponse(Action<AbstractMessage> onResponse)
+		{
+			AbstractResource.OnResponse += onResponse;
+		}
+
+		/// <summary>
+		/// Runs the network coroutines: the scene's Client, or one made for it that outlives scenes.
+		/// </summary>
+		public static MonoBehaviour MonoBehaviour
+		{
+			get
+			{
+				if (_monoBehaviour == null)
+					_monoBehaviour = UnityEngine.Object.FindObjectOfType<Client>();
+				if (_monoBehaviour == null)
+				{
+					var go = new GameObject("RestApiClient");
+					UnityEngine.Object.DontDestroyOnLoad(go);
+					_monoBehaviour = go.AddComponent<Client>();
+				}
+				return _monoBehaviour;
+			}
+		}
+
+		public static PlayerResource PlayerResource
+		{
+			get { return _playerResource ?? (_playerResource = new PlayerResource()); }
+		}
+
+		public static FestivalResource FestivalResource
+		{
+			get { return _festivalResource ?? (_festivalResource = new FestivalResource()); }
+		}
+
+		public static LabResource LabResource
+		{
+			get { return _labResource ?? (_labResource = new LabResource()); }
+		}
+
+		public static MatchMakingResource MatchMakingResource
+		{
+			get { return _matchMakingResource ?? (_matchMakingResource = new MatchMakingResource()); }
+		}
+	}
+}
