@@ -13,6 +13,7 @@ namespace UnityEngine
 		private readonly Task _request;
 		private byte[] _bytes = new byte[0];
 		private string _error;
+		private Dictionary<string, string> _responseHeaders = new Dictionary<string, string>();
 
 		public WWW(string url) : this(url, null, null)
 		{
@@ -52,6 +53,13 @@ namespace UnityEngine
 				using (var response = await Client.SendAsync(message).ConfigureAwait(false))
 				{
 					var body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+					var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+					headers["STATUS"] = string.Format("HTTP/{0} {1} {2}", response.Version, (int)response.StatusCode, response.ReasonPhrase);
+					foreach (var header in response.Headers)
+						headers[header.Key] = string.Join(", ", header.Value);
+					foreach (var header in response.Content.Headers)
+						headers[header.Key] = string.Join(", ", header.Value);
+					_responseHeaders = headers;
 					_bytes = body;
 					if (!response.IsSuccessStatusCode)
 						_error = (int)response.StatusCode + " " + response.ReasonPhrase;
@@ -77,6 +85,12 @@ namespace UnityEngine
 		public string error
 		{
 			get { return isDone ? _error : null; }
+		}
+
+		/// <summary>The headers of a finished answer, names in any case; "STATUS" holds its status line ("HTTP/1.1 200 OK").</summary>
+		public Dictionary<string, string> responseHeaders
+		{
+			get { return isDone ? _responseHeaders : new Dictionary<string, string>(); }
 		}
 
 		public byte[] bytes

@@ -15,7 +15,7 @@ namespace BattleMechs.Client
         {
         }
 
-        public Tasks.Manager Tasks
+        public global::Tasks.Manager Tasks
         {
             get
             {

@@ -18,7 +18,7 @@ namespace BattleMechs.Client
     /// number. A request that cannot go out yet waits in _requests until a hangar room is joined or
     /// a matchmaking login finishes. Requests with no reply fail with 408.
     /// </summary>
-    public class HangarClient
+    public partial class HangarClient
     {
         /// <summary>
         /// Compared with RequestInfo.ElapsedTime(). A request past this limit is failed with 408 on
@@ -137,7 +137,7 @@ namespace BattleMechs.Client
             {
                 long? sessionId = _hangarAPISessionId;
                 
-                return sessionId != AbstractResource.invalidSessionId && _isAuthorized; 
+                return sessionId != null && _isAuthorized; 
             }
         }
 
@@ -227,7 +227,7 @@ namespace BattleMechs.Client
 
                     // failCallback is called without a null check, so onError must be supplied. It
                     // runs before Request returns null.
-                    requestInfo.failCallback(403, ResponseError.Uncknown, null);
+                    requestInfo.failCallback(403, ResponseError.UNKNOWN, null);
                     
                     holder = null;
                 }
@@ -376,8 +376,8 @@ namespace BattleMechs.Client
             _requests.Remove(respReqId);
 
             ErrorMessage fault = null;
-            // Stays Uncknown when the error reply has no DATA or an empty code.
-            ResponseError errorCode = ResponseError.Uncknown;
+            // Stays UNKNOWN when the error reply has no DATA or an empty code.
+            ResponseError errorCode = ResponseError.UNKNOWN;
 
             switch (opResponse.ReturnCode)
             {
@@ -423,7 +423,7 @@ namespace BattleMechs.Client
                 {
                     _requests.Remove(request.requestNumber);
 
-                    request.failCallback(408, ResponseError.Uncknown, null);
+                    request.failCallback(408, ResponseError.UNKNOWN, null);
                 }
 
                 yield return new WaitForSeconds(_timeoutCheckFrequency);
