@@ -64,6 +64,11 @@ namespace BattleMechs.Client.Api.V1.Squads2
 		[ProtoContract]
 		public class RejectedInvite : Slot
 		{
+			/// <summary>
+			/// Why the invite was rejected; null when no reason was given.
+			/// </summary>
+			[ProtoMember(1)]
+			public InviteRejectionReason Reason { get; set; }
 		}
 	}
 }
