@@ -4,7 +4,8 @@ using UnityEngine;
 namespace Zenject
 {
 	/// <summary>
-	/// Installs its bindings into its container on Awake and builds the NonLazy ones; on Start it
+	/// Installs its bindings into its container on Awake, then injects the scene's active
+	/// behaviours (those made while installing too) and builds the NonLazy ones; on Start it
 	/// initializes the bound IInitializable services.
 	/// </summary>
 	public abstract class MonoInstaller : MonoBehaviour
@@ -21,6 +22,13 @@ namespace Zenject
 		private void Awake()
 		{
 			InstallBindings();
+			foreach (var behaviour in FindObjectsOfType<MonoBehaviour>())
+			{
+				if (!(behaviour is MonoInstaller))
+				{
+					Container.Inject(behaviour);
+				}
+			}
 			Container.ResolveRoots();
 		}
 
