@@ -48,7 +48,7 @@ public class ClanMember : PlayerProfile
         WasTeamMate = playerFromLastBattle.Teammate;
     }
 
-    public ClanMember(Player player)
+    public ClanMember(BattleMechs.Client.Api.V1.Players.Player player)
     {
         Player = player;
     }

@@ -1,5 +1,5 @@
 using System;
-using System.Collections.ObjectModel;
+using Game.Core;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using Game.Mail;
