@@ -1,5 +1,7 @@
 using Game.Localization;
+using Game.UI;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Core
@@ -42,6 +44,20 @@ namespace Tests.Core
 
 			Assert.Equal("ru", Localization.language);
 			Assert.Equal("Ok", Localization.GetText("OK"));
+		}
+
+		[Fact]
+		public void TextLocalizationTranslatesTheEditorTextOnAwake()
+		{
+			EngineLoop.Reset();
+			var label = new GameObject("Label").AddComponent<Text>();
+			label.text = "OK";
+
+			label.gameObject.AddComponent<TextLocalization>();
+			EngineLoop.RunFrame();
+
+			Assert.Equal("Ok", label.text);
+			Assert.Null(label.GetComponent<TextLocalization>());
 		}
 	}
 }

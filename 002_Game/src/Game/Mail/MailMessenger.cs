@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Game.Core;
 using Solvovel.App.Utils.DisposableManagement;
 using UnityEngine;
-using DisposableUtils = Game.Utils.DisposableUtils;
 
 namespace Game.Mail
 {
