@@ -1,0 +1,41 @@
+/// <summary>
+/// Base of the mech, equipment and module infos: their ids, name and balance, and the resource
+/// ids built from a type id.
+/// </summary>
+public abstract class AbstractFullInfo
+{
+	public abstract string Id { get; }
+
+	public abstract string Name { get; }
+
+	/// <summary>
+	/// The balance the server built the item with (see BalanceNames).
+	/// </summary>
+	public string BalanceName { get; protected set; }
+
+	/// <summary>
+	/// The resource id of a type at a level: level 1 is the type id itself, a higher level adds
+	/// the number of upgrades, e.g. ("mech", 3) gives "mech_2".
+	/// </summary>
+	public static string FullClassId(string typeId, int level)
+	{
+		return level <= 1 ? typeId : string.Format("{0}_{1}", typeId, level - 1);
+	}
+
+	/// <summary>
+	/// As above, with the rank added when it is above zero, e.g. ("gun", 2, 1) gives "gun_1_1".
+	/// </summary>
+	public static string FullClassId(string typeId, int level, int rank)
+	{
+		var classId = FullClassId(typeId, level);
+		return rank > 0 ? string.Format("{0}_{1}", classId, rank) : classId;
+	}
+
+	/// <summary>
+	/// A skin's id within its type, e.g. ("mech", "gold") gives "mech_gold".
+	/// </summary>
+	public static string FullSkinId(string typeId, string skinId)
+	{
+		return string.Format("{0}_{1}", typeId, skinId);
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// An item that can sit in a mech's slot.
+/// </summary>
+public interface IEquippableItem
+{
+	bool IsEquipped { get; }
+}
