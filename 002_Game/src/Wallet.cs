@@ -207,9 +207,12 @@ public class Wallet : Service, IWalletService
 		}
 	}
 
+	/// <summary>
+	/// A currency never reported counts as zero, so setting it to zero is no change.
+	/// </summary>
 	private void Set(Price.CurrencyType currency, long balance)
 	{
-		if (Get(currency) == balance && _balances.ContainsKey(currency))
+		if (Get(currency) == balance)
 		{
 			return;
 		}
