@@ -1,12 +1,12 @@
 using System;
-using System.Diagnostics;
 using ExitGames.Client.Photon;
+using UnityEngine;
 
 namespace BattleMechs.Client
 {
 	/// <summary>
 	/// A hangar request waiting for its answer: route, number, payload until sent, callbacks and
-	/// a watch for the timeout.
+	/// a watch on real time for the timeout.
 	/// </summary>
 	public class RequestInfo
 	{
@@ -17,7 +17,8 @@ namespace BattleMechs.Client
 		public readonly Action<OperationResponse> successCallback;
 		public readonly ErrorCallback failCallback;
 
-		private readonly Stopwatch _watch = new Stopwatch();
+		private float _watchStart;
+		private float _stoppedElapsed = -1f;
 
 		public RequestInfo(int requestNumber, string requestId, byte[] sendData, bool requireSession, Action<OperationResponse> successCallback, ErrorCallback failCallback)
 		{
@@ -27,17 +28,19 @@ namespace BattleMechs.Client
 			RequireSession = requireSession;
 			this.successCallback = successCallback;
 			this.failCallback = failCallback;
-			_watch.Start();
+			ResetWatch();
 		}
 
 		public bool RequireSession { get; private set; }
 
 		/// <summary>
-		/// Milliseconds the request has waited since it was made or its watch was last reset.
+		/// Milliseconds the request has waited since it was made or its watch was last reset; a
+		/// stopped watch keeps the time it had.
 		/// </summary>
 		public long ElapsedTime()
 		{
-			return _watch.ElapsedMilliseconds;
+			float elapsed = _stoppedElapsed >= 0f ? _stoppedElapsed : Time.realtimeSinceStartup - _watchStart;
+			return (long)(elapsed * 1000f);
 		}
 
 		/// <summary>
@@ -45,13 +48,13 @@ namespace BattleMechs.Client
 		/// </summary>
 		public void StopWatch()
 		{
-			_watch.Stop();
+			_stoppedElapsed = Time.realtimeSinceStartup - _watchStart;
 		}
 
 		public void ResetWatch()
 		{
-			_watch.Reset();
-			_watch.Start();
+			_watchStart = Time.realtimeSinceStartup;
+			_stoppedElapsed = -1f;
 		}
 	}
 }
