@@ -3,6 +3,7 @@ using System.IO;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using ExitGames.Client.Photon;
+using Game.Core;
 using Game.Network;
 using UnityEngine;
 using Xunit;
@@ -130,7 +131,8 @@ namespace Tests.Network
 			PhotonCloud.OperationHandler = (peer, code, parameters) => Hangar(code, parameters, ErrorCode.OK, null);
 
 			var client = new HangarClient();
-			Request(client).SafeRelease();
+			var holder = Request(client);
+			Holder.SafeRelease(ref holder);
 			EngineLoop.RunUntil(() => client.Connected, 100);
 			EngineLoop.RunFrames(5);
 

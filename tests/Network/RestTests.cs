@@ -146,7 +146,8 @@ namespace Tests.Network
 		{
 			_server.Text = Lab;
 
-			GetLab().SafeRelease();
+			var holder = GetLab();
+			Holder.SafeRelease(ref holder);
 			RunUntilAnswered(1000);
 
 			Assert.Single(_server.Requests);

@@ -12,7 +12,6 @@ namespace BattleMechs.Client
 	{
 		private static string _apiUrl;
 		private static MonoBehaviour _monoBehaviour;
-		private static PlayerResource _playerResource;
 		private static FestivalResource _festivalResource;
 		private static LabResource _labResource;
 		private static MatchMakingResource _matchMakingResource;
@@ -26,7 +25,6 @@ namespace BattleMechs.Client
 			set
 			{
 				_apiUrl = value;
-				_playerResource = null;
 				_festivalResource = null;
 				_labResource = null;
 				_matchMakingResource = null;
@@ -68,11 +66,6 @@ namespace BattleMechs.Client
 				}
 				return _monoBehaviour;
 			}
-		}
-
-		public static PlayerResource PlayerResource
-		{
-			get { return _playerResource ?? (_playerResource = new PlayerResource()); }
 		}
 
 		public static FestivalResource FestivalResource
