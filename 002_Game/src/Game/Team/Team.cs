@@ -29,7 +29,7 @@ namespace Game.Team
 
 		public Team next { get; set; }
 
-		public ReadOnlyCollection<ITeamMember> Members 
+		public System.Collections.ObjectModel.ReadOnlyCollection<ITeamMember> Members 
 		{
 			get
 			{

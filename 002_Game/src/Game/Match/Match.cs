@@ -1,0 +1,82 @@
+using System;
+using UnityEngine;
+
+namespace Game.Match
+{
+	/// <summary>
+	/// The match behaviour of a battle scene; the one that started last is Match.instance.
+	/// Subclasses decide when the match starts (MatchStarted) and how it ends (MatchFinished).
+	/// </summary>
+	public abstract class Match : MonoBehaviour, IMatch
+	{
+		/// <summary>
+		/// Each preset is an object whose children are its spawn points.
+		/// </summary>
+		[SerializeField]
+		private Transform[] _spawnPointPresets;
+
+		public static Match instance { get; private set; }
+
+		public abstract MatchType matchType { get; }
+
+		public MatchState matchState { get; private set; }
+
+		public Team.Team team { get; set; }
+
+		public event Action MatchStartedEvent;
+
+		public event Action<MatchState, MatchState> MatchFinishedEvent;
+
+		protected virtual void Start()
+		{
+			instance = this;
+		}
+
+		protected virtual void OnDestroy()
+		{
+			if (instance == this)
+			{
+				instance = null;
+			}
+		}
+
+		protected virtual void MatchStarted()
+		{
+			matchState = MatchState.InProgress;
+			if (MatchStartedEvent != null)
+			{
+				MatchStartedEvent();
+			}
+		}
+
+		protected virtual void MatchFinished(MatchState finishState)
+		{
+			var previousState = matchState;
+			matchState = finishState;
+			if (MatchFinishedEvent != null)
+			{
+				MatchFinishedEvent(finishState, previousState);
+			}
+		}
+
+		/// <summary>
+		/// The spawn points of a preset, or null when there is no such preset.
+		/// </summary>
+		protected Transform[] GetSpawnPoints(int presetIndex)
+		{
+			if (_spawnPointPresets == null || presetIndex < 0 || presetIndex >= _spawnPointPresets.Length)
+			{
+				return null;
+			}
+
+			var preset = _spawnPointPresets[presetIndex];
+			var points = new Transform[preset.childCount];
+			for (int i = 0; i < points.Length; i++)
+			{
+				points[i] = preset.GetChild(i);
+			}
+
+			return points;
+		}
+	}
+}
