@@ -99,6 +99,24 @@ public class Wallet : Service, IWalletService
 		return CheckEnoughMoney(price, convertionReason, convertionSource).Then(() => { Withdraw(price); });
 	}
 
+	/// <summary>
+	/// Runs onBuy, which asks the server to buy, when the balances cover the price; a shortfall
+	/// is a purchase the player didn't make: onCancel. onFail is for the server's refusal, which
+	/// the caller's request reports.
+	/// </summary>
+	public void TryBuy(Price price, string convertionReason, string convertionSource, Action onBuy,
+		Action<PlayerRequestFailInfo> onFail, Action onCancel = null)
+	{
+		if (HaveEnoughMoney(price))
+		{
+			onBuy();
+		}
+		else if (onCancel != null)
+		{
+			onCancel();
+		}
+	}
+
 	public void Deposit(CurrencyCount currencyCount)
 	{
 		Set(currencyCount.CurrencyType, Get(currencyCount.CurrencyType) + currencyCount.Count);
