@@ -1,4 +1,8 @@
+using System.Reflection;
+using BattleMechs.Client.Api.V1.Festival;
 using BattleMechs.Client.Message;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Offers
@@ -9,6 +13,36 @@ namespace Tests.Offers
 	/// </summary>
 	public class PriceTests
 	{
+		private static void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+		}
+
+		[Fact]
+		public void DonateButtonShowsThePriceInTheCurrencyItsStringNames()
+		{
+			EngineLoop.Reset();
+			var button = new GameObject("Donate").AddComponent<ClanExpansionDonateButton>();
+			var icon = new GameObject("Icon").AddComponent<Image>();
+			var hardSprite = new Sprite();
+			var icons = icon.gameObject.AddComponent<ChangeIconById>();
+			Set(icons, "_icons", new[]
+			{
+				new ChangeIconById.IconById { Id = "SOFT", Icon = new Sprite() },
+				new ChangeIconById.IconById { Id = "HARD", Icon = hardSprite }
+			});
+			var priceText = new GameObject("Price").AddComponent<Text>();
+			Set(button, "_amountText", new GameObject("Amount").AddComponent<Text>());
+			Set(button, "_priceText", priceText);
+			Set(button, "_currencyIcon", icon);
+			Set(button, "_throbber", new GameObject("Throbber"));
+
+			button.Setup(new ClanExpansionPrice { Currency = "HARD", Experience = 500, Price = 1500 });
+
+			Assert.Same(hardSprite, icon.sprite);
+			Assert.Equal("1 500", priceText.text);
+		}
+
 		[Fact]
 		public void CurrencyStringNamesTheSameTypeAndFormatsBack()
 		{

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using BattleMechs.Client;
+using BattleMechs.Client.Message.Buff;
+using Zenject;
+
+namespace MVCS
+{
+    /// <summary>
+    /// Keeps the shop's buffs and the player's buff state as the server last sent them; every
+    /// answer raises OnStatusUpdated, every failure OnStatusFailed.
+    /// </summary>
+    public class BuffShopService : IBuffShopService, IInitializable
+    {
+        public event Action OnStatusUpdated;
+        public event Action OnStatusFailed;
+
+        private readonly IBuffShopResource _resource;
+        private readonly List<BuffInfo> _buffs = new List<BuffInfo>();
+        private PlayerBuffInfoMessage _playerBuffs;
+
+        public BuffShopService(IBuffShopResource resource)
+        {
+            _resource = resource;
+        }
+
+        /// <summary>
+        /// True once the shop's buffs have come.
+        /// </summary>
+        public bool IsAvailable
+        {
+            get { return _playerBuffs != null; }
+        }
+
+        /// <summary>
+        /// The shop's buffs that are running at the current server time.
+        /// </summary>
+        public List<BuffInfo> ActiveBuffs
+        {
+            get
+            {
+                var now = ServerTimeUtils.currentServerTime;
+                return FindAll(buff => _playerBuffs != null && _playerBuffs.ActiveBuffs != null &&
+                                       _playerBuffs.ActiveBuffs.Exists(x => x.id == buff.Id && x.ActiveTill > now));
+            }
+        }
+
+        /// <summary>
+        /// The buffs the player holds unused; null before the first answer.
+        /// </summary>
+        public List<StoredBuff> Stored
+        {
+            get { return _playerBuffs != null ? _playerBuffs.StoredBuffs : null; }
+        }
+
+        public void Initialize()
+        {
+            _resource.All().Then(message =>
+            {
+                _buffs.Clear();
+                if (message.BuffInfos != null)
+                {
+                    _buffs.AddRange(message.BuffInfos);
+                }
+                Apply(message.PlayerBuffs);
+            }).Catch(Failed);
+        }
+
+        public BuffInfo Find(Predicate<BuffInfo> match)
+        {
+            return _buffs.Find(match);
+        }
+
+        public List<BuffInfo> FindAll(Predicate<BuffInfo> match)
+        {
+            return _buffs.FindAll(match);
+        }
+
+        public void MarkAsRead(List<string> storedIds, List<string> activeIds)
+        {
+            _resource.MarkAsRead(storedIds, activeIds).Then(Apply).Catch(Failed);
+        }
+
+        /// <summary>
+        /// Stops the active buff and runs the conflicting one instead.
+        /// </summary>
+        public void Replace(string activeId, string conflictId)
+        {
+            _resource.Replace(activeId, conflictId).Then(Apply).Catch(Failed);
+        }
+
+        private void Apply(PlayerBuffInfoMessage playerBuffs)
+        {
+            _playerBuffs = playerBuffs ?? new PlayerBuffInfoMessage();
+            if (OnStatusUpdated != null)
+            {
+                OnStatusUpdated.Invoke();
+            }
+        }
+
+        private void Failed(Exception error)
+        {
+            if (OnStatusFailed != null)
+            {
+                OnStatusFailed.Invoke();
+            }
+        }
+    }
+}
