@@ -125,9 +125,17 @@ namespace Game
 		{
 			if (product == null || !IsSupported())
 			{
-				Debug.LogWarningFormat("[MoneyController] {0} not bought from {1}: billing is not supported",
-					product != null ? product.Sku : "no product", source);
+				Debug.LogWarningFormat("[MoneyController] {0} ({1}) not bought from {2}: billing is not supported",
+					product != null ? product.Sku : "no product", payload, source);
 			}
+		}
+
+		/// <summary>
+		/// As above, with the payload that names who gets the product and where it was bought.
+		/// </summary>
+		public void PurchaseProduct(Product product, PurchasePayload payload)
+		{
+			PurchaseProduct(product, payload.ToString(), payload.Source);
 		}
 
 		/// <summary>
