@@ -86,7 +86,7 @@ namespace Game.Equipment
 			// points.
 			for (int i = 0, count = mountPoints.Length; i < count; i++)
 			{
-				this[i] = new EquipmentSlot(i, mountPoints[i], FireButton.UNDEFINED);
+				this[i] = new EquipmentSlot(i, mountPoints[i], FireButton.SlotIndex);
 			}
 		}
 	}
