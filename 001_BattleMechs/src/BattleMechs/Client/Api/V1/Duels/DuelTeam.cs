@@ -15,7 +15,11 @@ namespace BattleMechs.Client.Api.V1.Duels
 		[ProtoInclude(3, typeof(OfflineMember))]
 		[ProtoInclude(4, typeof(PendingInvite))]
 		[ProtoInclude(5, typeof(RejectedInvite))]
-		public abstract class Slot {}
+		public abstract class Slot
+		{
+			[ProtoMember(1)]
+			public string PlayerId { get; set; }
+		}
 
 		[ProtoContract]
 		public class ExpiredInvite : Slot {}
