@@ -7,7 +7,7 @@ namespace ClanDetails
     /// Asset that holds a ClanRole value. It is created from the Variables/Clans menu.
     /// </summary>
     [CreateAssetMenu(menuName = "Variables/Clans/Clan Role", fileName = "Clan Role")]
-    public class ClanRoleVariable : PersistentEnumVariable<BattleMechs.Client.Api.V1.Clans.ClanRole>
+    public class ClanRoleVariable : PersistentEnumVariable<global::ClanRole>
     {
     }
 }
