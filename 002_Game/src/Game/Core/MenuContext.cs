@@ -14,6 +14,9 @@ namespace Game.Core
 		public static CoreGameUI CoreGameUI;
 
 		[WRInject]
+		public static ClanController ClanController;
+
+		[WRInject]
 		public static FestivalManager FestivalManager;
 
 		[WRInject]
