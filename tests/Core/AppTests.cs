@@ -25,13 +25,7 @@ namespace Tests.Core
 
 		public AppTests()
 		{
-			GameResources.Use();
-			// A test that reset the engine destroyed the app's behaviour, which ends the context;
-			// Unity never does so, so it is begun again here.
-			if (App.Instance.FindContext("ApplicationContext") == null)
-			{
-				App.Instance.BeginContext("ApplicationContext");
-			}
+			GameApp.Running();
 		}
 
 		[Fact]

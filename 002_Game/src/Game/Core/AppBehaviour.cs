@@ -1,5 +1,5 @@
 using Game.Mail;
-using ZENRIVAN.Logs;
+using ZENRIVAN.Logs.Unity;
 using RSG;
 using UnityEngine;
 
