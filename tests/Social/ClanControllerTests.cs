@@ -75,5 +75,14 @@ namespace Tests.Social
 			Assert.Null(controller.MyClanInstance.GetClanMemberById("stranger"));
 			Assert.Equal(ClanRole.Owner, controller.MyClanInstance.MyRole);
 		}
+
+		[Fact]
+		public void PlayerWithoutClanHasNoRole()
+		{
+			var outsider = new ClanPlayerProfileWrapper(new PlayerProfile { Player = new Player { Id = "x" } });
+
+			// The clan popups read the default role as "not in a clan".
+			Assert.Equal(default(ClanRole), outsider.Role);
+		}
 	}
 }
