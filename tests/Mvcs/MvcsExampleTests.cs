@@ -1,4 +1,6 @@
 using System.Reflection;
+using RSG;
+using Solvovel.App.Utils.DisposableManagement;
 using Solvovel.MVCS.Example;
 using UnityEngine;
 using UnityEngine.UI;
@@ -100,6 +102,23 @@ namespace Tests.Mvcs
 			view.OnAskWhatsupClicked.Dispatch();
 
 			Assert.Equal("", text.text);
+		}
+
+		[Fact]
+		public void DestroyingTheViewCancelsThePromisesTiedToIt()
+		{
+			StartScene();
+			var pending = new Promise();
+			var settled = new Promise();
+			pending.CancelWith(Dialog.GetComponent<MvcsExampleView>());
+			settled.CancelWith(Dialog.GetComponent<MvcsExampleView>());
+			settled.Resolve();
+
+			Object.Destroy(Dialog);
+			EngineLoop.RunFrame();
+
+			Assert.Equal(PromiseState.Cancelled, pending.CurState);
+			Assert.Equal(PromiseState.Resolved, settled.CurState);
 		}
 	}
 }

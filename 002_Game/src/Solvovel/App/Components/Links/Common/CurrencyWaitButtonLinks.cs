@@ -1,0 +1,10 @@
+namespace Solvovel.App.Components.Links.Common
+{
+	/// <summary>
+	/// A wait button with a price on it ("#price").
+	/// </summary>
+	public class CurrencyWaitButtonLinks : WaitButtonLinks
+	{
+		public CurrencyItemRenderer CurrencyView => RequireLinks<CurrencyItemRenderer>("#price");
+	}
+}
