@@ -18,6 +18,9 @@ namespace Game.Core
 		public static Tasks.Manager Manager;
 
 		[WRInject]
+		public static MoneyController MoneyController;
+
+		[WRInject]
 		public static ServerBalanceService ServerBalanceService;
 
 		[WRInject]

@@ -1,4 +1,6 @@
 using GameUI;
+using MVCS;
+using MVCS.Controller;
 using MVCS.Services.Player;
 using Zenject;
 
@@ -15,6 +17,9 @@ namespace Game.Core
 
 		[WRInject]
 		public static ClanController ClanController;
+
+		[WRInject]
+		public static Wallet Wallet;
 
 		[WRInject]
 		public static FestivalManager FestivalManager;
@@ -58,6 +63,16 @@ namespace Game.Core
 		public static SquadService SquadService
 		{
 			get { return FromZenject<SquadService>(); }
+		}
+
+		public static IBuffShopService BuffShopService
+		{
+			get { return FromZenject<IBuffShopService>(); }
+		}
+
+		public static ShowSalePopupSignal ShowSalePopupSignal
+		{
+			get { return FromZenject<ShowSalePopupSignal>(); }
 		}
 
 		private static T FromZenject<T>() where T : class
