@@ -1,4 +1,5 @@
 using Game.Actor;
+using Game.Common;
 using UnityEngine;
 
 namespace Game.Equipment
@@ -13,6 +14,11 @@ namespace Game.Equipment
 		Transform root { get; }
 
 		IActor actor { get; }
+
+		/// <summary>
+		/// The equipment's parts (weapons, effects ...), found by interface.
+		/// </summary>
+		ReadOnlyArray<object> components { get; }
 
 		/// <summary>
 		/// -1 while the equipment is in no slot.
