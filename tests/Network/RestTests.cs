@@ -31,8 +31,7 @@ namespace Tests.Network
 		public RestTests()
 		{
 			EngineLoop.Reset();
-			ApplicationContext.TasksManager = new Tasks.Manager();
-			ApplicationContext.Manager = ApplicationContext.TasksManager;
+			ApplicationContext.Manager = new Tasks.Manager();
 			new GameObject("Client").AddComponent<Client>();
 			RestApiClient.API_URL = _server.Url;
 		}
