@@ -146,6 +146,7 @@ namespace GameUI.Tools.Vector4ViewDelegates { }
 namespace GameUI.UI_3._0.CommonLinks { }
 namespace GameUI.UI_3._0.Components { }
 namespace GameUI.UI_3._0.Localization { }
+namespace GameUI.View.Clans { }
 namespace GameUI.VirtualBattle { }
 namespace GameUI.WarBarracks { }
 namespace GroundCheckers { }

@@ -1,6 +1,6 @@
 using BattleMechs.Client.Api.V1.Players;
 
-namespace GameUI.View.Clans
+namespace GameUI
 {
 	/// <summary>
 	/// A player who may join a clan, with the clan's minimal league rating for candidates.
