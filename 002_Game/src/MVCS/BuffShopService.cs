@@ -37,12 +37,7 @@ namespace MVCS
         /// </summary>
         public List<BuffInfo> ActiveBuffs
         {
-            get
-            {
-                var now = ServerTimeUtils.currentServerTime;
-                return FindAll(buff => _playerBuffs != null && _playerBuffs.ActiveBuffs != null &&
-                                       _playerBuffs.ActiveBuffs.Exists(x => x.id == buff.Id && x.ActiveTill > now));
-            }
+            get { return FindAll(buff => FindActive(buff.Id) != null); }
         }
 
         /// <summary>
@@ -69,6 +64,19 @@ namespace MVCS
         public BuffInfo Find(Predicate<BuffInfo> match)
         {
             return _buffs.Find(match);
+        }
+
+        /// <summary>
+        /// The player's state of a buff running at the current server time; null otherwise.
+        /// </summary>
+        public ActiveBuff FindActive(string buffId)
+        {
+            if (_playerBuffs == null || _playerBuffs.ActiveBuffs == null)
+            {
+                return null;
+            }
+            var now = ServerTimeUtils.currentServerTime;
+            return _playerBuffs.ActiveBuffs.Find(x => x.id == buffId && x.ActiveTill > now);
         }
 
         public List<BuffInfo> FindAll(Predicate<BuffInfo> match)

@@ -17,6 +17,7 @@ namespace MVCS
         List<StoredBuff> Stored { get; }
 
         BuffInfo Find(Predicate<BuffInfo> match);
+        ActiveBuff FindActive(string buffId);
         List<BuffInfo> FindAll(Predicate<BuffInfo> match);
         void MarkAsRead(List<string> storedIds, List<string> activeIds);
         void Replace(string activeId, string conflictId);
