@@ -8,6 +8,12 @@ public abstract class AbstractFullInfo
 
 	public abstract string Name { get; }
 
+	public string TypeId { get; protected set; }
+
+	public int Level { get; protected set; }
+
+	public int Rank { get; protected set; }
+
 	/// <summary>
 	/// The balance the server built the item with (see BalanceNames).
 	/// </summary>
