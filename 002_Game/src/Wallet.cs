@@ -99,6 +99,24 @@ public class Wallet : Service, IWalletService
 		return CheckEnoughMoney(price, convertionReason, convertionSource).Then(() => { Withdraw(price); });
 	}
 
+	/// <summary>
+	/// Runs onBuy, which asks the server to buy, when the balances cover the price; a shortfall
+	/// is a purchase the player didn't make: onCancel. onFail is for the server's refusal, which
+	/// the caller's request reports.
+	/// </summary>
+	public void TryBuy(Price price, string convertionReason, string convertionSource, Action onBuy,
+		Action<PlayerRequestFailInfo> onFail, Action onCancel = null)
+	{
+		if (HaveEnoughMoney(price))
+		{
+			onBuy();
+		}
+		else if (onCancel != null)
+		{
+			onCancel();
+		}
+	}
+
 	public void Deposit(CurrencyCount currencyCount)
 	{
 		Set(currencyCount.CurrencyType, Get(currencyCount.CurrencyType) + currencyCount.Count);
@@ -207,9 +225,12 @@ public class Wallet : Service, IWalletService
 		}
 	}
 
+	/// <summary>
+	/// A currency never reported counts as zero, so setting it to zero is no change.
+	/// </summary>
 	private void Set(Price.CurrencyType currency, long balance)
 	{
-		if (Get(currency) == balance && _balances.ContainsKey(currency))
+		if (Get(currency) == balance)
 		{
 			return;
 		}
