@@ -76,6 +76,23 @@ public static class UIUtils
 	}
 
 	/// <summary>
+	/// The amount of a price's main currency (hard if it asks for hard, else soft, else its first),
+	/// grouped as money; a price with no currency gives noPriceText.
+	/// </summary>
+	public static string ToPriceViewString(Price price, string noPriceText)
+	{
+		if (price == null || !price.IsValid)
+			return noPriceText;
+		if (price.Has(Price.CurrencyType.HARD))
+			return GetFormattedStringForMoney(price.Get(Price.CurrencyType.HARD));
+		if (price.Has(Price.CurrencyType.SOFT))
+			return GetFormattedStringForMoney(price.Get(Price.CurrencyType.SOFT));
+		foreach (var amount in price.Money.Values)
+			return GetFormattedStringForMoney(amount);
+		return noPriceText;
+	}
+
+	/// <summary>
 	/// League scores, grouped as money.
 	/// </summary>
 	public static string GetStringForScores(long score)
