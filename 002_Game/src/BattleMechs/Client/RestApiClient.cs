@@ -15,6 +15,7 @@ namespace BattleMechs.Client
 		private static FestivalResource _festivalResource;
 		private static LabResource _labResource;
 		private static MatchMakingResource _matchMakingResource;
+		private static OfferResource _offerResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -28,6 +29,7 @@ namespace BattleMechs.Client
 				_festivalResource = null;
 				_labResource = null;
 				_matchMakingResource = null;
+				_offerResource = null;
 			}
 		}
 
@@ -81,6 +83,11 @@ namespace BattleMechs.Client
 		public static MatchMakingResource MatchMakingResource
 		{
 			get { return _matchMakingResource ?? (_matchMakingResource = new MatchMakingResource()); }
+		}
+
+		public static OfferResource OfferResource
+		{
+			get { return _offerResource ?? (_offerResource = new OfferResource()); }
 		}
 	}
 }
