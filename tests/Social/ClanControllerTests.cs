@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using BattleMechs.Client.Api.V1.Clans;
-using BattleMechs.Client.Api.V1.Players;
+using ApiPlayer = BattleMechs.Client.Api.V1.Players.Player;
 using Xunit;
 
 namespace Tests.Social
@@ -13,7 +13,7 @@ namespace Tests.Social
 	{
 		private static ClanParticipant Participant(string id, string roleId)
 		{
-			return new ClanParticipant { Player = new Player { Id = id, Name = "n" + id }, RoleId = roleId };
+			return new ClanParticipant { Player = new ApiPlayer { Id = id, Name = "n" + id }, RoleId = roleId };
 		}
 
 		private static ClanWithParticipants Clan(params ClanParticipant[] participants)
@@ -79,7 +79,7 @@ namespace Tests.Social
 		[Fact]
 		public void PlayerWithoutClanHasNoRole()
 		{
-			var outsider = new ClanPlayerProfileWrapper(new PlayerProfile { Player = new Player { Id = "x" } });
+			var outsider = new ClanPlayerProfileWrapper(new PlayerProfile { Player = new ApiPlayer { Id = "x" } });
 
 			// The clan popups read the default role as "not in a clan".
 			Assert.Equal(default(ClanRole), outsider.Role);

@@ -1,5 +1,3 @@
-using BattleMechs.Client.Api.V1.Players;
-
 namespace GameUI
 {
 	/// <summary>
@@ -7,13 +5,13 @@ namespace GameUI
 	/// </summary>
 	public class ClanCandidateWrapper
 	{
-		public ClanCandidateWrapper(Player candidate, int candidateMinimalRating)
+		public ClanCandidateWrapper(BattleMechs.Client.Api.V1.Players.Player candidate, int candidateMinimalRating)
 		{
 			Candidate = candidate;
 			CandidateMinimalRating = candidateMinimalRating;
 		}
 
-		public Player Candidate { get; private set; }
+		public BattleMechs.Client.Api.V1.Players.Player Candidate { get; private set; }
 
 		public int CandidateMinimalRating { get; private set; }
 	}
