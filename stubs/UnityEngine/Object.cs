@@ -49,7 +49,7 @@ namespace UnityEngine
 		public override bool Equals(object other)
 		{
 			var obj = other as Object;
-			if (other != null && obj == null)
+			if (other != null && ReferenceEquals(obj, null))
 				return false;
 			return this == obj;
 		}
