@@ -1,0 +1,18 @@
+namespace GameUI
+{
+	/// <summary>
+	/// A player who may join a clan, with the clan's minimal league rating for candidates.
+	/// </summary>
+	public class ClanCandidateWrapper
+	{
+		public ClanCandidateWrapper(BattleMechs.Client.Api.V1.Players.Player candidate, int candidateMinimalRating)
+		{
+			Candidate = candidate;
+			CandidateMinimalRating = candidateMinimalRating;
+		}
+
+		public BattleMechs.Client.Api.V1.Players.Player Candidate { get; private set; }
+
+		public int CandidateMinimalRating { get; private set; }
+	}
+}
