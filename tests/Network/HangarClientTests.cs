@@ -126,6 +126,30 @@ namespace Tests.Network
 		}
 
 		[Fact]
+		public void SessionBoundRequestLogsIntoMatchmakingOverHttpFirst()
+		{
+			PhotonCloud.OperationHandler = (peer, code, parameters) => Hangar(code, parameters, ErrorCode.OK, null);
+			ApplicationContext.Manager = new Tasks.Manager();
+			new GameObject("Client").AddComponent<Client>();
+			using (var server = new LoopbackServer())
+			{
+				server.Text = "<loginMatchMakingResponse><MatchMakingSessionId>7</MatchMakingSessionId></loginMatchMakingResponse>";
+				RestApiClient.API_URL = server.Url;
+
+				new HangarClient().Request<LaboratoryMessage>("lab/get", new BeanWithInt(4), answer => _answer = answer, null, true);
+				var watch = System.Diagnostics.Stopwatch.StartNew();
+				while (_answer == null && watch.ElapsedMilliseconds < 5000)
+				{
+					EngineLoop.RunFrame();
+					System.Threading.Thread.Sleep(2);
+				}
+
+				Assert.StartsWith("POST /api/matchmaking/login", server.Requests[0]);
+				Assert.Equal(8, _answer.soft);
+			}
+		}
+
+		[Fact]
 		public void ReleasedRequestIsNeverSent()
 		{
 			PhotonCloud.OperationHandler = (peer, code, parameters) => Hangar(code, parameters, ErrorCode.OK, null);
