@@ -18,6 +18,7 @@ using BattleMechs.Client.Game.Localization;
 using Game.Audio;
 using Game.Resource;
 using Scripts.Utils;
+using Equipment = BattleMechs.Client.Message.Equipment;
 
 public class EquipmentFullInfo : AbstractFullInfo, IUpgradableItem, ISellableItem, IHaveCommonInfo, IEquippableItem, IHaveTags, IHaveStats, IHaveName {
     private EquipmentFullInfo() {}
