@@ -20,6 +20,14 @@ public abstract class AbstractFullInfo
 	public string BalanceName { get; protected set; }
 
 	/// <summary>
+	/// The resource id of this item's type at its level and rank (see FullClassId).
+	/// </summary>
+	public string FullTypeId
+	{
+		get { return FullClassId(TypeId, Level, Rank); }
+	}
+
+	/// <summary>
 	/// The resource id of a type at a level: level 1 is the type id itself, a higher level adds
 	/// the number of upgrades, e.g. ("mech", 3) gives "mech_2".
 	/// </summary>
@@ -43,5 +51,19 @@ public abstract class AbstractFullInfo
 	public static string FullSkinId(string typeId, string skinId)
 	{
 		return string.Format("{0}_{1}", typeId, skinId);
+	}
+
+	/// <summary>
+	/// The reverse of FullSkinId, e.g. ("mech_gold", "mech") gives "gold"; an id without the type
+	/// prefix is returned as it is.
+	/// </summary>
+	public static string GetShortSkinId(string fullSkinId, string typeId)
+	{
+		var prefix = FullSkinId(typeId, string.Empty);
+		if (string.IsNullOrEmpty(fullSkinId) || !fullSkinId.StartsWith(prefix, System.StringComparison.Ordinal))
+		{
+			return fullSkinId;
+		}
+		return fullSkinId.Substring(prefix.Length);
 	}
 }

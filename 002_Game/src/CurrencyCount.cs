@@ -32,7 +32,7 @@ public struct CurrencyCount
 	/// <summary>
 	/// The server's id and amount; null gives Void.
 	/// </summary>
-	public static explicit operator CurrencyCount(IdWithLong value)
+	public static implicit operator CurrencyCount(IdWithLong value)
 	{
 		return value == null ? Void : new CurrencyCount(Price.CurrencyTypeByString(value.id), value.value);
 	}

@@ -198,7 +198,7 @@ public class EquipmentFullInfo : AbstractFullInfo, IUpgradableItem, ISellableIte
 	/// </summary>
 	public EffectKind EffectKind {
 		get {
-			return (EffectKind)(_serverBalance != null ? (byte) _serverBalance.EffectKind : (byte) EffectKind.NONE);
+			return (EffectKind)(_serverBalance != null ? (byte) _serverBalance.EffectKind : (byte) EffectKind.None);
 		}
 	}
 
@@ -419,7 +419,7 @@ public class EquipmentFullInfo : AbstractFullInfo, IUpgradableItem, ISellableIte
 	}
 
 	public UpgradeType GetUpgradeType() {
-		return UpgradeType.Item;
+		return UpgradeType.EQUIPMENT;
 	}
 
 	public Price GetUpgradeCost() {
@@ -517,13 +517,13 @@ public class EquipmentFullInfo : AbstractFullInfo, IUpgradableItem, ISellableIte
 	/// Можно ли продать предмет
 	/// </summary>
 	public bool CanBeSold {
-		get { return CanBeSoldError == ResponseError.OK; }
+		get { return CanBeSoldError == ResponseError.NO_ERROR; }
 	}
 
 	public ResponseError CanBeSoldError {
 		get {
 			// The checks run in this order, and the first failure decides the error reported.
-			if (SaleController.FindSellable(UpgradeType.Item, Id) == null) {
+			if (SaleController.FindSellable(UpgradeType.EQUIPMENT, Id) == null) {
 				return ResponseError.ITEM_UNAVAILABLE_MARKET;
 			}
 
@@ -552,7 +552,7 @@ public class EquipmentFullInfo : AbstractFullInfo, IUpgradableItem, ISellableIte
 				}
 			}
 
-			return ResponseError.OK;
+			return ResponseError.NO_ERROR;
 		}
 	}
 

@@ -816,7 +816,7 @@ public class MechFullInfo : AbstractFullInfo, IUpgradableItem, ISellableItem, IH
 
 	public UpgradeType GetUpgradeType()
 	{
-		return UpgradeType.MECH_UPGRADE;
+		return UpgradeType.MECH;
 	}
 
 	public Price SaleCost
@@ -840,7 +840,7 @@ public class MechFullInfo : AbstractFullInfo, IUpgradableItem, ISellableItem, IH
 	}
 	public bool CanBeSold
 	{
-        get { return CanBeSoldError == ResponseError.ERROR_OK; }
+        get { return CanBeSoldError == ResponseError.NO_ERROR; }
 	}
 
     /// <summary>
@@ -850,7 +850,7 @@ public class MechFullInfo : AbstractFullInfo, IUpgradableItem, ISellableItem, IH
     {
         get
         {
-            if (SaleController.FindSellable(UpgradeType.MECH_UPGRADE, this.Id) == null)
+            if (SaleController.FindSellable(UpgradeType.MECH, this.Id) == null)
             {
                 return ResponseError.MECH_IS_FORBIDDEN;
             }
@@ -871,7 +871,7 @@ public class MechFullInfo : AbstractFullInfo, IUpgradableItem, ISellableItem, IH
             {
                 return ResponseError.ITEMS_HAS_HARD_UPGRADES;
             }
-            return ResponseError.ERROR_OK;
+            return ResponseError.NO_ERROR;
         }
     }
 

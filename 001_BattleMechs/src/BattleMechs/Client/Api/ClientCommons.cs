@@ -600,7 +600,7 @@ namespace BattleMechs.Client.Message
 
     /// <summary>
     /// Every member has an explicit number, and existing numbers must not change or be reused. 42,
-    /// 63, 64, 69 and 71 are unused, and the highest number in use is 107.
+    /// 63, 64, 69 and 71 are unused, and the highest server number is 107.
     /// </summary>
     public enum ResponseError
     {
@@ -710,6 +710,20 @@ namespace BattleMechs.Client.Message
         IRRELEVANT_CLAN_CANDIDATE = 103,
         EULA_NOT_ACCEPTED = 104,
         EULA_NEW_VERSION = 105,
-		PRICE_MISMATCH = 107
+		PRICE_MISMATCH = 107,
+
+        /// <summary>
+        /// From 108 on: results of the client's own sale checks (CanBeSoldError), never sent by
+        /// the server. NO_ERROR means the item can be sold.
+        /// </summary>
+        NO_ERROR = 108,
+        MECH_IS_FORBIDDEN = 109,
+        ITEMS_SALE_NOT_ENABLED = 110,
+        MECH_IS_UPGRADING = 111,
+        ITEMS_HAS_HARD_UPGRADES = 112,
+        ITEM_UNAVAILABLE_MARKET = 113,
+        ITEM_SALE_NOT_ALLOWED = 114,
+        ITEM_UPGRADED = 115,
+        ITEM_CAN_BE_EQUIPPED = 116
     }
 }
