@@ -1,5 +1,6 @@
 using Game.Actor;
 using Game.Common;
+using Game.Resource;
 using UnityEngine;
 
 namespace Game.Equipment
@@ -7,10 +8,8 @@ namespace Game.Equipment
 	/// <summary>
 	/// A piece of equipment (weapon, module) mounted in an actor's slot.
 	/// </summary>
-	public interface IEquipment
+	public interface IEquipment : IResource
 	{
-		string id { get; }
-
 		Transform root { get; }
 
 		IActor actor { get; }
