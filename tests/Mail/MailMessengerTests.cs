@@ -23,6 +23,11 @@ namespace Tests.Mail
 			}
 		}
 
+		public MailMessengerTests()
+		{
+			Tests.Core.GameApp.Running();
+		}
+
 		/// <summary>
 		/// Lets the delivery coroutine that Subscribe started run out, so each test begins with none.
 		/// </summary>

@@ -10,6 +10,9 @@ using Xunit;
 
 namespace Tests.MessagesV1
 {
+	// The game's static Player facade sits in the global namespace and would hide the message.
+	using Player = BattleMechs.Client.Api.V1.Players.Player;
+
 	/// <summary>
 	/// Api.V1 contracts through 004's ProtoSerializer, as HangarClient and PhotonEventsDispatcher
 	/// use it: Serialize(Stream, obj), then Deserialize(Stream, null, Type) on the received bytes.

@@ -17,6 +17,15 @@ namespace UnityEngine.UI
 
 	public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
 	{
+		[SerializeField]
+		private float _spacing;
+
+		/// <summary>Gap between the children along the layout's axis.</summary>
+		public float spacing
+		{
+			get { return _spacing; }
+			set { _spacing = value; }
+		}
 	}
 
 	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup

@@ -318,10 +318,10 @@ namespace BattleMechs.Client
 				result =>
 				{
 					// One player was requested, so any other profile count is reported as
-					// GENERAL_ERROR with status 200.
+					// UNKNOWN with status 200.
 					if (result.profiles.Count != 1)
 					{
-						onFail(200, ResponseError.GENERAL_ERROR, null);
+						onFail(200, ResponseError.UNKNOWN, null);
 						return;
 					}
 					

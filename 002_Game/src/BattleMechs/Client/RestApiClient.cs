@@ -16,6 +16,7 @@ namespace BattleMechs.Client
 		private static LabResource _labResource;
 		private static MatchMakingResource _matchMakingResource;
 		private static OfferResource _offerResource;
+		private static PlayerResource _playerResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -30,6 +31,7 @@ namespace BattleMechs.Client
 				_labResource = null;
 				_matchMakingResource = null;
 				_offerResource = null;
+				_playerResource = null;
 			}
 		}
 
@@ -88,6 +90,11 @@ namespace BattleMechs.Client
 		public static OfferResource OfferResource
 		{
 			get { return _offerResource ?? (_offerResource = new OfferResource()); }
+		}
+
+		public static PlayerResource PlayerResource
+		{
+			get { return _playerResource ?? (_playerResource = new PlayerResource()); }
 		}
 	}
 }

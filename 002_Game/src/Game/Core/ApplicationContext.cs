@@ -20,15 +20,6 @@ namespace Game.Core
 		[WRInject]
 		public static MoneyController MoneyController;
 
-		[WRInject]
-		public static ServerBalanceService ServerBalanceService;
-
-		[WRInject]
-		public static RenderImageCacheService RenderImageCacheService;
-
-		[WRInject]
-		public static PlayerProfileStorageService PlayerProfileStorageService;
-
 		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
 		/// </summary>
@@ -53,5 +44,10 @@ namespace Game.Core
 			HangarClient = null;
 			base.End();
 		}
+
+		// Fields that wait for their service to compile (put each back as a [WRInject] public static
+		// field when its service comes into the build): ServerBalanceService ServerBalanceService;
+		// RenderImageCacheService RenderImageCacheService; PlayerProfileStorageService
+		// PlayerProfileStorageService.
 	}
 }

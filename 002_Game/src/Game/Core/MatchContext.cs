@@ -1,6 +1,3 @@
-using Game.Match.Services;
-using UI.Battle.Resurrection;
-
 namespace Game.Core
 {
 	/// <summary>
@@ -8,16 +5,9 @@ namespace Game.Core
 	/// </summary>
 	public class MatchContext : Context
 	{
-		[WRInject]
-		public static InputBroker InputBroker;
-
-		[WRInject]
-		public static DynamicObjectService DynamicObjectService;
-
-		[WRInject]
-		public static MatchCurrencyStateManager MatchCurrencyStateManager;
-
-		[WRInject]
-		public static AutoSpawnService AutoSpawnService;
+		// Fields that wait for their service to compile (put each back as a [WRInject] public static
+		// field when its service comes into the build, with the usings Game.Match.Services and
+		// UI.Battle.Resurrection): InputBroker InputBroker; DynamicObjectService DynamicObjectService;
+		// MatchCurrencyStateManager MatchCurrencyStateManager; AutoSpawnService AutoSpawnService.
 	}
 }

@@ -21,48 +21,14 @@ namespace Game.Core
 		[WRInject]
 		public static Wallet Wallet;
 
-		[WRInject]
-		public static FestivalManager FestivalManager;
-
-		[WRInject]
-		public static LeagueManager LeagueManager;
-
-		[WRInject]
-		public static UpgradeController UpgradeController;
-
-		[WRInject]
-		public static SquadController SquadController;
-
-		[WRInject]
-		public static DreamSquadService DreamSquadService;
-
-		[WRInject]
-		public static InternalButtonService InternalButtonService;
-
-		[WRInject]
-		public static LaboratoryService LaboratoryService;
-
-		[WRInject]
-		public static BadgesUpdateService BadgesUpdateService;
-
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
 		public static DiContainer ZenjectContainer;
 
-		public static ModulesService ModulesService
-		{
-			get { return FromZenject<ModulesService>(); }
-		}
-
 		public static IUpgradeService UpgradeService
 		{
 			get { return FromZenject<IUpgradeService>(); }
-		}
-
-		public static SquadService SquadService
-		{
-			get { return FromZenject<SquadService>(); }
 		}
 
 		public static IBuffShopService BuffShopService
@@ -79,5 +45,13 @@ namespace Game.Core
 		{
 			return ZenjectContainer != null ? ZenjectContainer.Resolve<T>() : null;
 		}
+
+		// Fields that wait for their service to compile (put each back as a [WRInject] public static
+		// field when its service comes into the build): FestivalManager FestivalManager;
+		// LeagueManager LeagueManager; UpgradeController UpgradeController; SquadController
+		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
+		// InternalButtonService; LaboratoryService LaboratoryService; BadgesUpdateService
+		// BadgesUpdateService. Properties read from Zenject that wait the same way: ModulesService
+		// ModulesService; SquadService SquadService.
 	}
 }

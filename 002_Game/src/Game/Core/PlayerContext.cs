@@ -5,10 +5,8 @@ namespace Game.Core
 	/// </summary>
 	public class PlayerContext : Context
 	{
-		[WRInject]
-		public static SquadManager SquadManager;
-
-		[WRInject]
-		public static SquadManagerV2 SquadManagerV2;
+		// Fields that wait for their service to compile (put each back as a [WRInject] public static
+		// field when its service comes into the build): SquadManager SquadManager; SquadManagerV2
+		// SquadManagerV2.
 	}
 }

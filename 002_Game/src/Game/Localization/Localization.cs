@@ -26,9 +26,9 @@ namespace Game.Localization
 		}
 
 		/// <summary>
-		/// The text for the key, upper-cased when toUpper is set.
+		/// The text for the key; isDry (set for captions and buttons) gives it upper-cased.
 		/// </summary>
-		public static string GetText(string key, bool toUpper = false)
+		public static string GetText(string key, bool isDry = false)
 		{
 			if (string.IsNullOrEmpty(key))
 			{
@@ -41,7 +41,7 @@ namespace Game.Localization
 				text = key;
 			}
 
-			return toUpper ? text.ToUpper() : text;
+			return isDry ? text.ToUpper() : text;
 		}
 
 		public static string Localize(string key)

@@ -1,0 +1,15 @@
+namespace Solvovel.App.Utils.Extensions
+{
+	public static class StringExtensions
+	{
+		private const string CloneSuffix = "(Clone)";
+
+		/// <summary>
+		/// The name without the "(Clone)" that Instantiate adds; null stays null.
+		/// </summary>
+		public static string SafeRemoveCloneSubstring(this string name)
+		{
+			return name != null ? name.Replace(CloneSuffix, string.Empty) : null;
+		}
+	}
+}
