@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace Game
+{
+	/// <summary>
+	/// A mech prefab's links to its parts; the components under it take them through UpdateBinds.
+	/// </summary>
+	public class MechBinds : MonoBehaviour
+	{
+		/// <summary>
+		/// A component that takes its part links from the mech's binds.
+		/// </summary>
+		public interface IMechBindsDependant
+		{
+			void UpdateBinds(MechBinds binds);
+		}
+
+		/// <summary>
+		/// The binds on the object or its nearest parent; null when there are none.
+		/// </summary>
+		public static MechBinds GetMechBinds(GameObject gameObject)
+		{
+			return gameObject != null ? gameObject.GetComponentInParent<MechBinds>() : null;
+		}
+	}
+}
