@@ -51,7 +51,7 @@ namespace Game.Core
 		// LeagueManager LeagueManager; UpgradeController UpgradeController; SquadController
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
 		// InternalButtonService; LaboratoryService LaboratoryService; BadgesUpdateService
-		// BadgesUpdateService. Properties read from Zenject that wait the same way: ModulesService
-		// ModulesService; SquadService SquadService.
+		// BadgesUpdateService. Properties read from Zenject that wait the same way (each a
+		// FromZenject<T>() getter): ModulesService ModulesService; SquadService SquadService.
 	}
 }
