@@ -203,6 +203,34 @@ public static class UIUtils
 		return string.IsNullOrEmpty(text) ? text : text.Replace("<", "<\u200B");
 	}
 
+	/// <summary>
+	/// The hard currency price of skipping an upgrade with the given seconds left, from the
+	/// server's table (skipUpgradeTime seconds, skipUpgradeHard prices): linear from 0 up to the
+	/// first point, between points, and at the last rate past the last one; rounded up.
+	/// </summary>
+	public static int GetSkipUpgradeCost(float restTimeSec)
+	{
+		var param = Player.serverCustomParamsData;
+		if (param == null || param.skipUpgradeTime == null || param.skipUpgradeHard == null)
+			return 0;
+		var count = Math.Min(param.skipUpgradeTime.Count, param.skipUpgradeHard.Count);
+		if (count == 0 || restTimeSec <= 0f)
+			return 0;
+		double prevTime = 0, prevCost = 0;
+		for (var i = 0; i < count; i++)
+		{
+			double time = param.skipUpgradeTime[i], cost = param.skipUpgradeHard[i];
+			if (restTimeSec <= time || i == count - 1)
+			{
+				var rate = time > prevTime ? (cost - prevCost) / (time - prevTime) : 0;
+				return (int)Math.Ceiling(prevCost + (restTimeSec - prevTime) * rate);
+			}
+			prevTime = time;
+			prevCost = cost;
+		}
+		return 0;
+	}
+
 	private static readonly NumberFormatInfo GroupedFormat = new NumberFormatInfo { NumberGroupSeparator = " ", NumberDecimalSeparator = "." };
 
 	private static double Round(double value, RoundRule rule)

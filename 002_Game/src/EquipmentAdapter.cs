@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using BattleMechs.Client.Message;
+
+/// <summary>
+/// The player's equipment (Player.equipment), read from the server's player data, and the
+/// server's equipment types (shared by all, set when the server sends them).
+/// </summary>
+public class EquipmentAdapter
+{
+	private static List<EquipmentFullTypeMessage> _serverEquipmentTypes;
+
+	public static void SetServerEquipmentTypes(List<EquipmentFullTypeMessage> serverEquipmentTypes)
+	{
+		_serverEquipmentTypes = serverEquipmentTypes;
+	}
+
+	/// <summary>
+	/// Null when no type matches or the server hasn't sent the types.
+	/// </summary>
+	public static EquipmentFullTypeMessage GetServerEquipmentType(string typeId, int level, int rank)
+	{
+		return _serverEquipmentTypes == null ? null : _serverEquipmentTypes.Find(t => t.id == typeId && t.level == level && t.rank == rank);
+	}
+
+	/// <summary>
+	/// The equipment of the lowest level of the rank.
+	/// </summary>
+	public static EquipmentFullInfo GetStartEquipment(string typeId, int rank)
+	{
+		return new EquipmentFullInfo(typeId, 1, rank);
+	}
+
+	/// <summary>
+	/// The equipment of the highest level of the rank; null when the rank has no type.
+	/// </summary>
+	public static EquipmentFullInfo GetTopEquipment(string typeId, int rank)
+	{
+		EquipmentFullTypeMessage top = null;
+		if (_serverEquipmentTypes != null)
+		{
+			foreach (var type in _serverEquipmentTypes)
+			{
+				if (type.id == typeId && type.rank == rank && (top == null || type.level > top.level))
+				{
+					top = type;
+				}
+			}
+		}
+		return top != null ? new EquipmentFullInfo(top.id, top.level, top.rank) : null;
+	}
+
+	private static IEnumerable<Equipment> PlayerEquipment
+	{
+		get
+		{
+			var player = Player.ServerPlayerData;
+			return player != null && player.equipment != null ? player.equipment : (IEnumerable<Equipment>)new Equipment[0];
+		}
+	}
+
+	/// <summary>
+	/// The server record of the player's item; null when the player hasn't got it.
+	/// </summary>
+	public Equipment GetServerEquipment(string id)
+	{
+		foreach (var equipment in PlayerEquipment)
+		{
+			if (equipment.id == id)
+			{
+				return equipment;
+			}
+		}
+		return null;
+	}
+
+	public EquipmentFullInfo GetEquipmentById(string id)
+	{
+		var equipment = GetServerEquipment(id);
+		if (equipment == null)
+		{
+			return null;
+		}
+		var info = new EquipmentFullInfo(equipment);
+		info.SetUpgrade(PlayerGarage.FindUpgrade(id));
+		return info;
+	}
+}

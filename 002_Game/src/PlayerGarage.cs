@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using BattleMechs.Client.Message;
+
+/// <summary>
+/// The player's mechs (Player.garage), read from the server's player data: each mech with the
+/// upgrade that runs on it, and the number of hangar slots.
+/// </summary>
+public class PlayerGarage
+{
+	private static List<MechMessage> Mechs
+	{
+		get
+		{
+			var player = Player.ServerPlayerData;
+			return player != null && player.mechs != null ? player.mechs : new List<MechMessage>();
+		}
+	}
+
+	/// <summary>
+	/// The last upgrade the server reports for the item; null when none runs.
+	/// </summary>
+	public static UpgradeResponse FindUpgrade(string itemId)
+	{
+		var player = Player.ServerPlayerData;
+		return player != null && player.upgrades != null ? player.upgrades.FindLast(u => u.itemId == itemId) : null;
+	}
+
+	public int MechSlotsCount
+	{
+		get { return Player.ServerPlayerData != null ? Player.ServerPlayerData.hangarSlotsCount : 0; }
+	}
+
+	/// <summary>
+	/// Null when the player hasn't got the mech.
+	/// </summary>
+	public MechMessage GetMechById(string mechId)
+	{
+		return Mechs.Find(m => m.id == mechId);
+	}
+
+	public MechFullInfo GetMechInfoById(string mechId)
+	{
+		return GetMechFullInfo(GetMechById(mechId));
+	}
+
+	/// <summary>
+	/// All the player's mechs, in the server's order.
+	/// </summary>
+	public List<MechFullInfo> GetMechsFullInfos()
+	{
+		return Mechs.ConvertAll(GetMechFullInfo);
+	}
+
+	private static MechFullInfo GetMechFullInfo(MechMessage mech)
+	{
+		if (mech == null)
+		{
+			return null;
+		}
+		var info = new MechFullInfo(mech);
+		info.SetUpgrade(FindUpgrade(mech.id));
+		return info;
+	}
+}
