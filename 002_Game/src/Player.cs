@@ -42,6 +42,16 @@ public static class Player
 		get { return serverCustomParamsData; }
 	}
 
+	/// <summary>
+	/// The player's mechs.
+	/// </summary>
+	public static readonly PlayerGarage garage = new PlayerGarage();
+
+	/// <summary>
+	/// The player's equipment.
+	/// </summary>
+	public static readonly EquipmentAdapter equipment = new EquipmentAdapter();
+
 	public static string squadId;
 
 	public static int squadServerIndex;

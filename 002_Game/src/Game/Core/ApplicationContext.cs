@@ -20,6 +20,9 @@ namespace Game.Core
 		[WRInject]
 		public static MoneyController MoneyController;
 
+		[WRInject]
+		public static ServerBalanceService ServerBalanceService;
+
 		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
 		/// </summary>
@@ -46,8 +49,7 @@ namespace Game.Core
 		}
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): ServerBalanceService ServerBalanceService;
-		// RenderImageCacheService RenderImageCacheService; PlayerProfileStorageService
-		// PlayerProfileStorageService.
+		// field when its service comes into the build): RenderImageCacheService
+		// RenderImageCacheService; PlayerProfileStorageService PlayerProfileStorageService.
 	}
 }
