@@ -37,6 +37,11 @@ public static class Player
 	/// </summary>
 	public static CustomParamsMessage serverCustomParamsData { get; private set; }
 
+	/// <summary>
+	/// The hangar presets switches and counts, read from the server's data as it stands.
+	/// </summary>
+	public static readonly IPresetsServerDataProvider PresetsServerData = new PlayerPresetsServerData();
+
 	public static CustomParamsMessage CustomParamsData
 	{
 		get { return serverCustomParamsData; }

@@ -21,6 +21,12 @@ namespace Game.Core
 		[WRInject]
 		public static Wallet Wallet;
 
+		[WRInject]
+		public static GaragePresetsService GaragePresetsService;
+
+		[WRInject]
+		public static SaleController SaleController;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
