@@ -17,6 +17,7 @@ namespace BattleMechs.Client
 		private static MatchMakingResource _matchMakingResource;
 		private static OfferResource _offerResource;
 		private static PlayerResource _playerResource;
+		private static ServerBalanceResource _serverBalanceResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -32,6 +33,7 @@ namespace BattleMechs.Client
 				_matchMakingResource = null;
 				_offerResource = null;
 				_playerResource = null;
+				_serverBalanceResource = null;
 			}
 		}
 
@@ -95,6 +97,11 @@ namespace BattleMechs.Client
 		public static PlayerResource PlayerResource
 		{
 			get { return _playerResource ?? (_playerResource = new PlayerResource()); }
+		}
+
+		public static ServerBalanceResource ServerBalanceResource
+		{
+			get { return _serverBalanceResource ?? (_serverBalanceResource = new ServerBalanceResource()); }
 		}
 	}
 }

@@ -325,6 +325,11 @@ namespace BattleMechs.Client.Api.V1.Matchmaking2
         WithBots = 1,
         Default = 2,
         Skirmish = 3,
+        /// <summary>
+        /// Named only by ServerBalanceService (a training match takes the training balance); 4 is
+        /// the next free number.
+        /// </summary>
+        Training = 4,
     }
 }
 

@@ -1,18 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using BattleMechs.Client.Message;
 using Game.Core;
-using ICSharpCode.SharpZipLib.GZip;
-using MessagePack;
+using RestClient;
 
 namespace BattleMechs.Client.Tasks
 {
 	/// <summary>
 	/// An HTTP request whose answer is read as T: "X-DATA: NO" gives null, "X-ZIPPED: YES" a gzipped
-	/// body, a MessagePack content type a MessagePack body, anything else XML. A body that isn't T is
-	/// read as the error type TE and reported with status 200.
+	/// body, a MessagePack content type a MessagePack body, anything else XML (RawResponse holds these
+	/// rules; T = RawResponse gets the answer unread). A body that isn't T is read as the error type
+	/// TE and reported with status 200.
 	/// </summary>
 	public class WWWTask<T, TE> : WWWBaseTask
 		where T : class
@@ -34,14 +32,16 @@ namespace BattleMechs.Client.Tasks
 				return;
 			}
 
-			string message = Header("X-ZIPPED") == "YES" ? Decompress(Www.bytes) : Www.text;
-			T received = IsMsgPack ? ReadMsgPack() : (T)AbstractResource.Deserialize<T>(message);
-			if (received != null)
+			var response = new RawResponse(Www.bytes, Header("Content-Type"), Header("X-ZIPPED") == "YES");
+			string message = response.Text;
+			// A RawResponse asked for is the answer as it came, unless its body is an error message.
+			T received = response as T ?? response.Read<T>();
+			ErrorMessage error = received == null || received is RawResponse ? ReadError(message) : null;
+			if (received != null && error == null)
 			{
 				_holder.SafeDeliver(() => _onSuccessWithData(received));
 			} else
 			{
-				ErrorMessage error = ReadError(message);
 				CallOnError(200, ParseCode(error), error);
 			}
 		}
@@ -55,38 +55,6 @@ namespace BattleMechs.Client.Tasks
 		{
 			string value;
 			return Www.responseHeaders != null && Www.responseHeaders.TryGetValue(name, out value) ? value : null;
-		}
-
-		private bool IsMsgPack
-		{
-			get
-			{
-				string contentType = Header("Content-Type");
-				return contentType != null && contentType.StartsWith(MsgPackContent.ContentType, StringComparison.OrdinalIgnoreCase);
-			}
-		}
-
-		/// <summary>
-		/// Null when the body isn't a T in MessagePack.
-		/// </summary>
-		private T ReadMsgPack()
-		{
-			try
-			{
-				return MessagePackSerializer.Deserialize<T>(Www.bytes, MsgPackContent.Resolver);
-			} catch (Exception)
-			{
-				return null;
-			}
-		}
-
-		private static string Decompress(byte[] data)
-		{
-			using (var unzipper = new GZipInputStream(new MemoryStream(data)))
-			using (var reader = new StreamReader(unzipper, Encoding.UTF8))
-			{
-				return reader.ReadToEnd();
-			}
 		}
 	}
 }

@@ -187,7 +187,7 @@ namespace Game.Core.Balance
                 {
                     // Not modified means the version sent is current. If nothing is in memory, the
                     // balance is taken from disk. If that load fails, the source stays not actual.
-                    if (code == ResponseError.RestResourceNotModified)
+                    if (code == ResponseError.NOT_MODIFIED)
                     {
                         if (_currentBalance.HasBalance)
                         {
