@@ -298,7 +298,7 @@ public class ModuleFullInfo : AbstractFullInfo, ISellableItem, IUpgradableItem, 
       
       if (!Player.serverCustomParamsData.itemsSaleEnabled) 
 	  {
-        return ResponseError.ITEM_IS_EQUIPPED;
+        return ResponseError.ITEM_SALE_NOT_ALLOWED;
       }
 
       if (_serverUpgradeInfo != null && UpgradeRestTimeSec > 0) 

@@ -19,9 +19,12 @@ public class QuestSkippedMailMessage : MailMessage
 /// </summary>
 public class QuestFinishedMailMessage : MailMessage
 {
-    public QuestFinishedMailMessage() : base(StorageType.IMMEDIATE_NOTIFICATION, GenMessageId<QuestFinishedMailMessage>())
+    public QuestFinishedMailMessage(BattleMechs.Client.Message.QuestInfo quest) : base(StorageType.IMMEDIATE_NOTIFICATION, GenMessageId<QuestFinishedMailMessage>())
     {
+        Quest = quest;
     }
+
+    public BattleMechs.Client.Message.QuestInfo Quest { get; private set; }
 }
 
 /// <summary>

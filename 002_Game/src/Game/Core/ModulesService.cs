@@ -167,7 +167,7 @@ namespace Game.Core
             {
                 // Any other exception is swapped for a default ResourceException, so onFail always
                 // gets a status, code and message.
-                ResourceException exception = exсeption as ResourceException ?? new ResourceException();
+                ResourceException exception = exсeption as ResourceException ?? new ResourceException(0, ResponseError.UNKNOWN, null);
                 onFail.SafeInvoke(exception.Status, exception.Code, exception.ErrorMessage);
             });
         }

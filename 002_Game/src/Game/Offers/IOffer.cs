@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Game.Offers
 {
 	/// <summary>
@@ -12,6 +14,7 @@ namespace Game.Offers
 		IOfferPrice RealPrice { get; }
 		OfferPurchaseModel PurchaseModel { get; }
 		bool Sold { get; }
+		List<IOfferItem> Items { get; }
 
 		/// <summary>
 		/// Milliseconds left at the given server time.

@@ -563,8 +563,9 @@ namespace BattleMechs.Client.Message
 
     public enum ModuleSlotType
     {
-        Active = 0,
-        Passive = 1
+        ACTIVE = 0,
+        PASSIVE = 1,
+        TEMPORAL = 2
     }
 
     public static class QuestTab
@@ -724,6 +725,10 @@ namespace BattleMechs.Client.Message
         ITEM_UNAVAILABLE_MARKET = 113,
         ITEM_SALE_NOT_ALLOWED = 114,
         ITEM_UPGRADED = 115,
-        ITEM_CAN_BE_EQUIPPED = 116
+        ITEM_CAN_BE_EQUIPPED = 116,
+        MODULE_NOT_IN_SHOP = 117,
+        ITEM_IS_EQUIPPED = 118,
+        ITEM_IS_UPGRADING = 119,
+        MECH_NOT_FULLY_EQUIPPED = 120
     }
 }
