@@ -313,21 +313,6 @@ public class GarageAdapter
             });
         }
 
-        /// <summary>
-        /// Takes a mech the server sent back (e.g. after a module change) in place of the stored one,
-        /// or adds it, and tells of the change.
-        /// </summary>
-        public void UpdateMechInfo(MechMessage mech)
-        {
-            int listIdx = _mechs.FindIndex(m => m.id == mech.id);
-            if (listIdx != -1)
-                _mechs[listIdx] = mech;
-            else
-                _mechs.Add(mech);
-
-            ItemUpdatedMessage.Send(GetMechFullInfo(mech));
-        }
-
         public List<MechMessage> GetMechsByClass(string mechClassId)
         {
 		    return _mechs.FindAll(m => m.itemId == mechClassId);

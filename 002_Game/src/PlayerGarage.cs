@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using BattleMechs.Client;
 using BattleMechs.Client.Message;
+using Game.Core;
+using Scripts.Utils;
 
 /// <summary>
 /// The player's mechs (Player.garage), read from the server's player data: each mech with the
@@ -41,6 +45,38 @@ public class PlayerGarage
 	public MechFullInfo GetMechInfoById(string mechId)
 	{
 		return GetMechFullInfo(GetMechById(mechId));
+	}
+
+	/// <summary>
+	/// Reads the mech again from the server into the garage (see UpdateMechInfo(MechMessage));
+	/// onSuccess then gets the fresh mech.
+	/// </summary>
+	public Holder UpdateMechInfo(string mechId, Action<MechFullInfo> onSuccess, ErrorCallback onFail = null)
+	{
+		return RestApiClient.MechResource.Info(mechId, mech =>
+		{
+			UpdateMechInfo(mech);
+			onSuccess.SafeInvoke(GetMechFullInfo(mech));
+		}, onFail);
+	}
+
+	/// <summary>
+	/// Takes a mech the server sent back in place of the stored one (or adds it), and tells of the
+	/// change.
+	/// </summary>
+	public void UpdateMechInfo(MechMessage mech)
+	{
+		var mechs = Mechs;
+		var index = mechs.FindIndex(m => m.id == mech.id);
+		if (index != -1)
+		{
+			mechs[index] = mech;
+		}
+		else
+		{
+			mechs.Add(mech);
+		}
+		Game.Mail.ItemUpdatedMessage.Send(GetMechFullInfo(mech));
 	}
 
 	/// <summary>

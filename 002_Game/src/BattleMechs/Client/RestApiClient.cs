@@ -18,6 +18,7 @@ namespace BattleMechs.Client
 		private static OfferResource _offerResource;
 		private static PlayerResource _playerResource;
 		private static ServerBalanceResource _serverBalanceResource;
+		private static MechResource _mechResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -34,6 +35,7 @@ namespace BattleMechs.Client
 				_offerResource = null;
 				_playerResource = null;
 				_serverBalanceResource = null;
+				_mechResource = null;
 			}
 		}
 
@@ -97,6 +99,11 @@ namespace BattleMechs.Client
 		public static PlayerResource PlayerResource
 		{
 			get { return _playerResource ?? (_playerResource = new PlayerResource()); }
+		}
+
+		public static MechResource MechResource
+		{
+			get { return _mechResource ?? (_mechResource = new MechResource()); }
 		}
 
 		public static ServerBalanceResource ServerBalanceResource

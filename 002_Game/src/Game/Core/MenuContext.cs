@@ -27,6 +27,9 @@ namespace Game.Core
 		[WRInject]
 		public static SaleController SaleController;
 
+		[WRInject]
+		public static MechsController Mechs;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
@@ -35,6 +38,11 @@ namespace Game.Core
 		public static IUpgradeService UpgradeService
 		{
 			get { return FromZenject<IUpgradeService>(); }
+		}
+
+		public static IModulesService ModulesService
+		{
+			get { return FromZenject<IModulesService>(); }
 		}
 
 		public static IBuffShopService BuffShopService
@@ -58,6 +66,6 @@ namespace Game.Core
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
 		// InternalButtonService; LaboratoryService LaboratoryService; BadgesUpdateService
 		// BadgesUpdateService. Properties read from Zenject that wait the same way (each a
-		// FromZenject<T>() getter): ModulesService ModulesService; SquadService SquadService.
+		// FromZenject<T>() getter): SquadService SquadService.
 	}
 }

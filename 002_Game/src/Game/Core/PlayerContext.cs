@@ -5,6 +5,9 @@ namespace Game.Core
 	/// </summary>
 	public class PlayerContext : Context
 	{
+		[WRInject]
+		public static ModulePrototypeService ModulePrototypeService;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): SquadManager SquadManager; SquadManagerV2
 		// SquadManagerV2.
