@@ -1,16 +1,55 @@
+using Game.ActorTools;
 using Game.Common;
 using Game.Equipment;
+using Game.Resource;
+using Game.Skin;
+using UnityEngine;
 
 /// <summary>
 /// The actor behaviour of a mech: an actor that knows which garage mech it is and how many
 /// equipment slots it has.
 /// </summary>
-public class Mech : Game.Actor.Actor
+public class Mech : Game.Actor.Actor, IActorResource
 {
+	[SerializeField]
+	private string _id;
+
+	private string _skinId;
+
+	/// <summary>
+	/// The mech type this actor was made as.
+	/// </summary>
+	public string id
+	{
+		get { return _id; }
+	}
+
 	/// <summary>
 	/// The id of the player's garage mech this actor was made from.
 	/// </summary>
 	public string inventoryId { get; set; }
+
+	/// <summary>
+	/// The full id of the skin the mech wears (see AbstractFullInfo.FullSkinId); an id without a
+	/// skin leaves the current one on.
+	/// </summary>
+	public string skinId
+	{
+		get { return _skinId; }
+		set
+		{
+			var material = GetSkin(value);
+			if (material == null)
+			{
+				return;
+			}
+			_skinId = value;
+			foreach (var skinnedRenderer in GetComponentsInChildren<SkinnedMeshRenderer>(true))
+			{
+				skinnedRenderer.sharedMaterial = material;
+			}
+		}
+	}
 
 	/// <summary>
 	/// 0 for a mech without a slot collection.
@@ -22,5 +61,20 @@ public class Mech : Game.Actor.Actor
 			var slots = Iface.FindIface<IEquipmentSlotCollection>(this);
 			return slots != null ? slots.count : 0;
 		}
+	}
+
+	/// <summary>
+	/// The material of a skin by its full id; null for an empty or unknown id, or when no skin
+	/// provider is loaded.
+	/// </summary>
+	public static Material GetSkin(string skinId)
+	{
+		var skins = ResourceProvider<ISkin>.instance;
+		if (string.IsNullOrEmpty(skinId) || skins == null)
+		{
+			return null;
+		}
+		var skin = skins.Make(skinId);
+		return skin != null ? skin.material : null;
 	}
 }

@@ -77,7 +77,6 @@ namespace FromSvod { }
 namespace Game.Abilities.Components.Tools.SlotCollectionManagers { }
 namespace Game.Abilities.Targeting { }
 namespace Game.Abilities.View { }
-namespace Game.ActorTools { }
 namespace Game.Analitics.UI { }
 namespace Game.Analytics { }
 namespace Game.AnimActor { }

@@ -244,7 +244,8 @@ namespace Game.Core
 		public static void MakeEquipmentsAsync(MechResourceHolder mechHolder, List<string> ids, Action<List<IEquipment>> onFinished)
 		{
 			// Pre-sized with nulls so each result lands at the index of its id whatever order
-			// loads finish in; completion is detected by counting non-null entries.
+			// loads finish in; completion is detected by counting the reported loads (a failed
+			// one reports null).
 			var loadedEquipment = new List<IEquipment>(new IEquipment[ids.Count]);
 
 			if (ApplicationContext.ResourcesService.OnlySyncOperations)
@@ -270,17 +271,17 @@ namespace Game.Core
 			}
 
 
+			if (ids.Count == 0)
+			{
+				onFinished.SafeInvoke(loadedEquipment);
+				return;
+			}
+
+			int loadedCount = 0;
 			Action<IEquipment, int> onLoaded = (equipment, pos) =>
 			{
 				loadedEquipment[pos] = equipment;
-				int loadedCount = 0;
-				loadedEquipment.ForEach(load =>
-				{
-					if (load != null)
-					{
-						loadedCount++;
-					}
-				});
+				loadedCount++;
 				if (loadedCount == ids.Count)
 				{
 					onFinished.SafeInvoke(loadedEquipment);
@@ -312,6 +313,7 @@ namespace Game.Core
 			if (slotCollection != null)
 			{
 				var ids = new List<string>();
+				var slotIdxs = new List<int>();
 
 				// When the holder fails SafeCheck no ids are collected, so no equipment is loaded
 				// or mounted.
@@ -327,19 +329,17 @@ namespace Game.Core
 							if (!string.IsNullOrEmpty(itemType))
 							{
 								ids.Add(itemType);
+								slotIdxs.Add(slotIdx);
 							}
 						}
 					}
 				}
 				MakeEquipmentsAsync(mechHolder, ids, equipInstancesList =>
 				{
-					for (var i = 0; i < slots.Count; ++i)
+					// The loaded list follows ids, so each item goes to the slot its id came from.
+					for (var i = 0; i < ids.Count; ++i)
 					{
-						var slotIdx = slots[i].key;
-						if (slotIdx >= 0 && slotIdx < slotCollection.count)
-						{
-							MountEquipment(slotCollection[slotIdx], equipInstancesList[i]);
-						}
+						MountEquipment(slotCollection[slotIdxs[i]], equipInstancesList[i]);
 					}
 
 					onEquipped.SafeInvoke(equipInstancesList);

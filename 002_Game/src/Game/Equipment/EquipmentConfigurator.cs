@@ -1,4 +1,8 @@
+using System;
 using Game.Common;
+using Game.Core;
+using Game.Resource;
+using Scripts.Utils;
 using UnityEngine;
 
 namespace Game.Equipment
@@ -14,6 +18,45 @@ namespace Game.Equipment
 		public int projectilesCount = 1;
 		public float reloadTime;
 		public float maxRange;
+
+		/// <summary>
+		/// Builds the equipment at once from its prefab (gamePrefab); null if there is none.
+		/// </summary>
+		public GameObject Make()
+		{
+			return Build(Core.ApplicationContext.ResourcesService.Load(gamePrefab) as GameObject);
+		}
+
+		/// <summary>
+		/// Loads the prefab in the background for the owner object and builds the equipment from it;
+		/// onMade gets null if there is no prefab, and nothing once the holder is released.
+		/// </summary>
+		public void MakeAsync(MechResourceHolder holder, Action<GameObject> onMade, GameObject owner)
+		{
+			Core.ApplicationContext.ResourcesService.LoadAsync(gamePrefab, prefab =>
+			{
+				if (holder.SafeCheck())
+				{
+					onMade(Build(prefab as GameObject));
+				}
+			}, owner);
+		}
+
+		/// <summary>
+		/// A copy of the prefab patched by this configurator, which moves under it.
+		/// </summary>
+		private GameObject Build(GameObject prefab)
+		{
+			if (prefab == null)
+			{
+				Debug.LogErrorFormat("[EquipmentConfigurator] {0}: no prefab '{1}'", id, gamePrefab);
+				gameObject.SafeDestroy();
+				return null;
+			}
+			var result = Instantiate(prefab);
+			Process(result);
+			return result;
+		}
 
 		protected override void Patch(ref GameObject result)
 		{

@@ -74,6 +74,15 @@ namespace Scripts.Utils
 		}
 
 		/// <summary>
+		/// Destroys the object unless it is already gone.
+		/// </summary>
+		public static void SafeDestroy(this UnityEngine.GameObject gameObject)
+		{
+			if (gameObject != null)
+				UnityEngine.Object.Destroy(gameObject);
+		}
+
+		/// <summary>
 		/// The text as UTF-8, the encoding request bodies declare.
 		/// </summary>
 		public static byte[] GetBytes(this string text)
