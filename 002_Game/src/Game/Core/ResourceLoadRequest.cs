@@ -12,7 +12,6 @@ namespace Game.Core
 	public class ResourceLoadRequest : IResourceLoadRequest
 	{
 		private LoadAssetRequest<UnityEngine.Object> _request;
-		private RequestPriority _priority = RequestPriority.Medium;
 
 		public event Action OnResourceLoaded;
 
@@ -23,25 +22,13 @@ namespace Game.Core
 		/// </summary>
 		public int Priority
 		{
-			get { return (int)_priority; }
-			set
-			{
-				_priority = (RequestPriority)value;
-				if (_request != null)
-				{
-					_request.Priority = _priority;
-				}
-			}
+			get { return (int)_request.Priority; }
+			set { _request.Priority = (RequestPriority)value; }
 		}
 
 		public bool IsLoaded { get; private set; }
 
 		public UnityEngine.Object Resource { get; private set; }
-
-		internal RequestPriority RequestPriority
-		{
-			get { return _priority; }
-		}
 
 		internal void Bind(LoadAssetRequest<UnityEngine.Object> request)
 		{

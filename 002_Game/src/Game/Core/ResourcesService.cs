@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Scripts.Utils;
 using UnityEngine;
+using ZENRIVAN.Common.Unity;
 using ZENRIVAN.ResourceSystem.ResourceProviders.AssetsProvider;
 using ZENRIVAN.ResourceSystem.ResourceProviders.ResourceFolderResourceProvider;
 
@@ -16,7 +17,6 @@ namespace Game.Core
 	{
 		private ZENRIVAN.ResourceSystem.ResourceSystem _resourceSystem;
 		private ResourceFolderResourceProvider _provider;
-		private ResourceFolderManifest _manifest;
 		private AsyncOperation _unloading;
 
 		public bool OnlySyncOperations
@@ -26,9 +26,11 @@ namespace Game.Core
 
 		public override void Begin()
 		{
-			_manifest = new ResourceFolderManifest();
+			// The resource system answers through CoroutineManager from its own thread, so the
+			// manager's object is made here, on the main thread.
+			var mainThreadDispatcher = CoroutineManager.Instance;
 			_provider = new ResourceFolderResourceProvider();
-			_provider.Initialize(_manifest);
+			_provider.Initialize(new ResourceFolderManifest());
 			_resourceSystem = new ZENRIVAN.ResourceSystem.ResourceSystem();
 			_resourceSystem.Bind(_provider);
 		}
@@ -38,7 +40,6 @@ namespace Game.Core
 			_resourceSystem.Dispose();
 			_resourceSystem = null;
 			_provider = null;
-			_manifest = null;
 		}
 
 		public UnityEngine.Object Load(string path)
@@ -54,7 +55,7 @@ namespace Game.Core
 		{
 			var result = new ResourceLoadRequest();
 			var key = path.ToLower();
-			_manifest[key] = path;
+			AddToManifest(key, path);
 			IReferrer referrer = owner != null ? (IReferrer)GameObjectReferrer.Create(owner) : this;
 			result.Bind(_provider.LoadAsset<UnityEngine.Object>(key, referrer, response =>
 			{
@@ -64,7 +65,7 @@ namespace Game.Core
 				}
 				result.OnLoaded(response.Object);
 				onLoaded.SafeInvoke(response.Object);
-			}, result.OnProgress, result.RequestPriority));
+			}, result.OnProgress));
 			return result;
 		}
 
@@ -96,6 +97,25 @@ namespace Game.Core
 		bool IReferrer.IsDisposed()
 		{
 			return _resourceSystem == null;
+		}
+
+		/// <summary>
+		/// The provider reads its manifest on the resource system's thread, so a new path goes into
+		/// a new copy rather than into the manifest in use.
+		/// </summary>
+		private void AddToManifest(string key, string path)
+		{
+			if (_provider.Manifest.ContainsKey(key))
+			{
+				return;
+			}
+			var manifest = new ResourceFolderManifest();
+			foreach (var pair in _provider.Manifest)
+			{
+				manifest.Add(pair.Key, pair.Value);
+			}
+			manifest.Add(key, path);
+			_provider.Initialize(manifest);
 		}
 
 		private IEnumerator WaitForUnloadCoroutine(AsyncOperation unloading, Action action)
