@@ -28,21 +28,12 @@ public abstract class AbstractFullInfo
 	}
 
 	/// <summary>
-	/// The resource id of a type at a level: level 1 is the type id itself, a higher level adds
-	/// the number of upgrades, e.g. ("mech", 3) gives "mech_2".
-	/// </summary>
-	public static string FullClassId(string typeId, int level)
-	{
-		return level <= 1 ? typeId : string.Format("{0}_{1}", typeId, level - 1);
-	}
-
-	/// <summary>
-	/// As above, with the rank added when it is above zero, e.g. ("gun", 2, 1) gives "gun_1_1".
+	/// The resource id of a type at a level and rank, "type#level#rank" (see
+	/// ServerBalanceService.ConstructComplexId).
 	/// </summary>
 	public static string FullClassId(string typeId, int level, int rank)
 	{
-		var classId = FullClassId(typeId, level);
-		return rank > 0 ? string.Format("{0}_{1}", classId, rank) : classId;
+		return Game.Core.Balance.ServerBalanceService.ConstructComplexId(typeId, level, rank);
 	}
 
 	/// <summary>

@@ -15,6 +15,9 @@ namespace Game.Core
 		public static CoroutineRunner CoroutineRunner;
 
 		[WRInject]
+		public static ResourcesService ResourcesService;
+
+		[WRInject]
 		public static Tasks.Manager Manager;
 
 		[WRInject]

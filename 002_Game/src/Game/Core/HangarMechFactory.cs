@@ -10,8 +10,8 @@ using UnityEngine;
 namespace Game.Core
 {
 	/// <summary>
-	/// Makes the mechs the hangar shows: the mech of a type id ("type#level#rank") with the balance
-	/// of its level and rank, its skin and its equipment, at once or in the background.
+	/// Makes the mechs the hangar shows: the mech of a type id ("type#level#rank") with its skin and
+	/// its equipment, at once or in the background.
 	/// </summary>
 	public static class HangarMechFactory
 	{
@@ -37,7 +37,7 @@ namespace Game.Core
 		/// </summary>
 		public static IResource SpawnMech(MechFullInfo mechInfo, List<SlotsKeyValuePair> defaultEquipments)
 		{
-			var complexId = ServerBalanceUtils.ConstructComplexId(mechInfo.TypeId, mechInfo.Level, mechInfo.Rank);
+			var complexId = ServerBalanceService.ConstructComplexId(mechInfo.TypeId, mechInfo.Level, mechInfo.Rank);
 			var actor = MakeMech(complexId, mechInfo.SkinId, null);
 			if (actor != null)
 			{
@@ -75,7 +75,7 @@ namespace Game.Core
 					holder.OnAllFinished();
 					return;
 				}
-				SetUp(actor, complexId, skinId, inventoryId);
+				SetUp(actor, skinId, inventoryId);
 				holder.OnMechLoaded(actor);
 				if (!holder.SafeCheck())
 				{
@@ -100,16 +100,15 @@ namespace Game.Core
 				Debug.LogErrorFormat("[HangarMechFactory] Unknown mech '{0}'.", complexId);
 				return null;
 			}
-			SetUp(actor, complexId, skinId, inventoryId);
+			SetUp(actor, skinId, inventoryId);
 			return actor;
 		}
 
 		/// <summary>
-		/// Balance, skin and, for a mech of the player's garage, its inventory id.
+		/// Skin and, for a mech of the player's garage, its inventory id.
 		/// </summary>
-		private static void SetUp(IActorResource actor, string complexId, string skinId, string inventoryId)
+		private static void SetUp(IActorResource actor, string skinId, string inventoryId)
 		{
-			ServerBalanceUtils.UpdateMech(complexId, actor);
 			var mech = actor as Mech;
 			if (mech == null)
 			{
@@ -124,7 +123,7 @@ namespace Game.Core
 
 		private static string ComplexId(MechMessage mech)
 		{
-			return ServerBalanceUtils.ConstructComplexId(mech.itemId, mech.level, mech.rank);
+			return ServerBalanceService.ConstructComplexId(mech.itemId, mech.level, mech.rank);
 		}
 
 		private static string TypeId(string complexId)
@@ -132,7 +131,7 @@ namespace Game.Core
 			string typeId;
 			int level;
 			int rank;
-			ServerBalanceUtils.ParseComplexId(complexId, out typeId, out level, out rank);
+			ServerBalanceService.ParseComplexId(complexId, out typeId, out level, out rank);
 			return typeId;
 		}
 	}

@@ -6,7 +6,7 @@ using Game.Equipment;
 namespace Game.Resource
 {
 	/// <summary>
-	/// Ids of items as resources ("type#level#rank", see ServerBalanceUtils.ConstructComplexId) and
+	/// Ids of items as resources ("type#level#rank", see ServerBalanceService.ConstructComplexId) and
 	/// equipment made from them at once.
 	/// </summary>
 	public static class ResourceUtils
@@ -16,7 +16,7 @@ namespace Game.Resource
 		/// </summary>
 		public static string FullClassId(this string typeId, int level, int rank)
 		{
-			return string.IsNullOrEmpty(typeId) ? string.Empty : ServerBalanceUtils.ConstructComplexId(typeId, level, rank);
+			return string.IsNullOrEmpty(typeId) ? string.Empty : ServerBalanceService.ConstructComplexId(typeId, level, rank);
 		}
 
 		/// <summary>
@@ -36,7 +36,7 @@ namespace Game.Resource
 			string typeId;
 			int level;
 			int rank;
-			ServerBalanceUtils.ParseComplexId(complexId, out typeId, out level, out rank);
+			ServerBalanceService.ParseComplexId(complexId, out typeId, out level, out rank);
 			var config = ResourceProvider<EquipmentConfigurator>.instance.Make(typeId);
 			if (config == null)
 			{
