@@ -74,6 +74,7 @@ namespace DailyGifts { }
 namespace Data { }
 namespace Fps.Data.GameModes { }
 namespace FromSvod { }
+namespace GCManager.Messages { }
 namespace Game.Abilities.Components.Tools.SlotCollectionManagers { }
 namespace Game.Abilities.Targeting { }
 namespace Game.Abilities.View { }
