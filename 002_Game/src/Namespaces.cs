@@ -75,12 +75,10 @@ namespace Data { }
 namespace Fps.Data.GameModes { }
 namespace FromSvod { }
 namespace GCManager.Messages { }
-namespace Game.Abilities.Components.Tools.SlotCollectionManagers { }
 namespace Game.Abilities.Targeting { }
 namespace Game.Abilities.View { }
 namespace Game.Analitics.UI { }
 namespace Game.Analytics { }
-namespace Game.AnimActor { }
 namespace Game.AppEvents.Events { }
 namespace Game.AppEvents.Instance { }
 namespace Game.Assets { }
@@ -149,7 +147,6 @@ namespace GameUI.UI_3._0.Localization { }
 namespace GameUI.View.Clans { }
 namespace GameUI.VirtualBattle { }
 namespace GameUI.WarBarracks { }
-namespace GroundCheckers { }
 namespace Gui { }
 namespace Loader { }
 namespace Logs { }

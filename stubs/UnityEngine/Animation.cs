@@ -25,6 +25,7 @@ namespace UnityEngine
 		private readonly Dictionary<int, float> _stateTimes = new Dictionary<int, float>();
 
 		public float speed { get; set; } = 1f;
+		public bool applyRootMotion { get; set; }
 		public bool IsInPlayback { get; private set; }
 
 		/// <summary>The hash Unity uses for state and parameter names (CRC-32 of the UTF-8 name).</summary>
