@@ -139,7 +139,6 @@ namespace GameTools { }
 namespace GameUI.ItemTooltip { }
 namespace GameUI.Presets { }
 namespace GameUI.ResearchCenter { }
-namespace GameUI.Tools.ValueViewDelegates { }
 namespace GameUI.Tools.Vector4ViewDelegates { }
 namespace GameUI.UI_3._0.CommonLinks { }
 namespace GameUI.UI_3._0.Components { }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Game.Abilities.States;
 using Game.Abilities.States.Charges;
 using Game.Actor;
@@ -44,6 +45,8 @@ namespace Game.Abilities
 		public ChargeContainer ChargeContainer => _chargeContainer;
 
 		public IActorNetwork ActorNetwork => _actorNetwork;
+
+		public IList<AbilityState> States => _states;
 
 		public AbilityState CurrentState => _stateIndex >= 0 ? _states[_stateIndex] : null;
 

@@ -1,5 +1,4 @@
 using Game.Abilities.States;
-using Game.Mech;
 using UnityEngine;
 
 namespace GameUI.Gameplay.Abilities.States
