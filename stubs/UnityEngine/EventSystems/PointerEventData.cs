@@ -21,6 +21,9 @@ namespace UnityEngine.EventSystems
 		/// <summary>Screen position of the pointer.</summary>
 		public Vector2 position { get; set; }
 
+		/// <summary>How far the pointer moved since the last event.</summary>
+		public Vector2 delta { get; set; }
+
 		public InputButton button { get; set; }
 
 		/// <summary>World position of the hit, set by a raycaster.</summary>

@@ -1,0 +1,10 @@
+namespace Game.UI
+{
+	/// <summary>
+	/// The battle's interface sounds that a PlaySoundMailMessage asks for.
+	/// </summary>
+	public enum BattleSoundType
+	{
+		AbilityIsReady
+	}
+}
