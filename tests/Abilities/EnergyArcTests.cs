@@ -1,0 +1,46 @@
+using System.Linq;
+using System.Reflection;
+using BattleMechs.Client.Message.balance;
+using Game.Actor;
+using Game.Weapon;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Abilities
+{
+	/// <summary>
+	/// An energy arc's shot draws its beam to the end of its range when nothing is in the way, and
+	/// the beam goes out after its deactivation delay.
+	/// </summary>
+	public class EnergyArcTests
+	{
+		[Fact]
+		public void ShotDrawsTheBeamToFullRangeThenItGoesOut()
+		{
+			EngineLoop.Reset();
+			var mech = new GameObject("mech");
+			var actor = mech.AddComponent<Actor>();
+			var arcObject = new GameObject("arc");
+			arcObject.transform.SetParent(mech.transform);
+			var filter = arcObject.AddComponent<MeshFilter>();
+			var renderer = arcObject.AddComponent<MeshRenderer>();
+			var arc = arcObject.AddComponent<EnergyArc>();
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			typeof(EnergyArc).GetField("_segmentLength", flags).SetValue(arc, 1f);
+			typeof(EnergyArc).GetField("_startSegmentLength", flags).SetValue(arc, 1f);
+			typeof(EnergyMeshWeapon).GetField("_meshFilter", flags).SetValue(arc, filter);
+			typeof(EnergyMeshWeapon).GetField("_meshRenderer", flags).SetValue(arc, renderer);
+			arc.ApplyBalance(new EquipBalance { ShotInterval = 1, Ammo = 5, AmmoConsumption = 1, ReloadInterval = 1, ReloadAmmo = 5, MaxRange = 5 });
+			arc.actor = actor;
+			actor.Start();
+			Assert.False(renderer.enabled);
+
+			arc.scheduledShotCount = 1;
+			EngineLoop.RunFrames(1);
+			Assert.True(renderer.enabled);
+			Assert.Equal(5f, filter.sharedMesh.vertices.Max(v => v.z));
+
+			Assert.True(EngineLoop.RunUntil(() => !renderer.enabled, 30));
+		}
+	}
+}
