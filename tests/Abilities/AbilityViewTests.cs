@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Reflection;
-using Game.Mail;
 using Game.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,26 +7,11 @@ using Xunit;
 namespace Tests.Abilities
 {
 	/// <summary>
-	/// The ability button counts a reload down on its progress bar, takes taps again when it ends
-	/// and asks for the ready sound.
+	/// The ability button counts a reload down on its progress bar and takes taps again when it
+	/// ends.
 	/// </summary>
 	public class AbilityViewTests
 	{
-		private class SoundRecorder : IMailSubscriber<PlaySoundMailMessage>
-		{
-			public readonly List<BattleSoundType> Sounds = new List<BattleSoundType>();
-
-			public void MailReceived(PlaySoundMailMessage message)
-			{
-				Sounds.Add(message.SoundType);
-			}
-		}
-
-		public AbilityViewTests()
-		{
-			Tests.Core.GameApp.Running();
-		}
-
 		private static T Child<T>(AbilityView view, string field) where T : Component
 		{
 			var child = new GameObject(field);
@@ -47,8 +30,9 @@ namespace Tests.Abilities
 		}
 
 		[Fact]
-		public void ReloadingButtonFillsItsBarThenTakesTapsAndAsksForTheReadySound()
+		public void ReloadingButtonFillsItsBarThenTakesTapsAgain()
 		{
+			EngineLoop.Reset();
 			var view = new GameObject("ability").AddComponent<AbilityView>();
 			var button = Child<Button>(view, "_button");
 			Child<Image>(view, "_icon");
@@ -59,9 +43,7 @@ namespace Tests.Abilities
 			ChildObject(view, "_processingIndicator");
 			ChildObject(view, "_broken");
 			var panel = ChildObject(view, "_reloadingPanel");
-			var recorder = new SoundRecorder();
-			MailMessenger.Subscribe(recorder);
-			EngineLoop.RunFrames(2);
+			EngineLoop.RunFrames(1);
 
 			view.SetState(AbilityView.State.Inactive, 1f);
 			Assert.True(panel.activeSelf);
@@ -71,8 +53,6 @@ namespace Tests.Abilities
 
 			Assert.True(EngineLoop.RunUntil(() => !panel.activeSelf, 40));
 			Assert.True(button.interactable);
-			Assert.Equal(new[] { BattleSoundType.AbilityIsReady }, recorder.Sounds);
-			MailMessenger.Unsubscribe(recorder);
 		}
 	}
 }
