@@ -26,6 +26,9 @@ namespace Game.Core
 		[WRInject]
 		public static ServerBalanceService ServerBalanceService;
 
+		[WRInject]
+		public static GameSettingsManager GameSettingsManager;
+
 		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
 		/// </summary>

@@ -4,7 +4,6 @@ using System.Collections;
 using UnityEngine;
 
 using Game.Actor;
-using Game.Camera;
 using Game.Common;
 using Game.Damage;
 using Game.Team;

@@ -1,5 +1,4 @@
 using Game.Actor;
-using Game.Camera;
 using UC = UnityEngine;
 using GU = Game.Utils;
 // ReSharper disable CompareOfFloatsByEqualityOperator
