@@ -30,5 +30,19 @@ namespace Game.Common
 					_graphics[i].color = _graphics[i].color * multiplier + addition;
 			}
 		}
+
+		/// <summary>
+		/// Sets the colour of every graphic outright, in place of the tints before it.
+		/// </summary>
+		protected void SetColor(Color color)
+		{
+			if (_graphics == null)
+				_graphics = GetComponentsInChildren<Graphic>(true);
+			for (int i = 0; i < _graphics.Length; i++)
+			{
+				if (_graphics[i] != null)
+					_graphics[i].color = color;
+			}
+		}
 	}
 }
