@@ -14,7 +14,11 @@ namespace Tests.Core
 			GameResources.Use();
 			var app = App.Instance;
 			if (app.FindContext("ApplicationContext") == null)
+			{
 				app.BeginContext("ApplicationContext");
+				// The reset took the app's behaviour too; put back, the next reset ends the context again.
+				new UnityEngine.GameObject("AppMonoBehaviour").AddComponent<AppMonoBehaviour>();
+			}
 			return app;
 		}
 	}
