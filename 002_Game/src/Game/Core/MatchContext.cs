@@ -1,3 +1,5 @@
+using Game.Match.Services;
+
 namespace Game.Core
 {
 	/// <summary>
@@ -5,9 +7,12 @@ namespace Game.Core
 	/// </summary>
 	public class MatchContext : Context
 	{
+		[WRInject]
+		public static DynamicObjectService DynamicObjectService;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build, with the usings Game.Match.Services and
-		// UI.Battle.Resurrection): InputBroker InputBroker; DynamicObjectService DynamicObjectService;
+		// UI.Battle.Resurrection): InputBroker InputBroker;
 		// MatchCurrencyStateManager MatchCurrencyStateManager; AutoSpawnService AutoSpawnService.
 	}
 }
