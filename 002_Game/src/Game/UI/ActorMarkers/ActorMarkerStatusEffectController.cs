@@ -183,8 +183,8 @@ namespace Game.UI.ActorMarkers
 		{
 			var activeEffect = HighestPriorityActiveEffect;
 
-			// NONE is treated the same as no effect.
-			if (activeEffect == null || activeEffect.Kind == EffectKind.NONE)
+			// None is treated the same as no effect.
+			if (activeEffect == null || activeEffect.Kind == EffectKind.None)
 			{
 				_statusEffectView.StopAnimations();
 				return;
@@ -225,7 +225,7 @@ namespace Game.UI.ActorMarkers
 
 			// Replays the current effect on each damage message only for effects whose reason is
 			// HitForAffected.
-			if (activeEffect != null && activeEffect.Kind != EffectKind.NONE
+			if (activeEffect != null && activeEffect.Kind != EffectKind.None
 				&& IsVisible(activeEffect.Kind,
 					StatusEffectViewSettings.AppearanceReason.HitForAffected))
 			{
