@@ -8,6 +8,7 @@ namespace UI.Battle.BattleCurrency
     [Flags]
     public enum SpawnPanelStatusForCurrency
     {
+        None = 0,
         SpawnPanelHidden = 0x1, // 1
         SpawnPanelShown = 0x2, // 2
         CantBeShown = 0x4, // 4
