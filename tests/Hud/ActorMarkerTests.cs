@@ -182,5 +182,18 @@ namespace Tests.Hud
 
 			Assert.False(bar.activeSelf);
 		}
+
+		[Fact]
+		public void HealthBarSettingIsKeptForTheNextStart()
+		{
+			Tests.Core.GameApp.Running();
+			ApplicationContext.GameSettingsManager.ActorMarkerHealthBarSettings =
+				new ActorMarkerHealthBarSettings(ActorMarkerHealthBarSettings.ShowSettings.OnHealer);
+
+			var next = new GameSettingsManager();
+			next.Begin();
+
+			Assert.Equal(ActorMarkerHealthBarSettings.ShowSettings.OnHealer, next.ActorMarkerHealthBarSettings.ShowSetting);
+		}
 	}
 }
