@@ -195,7 +195,6 @@ namespace Solvovel.App.Components.DataGroup { }
 namespace Solvovel.App.Items.Client { }
 namespace Solvovel.App.Logging { }
 namespace Solvovel.App.MVCS.Model.Wallet { }
-namespace Solvovel.App.Services.Inventory { }
 namespace Solvovel.App.Unity { }
 namespace Solvovel.App.Utils.Backoffice.Backgrounds { }
 namespace Solvovel.App.Utils.Backoffice.Serialization { }

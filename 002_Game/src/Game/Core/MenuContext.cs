@@ -55,6 +55,11 @@ namespace Game.Core
 			get { return FromZenject<ShowSalePopupSignal>(); }
 		}
 
+		public static ChangeEquipmentSignal ChangeEquipmentSignal
+		{
+			get { return FromZenject<ChangeEquipmentSignal>(); }
+		}
+
 		private static T FromZenject<T>() where T : class
 		{
 			return ZenjectContainer != null ? ZenjectContainer.Resolve<T>() : null;

@@ -1,0 +1,62 @@
+using Solvovel.App.Components.Links;
+using Solvovel.App.MVCS.Mediation;
+using Solvovel.App.Utils.DisposableManagement;
+using Zenject;
+
+namespace GameUI
+{
+	/// <summary>
+	/// A screen part that mediators serve. Awake links the part's marked children (see LinkNode)
+	/// and runs OnRegister; on Start the part is added to the mediation binder its context
+	/// injected, which builds its mediator. OnDestroy removes the mediator, runs OnRemove and
+	/// disposes what was tied to the part with DisposeWith.
+	/// </summary>
+	public class ScreenPartView : BaseUIScreenPart, IView
+	{
+		[Inject(Optional = true)]
+		private IMediationBinder _mediationBinder;
+
+		private bool _isAdded;
+
+		/// <summary>
+		/// The part's marked children.
+		/// </summary>
+		protected readonly LinkNode _ = new LinkNode();
+
+		protected override void Awake()
+		{
+			base.Awake();
+			_.SetRoot(transform);
+			OnRegister();
+		}
+
+		protected override void Start()
+		{
+			base.Start();
+			if (_mediationBinder == null)
+				return;
+			_mediationBinder.OnAdded(this);
+			_isAdded = true;
+		}
+
+		protected override void OnDestroy()
+		{
+			if (_isAdded)
+			{
+				_isAdded = false;
+				_mediationBinder.OnRemoved(this);
+			}
+			OnRemove();
+			this.DisposeBy();
+			base.OnDestroy();
+		}
+
+		protected virtual void OnRegister()
+		{
+		}
+
+		protected virtual void OnRemove()
+		{
+		}
+	}
+}

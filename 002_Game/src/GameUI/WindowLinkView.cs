@@ -1,0 +1,9 @@
+namespace GameUI
+{
+	/// <summary>
+	/// A popup window with linked children that mediators serve (see WindowView).
+	/// </summary>
+	public class WindowLinkView : WindowView
+	{
+	}
+}

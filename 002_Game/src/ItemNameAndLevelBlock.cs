@@ -1,0 +1,35 @@
+using Solvovel.App.Components.Links.Common;
+using Solvovel.App.Utils.Extensions;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows an upgradable item's name and its display level.
+/// </summary>
+public class ItemNameAndLevelBlock : MonoBehaviour
+{
+	[SerializeField]
+	private Text _name;
+
+	[SerializeField]
+	private Text _level;
+
+	/// <summary>
+	/// A null item leaves the texts as they are.
+	/// </summary>
+	public void Set(IUpgradableItem item)
+	{
+		if (item == null)
+			return;
+		_name.TrySetText(item.Name);
+		_level.TrySetText(item.DisplayLevel.ToString());
+	}
+
+	/// <summary>
+	/// Shows or hides the level, when the block has one.
+	/// </summary>
+	public void TrySetActiveLevel(bool isActive)
+	{
+		_level.TrySetActive(isActive);
+	}
+}
