@@ -1,5 +1,4 @@
 using Game.Core;
-using Game.Player;
 using Solvovel.App.Components.Links.Common;
 using UnityEngine;
 using UnityEngine.UI;
