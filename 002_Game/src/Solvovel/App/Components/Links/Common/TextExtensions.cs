@@ -1,3 +1,4 @@
+using UnityEngine;
 using UnityEngine.UI;
 
 namespace Solvovel.App.Components.Links.Common
@@ -11,6 +12,15 @@ namespace Solvovel.App.Components.Links.Common
 		{
 			if (label != null)
 				label.text = text;
+		}
+
+		/// <summary>
+		/// Sets the label's colour; a missing or destroyed label is left alone.
+		/// </summary>
+		public static void TrySetColor(this Text label, Color color)
+		{
+			if (label != null)
+				label.color = color;
 		}
 	}
 }
