@@ -160,7 +160,6 @@ namespace MVCS.Utils { }
 namespace MVCS.View.Chest.Battle { }
 namespace MVCS.View.Chest.Widgets { }
 namespace MVCS.View.Gacha.Buffs.Widgets { }
-namespace MVCS.View.Gacha.Lottery.Widgets { }
 namespace MVCS.View.Mechlings { }
 namespace MVCS.View.Stats { }
 namespace MVCS.View.Tooltip { }
