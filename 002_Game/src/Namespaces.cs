@@ -154,7 +154,6 @@ namespace Gui { }
 namespace Loader { }
 namespace Logs { }
 namespace MVCS.Services.Happenings.Containers { }
-namespace MVCS.Services.ScratchCards { }
 namespace MVCS.Services.Utils { }
 namespace MVCS.Utils { }
 namespace MVCS.View.Chest.Battle { }
