@@ -205,21 +205,39 @@ public static class UIUtils
 
 	/// <summary>
 	/// The hard currency price of skipping an upgrade with the given seconds left, from the
-	/// server's table (skipUpgradeTime seconds, skipUpgradeHard prices): linear from 0 up to the
-	/// first point, between points, and at the last rate past the last one; rounded up.
+	/// server's table (skipUpgradeTime seconds, skipUpgradeHard prices).
 	/// </summary>
 	public static int GetSkipUpgradeCost(float restTimeSec)
 	{
 		var param = Player.serverCustomParamsData;
-		if (param == null || param.skipUpgradeTime == null || param.skipUpgradeHard == null)
+		return param == null ? 0 : GetCostFromTable(param.skipUpgradeTime, param.skipUpgradeHard, restTimeSec);
+	}
+
+	/// <summary>
+	/// The hard currency price of skipping a workshop production with the given seconds left, from
+	/// the server's workshop table (WorkshopSkipUpgradeTime seconds, WorkshopSkipUpgradeHard prices).
+	/// </summary>
+	public static int GetWorkshopUpgradeCost(double restTimeSec)
+	{
+		var param = Player.serverCustomParamsData;
+		return param == null ? 0 : GetCostFromTable(param.WorkshopSkipUpgradeTime, param.WorkshopSkipUpgradeHard, restTimeSec);
+	}
+
+	/// <summary>
+	/// A price from a table of (seconds, price) points: linear from 0 up to the first point,
+	/// between points, and at the last rate past the last one; rounded up. 0 without a table.
+	/// </summary>
+	private static int GetCostFromTable(System.Collections.Generic.IList<int> times, System.Collections.Generic.IList<int> costs, double restTimeSec)
+	{
+		if (times == null || costs == null)
 			return 0;
-		var count = Math.Min(param.skipUpgradeTime.Count, param.skipUpgradeHard.Count);
-		if (count == 0 || restTimeSec <= 0f)
+		var count = Math.Min(times.Count, costs.Count);
+		if (count == 0 || restTimeSec <= 0)
 			return 0;
 		double prevTime = 0, prevCost = 0;
 		for (var i = 0; i < count; i++)
 		{
-			double time = param.skipUpgradeTime[i], cost = param.skipUpgradeHard[i];
+			double time = times[i], cost = costs[i];
 			if (restTimeSec <= time || i == count - 1)
 			{
 				var rate = time > prevTime ? (cost - prevCost) / (time - prevTime) : 0;

@@ -11,5 +11,13 @@ namespace Solvovel.App.Utils.Extensions
 		{
 			return name != null ? name.Replace(CloneSuffix, string.Empty) : null;
 		}
+
+		/// <summary>
+		/// string.IsNullOrEmpty as an extension, so a null string can be asked too.
+		/// </summary>
+		public static bool IsNullOrEmpty(this string value)
+		{
+			return string.IsNullOrEmpty(value);
+		}
 	}
 }
