@@ -193,6 +193,8 @@ namespace Solvovel.App.Components.DataGroup { }
 namespace Solvovel.App.Items.Client { }
 namespace Solvovel.App.Logging { }
 namespace Solvovel.App.MVCS.Model.Wallet { }
+namespace Solvovel.App.MVCS.Signal.v2 { }
+namespace Solvovel.App.MVCS.View { }
 namespace Solvovel.App.Unity { }
 namespace Solvovel.App.Utils.Backoffice.Backgrounds { }
 namespace Solvovel.App.Utils.Backoffice.Serialization { }

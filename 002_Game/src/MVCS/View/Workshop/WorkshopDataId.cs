@@ -3,8 +3,9 @@ namespace MVCS.View.Workshop
     public enum WorkshopDataId
     {
         /// <summary>
-        /// Sole member, so default(WorkshopDataId) is SpeedUpSlot.
+        /// First member, so default(WorkshopDataId) is SpeedUpSlot.
         /// </summary>
         SpeedUpSlot,
+        SelectForShard,
     }
 }
