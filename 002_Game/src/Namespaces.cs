@@ -150,13 +150,11 @@ namespace Gui { }
 namespace Loader { }
 namespace Logs { }
 namespace MVCS.Services.Happenings.Containers { }
-namespace MVCS.Services.ScratchCards { }
 namespace MVCS.Services.Utils { }
 namespace MVCS.Utils { }
 namespace MVCS.View.Chest.Battle { }
 namespace MVCS.View.Chest.Widgets { }
 namespace MVCS.View.Gacha.Buffs.Widgets { }
-namespace MVCS.View.Gacha.Lottery.Widgets { }
 namespace MVCS.View.Mechlings { }
 namespace MVCS.View.Stats { }
 namespace MVCS.View.Tooltip { }
@@ -191,7 +189,8 @@ namespace Solvovel.App.Components.DataGroup { }
 namespace Solvovel.App.Items.Client { }
 namespace Solvovel.App.Logging { }
 namespace Solvovel.App.MVCS.Model.Wallet { }
-namespace Solvovel.App.Services.Inventory { }
+namespace Solvovel.App.MVCS.Signal.v2 { }
+namespace Solvovel.App.MVCS.View { }
 namespace Solvovel.App.Unity { }
 namespace Solvovel.App.Utils.Backoffice.Backgrounds { }
 namespace Solvovel.App.Utils.Backoffice.Serialization { }
