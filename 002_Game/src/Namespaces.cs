@@ -72,6 +72,7 @@ namespace Core.State.States { }
 namespace Core.Tutorial { }
 namespace DailyGifts { }
 namespace Data { }
+namespace Extensions { }
 namespace Fps.Data.GameModes { }
 namespace FromSvod { }
 namespace GCManager.Messages { }
@@ -144,7 +145,6 @@ namespace GameUI.ResearchCenter { }
 namespace GameUI.Tools.ValueViewDelegates { }
 namespace GameUI.Tools.Vector4ViewDelegates { }
 namespace GameUI.UI_3._0.CommonLinks { }
-namespace GameUI.UI_3._0.Components { }
 namespace GameUI.UI_3._0.Localization { }
 namespace GameUI.View.Clans { }
 namespace GameUI.VirtualBattle { }

@@ -6,4 +6,12 @@ using UnityEngine;
 public class TutorialTarget : MonoBehaviour
 {
 	public string Id;
+
+	/// <summary>
+	/// A tab the tutorial can press for the player.
+	/// </summary>
+	public interface ITabCallback
+	{
+		void OnClick();
+	}
 }

@@ -2,7 +2,7 @@ using System;
 using Game.Localization;
 using Solvovel.App.Components.Links.Common;
 using Scripts.Utils;
-using TutorialTarget;
+using static TutorialTarget;
 using UnityEngine;
 using UnityEngine.UI;
 

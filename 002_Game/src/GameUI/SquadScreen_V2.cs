@@ -1,4 +1,3 @@
-using CoreGameUI;
 using Game.Core;
 using Game.Squad;
 using TransitionsSetup;

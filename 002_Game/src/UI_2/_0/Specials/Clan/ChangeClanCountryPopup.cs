@@ -10,7 +10,7 @@ using View;
 
 namespace UI_2._0.Specials.Clan
 {
-	public class ChangeClanCountryPopup : Window
+	public class ChangeClanCountryPopup : GameUI.Window
 	{
 		private const string PrefabPath = "UI/Popups/Clans/ChangeClanCountryPopup";
 
