@@ -7,6 +7,11 @@ namespace GameUI
 	/// </summary>
 	public class BaseListElement : MonoBehaviour
 	{
+		/// <summary>
+		/// Shown while the row is the selected one; optional.
+		/// </summary>
+		[SerializeField] private GameObject _selection;
+
 		protected virtual void Awake()
 		{
 		}
@@ -27,6 +32,32 @@ namespace GameUI
 		/// </summary>
 		public virtual void SetTransparency(bool odd)
 		{
+		}
+
+		public virtual void Select()
+		{
+			SetSelected(true);
+		}
+
+		public virtual void UnSelect()
+		{
+			SetSelected(false);
+		}
+
+		/// <summary>
+		/// Told the list content's position as it scrolls, for rows that change with it (scale,
+		/// fade); the base row stays as it is.
+		/// </summary>
+		public virtual void OnPositionChanged(Vector2 contentPosition)
+		{
+		}
+
+		private void SetSelected(bool selected)
+		{
+			if (_selection != null)
+			{
+				_selection.SetActive(selected);
+			}
 		}
 	}
 }

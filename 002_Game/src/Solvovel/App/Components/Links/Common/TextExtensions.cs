@@ -1,3 +1,4 @@
+using UnityEngine;
 using UnityEngine.UI;
 
 namespace Solvovel.App.Components.Links.Common
@@ -11,6 +12,15 @@ namespace Solvovel.App.Components.Links.Common
 		{
 			if (label != null)
 				label.text = text;
+		}
+
+		/// <summary>
+		/// Sets the graphic's colour; a missing or destroyed graphic is left alone.
+		/// </summary>
+		public static void TrySetColor(this Graphic graphic, Color color)
+		{
+			if (graphic != null)
+				graphic.color = color;
 		}
 	}
 }
