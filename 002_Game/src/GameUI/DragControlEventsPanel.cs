@@ -29,12 +29,14 @@ namespace GameUI
 
 		private readonly Dictionary<int, Vector2> _pointers = new Dictionary<int, Vector2>();
 		private bool _dragging;
+		private bool _draggedSincePress;
 		private Vector2 _dragStart;
 		private float _dragStartTime;
 
 		public void OnPointerDown(PointerEventData eventData)
 		{
 			_pointers[eventData.pointerId] = eventData.position;
+			_draggedSincePress = false;
 			if (onPointerDown != null)
 			{
 				onPointerDown(eventData.position);
@@ -49,7 +51,7 @@ namespace GameUI
 				onPointerUp(eventData.position);
 			}
 			// A release that ends a drag is not a tap.
-			if (!_dragging && onClick != null)
+			if (!_draggedSincePress && onClick != null)
 			{
 				onClick(eventData.position);
 			}
@@ -62,6 +64,7 @@ namespace GameUI
 				return;
 			}
 			_dragging = true;
+			_draggedSincePress = true;
 			_dragStart = eventData.position;
 			_dragStartTime = Time.unscaledTime;
 			if (onStartDragging != null)
