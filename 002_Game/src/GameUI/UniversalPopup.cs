@@ -27,7 +27,7 @@ namespace GameUI
 		private HorizontalButtonsForPopup _buttonsContainer;
 
 		[SerializeField]
-		private GameObject _hideButton;
+		protected GameObject _hideButton;
 
 		private Action _onHideAction;
 
