@@ -68,23 +68,45 @@ namespace Tests.GameUi
 			Assert.Equal(0.5f, dragged.x, 3);
 		}
 
+		private static SliderFloatValueRange Bar(string name, float max)
+		{
+			var go = new GameObject(name);
+			var slider = go.AddComponent<Slider>();
+			slider.minValue = 0f;
+			slider.maxValue = max;
+			return go.AddComponent<SliderFloatValueRange>();
+		}
+
 		[Fact]
-		public void UpgradeProgressFillsItsPartOfTheSlider()
+		public void UpgradeRowShowsTheParameterAndItsProgress()
 		{
 			EngineLoop.Reset();
 			var row = new GameObject("Row").AddComponent<UpgradeInfoPanelElement>();
-			var barObject = new GameObject("Bar");
-			var slider = barObject.AddComponent<Slider>();
-			slider.minValue = 0f;
-			slider.maxValue = 100f;
-			row.outerProgress = barObject.AddComponent<SliderFloatValueRange>();
+			var image = Wire(row, "_image", new GameObject("Icon").AddComponent<Image>());
+			var name = Wire(row, "_text", new GameObject("Name").AddComponent<Text>());
+			row.paramValueText = new GameObject("Value").AddComponent<Text>();
+			row.paramUpgradeValueText = new GameObject("Step").AddComponent<Text>();
+			row.UpgradeValueTransform = new GameObject("StepGroup").AddComponent<RectTransform>();
+			row.outerProgress = Bar("Outer", 100f);
+			row.innerProgress = Bar("Inner", 100f);
+			// The outer bar is drawn over the middle of its frame only.
 			Wire(row.outerProgress, "_from", 0.2f);
 			Wire(row.outerProgress, "_to", 0.8f);
+			var icon = Resources.Load<Sprite>("UI/Icons/Params/ch_Armor");
 
-			row.SetOuterProgressBar(0.5f, true);
+			// Armor 20 of 10..50, going to 30 on upgrade.
+			var show = row.ShowParam(icon, "armor", null, 20f, 30f, 10f, 50f, 0f, false, false);
+			while (show.MoveNext())
+			{
+			}
 
-			Assert.Equal(50f, slider.value, 3);
-			Assert.True(barObject.activeSelf);
+			Assert.Same(icon, image.sprite);
+			Assert.False(string.IsNullOrEmpty(name.text));
+			Assert.True(row.UpgradeValueTransform.gameObject.activeSelf);
+			Assert.Contains("+10", row.paramUpgradeValueText.text);
+			Assert.Equal(0.25f, row.outerProgress.value, 3);
+			Assert.Equal(35f, row.outerProgress.GetComponent<Slider>().value, 3);
+			Assert.Equal(50f, row.innerProgress.GetComponent<Slider>().value, 3);
 		}
 
 		[Fact]
