@@ -141,7 +141,6 @@ namespace GameUI.Presets { }
 namespace GameUI.ResearchCenter { }
 namespace GameUI.Tools.Vector4ViewDelegates { }
 namespace GameUI.UI_3._0.CommonLinks { }
-namespace GameUI.UI_3._0.Components { }
 namespace GameUI.UI_3._0.Localization { }
 namespace GameUI.View.Clans { }
 namespace GameUI.VirtualBattle { }

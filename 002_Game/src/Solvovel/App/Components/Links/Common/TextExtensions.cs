@@ -15,12 +15,12 @@ namespace Solvovel.App.Components.Links.Common
 		}
 
 		/// <summary>
-		/// Sets the label's colour; a missing or destroyed label is left alone.
+		/// Sets the graphic's colour; a missing or destroyed graphic is left alone.
 		/// </summary>
-		public static void TrySetColor(this Text label, Color color)
+		public static void TrySetColor(this Graphic graphic, Color color)
 		{
-			if (label != null)
-				label.color = color;
+			if (graphic != null)
+				graphic.color = color;
 		}
 	}
 }
