@@ -7,7 +7,6 @@ using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Battle;
 using Game.Core;
 using Game.Core.ApplicationProfiles;
-using Game.Core.MenuContext;
 using Game.Mail;
 using Game.Requests;
 using Scripts.Utils;

@@ -87,6 +87,7 @@ namespace Game.Assets { }
 namespace Game.Audio.AudioEffectManager { }
 namespace Game.Battle { }
 namespace Game.Beg { }
+namespace Game.Clan { }
 namespace Game.Commands { }
 namespace Game.Common.Chat { }
 namespace Game.Components.ClanWars { }
@@ -97,6 +98,7 @@ namespace Game.Core.MailMessages { }
 namespace Game.Core.Multiplayer { }
 namespace Game.Core.Services.GaragePresets { }
 namespace Game.Core.Signals { }
+namespace Game.Core.View { }
 namespace Game.Data { }
 namespace Game.DataModel { }
 namespace Game.Exceptions { }
@@ -127,6 +129,7 @@ namespace Game.Services { }
 namespace Game.Session { }
 namespace Game.Settings { }
 namespace Game.Shards { }
+namespace Game.Squad { }
 namespace Game.Statistics.Trackers { }
 namespace Game.Storage { }
 namespace Game.Tutorials { }
@@ -180,6 +183,7 @@ namespace Rest.Core.Locations { }
 namespace Scripts.Client { }
 namespace Scripts.Controller { }
 namespace Scripts.Core { }
+namespace Scripts.GameUI { }
 namespace Scripts.Helpers { }
 namespace Scripts.Localization { }
 namespace Scripts.Logic.Renderer.Scene_objects { }

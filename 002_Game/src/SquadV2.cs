@@ -20,7 +20,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	private bool _currentLeadershipStatus = false;
 	private Squad _squadInstance = null;
 	private ISquadEventsListener _squadEventsListener = null;
-	private Core.Holder _resolvingHolder = null;
+	private Holder _resolvingHolder = null;
 	private string _squadId = null;
 
 	#region Public API
@@ -185,7 +185,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	/// </summary>
 	/// <param name="onLeaveSuccess">Success callback</param>
 	/// <param name="onLeaveFailed">Failed callback</param>
-	public Core.Holder Leave(Action onLeaveSuccess, Action onLeaveFailed)
+	public Holder Leave(Action onLeaveSuccess, Action onLeaveFailed)
 	{
 		// Unsubscribing first stops notifications for this squad from arriving while the leave is
 		// in flight.
@@ -256,7 +256,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	/// <summary>
 	/// Updates current squad info. Send request to backend and get current squad state.
 	/// </summary>
-	public Core.Holder Refresh(Action onRefreshSuccess, ErrorCallback OnSquadGetFailed)
+	public Holder Refresh(Action onRefreshSuccess, ErrorCallback OnSquadGetFailed)
 	{
 		Action<GetSquadResponse> OnSquadGetSuccess = (responce) =>
 		{
@@ -340,7 +340,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
     /// <param name="newLeader">New Leader</param>
 	/// <param name="onChangeSuccess">Success callback</param>
 	/// <param name="onChangeFailed">Failed callback</param>
-    public Core.Holder ChangeLeader(string newLeader, Action onChangeSuccess, ErrorCallback onChangeFailed)
+    public Holder ChangeLeader(string newLeader, Action onChangeSuccess, ErrorCallback onChangeFailed)
     {
         return _squadAPI.ChangeLeader(SquadID, newLeader, onChangeSuccess, onChangeFailed);
     }
@@ -351,7 +351,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	/// </summary>
 	/// <param name="onStartSuccess">Success callback</param>
 	/// <param name="onStartFailed">Failed callback</param>
-	public Core.Holder StartMatching(Action onStartSuccess, ErrorCallback onStartFailed)
+	public Holder StartMatching(Action onStartSuccess, ErrorCallback onStartFailed)
 	{
 		return _squadAPI.JoinMatchmaking(SquadID, onStartSuccess, onStartFailed);
 	}
@@ -361,7 +361,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	/// </summary>
 	/// <param name="onCancelSuccess">Success callback</param>
 	/// <param name="onCancelFailed">Failed callback</param>
-	public Core.Holder LeaveMatchmaking(Action onCancelSuccess, ErrorCallback onCancelFailed)
+	public Holder LeaveMatchmaking(Action onCancelSuccess, ErrorCallback onCancelFailed)
 	{
 		return _squadAPI.LeaveMatchmaking(SquadID, onCancelSuccess, onCancelFailed);
 	}
@@ -372,7 +372,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	/// <param name="playerID">Target for kick</param>
 	/// <param name="onKickSuccess">Success callback</param>
 	/// <param name="onKickFailed">Failed callback</param>
-	public Core.Holder Kick(string playerID, Action onKickSuccess, ErrorCallback onKickFailed)
+	public Holder Kick(string playerID, Action onKickSuccess, ErrorCallback onKickFailed)
 	{
 		return _squadAPI.Kick(SquadID, playerID, onKickSuccess, onKickFailed);
 	}
@@ -383,7 +383,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	/// <param name="playerID">Target </param>
 	/// <param name="onCancelInviteSuccess">Success callback</param>
 	/// <param name="onCancelInviteFailed">Failed callback</param>
-	public Core.Holder CancelInvite(string playerID, Action onCancelInviteSuccess, ErrorCallback onCancelInviteFailed)
+	public Holder CancelInvite(string playerID, Action onCancelInviteSuccess, ErrorCallback onCancelInviteFailed)
 	{
 		return _squadAPI.CancelInvite(SquadID, playerID, onCancelInviteSuccess, onCancelInviteFailed);
 	}
@@ -435,7 +435,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	/// Handles response of resolving players request
 	/// </summary>
 	/// <param name="profiles">List of players profiles</param>
-	private void OnProfilesResolved(Core.Holder holder, List<PlayerProfile> profiles)
+	private void OnProfilesResolved(Holder holder, List<PlayerProfile> profiles)
     {
 		Dictionary<string, PlayerProfile> profilesMap = new Dictionary<string, PlayerProfile>();
 		for (int i = 0; i < profiles.Count; i++)

@@ -49,7 +49,13 @@ namespace ContextActions
 			_source = source;
 		}
 
-		public abstract bool IsAllowed(T target);
+		/// <summary>
+		/// Whether the action is offered for the target; allowed unless an action says otherwise.
+		/// </summary>
+		public virtual bool IsAllowed(T target)
+		{
+			return true;
+		}
 
 		public abstract Holder Execute(Action OnSuccess, Action OnError);
 	}

@@ -1,7 +1,7 @@
 namespace Festivals
 {
     using BattleMechs.Client.Message;
-    using Price;
+    using static Price;
 
     public class GachaFestival : AbstractGachaFestival
     {
