@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
+using BattleMechs.Client;
 using BattleMechs.Client.Api.V1.Clans;
+using BattleMechs.Client.Api.V1.Players;
 using Game.Core;
+using Scripts.Utils;
+using UnityEngine;
 
 /// <summary>
 /// Keeps the current player's clan (MyClanInstance) and tells listeners when it changes. The
@@ -9,6 +14,18 @@ using Game.Core;
 public class ClanController : Service
 {
 	public static ClanController Instance { get; private set; }
+
+	/// <summary>
+	/// The server's clan rules, fetched when the controller begins; null until they arrive.
+	/// </summary>
+	public static GetClanSettingsResponse ClanSettings { get; private set; }
+
+	/// <summary>
+	/// How many of the player's requests and invites one refresh asks for.
+	/// </summary>
+	private const int InvitesAndRequestsWindow = 50;
+
+	private Holder _settingsHolder;
 
 	/// <summary>
 	/// Raised with (is a clan member, redraw) after the clan is applied.
@@ -30,13 +47,28 @@ public class ClanController : Service
 	/// </summary>
 	public bool IsInited { get; private set; }
 
+	/// <summary>
+	/// The player's own requests to clans and the clans' invites to the player, requests first,
+	/// as of the last UpdateMyInvitesAndRequestsUnified.
+	/// </summary>
+	public List<ClanInviteRequestUnified> MyInvitesAndRequests { get; private set; }
+
+	public ClanController()
+	{
+		MyInvitesAndRequests = new List<ClanInviteRequestUnified>();
+	}
+
 	public override void Begin()
 	{
 		Instance = this;
+		// A failed fetch keeps the rules fetched before.
+		_settingsHolder = RestApiClient.ClanResource.GetSettings(settings => ClanSettings = settings,
+			(status, code, message) => Debug.LogWarning("[ClanController] clan settings not fetched: " + code));
 	}
 
 	public override void End()
 	{
+		Holder.SafeRelease(ref _settingsHolder);
 		if (Instance == this)
 		{
 			Instance = null;
@@ -59,5 +91,61 @@ public class ClanController : Service
 		{
 			OnMyClanUpdated(IsClanMember, true);
 		}
+	}
+
+	/// <summary>
+	/// Fetches the player's clan and applies it; the callbacks come after the clan is applied.
+	/// </summary>
+	public Holder UpdateMyClanDetails(Action onSuccess = null, ErrorCallback onError = null)
+	{
+		return RestApiClient.ClanResource.GetMyClanDetails(response =>
+		{
+			ApplyMyClan(response != null ? response.Clan : null, Player.id);
+			if (onSuccess != null)
+			{
+				onSuccess();
+			}
+		}, onError);
+	}
+
+	/// <summary>
+	/// Fetches the player's requests to clans and invites from clans, and replaces
+	/// MyInvitesAndRequests once both have come. A failed fetch calls its own error callback and
+	/// leaves the list as it was. Releasing the returned holder drops the answers.
+	/// </summary>
+	public Holder UpdateMyInvitesAndRequestsUnified(Action onSuccess = null, ErrorCallback onRequestsError = null, ErrorCallback onInvitesError = null)
+	{
+		var holder = new SimpleHolder();
+		List<PlayerRequestToClan> requests = null;
+		List<PlayerInviteToClan> invites = null;
+		Action tryFinish = () =>
+		{
+			if (requests == null || invites == null)
+			{
+				return;
+			}
+			holder.SafeDeliver(() =>
+			{
+				var unified = new List<ClanInviteRequestUnified>();
+				requests.ForEach(r => unified.Add(new ClanInviteRequestUnified(r)));
+				invites.ForEach(i => unified.Add(new ClanInviteRequestUnified(i)));
+				MyInvitesAndRequests = unified;
+				if (onSuccess != null)
+				{
+					onSuccess();
+				}
+			});
+		};
+		RestApiClient.ClanResource.GetMyRequestsToClan(0, InvitesAndRequestsWindow - 1, response =>
+		{
+			requests = response != null && response.Requests != null ? response.Requests : new List<PlayerRequestToClan>();
+			tryFinish();
+		}, (status, code, message) => holder.SafeDeliver(() => onRequestsError.SafeInvoke(status, code, message)));
+		RestApiClient.PlayerResource.GetInvitesToClan(0, InvitesAndRequestsWindow - 1, response =>
+		{
+			invites = response != null && response.Invites != null ? response.Invites : new List<PlayerInviteToClan>();
+			tryFinish();
+		}, (status, code, message) => holder.SafeDeliver(() => onInvitesError.SafeInvoke(status, code, message)));
+		return holder;
 	}
 }

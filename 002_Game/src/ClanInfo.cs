@@ -6,6 +6,7 @@ using BattleMechs.Client.Message;
 using Game.Mail;
 using GameUI;
 using System;
+using NotificationType = BattleMechs.Client.Api.V1.NotificationType;
 
 /// <summary>
 /// Client-side copy of a clan that can send join, cancel, accept and reject requests for its own

@@ -8,7 +8,7 @@ using BattleMechs.Client.Api.V1.Players;
 /// </summary>
 public class ClanInviteRequestUnified
 {
-	public Player PlayerTarget;
+	public BattleMechs.Client.Api.V1.Players.Player PlayerTarget;
 	public readonly ClanProfileWrapper ClanTarget;
 	public readonly InviteRequestType Type;
 	public ClanMembershipStatus Status;

@@ -9,8 +9,14 @@ namespace Tests.Social
 	/// The clan controller takes the player's clan with its roster; the clan popups then ask it for
 	/// roles (ClanMember.Role) and who may act on whom.
 	/// </summary>
+	[Collection("Network")]
 	public class ClanControllerTests
 	{
+		public ClanControllerTests()
+		{
+			SocialHangar.Start();
+		}
+
 		private static ClanParticipant Participant(string id, string roleId)
 		{
 			return new ClanParticipant { Player = new ApiPlayer { Id = id, Name = "n" + id }, RoleId = roleId };

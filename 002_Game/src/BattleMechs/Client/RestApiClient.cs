@@ -19,6 +19,7 @@ namespace BattleMechs.Client
 		private static PlayerResource _playerResource;
 		private static ServerBalanceResource _serverBalanceResource;
 		private static MechResource _mechResource;
+		private static ClanResource _clanResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -36,6 +37,7 @@ namespace BattleMechs.Client
 				_playerResource = null;
 				_serverBalanceResource = null;
 				_mechResource = null;
+				_clanResource = null;
 			}
 		}
 
@@ -104,6 +106,11 @@ namespace BattleMechs.Client
 		public static MechResource MechResource
 		{
 			get { return _mechResource ?? (_mechResource = new MechResource()); }
+		}
+
+		public static ClanResource ClanResource
+		{
+			get { return _clanResource ?? (_clanResource = new ClanResource()); }
 		}
 
 		public static ServerBalanceResource ServerBalanceResource

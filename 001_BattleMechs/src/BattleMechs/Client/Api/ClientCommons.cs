@@ -79,7 +79,13 @@ namespace BattleMechs.Client.Api.V1
         [System.Obsolete("Сообщения инбокса теперь передаются через BattleMechs.Client.Api.V1.Inbox.InboxMessage")]
         Festival    = 3007,
 
-        InboxNewMessage = 3006
+        InboxNewMessage = 3006,
+
+        /// <summary>
+        /// The client's own clan notices (LocalClanMailMessage), never sent by the server.
+        /// </summary>
+        ToClanSendRequestCanceled = 9001,
+        ClanInvitationAccepted = 9002
     }
 
     /// <summary>
@@ -734,6 +740,16 @@ namespace BattleMechs.Client.Message
         MODULE_NOT_IN_SHOP = 117,
         ITEM_IS_EQUIPPED = 118,
         ITEM_IS_UPGRADING = 119,
-        MECH_NOT_FULLY_EQUIPPED = 120
+        MECH_NOT_FULLY_EQUIPPED = 120,
+
+        /// <summary>
+        /// The clan service's answers to join requests and invites, as the clan screens name them
+        /// (numbers of this client's own).
+        /// </summary>
+        Not_enough_requirements_for_join = 121,
+        Player_is_already_clan_member = 122,
+        No_free_space_in_clan = 123,
+        Player_already_has_send_clan_request = 124,
+        Clan_was_disbanded = 125
     }
 }

@@ -3,5 +3,12 @@ using ProtoBuf;
 namespace BattleMechs.Client.Api.V1.Clans
 {
 	[ProtoContract]
-	public class CancelJoinToClanRequestCommand {}
+	public class CancelJoinToClanRequestCommand
+	{
+		[ProtoMember(1)]
+		public long ClanId { get; set; }
+
+		[ProtoMember(2)]
+		public string Source { get; set; }
+	}
 }

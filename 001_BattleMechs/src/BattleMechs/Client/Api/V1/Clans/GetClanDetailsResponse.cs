@@ -3,5 +3,9 @@ using ProtoBuf;
 namespace BattleMechs.Client.Api.V1.Clans
 {
 	[ProtoContract]
-	public class GetClanDetailsResponse {}
+	public class GetClanDetailsResponse
+	{
+		[ProtoMember(1)]
+		public ClanWithParticipants Clan { get; set; }
+	}
 }

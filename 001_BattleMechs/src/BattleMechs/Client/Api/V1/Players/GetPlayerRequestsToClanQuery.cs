@@ -3,5 +3,9 @@ using ProtoBuf;
 namespace BattleMechs.Client.Api.V1.Players
 {
 	[ProtoContract]
-	public class GetPlayerRequestsToClanQuery {}
+	public class GetPlayerRequestsToClanQuery
+	{
+		[ProtoMember(1)]
+		public Window Window { get; set; }
+	}
 }
