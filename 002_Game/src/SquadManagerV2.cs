@@ -236,7 +236,7 @@ public class SquadManagerV2 : Controller, ISquadManagerV2, ISquadEventsListener
 		return string.Empty;
 	}
 
-	public void SetSquadMembershipState(Team.ISquadMember squadMember, PhotonPlayer player)
+	public void SetSquadMembershipState(ISquadMember squadMember, PhotonPlayer player)
 	{
 		string playerSquadId = GetPlayerSquadId(player);
 		squadMember.IsInMySquad = HasActiveSquad && Squad.SquadID.Equals(playerSquadId);
@@ -447,7 +447,7 @@ public class SquadManagerV2 : Controller, ISquadManagerV2, ISquadEventsListener
 		}
 	}
 
-	private void FailedGettingSquadAfterDisconnect(int code, Message.ResponseError error, Message.ErrorMessage message)
+	private void FailedGettingSquadAfterDisconnect(int code, BattleMechs.Client.Message.ResponseError error, BattleMechs.Client.Message.ErrorMessage message)
 	{
 		DeletePlayerPrefs();
 	}

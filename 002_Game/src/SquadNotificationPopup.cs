@@ -79,17 +79,17 @@ public class SquadNotificationPopup : GameUI.UniversalPopup
         // Squaddead text.
         switch (code)
         {
-            case ResponseError.SquadNotInvited:
+            case ResponseError.PLAYER_HAS_NOT_INVITE_TO_SQUAD:
                 stateEvent = SquadStateEvent.NoInvite;
                 break;
-            case ResponseError.SquadInBattle:
+            case ResponseError.SQUAD_IN_BATTLE:
                 stateEvent = SquadStateEvent.SquadInBattle;
                 break;
-            case ResponseError.Unknown:
-            case ResponseError.PlayerNotSquadLeader:
+            case ResponseError.UNKNOWN:
+            case ResponseError.PLAYER_IS_NOT_SQUAD_LEADER:
                 stateEvent = SquadStateEvent.Squaddead;
                 break;
-            case ResponseError.SquadNotEnoughPlayers:
+            case ResponseError.SQUAD_HAS_NOT_ENOUGH_MEMBERS:
                 stateEvent = SquadStateEvent.NotenoughMember;
                 break;
             case ResponseError.PlayerAlreadyInSquad:

@@ -14,7 +14,7 @@ namespace GameUI
 	public class UniversalPopup : Window
 	{
 		private const string DefaultPrefabPath = "UI/Popups/UniversalPopup";
-		private const string OkTag = "OK";
+		protected const string OkTag = "OK";
 		private const string CancelTag = "CANCEL";
 
 		[SerializeField]

@@ -750,6 +750,11 @@ namespace BattleMechs.Client.Message
         Player_is_already_clan_member = 122,
         No_free_space_in_clan = 123,
         Player_already_has_send_clan_request = 124,
-        Clan_was_disbanded = 125
+        Clan_was_disbanded = 125,
+
+        /// <summary>
+        /// The squad popup's answer for a player whose account plays on another device.
+        /// </summary>
+        PlayerAlreadyInSquad = 126
     }
 }
