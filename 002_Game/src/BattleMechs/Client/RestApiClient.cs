@@ -20,6 +20,7 @@ namespace BattleMechs.Client
 		private static ServerBalanceResource _serverBalanceResource;
 		private static MechResource _mechResource;
 		private static ClanResource _clanResource;
+		private static ProposalResource _proposalResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -38,6 +39,7 @@ namespace BattleMechs.Client
 				_serverBalanceResource = null;
 				_mechResource = null;
 				_clanResource = null;
+				_proposalResource = null;
 			}
 		}
 
@@ -111,6 +113,11 @@ namespace BattleMechs.Client
 		public static ClanResource ClanResource
 		{
 			get { return _clanResource ?? (_clanResource = new ClanResource()); }
+		}
+
+		public static ProposalResource ProposalResource
+		{
+			get { return _proposalResource ?? (_proposalResource = new ProposalResource()); }
 		}
 
 		public static ServerBalanceResource ServerBalanceResource

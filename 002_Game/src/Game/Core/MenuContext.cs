@@ -30,6 +30,9 @@ namespace Game.Core
 		[WRInject]
 		public static MechsController Mechs;
 
+		[WRInject]
+		public static PromoController PromoController;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
