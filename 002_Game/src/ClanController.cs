@@ -61,13 +61,26 @@ public class ClanController : Service
 	public override void Begin()
 	{
 		Instance = this;
-		// A failed fetch keeps the rules fetched before.
+		Player.playerLoadedEvent += FetchSettings;
+		if (Player.isLoaded)
+		{
+			FetchSettings();
+		}
+	}
+
+	/// <summary>
+	/// Asks the hangar for the clan rules; a failed fetch keeps the rules fetched before.
+	/// </summary>
+	public void FetchSettings()
+	{
+		Holder.SafeRelease(ref _settingsHolder);
 		_settingsHolder = RestApiClient.ClanResource.GetSettings(settings => ClanSettings = settings,
 			(status, code, message) => Debug.LogWarning("[ClanController] clan settings not fetched: " + code));
 	}
 
 	public override void End()
 	{
+		Player.playerLoadedEvent -= FetchSettings;
 		Holder.SafeRelease(ref _settingsHolder);
 		if (Instance == this)
 		{

@@ -13,6 +13,10 @@ namespace Tests.Core
 		{
 			GameResources.Use();
 			var app = App.Instance;
+			// A reset engine has destroyed the context's objects (its coroutine runner's provider)
+			// without ending it: it is ended and begun anew.
+			if (app.FindContext("ApplicationContext") != null && !UnityEngine.Object.FindObjectOfType<CoroutineApiProvider>())
+				app.EndContext("ApplicationContext");
 			if (app.FindContext("ApplicationContext") == null)
 				app.BeginContext("ApplicationContext");
 			return app;

@@ -35,7 +35,7 @@ namespace Tests.Social
 			PhotonCloud.OperationHandler = (peer, code, parameters) => Hangar(code, parameters);
 			// The clan screens open once the hangar is joined: the settings request joins it.
 			_answers[Routing.Clans.Settings] = new GetClanSettingsResponse { MaxClanParticipantsCount = 30 };
-			new ClanController().Begin();
+			new ClanController().FetchSettings();
 			EngineLoop.RunUntil(() => ApplicationContext.HangarClient.Connected, 200);
 		}
 

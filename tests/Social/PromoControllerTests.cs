@@ -22,10 +22,10 @@ namespace Tests.Social
 
 		public PromoControllerTests()
 		{
-			EngineLoop.Reset();
 			Tests.Core.GameApp.Running();
 			ApplicationContext.Manager = new Tasks.Manager();
-			new GameObject("Client").AddComponent<Client>();
+			if (Object.FindObjectOfType<Client>() == null)
+				new GameObject("Client").AddComponent<Client>();
 			RestApiClient.API_URL = _server.Url;
 			MailMessenger.Subscribe(this);
 			EngineLoop.RunFrames(2);

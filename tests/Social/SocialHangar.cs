@@ -6,19 +6,22 @@ using BattleMechs.Client;
 namespace Tests.Social
 {
 	/// <summary>
-	/// The running app with a hangar client whose network manager joins the stand-in's Photon
-	/// cloud at 127.0.0.1 (PhotonCloud.OperationHandler answers as the hangar).
+	/// The running app (as the mail tests use it, its engine left as it is) with a hangar client
+	/// whose network manager joins the stand-in's Photon cloud at 127.0.0.1
+	/// (PhotonCloud.OperationHandler answers as the hangar).
 	/// </summary>
 	static class SocialHangar
 	{
 		public static void Start()
 		{
-			EngineLoop.Reset();
 			Tests.Core.GameApp.Running();
-			var networkManager = new GameObject("NetworkManager").AddComponent<NetworkManager>();
-			networkManager.masterServers = new[] { "127.0.0.1:5055" };
-			networkManager.platform = "test";
-			networkManager.Init();
+			if (NetworkManager.instance == null)
+			{
+				var networkManager = new GameObject("NetworkManager").AddComponent<NetworkManager>();
+				networkManager.masterServers = new[] { "127.0.0.1:5055" };
+				networkManager.platform = "test";
+				networkManager.Init();
+			}
 			ApplicationContext.HangarClient = new HangarClient();
 		}
 	}
