@@ -222,7 +222,6 @@ namespace UI.Services { }
 namespace UITools { }
 namespace UI_2._0.Backoffice.Utils { }
 namespace UI_2._0.Components.Infinite_scroll_rect { }
-namespace UI_2._0.Events { }
 namespace UI_2._0.Shops.DominantSchmoll { }
 namespace UI_2._0.Specials.Storage { }
 namespace UI_2._0.Utils { }
