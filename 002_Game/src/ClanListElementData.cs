@@ -27,6 +27,11 @@ public class ClanListElementData : BaseListElementData
 	public Action<ClanListElementData> OnRowClick;
 
 	/// <summary>
+	/// How many of the player's friends are in the row's clan.
+	/// </summary>
+	public int FriendsInClan;
+
+	/// <summary>
 	/// Odd rows (1, 3, ...) are drawn apart from even ones.
 	/// </summary>
 	public bool IsOdd
