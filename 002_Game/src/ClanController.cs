@@ -16,7 +16,7 @@ public class ClanController : Service
 	public static ClanController Instance { get; private set; }
 
 	/// <summary>
-	/// The server's clan rules, fetched when the controller begins; null until they arrive.
+	/// The server's clan rules, fetched once the player has loaded; null until they arrive.
 	/// </summary>
 	public static GetClanSettingsResponse ClanSettings { get; private set; }
 

@@ -112,6 +112,35 @@ namespace Tests.Social
 		}
 
 		[Fact]
+		public void AcceptedInviteLoadsTheNewClanAndTellsTheClanScreens()
+		{
+			_answers["v1/player/accept-invite"] = new AcceptInviteToClanResponse();
+			_answers["v1/clan/my-clan"] = new GetClanDetailsResponse
+			{
+				Clan = new ClanWithParticipants
+				{
+					Id = 12,
+					Name = "Iron",
+					Participants = new List<ClanParticipant>
+					{
+						new ClanParticipant { Player = new BattleMechs.Client.Api.V1.Players.Player { Id = "boss" }, RoleId = "clan.owner" }
+					}
+				}
+			};
+			var controller = new ClanController();
+			controller.Begin();
+			MailMessenger.Subscribe(this);
+
+			new ClanInfo(Clan(12, "Iron")).AcceptInviteToClan("Inbox");
+			EngineLoop.RunUntil(() => _mail.Count > 0 && controller.IsClanMember, 200);
+			MailMessenger.Unsubscribe(this);
+			controller.End();
+
+			Assert.Equal(12, controller.MyClanInstance.Id);
+			Assert.Equal(V1NotificationType.ClanInvitationAccepted, Assert.Single(_mail).NotificationType);
+		}
+
+		[Fact]
 		public void RequestsAndInvitesComeAsOneListOnceBothAnswered()
 		{
 			_answers["v1/player/requests"] = new GetPlayerRequestsToClanResponse
