@@ -85,6 +85,7 @@ namespace Game.Assets { }
 namespace Game.Audio.AudioEffectManager { }
 namespace Game.Battle { }
 namespace Game.Beg { }
+namespace Game.Clan { }
 namespace Game.Commands { }
 namespace Game.Common.Chat { }
 namespace Game.Components.ClanWars { }
@@ -95,6 +96,7 @@ namespace Game.Core.MailMessages { }
 namespace Game.Core.Multiplayer { }
 namespace Game.Core.Services.GaragePresets { }
 namespace Game.Core.Signals { }
+namespace Game.Core.View { }
 namespace Game.Data { }
 namespace Game.DataModel { }
 namespace Game.Exceptions { }
@@ -125,6 +127,7 @@ namespace Game.Services { }
 namespace Game.Session { }
 namespace Game.Settings { }
 namespace Game.Shards { }
+namespace Game.Squad { }
 namespace Game.Statistics.Trackers { }
 namespace Game.Storage { }
 namespace Game.Tutorials { }
@@ -173,6 +176,7 @@ namespace Rest.Core.Locations { }
 namespace Scripts.Client { }
 namespace Scripts.Controller { }
 namespace Scripts.Core { }
+namespace Scripts.GameUI { }
 namespace Scripts.Helpers { }
 namespace Scripts.Localization { }
 namespace Scripts.Logic.Renderer.Scene_objects { }
@@ -212,7 +216,6 @@ namespace UI.Services { }
 namespace UITools { }
 namespace UI_2._0.Backoffice.Utils { }
 namespace UI_2._0.Components.Infinite_scroll_rect { }
-namespace UI_2._0.Events { }
 namespace UI_2._0.Shops.DominantSchmoll { }
 namespace UI_2._0.Specials.Storage { }
 namespace UI_2._0.Utils { }
