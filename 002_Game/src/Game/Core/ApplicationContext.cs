@@ -26,6 +26,12 @@ namespace Game.Core
 		[WRInject]
 		public static ServerBalanceService ServerBalanceService;
 
+		[WRInject]
+		public static QualityService QualityService;
+
+		[WRInject]
+		public static RenderImageCacheService RenderImageCacheService;
+
 		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
 		/// </summary>
@@ -52,7 +58,7 @@ namespace Game.Core
 		}
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): RenderImageCacheService
-		// RenderImageCacheService; PlayerProfileStorageService PlayerProfileStorageService.
+		// field when its service comes into the build): PlayerProfileStorageService
+		// PlayerProfileStorageService.
 	}
 }

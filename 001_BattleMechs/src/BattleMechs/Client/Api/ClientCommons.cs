@@ -734,6 +734,8 @@ namespace BattleMechs.Client.Message
         MODULE_NOT_IN_SHOP = 117,
         ITEM_IS_EQUIPPED = 118,
         ITEM_IS_UPGRADING = 119,
-        MECH_NOT_FULLY_EQUIPPED = 120
+        MECH_NOT_FULLY_EQUIPPED = 120,
+        QualityXmlUnmodified = 121,
+        InvalidCdnConfiguration = 122
     }
 }
