@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using BuildSettings;
 
 /// <summary>
 /// Debug menu drawn with immediate-mode GUI; it does nothing in non-development builds.

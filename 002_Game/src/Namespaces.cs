@@ -36,7 +36,6 @@ namespace BattleMechs.Client.Message.Market { }
 namespace BattleMechs.Client.Message.Shard { }
 namespace BattleMechs.Client.ModelV2 { }
 namespace BattleMechs.Client.Net.Extensions { }
-namespace BattleMechs.Client.Parameters { }
 namespace BattleMechs.Client.Requests { }
 namespace BattleMechs.Client.Types { }
 namespace BattleMechs.ClientApi.Game { }
@@ -53,7 +52,6 @@ namespace BattleMechs.Utils { }
 namespace BattleMechsClient { }
 namespace Battlemechs.Messages { }
 namespace BuffShop { }
-namespace BuildSettings { }
 namespace ChatGame.Datastructures { }
 namespace ChatHelper { }
 namespace Client.Common.Helpers { }
