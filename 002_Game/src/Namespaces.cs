@@ -1,7 +1,6 @@
 // The game's own namespaces that files import but that hold nothing they use: each is declared here, empty, so the imports resolve.
 
 namespace AnimActor { }
-namespace Assets.Scripts.Match { }
 namespace Assets.src.MVCS.Services.Player.Clan { }
 namespace BaseResourceLoader { }
 namespace BattleMechs.Cheats.Internal { }
