@@ -219,7 +219,6 @@ namespace UI_2._0.Events { }
 namespace UI_2._0.Shops.DominantSchmoll { }
 namespace UI_2._0.Specials.Storage { }
 namespace UI_2._0.Utils { }
-namespace UTests.Utils { }
 namespace Utils { }
 namespace View.Leagues.Rewards.Personal { }
 namespace WWR.Items { }
