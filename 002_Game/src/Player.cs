@@ -47,6 +47,26 @@ public static class Player
 		get { return serverCustomParamsData; }
 	}
 
+	private static bool? _isTutorialNeeded;
+
+	/// <summary>
+	/// Whether the battle tutorial is shown: as the server's switch says, unless set (an account
+	/// that was linked from another device skips it).
+	/// </summary>
+	public static bool isTutorialNeeded
+	{
+		get { return _isTutorialNeeded ?? (serverCustomParamsData != null && serverCustomParamsData.showTutorial); }
+		set { _isTutorialNeeded = value; }
+	}
+
+	/// <summary>
+	/// Whether the platform's social service (achievements) has a signed-in user.
+	/// </summary>
+	public static bool isLoggedInSocial
+	{
+		get { return UnityEngine.Social.localUser.authenticated; }
+	}
+
 	/// <summary>
 	/// The player's mechs.
 	/// </summary>
