@@ -10,4 +10,13 @@ public static class AnalyticsUtils
 	{
 		AppsFlyer.trackEvent("balance_load_failed", error);
 	}
+
+	/// <summary>
+	/// One step of the benchmark's scene test: its name, average frame rate and smoothness (the
+	/// lowest frame rate over the average).
+	/// </summary>
+	public static void TrackBenchmarkSceneTestStepData(string stepName, float averageFps, float smoothness)
+	{
+		AppsFlyer.trackEvent("benchmark_scene_test_step", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0};{1:F1};{2:F2}", stepName, averageFps, smoothness));
+	}
 }
