@@ -1,5 +1,6 @@
 using BattleMechs.Client;
 using Game.Core.Balance;
+using Game.Level;
 using Game.LOD;
 using GameUI;
 
@@ -31,6 +32,9 @@ namespace Game.Core
 
 		[WRInject]
 		public static RenderImageCacheService RenderImageCacheService;
+
+		[WRInject]
+		public static LevelController LevelController;
 
 		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
