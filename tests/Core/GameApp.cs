@@ -13,6 +13,10 @@ namespace Tests.Core
 		{
 			GameResources.Use();
 			var app = App.Instance;
+			// After a second reset the context is still active (App's behaviour, which ends it, was
+			// destroyed by the first), but its coroutine runner's object is gone: begin it anew.
+			if (app.FindContext("ApplicationContext") != null && UnityEngine.Object.FindObjectOfType<CoroutineApiProvider>() == null)
+				app.EndContext("ApplicationContext");
 			if (app.FindContext("ApplicationContext") == null)
 				app.BeginContext("ApplicationContext");
 			return app;

@@ -11,13 +11,22 @@ namespace Tests.Level
 	/// The level controller loads a scene by name, or by build index when no name is given, and
 	/// calls back once that scene is in.
 	/// </summary>
-	public class LevelControllerTests
+	public class LevelControllerTests : System.IDisposable
 	{
 		public LevelControllerTests()
 		{
 			Tests.Core.GameApp.Running();
 			SceneManager.SceneNames.Clear();
 			SceneManager.SceneNames.AddRange(new[] { "Initialization", "Menu", "Springfield" });
+		}
+
+		/// <summary>
+		/// A scene load destroys the app's objects that aren't kept across scenes; the reset ends
+		/// the app's context, so the next test begins it anew.
+		/// </summary>
+		public void Dispose()
+		{
+			EngineLoop.Reset();
 		}
 
 		private static void Set(object target, string field, object value)
