@@ -112,6 +112,8 @@ namespace BattleMechs.Client.Message
 
         public bool tutorialQuestsEnabled;
 
+        public bool legacyScoresEnabled;
+
         public bool newYear;
 
         public int mtsPromoBattles;
