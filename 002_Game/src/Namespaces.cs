@@ -1,7 +1,6 @@
 // The game's own namespaces that files import but that hold nothing they use: each is declared here, empty, so the imports resolve.
 
 namespace AnimActor { }
-namespace Assets.Scripts.Match { }
 namespace Assets.src.MVCS.Services.Player.Clan { }
 namespace BaseResourceLoader { }
 namespace BattleMechs.Cheats.Internal { }
@@ -36,7 +35,6 @@ namespace BattleMechs.Client.Message.Market { }
 namespace BattleMechs.Client.Message.Shard { }
 namespace BattleMechs.Client.ModelV2 { }
 namespace BattleMechs.Client.Net.Extensions { }
-namespace BattleMechs.Client.Parameters { }
 namespace BattleMechs.Client.Requests { }
 namespace BattleMechs.Client.Types { }
 namespace BattleMechs.ClientApi.Game { }
@@ -53,7 +51,6 @@ namespace BattleMechs.Utils { }
 namespace BattleMechsClient { }
 namespace Battlemechs.Messages { }
 namespace BuffShop { }
-namespace BuildSettings { }
 namespace ChatGame.Datastructures { }
 namespace ChatHelper { }
 namespace Client.Common.Helpers { }
@@ -219,7 +216,6 @@ namespace UI_2._0.Components.Infinite_scroll_rect { }
 namespace UI_2._0.Shops.DominantSchmoll { }
 namespace UI_2._0.Specials.Storage { }
 namespace UI_2._0.Utils { }
-namespace UTests.Utils { }
 namespace Utils { }
 namespace View.Leagues.Rewards.Personal { }
 namespace WWR.Items { }

@@ -1,5 +1,6 @@
 using BattleMechs.Client;
 using Game.Core.Balance;
+using Game.Level;
 using Game.LOD;
 using GameUI;
 
@@ -29,6 +30,15 @@ namespace Game.Core
 		[WRInject]
 		public static GameSettingsManager GameSettingsManager;
 
+		[WRInject]
+		public static QualityService QualityService;
+
+		[WRInject]
+		public static RenderImageCacheService RenderImageCacheService;
+
+		[WRInject]
+		public static LevelController LevelController;
+
 		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
 		/// </summary>
@@ -55,7 +65,7 @@ namespace Game.Core
 		}
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): RenderImageCacheService
-		// RenderImageCacheService; PlayerProfileStorageService PlayerProfileStorageService.
+		// field when its service comes into the build): PlayerProfileStorageService
+		// PlayerProfileStorageService.
 	}
 }

@@ -755,6 +755,8 @@ namespace BattleMechs.Client.Message
         /// <summary>
         /// The squad popup's answer for a player whose account plays on another device.
         /// </summary>
-        PlayerAlreadyInSquad = 126
+        PlayerAlreadyInSquad = 126,
+        QualityXmlUnmodified = 127,
+        InvalidCdnConfiguration = 128
     }
 }
