@@ -21,7 +21,9 @@ namespace Tests.Core
 			{
 				app.BeginContext("ApplicationContext");
 				// The reset took the app's behaviour too; put back, the next reset ends the context again.
-				new UnityEngine.GameObject("AppMonoBehaviour").AddComponent<AppMonoBehaviour>();
+				var go = new UnityEngine.GameObject("AppMonoBehaviour");
+				go.AddComponent<AppMonoBehaviour>();
+				UnityEngine.Object.DontDestroyOnLoad(go);
 			}
 			return app;
 		}
