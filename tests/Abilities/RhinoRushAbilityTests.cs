@@ -56,10 +56,10 @@ namespace Tests.Abilities
 			turret.transform.SetParent(mech.transform);
 			turret.AddComponent<Turret>();
 			turret.transform.rotation = Quaternion.LookRotation(Vector3.right);
-			var ability = new GameObject("rush").AddComponent<RhinoRushAbility>();
+			var ability = new GameObject("rush").AddComponent<Game.Abilities.RhinoRushAbility>();
 			ability.transform.SetParent(mech.transform);
 			Set(ability, typeof(NetworkAbility), "_equipmentSlotIndex", new[] { 0 });
-			Set(ability, typeof(RhinoRushAbility), "_blockWeaponSlotIndexes", new int[0]);
+			Set(ability, typeof(Game.Abilities.RhinoRushAbility), "_blockWeaponSlotIndexes", new int[0]);
 			ability.actor = actor;
 			actor.Start();
 
