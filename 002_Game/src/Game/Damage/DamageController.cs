@@ -17,6 +17,8 @@ namespace Game.Damage
 		[SerializeField]
 		private bool _isShield;
 
+		private static int _lastDamageProcessId;
+
 		private object _owner;
 		private float _hp;
 		private float _healLimit = float.MaxValue;
@@ -85,6 +87,14 @@ namespace Game.Damage
 		}
 
 		public int damageProcessId { get; set; }
+
+		/// <summary>
+		/// A new id for one burst of damage; ids count up from 1, so the hits of one burst share it.
+		/// </summary>
+		public static int GenDamageProcessId()
+		{
+			return ++_lastDamageProcessId;
+		}
 
 		public bool IsShield
 		{

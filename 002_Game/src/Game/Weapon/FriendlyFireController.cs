@@ -32,8 +32,8 @@ namespace Game.Weapon {
                 team.memberAddedEvent += OnTeamMemberAdded;
                 team.memberRemovedEvent += OnTeamMemberRemoved;
 
-                ReadOnlyCollection<Team.ITeamMember> members = team.members;
-                for (int i = 0; i < members.count; ++i) {
+                System.Collections.ObjectModel.ReadOnlyCollection<Team.ITeamMember> members = team.Members;
+                for (int i = 0; i < members.Count; ++i) {
                     // Members that joined before the subscription raise no event, so they are
                     // handled here directly.
                     OnTeamMemberAdded(members[i], team);
@@ -50,8 +50,8 @@ namespace Game.Weapon {
                 team.memberAddedEvent -= OnTeamMemberAdded;
                 team.memberRemovedEvent -= OnTeamMemberRemoved;
 
-                ReadOnlyCollection<Team.ITeamMember> members = team.members;
-                for (int i = 0; i < members.count; ++i) {
+                System.Collections.ObjectModel.ReadOnlyCollection<Team.ITeamMember> members = team.Members;
+                for (int i = 0; i < members.Count; ++i) {
                     // No real removal is happening, so -1 and null stand in for index and damage
                     // info; only the equipment handler is detached.
                     OnTeamMemberRemoved(members[i], -1, team, null);
@@ -97,7 +97,7 @@ namespace Game.Weapon {
         void UpdateFriendlyFire(IEquipment equipment) {
             ITeamMember actor = equipment.actor as ITeamMember;
             if (actor != null) {
-                Team.Team team = actor.team;
+                Team.Team team = actor.Team;
                 if (team != null) {
                     int teamIndex = team.index;
                     // Uses the inspector mask for this team index if one exists, otherwise just

@@ -46,10 +46,10 @@ namespace Game.Abilities.Components.Damage
 			_damageInfo.damage = _damage;
 			_damageInfo.hitable = target;
 
-			// Setting the process id right before InflictDamage tags every hit from one burst with
+			// Setting the process id right before AffectHp tags every hit from one burst with
 			// the same id.
 			damageController.damageProcessId = damageProcessId;
-			damageController.InflictDamage(_damageInfo);
+			damageController.AffectHp(_damageInfo);
 		}
 		
 		/// <summary>
@@ -64,7 +64,7 @@ namespace Game.Abilities.Components.Damage
 			_damageInfo.hitable = null;
 
 			target.damageProcessId = damageProcessId;
-			target.InflictDamage(_damageInfo);
+			target.AffectHp(_damageInfo);
 		}
 		
 		private void OnDestroy()
@@ -118,7 +118,7 @@ namespace Game.Abilities.Components.Damage
 					_damageInfo.causer = component;
 					_damage = component.Damage;
 					_maxRange = component.maxRange;
-					_layerMask = (int) component.DamageLayerMask;
+					_layerMask = (int) component.damageLayerMask;
 					break;
 				}
 			}
