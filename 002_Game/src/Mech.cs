@@ -9,7 +9,7 @@ using UnityEngine;
 /// The actor behaviour of a mech: an actor that knows which garage mech it is and how many
 /// equipment slots it has.
 /// </summary>
-public class Mech : Game.Actor.Actor, IActorResource
+public class Mech : Game.Actor.Actor, IActorResource, Game.Actor.IPhysical
 {
 	[SerializeField]
 	private string _id;
@@ -49,6 +49,14 @@ public class Mech : Game.Actor.Actor, IActorResource
 				skinnedRenderer.sharedMaterial = material;
 			}
 		}
+	}
+
+	/// <summary>
+	/// The body's rigidbody, on the mech's own object.
+	/// </summary>
+	public Rigidbody rigidbody
+	{
+		get { return GetComponent<Rigidbody>(); }
 	}
 
 	/// <summary>

@@ -177,6 +177,7 @@ namespace Scripts.GameUI { }
 namespace Scripts.Helpers { }
 namespace Scripts.Localization { }
 namespace Scripts.Logic.Renderer.Scene_objects { }
+namespace Scripts.Utils.Debug { }
 namespace Scripts.View.GenericGacha { }
 namespace Serialization.Json { }
 namespace Server.Common.Api { }

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace Game.Actor
 {
@@ -18,5 +19,16 @@ namespace Game.Actor
 		float speedFactor { get; set; }
 
 		float speedScale { get; set; }
+
+		/// <summary>
+		/// The level direction the actor walks in, of length 1 (or zero before any move).
+		/// </summary>
+		Vector3 moveDirection { get; }
+
+		/// <summary>
+		/// Walks in the direction at the speed factor; the walking direction turns to it at the
+		/// damping rate (per second).
+		/// </summary>
+		void Move(Vector3 direction, float speedFactor, float damping);
 	}
 }

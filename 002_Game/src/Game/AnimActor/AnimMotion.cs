@@ -12,6 +12,8 @@ namespace Game.AnimActor
 	public class AnimMotion : MonoBehaviour, IMotion
 	{
 		private bool _canMove = true;
+		private Vector3 _targetDirection;
+		private float _damping;
 
 		public event Action<bool> CanMoveChanged;
 
@@ -35,6 +37,30 @@ namespace Game.AnimActor
 		public float speedScale { get; set; } = 1f;
 
 		public bool directionLocked { get; set; }
+
+		public Vector3 moveDirection { get; private set; }
+
+		public void Move(Vector3 direction, float speedFactor, float damping)
+		{
+			_targetDirection = direction;
+			_damping = damping;
+			this.speedFactor = speedFactor;
+		}
+
+		/// <summary>
+		/// The walking direction closes the part 1 - e^(-damping * dt) of its gap to the target
+		/// each frame.
+		/// </summary>
+		private void Update()
+		{
+			if (moveDirection == _targetDirection)
+			{
+				return;
+			}
+
+			Vector3 direction = Vector3.Lerp(moveDirection, _targetDirection, 1f - (float)Math.Exp(-_damping * Time.deltaTime));
+			moveDirection = direction.sqrMagnitude > 0f ? direction.normalized : direction;
+		}
 
 		/// <summary>
 		/// Turns the body to the direction, kept level; a direction straight up or down is ignored.

@@ -23,6 +23,12 @@ namespace Game.Match
 
 		public Team.Team team { get; set; }
 
+		/// <summary>
+		/// True in a match whose server computes the damage; then a silent player's mech stays
+		/// in its team.
+		/// </summary>
+		public bool DamageCalculatedOnServer { get; protected set; }
+
 		public event Action MatchStartedEvent;
 
 		public event Action<MatchState, MatchState> MatchFinishedEvent;
