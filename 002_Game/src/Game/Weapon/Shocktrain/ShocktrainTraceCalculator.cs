@@ -111,7 +111,7 @@ namespace Game.Weapon.Shocktrain
             
             bool isShield = hitable.damageController.IsShield;
 
-            ReadOnlyCollection<ITeamMember> team = startActor.Team.Members;
+            System.Collections.ObjectModel.ReadOnlyCollection<ITeamMember> team = startActor.Team.Members;
             TraceConfig config = new TraceConfig
                 {
                     MaxSqrDistance = maxDistance*maxDistance,
