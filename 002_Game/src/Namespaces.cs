@@ -208,7 +208,6 @@ namespace Solvovel.UI.RedSheet { }
 namespace Source.BattleEvents { }
 namespace Tasks.Loading { }
 namespace TransitionsSetup { }
-namespace UI.HUDUtils { }
 namespace UI.Services { }
 namespace UITools { }
 namespace UI_2._0.Backoffice.Utils { }

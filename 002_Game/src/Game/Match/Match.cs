@@ -23,6 +23,15 @@ namespace Game.Match
 
 		public Team.Team team { get; set; }
 
+		/// <summary>
+		/// Whether a module short of charge may be activated for gold in this match (the server's
+		/// switch; off until the server has sent it).
+		/// </summary>
+		public bool ModulesActivateForHardEnabled
+		{
+			get { return global::Player.serverCustomParamsData != null && global::Player.serverCustomParamsData.ModulesActivateForHardEnabled; }
+		}
+
 		public event Action MatchStartedEvent;
 
 		public event Action<MatchState, MatchState> MatchFinishedEvent;

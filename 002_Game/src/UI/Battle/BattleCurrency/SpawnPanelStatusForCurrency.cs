@@ -12,5 +12,6 @@ namespace UI.Battle.BattleCurrency
         SpawnPanelHidden = 0x1, // 1
         SpawnPanelShown = 0x2, // 2
         CantBeShown = 0x4, // 4
+        AllMechsAreDead = 0x8, // 8
     }
 }
