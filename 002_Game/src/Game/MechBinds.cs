@@ -16,6 +16,16 @@ namespace Game
 		}
 
 		/// <summary>
+		/// The mech's root object (the one that holds its Mech).
+		/// </summary>
+		public Transform BaseRoot;
+
+		/// <summary>
+		/// The renderer of the mech's skinned body.
+		/// </summary>
+		public SkinnedMeshRenderer SkinnedMechRender;
+
+		/// <summary>
 		/// The binds on the object or its nearest parent; null when there are none.
 		/// </summary>
 		public static MechBinds GetMechBinds(GameObject gameObject)
