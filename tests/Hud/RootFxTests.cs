@@ -94,6 +94,12 @@ namespace Tests.Hud
 				((MechBinds.IMechBindsDependant)fx).UpdateBinds(binds);
 
 				target.Set(true);
+				// The resource system answers from its own thread: frames run until the overlay is in.
+				var deadline = DateTime.UtcNow.AddSeconds(10);
+				while (mechObject.transform.Find("Raptor_root(Clone)") == null && DateTime.UtcNow < deadline)
+				{
+					EngineLoop.RunFrame();
+				}
 				RunSeconds(2f);
 				var shown = mechObject.transform.Find("Raptor_root(Clone)").GetComponent<SkinnedMeshRenderer>();
 				Assert.Same(body.transform, shown.rootBone);
