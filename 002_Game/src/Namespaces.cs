@@ -170,6 +170,7 @@ namespace PS.SystemExtensions { }
 namespace PlayerScores { }
 namespace Profile.Client { }
 namespace Rest.Core.Locations { }
+namespace ResourceSystem.Utils { }
 namespace Scripts.Client { }
 namespace Scripts.Controller { }
 namespace Scripts.Core { }

@@ -2,6 +2,7 @@ using Solvovel.App.Components;
 using Solvovel.App.Utils.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
+using GameUI;
 
 namespace MVCS.View.MechEquip
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Gacha.Reward;
+using BattleMechs.Client.Message.Workshop;
 using Game.Core;
 using Game.Localization;
 using GameUI;
