@@ -153,7 +153,6 @@ namespace MVCS.Services.Utils { }
 namespace MVCS.Utils { }
 namespace MVCS.View.Chest.Battle { }
 namespace MVCS.View.Chest.Widgets { }
-namespace MVCS.View.Gacha.Buffs.Widgets { }
 namespace MVCS.View.Mechlings { }
 namespace MVCS.View.Stats { }
 namespace MVCS.View.Tooltip { }

@@ -1,6 +1,7 @@
 using Solvovel.App.Components.Links;
 using Solvovel.App.MVCS.Mediation;
 using Solvovel.App.Utils.DisposableManagement;
+using strange.extensions.signal.impl;
 using Zenject;
 
 namespace GameUI
@@ -22,6 +23,11 @@ namespace GameUI
 		/// The part's marked children.
 		/// </summary>
 		protected readonly LinkNode _ = new LinkNode();
+
+		/// <summary>
+		/// Raised each time the part is shown.
+		/// </summary>
+		public readonly Signal OnShow = new Signal();
 
 		protected override void Awake()
 		{
@@ -49,6 +55,12 @@ namespace GameUI
 			OnRemove();
 			this.DisposeBy();
 			base.OnDestroy();
+		}
+
+		protected override void OnShowActions()
+		{
+			base.OnShowActions();
+			OnShow.Dispatch();
 		}
 
 		protected virtual void OnRegister()
