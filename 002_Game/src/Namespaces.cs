@@ -148,7 +148,6 @@ namespace GameUI.WarBarracks { }
 namespace Gui { }
 namespace Loader { }
 namespace Logs { }
-namespace MVCS.Services.Happenings.Containers { }
 namespace MVCS.Services.Utils { }
 namespace MVCS.Utils { }
 namespace MVCS.View.Chest.Battle { }
