@@ -19,4 +19,13 @@ public static class AnalyticsUtils
 	{
 		AppsFlyer.trackEvent("benchmark_scene_test_step", string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0};{1:F1};{2:F2}", stepName, averageFps, smoothness));
 	}
+
+	/// <summary>
+	/// A festival's or happening's social link was clicked: where from, and the link's analytics
+	/// key and style when it has them.
+	/// </summary>
+	public static void TrackFestivalSocialClick(string source, string analyticsKey = null, string styleKey = null)
+	{
+		AppsFlyer.trackEvent("festival_social_click", string.Join(";", source, analyticsKey ?? string.Empty, styleKey ?? string.Empty));
+	}
 }
