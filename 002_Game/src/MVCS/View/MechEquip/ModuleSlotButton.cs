@@ -73,7 +73,7 @@ namespace MVCS.View.MechEquip
 				return;
 
 			// Item is replaced only when a module is given.
-			var info = new ModuleFullInfo(module.typeId, (uint) module.level, 1);
+			var info = new ModuleFullInfo(module.typeId, (int) module.level, 1);
 			Item = info;
 			_level.TrySetText(module.level.ToString());
 			_moduleImage.GetComponent<RawImage>().texture = module.typeId.GetIconForModuleId();
