@@ -148,12 +148,10 @@ namespace GameUI.WarBarracks { }
 namespace Gui { }
 namespace Loader { }
 namespace Logs { }
-namespace MVCS.Services.Happenings.Containers { }
 namespace MVCS.Services.Utils { }
 namespace MVCS.Utils { }
 namespace MVCS.View.Chest.Battle { }
 namespace MVCS.View.Chest.Widgets { }
-namespace MVCS.View.Gacha.Buffs.Widgets { }
 namespace MVCS.View.Mechlings { }
 namespace MVCS.View.Stats { }
 namespace MVCS.View.Tooltip { }
@@ -170,6 +168,7 @@ namespace PS.SystemExtensions { }
 namespace PlayerScores { }
 namespace Profile.Client { }
 namespace Rest.Core.Locations { }
+namespace ResourceSystem.Utils { }
 namespace Scripts.Client { }
 namespace Scripts.Controller { }
 namespace Scripts.Core { }
