@@ -8,6 +8,7 @@ using Solvovel.App.Utils.Extensions;
 using Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using MoneyController = Game.MoneyController;
 
 namespace GameUI
 {

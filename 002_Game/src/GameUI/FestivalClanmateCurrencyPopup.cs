@@ -5,6 +5,8 @@ using Game.Core;
 using Game.Localization;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Api.V1.Account;
+using MoneyController = Game.MoneyController;
+using PurchasePayload = Game.PurchasePayload;
 
 namespace GameUI
 {

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Game.Core;
+using MoneyController = Game.MoneyController;
 
 namespace GameUI
 {

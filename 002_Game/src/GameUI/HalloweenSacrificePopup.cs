@@ -6,6 +6,7 @@ using Game.Localization;
 using Game.Core;
 using BattleMechs.Client.Api.V1.Festival;
 using BattleMechs.Client.Message;
+using MoneyController = Game.MoneyController;
 
 namespace GameUI
 {

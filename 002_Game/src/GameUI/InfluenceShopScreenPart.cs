@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Game.Core;
 using UnityEngine;
+using MoneyController = Game.MoneyController;
 
 namespace GameUI
 {

@@ -10,7 +10,6 @@ using Game.Skin;
 using Game.UI.Skin;
 using GameUI.ResearchCenter;
 
-using Price;
 
 using Scripts.Utils;
 

@@ -22,7 +22,6 @@ using MVCS.View;
 
 using Solvovel.App.Utils.Extensions;
 
-using Price;
 
 using Scripts.Utils;
 

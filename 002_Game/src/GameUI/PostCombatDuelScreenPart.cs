@@ -19,7 +19,6 @@ using BattleMechs.Client.Api.V1.Players;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Battle;
 using BattleMechs.Client.Message.Battle.Event;
-using BattleMechs.Client.RestApiClient;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -10,7 +10,6 @@ using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Battle;
 using BattleMechs.Client.Message.Battle.Event;
 using BattleMechs.Client.Message.Player;
-using BattleMechs.Client.RestApiClient;
 using Game.Core;
 using Game.Localization;
 using Game.Logger;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using GameUI;
 using Game.Core;
-using Game.Game;
 using Game.Localization;
 using Game.Snapshot;
 using UnityEngine;

@@ -3,6 +3,7 @@ using Game.Core;
 using Game.Mail;
 using UnityEngine;
 using UnityEngine.UI;
+using MoneyController = Game.MoneyController;
 
 namespace GameUI
 {

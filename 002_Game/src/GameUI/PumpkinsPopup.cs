@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 using Game.Localization;
 using Game.Core;
+using MoneyController = Game.MoneyController;
 
 namespace GameUI
 {

@@ -207,6 +207,16 @@ namespace GameUI {
 			}
 			return false;
 		}
+		/// <summary>
+		/// Loads a popup part into the menu's UI root (hidden, as the other loads leave it).
+		/// </summary>
+		public static 
+		bool LoadUIScreenPart<T>(ref T screenPartInstance, string uiPrefabPath) where T : BaseUIScreenPart {
+			var ui = MenuContext.CoreGameUI;
+			if(ui==null)
+				return false;
+			return ui.LoadUIScreenPart(ref screenPartInstance,uiPrefabPath,null,ui.UIRoot!=null?ui.UIRoot.transform:null);
+		}
 		public 
 		bool LoadUIScreenPart<T>(ref T screenPartInstance, string uiPrefabPath, Action<T> onInit) where T : BaseUIScreenPart {
 			return LoadUIScreenPart(ref screenPartInstance,uiPrefabPath,onInit,null);
