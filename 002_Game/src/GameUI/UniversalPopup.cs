@@ -15,7 +15,7 @@ namespace GameUI
 	{
 		private const string DefaultPrefabPath = "UI/Popups/UniversalPopup";
 		protected const string OkTag = "OK";
-		private const string CancelTag = "CANCEL";
+		protected const string CancelTag = "CANCEL";
 
 		[SerializeField]
 		private Text _captionText;

@@ -12,7 +12,6 @@ using PS.Core;
 using UnityEngine;
 using UnityEngine.UI;
 using ModelData = ModelDataLib.ModelData;
-using FontColor = Game.UI.FontColor;
 
 namespace GameUI
 {

@@ -33,6 +33,9 @@ namespace Game.Core
 		[WRInject]
 		public static PromoController PromoController;
 
+		[WRInject]
+		public static HelpshiftService HelpshiftService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>

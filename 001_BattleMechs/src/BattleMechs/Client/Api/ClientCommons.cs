@@ -757,6 +757,17 @@ namespace BattleMechs.Client.Message
         /// </summary>
         PlayerAlreadyInSquad = 126,
         QualityXmlUnmodified = 127,
-        InvalidCdnConfiguration = 128
+        InvalidCdnConfiguration = 128,
+
+        /// <summary>
+        /// The duel service's answers that the duel error popup explains (numbers of this client's own).
+        /// </summary>
+        SESSION_INVALID = 160,
+        DUEL_PLAYER_ALREADY_INVITED_TO_DUEL = 161,
+        DUEL_NOT_TEAMMATE = 162,
+        DUEL_IS_OVER = 163,
+        DUEL_TEAM_FULL = 164,
+        DUEL_INVITE_EXPIRED = 165,
+        DUEL_INVITE_NOT_FOUND = 166
     }
 }
