@@ -1,0 +1,87 @@
+using System;
+using System.Reflection;
+using BattleMechs.Client.Message;
+using Game.Core;
+using Game.Localization;
+using Game.Mail;
+using GameUI;
+using UI.Utils;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests.GameUi
+{
+	/// <summary>
+	/// The duel error popup explains a duel code in the common message popup; the support desk badge
+	/// shows the count of unread answers the desk reports.
+	/// </summary>
+	public class GameUiPopupTests : IDisposable
+	{
+		private readonly Func<string, Type, UnityEngine.Object> _hostLoader = Resources.AssetLoader;
+
+		public GameUiPopupTests()
+		{
+			EngineLoop.Reset();
+		}
+
+		public void Dispose()
+		{
+			Resources.AssetLoader = _hostLoader;
+			MenuContext.HelpshiftService = null;
+		}
+
+		private static T Wire<T>(object target, string field, T value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+			return value;
+		}
+
+		[Fact]
+		public void DuelErrorShowsTheTextOfItsCodeOrTheDefault()
+		{
+			var prefab = new GameObject("UniversalPopup");
+			var text = new GameObject("Info").AddComponent<Text>();
+			text.transform.SetParent(prefab.transform, false);
+			Wire(prefab.AddComponent<UniversalPopup>(), "_infoText", text);
+			var assets = new GameObject("Assets");
+			assets.SetActive(false);
+			prefab.transform.SetParent(assets.transform, false);
+			Resources.AssetLoader = (path, type) => path == "UI/Popups/UniversalPopup" ? prefab : null;
+
+			var over = DuelErrorPopup.Create(ResponseError.DUEL_IS_OVER);
+			var full = DuelErrorPopup.Create(ResponseError.DUEL_TEAM_FULL);
+
+			Assert.Equal(Localization.GetText("duel/dialogs_duelover"), over.InfoText);
+			Assert.Equal(Localization.GetText("duel/dialogs_unavailable"), full.InfoText);
+		}
+
+		[Fact]
+		public void SupportBadgeShowsReportedAnswersAndHidesWhenTheSessionEnds()
+		{
+			Tests.Core.GameApp.Running();
+			MenuContext.HelpshiftService = new HelpshiftService();
+			MenuContext.HelpshiftService.Begin();
+			try
+			{
+				var badge = new GameObject("Badge").AddComponent<HelpshiftBadge>();
+				var counter = Wire(badge, "_counterText", new GameObject("Counter").AddComponent<Text>());
+				Assert.False(badge.gameObject.activeSelf);
+
+				MailMessenger.AddMessageToInbox(new HelpshiftStatusMailMessage(HelpshiftStatusMailMessage.HelpshiftStatus.ReceivedAnswer, "3"));
+				Assert.True(badge.gameObject.activeSelf);
+				Assert.Equal("3", counter.text);
+				Assert.Equal(3, MenuContext.HelpshiftService.GetNotificationCount(false));
+
+				MailMessenger.AddMessageToInbox(new HelpshiftStatusMailMessage(HelpshiftStatusMailMessage.HelpshiftStatus.SessionEnded, null));
+				Assert.False(badge.gameObject.activeSelf);
+				UnityEngine.Object.Destroy(badge.gameObject);
+				EngineLoop.RunFrame();
+			}
+			finally
+			{
+				MenuContext.HelpshiftService.End();
+			}
+		}
+	}
+}
