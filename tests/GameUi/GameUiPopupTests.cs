@@ -13,8 +13,9 @@ using Xunit;
 namespace Tests.GameUi
 {
 	/// <summary>
-	/// The duel error popup explains a duel code in the common message popup; the support desk badge
-	/// shows the count of unread answers the desk reports.
+	/// The duel error popup explains a duel code in the common message popup; the premium prompt shows
+	/// both rewards and answers through its bound actions; the support desk badge shows the count of
+	/// unread answers the desk reports.
 	/// </summary>
 	public class GameUiPopupTests : IDisposable
 	{
@@ -54,6 +55,46 @@ namespace Tests.GameUi
 
 			Assert.Equal(Localization.GetText("duel/dialogs_duelover"), over.InfoText);
 			Assert.Equal(Localization.GetText("duel/dialogs_unavailable"), full.InfoText);
+		}
+
+		[Fact]
+		public void PremiumPromptShowsBothRewardsAndStaysWithItsCreatorWhenAnswered()
+		{
+			var prefab = new GameObject("PremiumPromtPopup");
+			var fields = new[] { "regSCText", "regXPText", "premSCText", "premXPText" };
+			var popup = prefab.AddComponent<PromtPremPopup>();
+			foreach (var field in fields)
+			{
+				var label = new GameObject(field).AddComponent<Text>();
+				label.transform.SetParent(prefab.transform, false);
+				typeof(PromtPremPopup).GetField(field).SetValue(popup, label);
+			}
+			var assets = new GameObject("Assets");
+			assets.SetActive(false);
+			prefab.transform.SetParent(assets.transform, false);
+			Resources.AssetLoader = (path, type) => path == "UI/Popups/PremiumPromtPopup" ? prefab : null;
+			MenuContext.CoreGameUI = new CoreGameUI();
+			try
+			{
+				var calls = "";
+				var shown = PromtPremPopup.Create(() => calls += "shown;", () => calls += "ok;", () => calls += "no;", 100, 20, 300, 40);
+
+				Assert.NotSame(popup, shown);
+				Assert.True(shown.gameObject.activeSelf);
+				Assert.Equal(UIUtils.GetFormatedStringForBigValues(300), shown.premSCText.text);
+				Assert.Equal(UIUtils.GetFormatedStringForBigValues(40), shown.premXPText.text);
+
+				shown.OnOkButtonClick();
+				EngineLoop.RunFrame();
+
+				Assert.Equal("shown;ok;", calls);
+				Assert.False(shown == null);
+				Assert.False(shown.gameObject.activeSelf);
+			}
+			finally
+			{
+				MenuContext.CoreGameUI = null;
+			}
 		}
 
 		[Fact]
