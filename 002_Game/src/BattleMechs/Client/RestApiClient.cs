@@ -21,6 +21,8 @@ namespace BattleMechs.Client
 		private static MechResource _mechResource;
 		private static ClanResource _clanResource;
 		private static ProposalResource _proposalResource;
+		private static LeagueResource _leagueResource;
+		private static TransactionResource _transactionResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -40,6 +42,8 @@ namespace BattleMechs.Client
 				_mechResource = null;
 				_clanResource = null;
 				_proposalResource = null;
+				_leagueResource = null;
+				_transactionResource = null;
 			}
 		}
 
@@ -118,6 +122,16 @@ namespace BattleMechs.Client
 		public static ProposalResource ProposalResource
 		{
 			get { return _proposalResource ?? (_proposalResource = new ProposalResource()); }
+		}
+
+		public static LeagueResource LeagueResource
+		{
+			get { return _leagueResource ?? (_leagueResource = new LeagueResource()); }
+		}
+
+		public static TransactionResource TransactionResource
+		{
+			get { return _transactionResource ?? (_transactionResource = new TransactionResource()); }
 		}
 
 		public static ServerBalanceResource ServerBalanceResource

@@ -33,6 +33,9 @@ namespace Game.Core
 		[WRInject]
 		public static PromoController PromoController;
 
+		[WRInject]
+		public static LeagueManager LeagueManager;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
@@ -70,7 +73,7 @@ namespace Game.Core
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): FestivalManager FestivalManager;
-		// LeagueManager LeagueManager; UpgradeController UpgradeController; SquadController
+		// UpgradeController UpgradeController; SquadController
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
 		// InternalButtonService; LaboratoryService LaboratoryService; BadgesUpdateService
 		// BadgesUpdateService. Properties read from Zenject that wait the same way (each a
