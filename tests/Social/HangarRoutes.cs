@@ -2,22 +2,24 @@ using System.Collections.Generic;
 using System.IO;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
-using ExitGames.Client.Photon;
-using Game.Core;
 using Game.Network;
+using ExitGames.Client.Photon;
 using UnityEngine;
 
 namespace Tests.Social
 {
 	/// <summary>
 	/// Answers the hangar's routes as the server would (PhotonCloud.OperationHandler): each route
-	/// with its answer from Answers (an ErrorMessage answer fails), counting the requests per route.
+	/// with its answer from Answers (an ErrorMessage answer fails), counting the requests per route
+	/// and keeping the command sent on each route named in CommandTypes.
 	/// </summary>
 	sealed class HangarRoutes : System.IDisposable
 	{
 		private readonly ProtoSerializer _serializer = new ProtoSerializer();
 		public readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
 		public readonly Dictionary<string, int> Requests = new Dictionary<string, int>();
+		public readonly Dictionary<string, System.Type> CommandTypes = new Dictionary<string, System.Type>();
+		public readonly Dictionary<string, object> Sent = new Dictionary<string, object>();
 
 		public HangarRoutes()
 		{
@@ -44,6 +46,12 @@ namespace Tests.Social
 				return null;
 			var route = (string)parameters[ParameterCode.REQUEST_ID];
 			Requests[route] = Count(route) + 1;
+			System.Type commandType;
+			if (parameters.ContainsKey(ParameterCode.DATA) && CommandTypes.TryGetValue(route, out commandType))
+			{
+				using (var stream = new MemoryStream((byte[])parameters[ParameterCode.DATA]))
+					Sent[route] = _serializer.Deserialize(stream, null, commandType);
+			}
 			object answer;
 			if (!Answers.TryGetValue(route, out answer))
 				return null;
