@@ -21,6 +21,7 @@ namespace BattleMechs.Client
 		private static MechResource _mechResource;
 		private static ClanResource _clanResource;
 		private static ProposalResource _proposalResource;
+		private static CommunicationResource _communicationResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -40,6 +41,7 @@ namespace BattleMechs.Client
 				_mechResource = null;
 				_clanResource = null;
 				_proposalResource = null;
+				_communicationResource = null;
 			}
 		}
 
@@ -118,6 +120,11 @@ namespace BattleMechs.Client
 		public static ProposalResource ProposalResource
 		{
 			get { return _proposalResource ?? (_proposalResource = new ProposalResource()); }
+		}
+
+		public static CommunicationResource CommunicationResource
+		{
+			get { return _communicationResource ?? (_communicationResource = new CommunicationResource()); }
 		}
 
 		public static ServerBalanceResource ServerBalanceResource
