@@ -39,6 +39,9 @@ namespace Game.Core
 		[WRInject]
 		public static LevelController LevelController;
 
+		[WRInject]
+		public static PlayerProfileStorageService PlayerProfileStorageService;
+
 		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
 		/// </summary>
@@ -63,9 +66,5 @@ namespace Game.Core
 			HangarClient = null;
 			base.End();
 		}
-
-		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): PlayerProfileStorageService
-		// PlayerProfileStorageService.
 	}
 }

@@ -85,7 +85,17 @@ namespace BattleMechs.Client.Api.V1
         /// The client's own clan notices (LocalClanMailMessage), never sent by the server.
         /// </summary>
         ToClanSendRequestCanceled = 9001,
-        ClanInvitationAccepted = 9002
+        ClanInvitationAccepted = 9002,
+
+        /// <summary>
+        /// Clan changes after which the cached player profiles (PlayerProfileStorageService) are
+        /// stale; no sender of them is in this tree, so their numbers are the client's own.
+        /// </summary>
+        CLAN_AURA_CHANGED = 9181,
+        CLAN_RANK_CHANGED = 9182,
+        CLAN_ROLE_CHANGED = 9183,
+        CLAN_MEMBER_BANNED = 9184,
+        CLAN_MEMBER_KICKED = 9185
     }
 
     /// <summary>
