@@ -64,7 +64,7 @@ public class AppsFlyerService : global::Game.Core.Service
 		{
 			string title = Localization.GetText(ErrorTitleTag);
 			string desc  = Localization.GetText(ErrorDescTag);
-			ErrorPopup.Create(title, desc);
+			ErrorPopup.Create(desc, null, title);
 		}
 	}
 

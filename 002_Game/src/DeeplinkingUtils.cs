@@ -3,7 +3,7 @@ using BattleMechsClient;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System;
-using BattleMechs.Client.RestApiClient;
+using static BattleMechs.Client.RestApiClient;
 
 /// <summary>
 /// Picks the campaign name out of advertising links and navigates to TargetScreen once the player

@@ -22,6 +22,7 @@ namespace BattleMechs.Client
 		private static ClanResource _clanResource;
 		private static ProposalResource _proposalResource;
 		private static CommunicationResource _communicationResource;
+		private static CommonResource _commonResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -42,6 +43,7 @@ namespace BattleMechs.Client
 				_clanResource = null;
 				_proposalResource = null;
 				_communicationResource = null;
+				_commonResource = null;
 			}
 		}
 
@@ -125,6 +127,11 @@ namespace BattleMechs.Client
 		public static CommunicationResource CommunicationResource
 		{
 			get { return _communicationResource ?? (_communicationResource = new CommunicationResource()); }
+		}
+
+		public static CommonResource CommonResource
+		{
+			get { return _commonResource ?? (_commonResource = new CommonResource()); }
 		}
 
 		public static ServerBalanceResource ServerBalanceResource

@@ -767,6 +767,12 @@ namespace BattleMechs.Client.Message
         /// </summary>
         PlayerAlreadyInSquad = 126,
         QualityXmlUnmodified = 127,
-        InvalidCdnConfiguration = 128
+        InvalidCdnConfiguration = 128,
+
+        /// <summary>
+        /// The server's refusal of an advertising campaign (an invite) for the player's level
+        /// (AppsFlyerService).
+        /// </summary>
+        ERR_ADVERTISING_INVITE_PLAYER_LEVEL = 180
     }
 }

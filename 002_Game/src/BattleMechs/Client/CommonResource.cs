@@ -1,0 +1,39 @@
+using System;
+using BattleMechs.Client.Message;
+using Game.Core;
+
+namespace BattleMechs.Client
+{
+	/// <summary>
+	/// The "common" REST endpoints: where the player came from (advertising campaigns and links).
+	/// </summary>
+	public class CommonResource : AbstractResource
+	{
+		public CommonResource() : base("common")
+		{
+		}
+
+		/// <summary>
+		/// Tells the server the campaign that brought the player, with the device's ids and the store.
+		/// </summary>
+		public Holder RegisterAdvertising(string campaignId, string appsFlyerId, string adsId, Action<IdWithMessage> onSuccess, ErrorCallback onError)
+		{
+			var message = new RegisterAdvMessage
+			{
+				AdvCompaignId = campaignId,
+				AppsflyerDeviceId = appsFlyerId,
+				AdvertisingIdentifier = adsId,
+				Store = Store
+			};
+			return DoPost("registeradvertising", message, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Records the advertising link the game was opened with; nobody waits for the answer.
+		/// </summary>
+		public Holder RegisterAdvertisingLink(string link)
+		{
+			return DoPost("registeradvertisinglink", new BeanWithName(link), null, null);
+		}
+	}
+}
