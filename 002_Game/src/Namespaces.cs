@@ -29,6 +29,7 @@ namespace BattleMechs.Client.Exceptions { }
 namespace BattleMechs.Client.Flow { }
 namespace BattleMechs.Client.Game.Localization { }
 namespace BattleMechs.Client.Message.Clans { }
+namespace BattleMechs.Client.Message.Collections { }
 namespace BattleMechs.Client.Message.GachaContainer { }
 namespace BattleMechs.Client.Message.Mail { }
 namespace BattleMechs.Client.Message.Market { }
