@@ -1,3 +1,4 @@
+using Game.Offers;
 using GameUI;
 using MVCS;
 using MVCS.Controller;
@@ -32,6 +33,9 @@ namespace Game.Core
 
 		[WRInject]
 		public static PromoController PromoController;
+
+		[WRInject]
+		public static OfferTooltipsService OfferTooltipsService;
 
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
