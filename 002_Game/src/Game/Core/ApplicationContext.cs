@@ -42,6 +42,9 @@ namespace Game.Core
 		[WRInject]
 		public static PlayerProfileStorageService PlayerProfileStorageService;
 
+		[WRInject]
+		public static ResourceReleaseService ResourceReleaseService;
+
 		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
 		/// </summary>
