@@ -23,6 +23,8 @@ namespace BattleMechs.Client
 		private static ProposalResource _proposalResource;
 		private static LeagueResource _leagueResource;
 		private static TransactionResource _transactionResource;
+		private static CommunicationResource _communicationResource;
+		private static CommonResource _commonResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -44,6 +46,8 @@ namespace BattleMechs.Client
 				_proposalResource = null;
 				_leagueResource = null;
 				_transactionResource = null;
+				_communicationResource = null;
+				_commonResource = null;
 			}
 		}
 
@@ -132,6 +136,16 @@ namespace BattleMechs.Client
 		public static TransactionResource TransactionResource
 		{
 			get { return _transactionResource ?? (_transactionResource = new TransactionResource()); }
+		}
+
+		public static CommunicationResource CommunicationResource
+		{
+			get { return _communicationResource ?? (_communicationResource = new CommunicationResource()); }
+		}
+
+		public static CommonResource CommonResource
+		{
+			get { return _commonResource ?? (_commonResource = new CommonResource()); }
 		}
 
 		public static ServerBalanceResource ServerBalanceResource
