@@ -15,13 +15,14 @@ namespace Tests.Social
 		public static void Start()
 		{
 			Tests.Core.GameApp.Running();
-			if (NetworkManager.instance == null)
-			{
-				var networkManager = new GameObject("NetworkManager").AddComponent<NetworkManager>();
-				networkManager.masterServers = new[] { "127.0.0.1:5055" };
-				networkManager.platform = "test";
-				networkManager.Init();
-			}
+			// A fresh network manager each time: one a test before left joining or disconnecting
+			// would refuse the new client's join.
+			if (NetworkManager.instance != null)
+				Object.DestroyImmediate(NetworkManager.instance.gameObject);
+			var networkManager = new GameObject("NetworkManager").AddComponent<NetworkManager>();
+			networkManager.masterServers = new[] { "127.0.0.1:5055" };
+			networkManager.platform = "test";
+			networkManager.Init();
 			ApplicationContext.HangarClient = new HangarClient();
 		}
 	}
