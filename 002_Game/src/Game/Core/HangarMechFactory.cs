@@ -37,8 +37,7 @@ namespace Game.Core
 		/// </summary>
 		public static IResource SpawnMech(MechFullInfo mechInfo, List<SlotsKeyValuePair> defaultEquipments)
 		{
-			var complexId = ServerBalanceService.ConstructComplexId(mechInfo.TypeId, mechInfo.Level, mechInfo.Rank);
-			var actor = MakeMech(complexId, mechInfo.SkinId, null);
+			var actor = MakeMech(mechInfo.FullTypeId, mechInfo.SkinId, null);
 			if (actor != null)
 			{
 				EquipmentFactory.EquipMechActor(actor, defaultEquipments);
