@@ -1,4 +1,4 @@
-// Stands in for Unity's Resources folder: prefabs come from the host's loader, art loads as blank placeholders.
+// Stands in for Unity's Resources folder: prefabs and data are read from a folder (ViewReader), art loads as blank placeholders.
 using System;
 using System.Collections.Generic;
 
@@ -8,7 +8,10 @@ namespace UnityEngine
 	{
 		private static readonly Dictionary<string, Object> Placeholders = new Dictionary<string, Object>();
 
-		/// <summary>Builds the prefab (a view) stored at a Resources path, or returns null when there is none.</summary>
+		/// <summary>The folder Resources paths are read from (the host sets it); null: no folder.</summary>
+		public static string Folder { get; set; }
+
+		/// <summary>Asked before the folder: the prefab or data asset at a path, or null (a test's own asset).</summary>
 		public static Func<string, Type, Object> AssetLoader { get; set; }
 
 		public static Object Load(string path)
@@ -22,13 +25,16 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// A prefab or data asset is asked of AssetLoader; art (textures, sprites, sounds, materials ...) that
+		/// A prefab or data asset comes from the folder (a Component type: that component of the prefab's
+		/// root), a TextAsset from its data file; art (textures, sprites, sounds, materials ...) that
 		/// isn't there loads as a blank placeholder named after its path, the same instance each time.
 		/// </summary>
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			var loader = AssetLoader;
 			var asset = loader != null ? loader(path, systemTypeInstance) : null;
+			if (asset == null && Folder != null)
+				asset = systemTypeInstance == typeof(TextAsset) ? ViewReader.LoadText(Folder, path) : FromFolder(path, systemTypeInstance);
 			if (asset != null)
 				return asset;
 			if (systemTypeInstance == typeof(Object) || typeof(GameObject) == systemTypeInstance || typeof(Component).IsAssignableFrom(systemTypeInstance)
@@ -48,6 +54,15 @@ namespace UnityEngine
 				}
 			}
 			return placeholder;
+		}
+
+		private static Object FromFolder(string path, Type type)
+		{
+			var asset = ViewReader.Load(Folder, path);
+			var prefab = asset as GameObject;
+			if (prefab != null && typeof(Component).IsAssignableFrom(type))
+				return prefab.GetComponent(type);
+			return asset != null && type.IsInstanceOfType(asset) ? asset : null;
 		}
 
 		public static ResourceRequest LoadAsync(string path)

@@ -1,4 +1,4 @@
-// Stands in for Unity's TextAsset: a text file loaded through Resources.
+// Stands in for Unity's TextAsset: a text or binary data file loaded through Resources.
 using System.Text;
 
 namespace UnityEngine
@@ -6,6 +6,7 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		private readonly string _text;
+		private readonly byte[] _bytes;
 
 		private TextAsset() : this(string.Empty)
 		{
@@ -16,6 +17,12 @@ namespace UnityEngine
 			_text = text ?? string.Empty;
 		}
 
+		/// <summary>A data file's contents: bytes keeps them as they are, text reads them as UTF-8.</summary>
+		internal TextAsset(byte[] bytes) : this(Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'))
+		{
+			_bytes = bytes;
+		}
+
 		public string text
 		{
 			get { return _text; }
@@ -23,7 +30,7 @@ namespace UnityEngine
 
 		public byte[] bytes
 		{
-			get { return Encoding.UTF8.GetBytes(_text); }
+			get { return _bytes ?? Encoding.UTF8.GetBytes(_text); }
 		}
 	}
 }

@@ -5,35 +5,13 @@ using UnityEngine;
 namespace Tests.Core
 {
 	/// <summary>
-	/// The host's part for Resources: data files (.txt) under 002_Game/Resources load as TextAssets,
-	/// and "Core/CoroutineApiProvider" (no view ships yet) is an object with that behaviour.
+	/// The host's part for Resources: paths are read from the repo's 002_Game/Resources.
 	/// </summary>
 	static class GameResources
 	{
-		const string CoroutineApiProviderPath = "Core/CoroutineApiProvider";
-
-		static GameObject _coroutineApiProvider;
-
 		public static void Use()
 		{
-			var folder = Folder();
-			Resources.AssetLoader = (path, type) =>
-			{
-				if (path == CoroutineApiProviderPath)
-					return CoroutineApiProvider();
-				var file = Path.Combine(folder, path + ".txt");
-				return type == typeof(TextAsset) && File.Exists(file) ? new TextAsset(File.ReadAllText(file)) : null;
-			};
-		}
-
-		static GameObject CoroutineApiProvider()
-		{
-			if (!_coroutineApiProvider)
-			{
-				_coroutineApiProvider = new GameObject("CoroutineApiProvider");
-				_coroutineApiProvider.AddComponent<Game.Core.CoroutineApiProvider>();
-			}
-			return _coroutineApiProvider;
+			Resources.Folder = Folder();
 		}
 
 		static string Folder()
