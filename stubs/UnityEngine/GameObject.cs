@@ -259,10 +259,16 @@ namespace UnityEngine
 		{
 			if (name.Contains("/"))
 			{
+				// "/A/B" starts at a root object; "A/B" at any object named A, as in Unity.
 				var parts = name.Trim('/').Split(new[] { '/' }, 2);
-				var root = EngineLoop.GameObjects.FirstOrDefault(go => go && go.transform.parent == null && go.name == parts[0] && go.activeInHierarchy);
-				var child = root == null ? null : root.transform.Find(parts[1]);
-				return child != null && child.gameObject.activeInHierarchy ? child.gameObject : null;
+				bool fromRoot = name.StartsWith("/");
+				foreach (var start in EngineLoop.GameObjects.Where(go => go && go.name == parts[0] && go.activeInHierarchy && (!fromRoot || go.transform.parent == null)).ToArray())
+				{
+					var child = start.transform.Find(parts[1]);
+					if (child != null && child.gameObject.activeInHierarchy)
+						return child.gameObject;
+				}
+				return null;
 			}
 			return EngineLoop.GameObjects.FirstOrDefault(go => go && go.name == name && go.activeInHierarchy);
 		}

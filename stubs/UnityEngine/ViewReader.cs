@@ -21,6 +21,8 @@ namespace UnityEngine
 		private static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
 		private static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
 		private static GameObject _holder;
+		private static List<Type> _classes;
+		private static int _assemblyCount;
 
 		/// <summary>The prefab or data asset at the path; null when it has no file.</summary>
 		public static Object Load(string folder, string path)
@@ -77,7 +79,7 @@ namespace UnityEngine
 			{
 				foreach (var c in value.EnumerateArray())
 				{
-					var type = FindType(c.GetProperty("type").GetString());
+					var type = FindType(c.GetProperty("type").GetString(), typeof(Component));
 					Component component;
 					if (typeof(Transform).IsAssignableFrom(type))
 					{
@@ -102,7 +104,7 @@ namespace UnityEngine
 
 		private static ScriptableObject BuildData(JsonElement root, string path)
 		{
-			var asset = (ScriptableObject)Cloner.Create(FindType(root.GetProperty("type").GetString()));
+			var asset = (ScriptableObject)Cloner.Create(FindType(root.GetProperty("type").GetString(), typeof(ScriptableObject)));
 			asset.name = Path.GetFileName(path);
 			SetFields(asset, root, null);
 			asset.Enable();
@@ -161,7 +163,7 @@ namespace UnityEngine
 			if (path.StartsWith("@"))
 				return Resources.Load(path.Substring(1), type);
 			var colon = path.LastIndexOf(':');
-			var componentType = colon >= 0 ? FindType(path.Substring(colon + 1)) : type;
+			var componentType = colon >= 0 ? FindType(path.Substring(colon + 1), typeof(Component)) : type;
 			if (colon >= 0)
 				path = path.Substring(0, colon);
 			var t = path.Length == 0 ? prefab.transform : prefab.transform.Find(path);
@@ -172,20 +174,26 @@ namespace UnityEngine
 			return t.GetComponent(componentType);
 		}
 
-		/// <summary>A loaded class by its name, or by its full name where two share the name.</summary>
-		private static Type FindType(string name)
+		/// <summary>A loaded class of the kind by its name, or by its full name where two share the name.</summary>
+		private static Type FindType(string name, Type kind)
 		{
 			Type type;
-			if (Types.TryGetValue(name, out type))
+			if (Types.TryGetValue(kind.Name + ":" + name, out type))
 				return type;
-			var found = AppDomain.CurrentDomain.GetAssemblies()
-				.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException x) { return x.Types.Where(t => t != null).ToArray(); } })
-				.Where(t => t.FullName == name || t.Name == name && !t.IsGenericTypeDefinition).Distinct().ToList();
+			var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+			if (_classes == null || _assemblyCount != assemblies.Length)
+			{
+				_assemblyCount = assemblies.Length;
+				_classes = assemblies
+					.SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException x) { return x.Types.Where(t => t != null).ToArray(); } })
+					.Where(t => typeof(Object).IsAssignableFrom(t) && !t.IsGenericTypeDefinition).ToList();
+			}
+			var found = _classes.Where(t => (t.FullName == name || t.Name == name) && kind.IsAssignableFrom(t)).ToList();
 			if (found.Count != 1)
 				found = found.Where(t => t.FullName == name).ToList();
 			if (found.Count != 1)
-				throw new InvalidDataException("no single class named " + name);
-			return Types[name] = found[0];
+				throw new InvalidDataException("no single " + kind.Name + " class named " + name);
+			return Types[kind.Name + ":" + name] = found[0];
 		}
 	}
 }
