@@ -19,8 +19,6 @@ namespace Tests.GameUi
 	/// </summary>
 	public class GameUiPopupTests : IDisposable
 	{
-		private readonly Func<string, Type, UnityEngine.Object> _hostLoader = Resources.AssetLoader;
-
 		public GameUiPopupTests()
 		{
 			EngineLoop.Reset();
@@ -28,8 +26,8 @@ namespace Tests.GameUi
 
 		public void Dispose()
 		{
-			Resources.AssetLoader = _hostLoader;
 			MenuContext.HelpshiftService = null;
+			MenuContext.CoreGameUI = null;
 		}
 
 		private static T Wire<T>(object target, string field, T value)
@@ -41,14 +39,8 @@ namespace Tests.GameUi
 		[Fact]
 		public void DuelErrorShowsTheTextOfItsCodeOrTheDefault()
 		{
-			var prefab = new GameObject("UniversalPopup");
-			var text = new GameObject("Info").AddComponent<Text>();
-			text.transform.SetParent(prefab.transform, false);
-			Wire(prefab.AddComponent<UniversalPopup>(), "_infoText", text);
-			var assets = new GameObject("Assets");
-			assets.SetActive(false);
-			prefab.transform.SetParent(assets.transform, false);
-			Resources.AssetLoader = (path, type) => path == "UI/Popups/UniversalPopup" ? prefab : null;
+			Tests.Core.GameResources.Use();
+			MenuContext.CoreGameUI = new CoreGameUI();
 
 			var over = DuelErrorPopup.Create(ResponseError.DUEL_IS_OVER);
 			var full = DuelErrorPopup.Create(ResponseError.DUEL_TEAM_FULL);
@@ -60,26 +52,13 @@ namespace Tests.GameUi
 		[Fact]
 		public void PremiumPromptShowsBothRewardsAndStaysWithItsCreatorWhenAnswered()
 		{
-			var prefab = new GameObject("PremiumPromtPopup");
-			var fields = new[] { "regSCText", "regXPText", "premSCText", "premXPText" };
-			var popup = prefab.AddComponent<PromtPremPopup>();
-			foreach (var field in fields)
-			{
-				var label = new GameObject(field).AddComponent<Text>();
-				label.transform.SetParent(prefab.transform, false);
-				typeof(PromtPremPopup).GetField(field).SetValue(popup, label);
-			}
-			var assets = new GameObject("Assets");
-			assets.SetActive(false);
-			prefab.transform.SetParent(assets.transform, false);
-			Resources.AssetLoader = (path, type) => path == "UI/Popups/PremiumPromtPopup" ? prefab : null;
+			Tests.Core.GameResources.Use();
 			MenuContext.CoreGameUI = new CoreGameUI();
 			try
 			{
 				var calls = "";
 				var shown = PromtPremPopup.Create(() => calls += "shown;", () => calls += "ok;", () => calls += "no;", 100, 20, 300, 40);
 
-				Assert.NotSame(popup, shown);
 				Assert.True(shown.gameObject.activeSelf);
 				Assert.Equal(UIUtils.GetFormatedStringForBigValues(300), shown.premSCText.text);
 				Assert.Equal(UIUtils.GetFormatedStringForBigValues(40), shown.premXPText.text);

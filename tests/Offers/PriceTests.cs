@@ -44,35 +44,6 @@ namespace Tests.Offers
 		}
 
 		[Fact]
-		public void PopupButtonShowsAHardPriceAndNoPanelForInvalidPrice()
-		{
-			EngineLoop.Reset();
-			var button = new GameObject("Button").AddComponent<GameUI.ButtonForPopup>();
-			var panel = new GameObject("PricePanel");
-			var image = new GameObject("PriceImage").AddComponent<Image>();
-			var hardSprite = new Sprite();
-			var icons = image.gameObject.AddComponent<ChangeIconById>();
-			Set(icons, "_icons", new[]
-			{
-				new ChangeIconById.IconById { Id = "sc", Icon = new Sprite() },
-				new ChangeIconById.IconById { Id = "hc", Icon = hardSprite }
-			});
-			var priceText = new GameObject("PriceText").AddComponent<Text>();
-			Set(button, "_pricePanel", panel);
-			Set(button, "_priceImage", icons);
-			Set(button, "_priceText", priceText);
-
-			button.Set(new GameUI.ButtonForPopupParameters { Price = new Price(300, 2500) });
-			var shownWithPrice = panel.activeSelf;
-			button.Set(new GameUI.ButtonForPopupParameters());
-
-			Assert.True(shownWithPrice);
-			Assert.Same(hardSprite, image.sprite);
-			Assert.Equal("2 500", priceText.text);
-			Assert.False(panel.activeSelf);
-		}
-
-		[Fact]
 		public void CurrencyStringNamesTheSameTypeAndFormatsBack()
 		{
 			var hard = Price.CurrencyTypeByString("HARD");

@@ -1,5 +1,7 @@
-using System.Reflection;
+using System;
+using Game.Core;
 using GameUI;
+using Tests.Core;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -7,58 +9,43 @@ using Xunit;
 namespace Tests.Ui
 {
 	/// <summary>
-	/// A popup button (ButtonForPopup) draws its parameters: its text through its timer label, its
-	/// look and price icon through ChangeIconById, its price through UIUtils.
+	/// A popup button (the shipped ButtonForPopup in a UniversalPopup) draws its parameters: its text
+	/// through its timer label, its look and price icon through ChangeIconById, its price through
+	/// UIUtils; without a price its price panel hides.
 	/// </summary>
-	public class PopupButtonTests
+	public class PopupButtonTests : IDisposable
 	{
-		private static T Wire<T>(object target, string field, T value)
+		public PopupButtonTests()
 		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-			return value;
+			EngineLoop.Reset();
+			GameResources.Use();
+			MenuContext.CoreGameUI = new CoreGameUI();
 		}
 
-		private static GameObject Child(GameObject parent, string name)
+		public void Dispose()
 		{
-			var child = new GameObject(name);
-			child.transform.SetParent(parent.transform, false);
-			return child;
-		}
-
-		/// <summary>
-		/// An Image whose sprites are kept under the ids given.
-		/// </summary>
-		private static ChangeIconById Icons(GameObject go, params string[] ids)
-		{
-			go.AddComponent<Image>();
-			var icons = go.AddComponent<ChangeIconById>();
-			var entries = new ChangeIconById.IconById[ids.Length];
-			for (var i = 0; i < ids.Length; i++)
-				entries[i] = new ChangeIconById.IconById { Id = ids[i], Icon = Resources.Load<Sprite>("UI/Icons/" + ids[i]) };
-			Wire(icons, "_icons", entries);
-			return icons;
+			MenuContext.CoreGameUI = null;
 		}
 
 		[Fact]
-		public void PricedButtonShowsTheHardPriceOnTheGoodLook()
+		public void PricedButtonShowsTheHardPriceOnTheGoodLookAndHidesItWithoutPrice()
 		{
-			EngineLoop.Reset();
-			var go = new GameObject("ButtonForPopup");
-			var button = go.AddComponent<ButtonForPopup>();
-			var look = Wire(button, "_button", Icons(Child(go, "Background"), "Neutral", "Good"));
-			var label = Child(go, "Text");
-			label.AddComponent<Text>();
-			Wire(button, "_text", label.AddComponent<TimerUpgrade>());
-			Wire(button, "_pricePanel", Child(go, "Price"));
-			var priceIcon = Wire(button, "_priceImage", Icons(Child(go, "PriceIcon"), "sc", "hc"));
-			var priceText = Wire(button, "_priceText", Child(go, "PriceText").AddComponent<Text>());
+			var popup = UniversalPopup.Create(new UniversalPopupParameters
+			{
+				Buttons = new[] { new ButtonForPopupParameters { Text = "Buy", Price = new Price(300, 1500) } },
+			});
+			var button = popup.ButtonsContainer.ButtonList[0];
+			var price = button.transform.Find("Price");
 
-			button.Set(new ButtonForPopupParameters { Text = "Buy", Price = new Price(300, 1500) });
+			Assert.Equal("Buy", button.transform.Find("Text").GetComponent<Text>().text);
+			Assert.Equal("1 500", price.Find("Amount").GetComponent<Text>().text);
+			Assert.Equal("hc", price.Find("Icon").GetComponent<Image>().sprite.name);
+			Assert.Equal("Good", button.Button.GetComponent<Image>().sprite.name);
+			Assert.True(price.gameObject.activeSelf);
 
-			Assert.Equal("Buy", label.GetComponent<Text>().text);
-			Assert.Equal("1 500", priceText.text);
-			Assert.Equal("hc", priceIcon.GetComponent<Image>().sprite.name);
-			Assert.Equal("Good", look.GetComponent<Image>().sprite.name);
+			popup.ButtonsContainer.ResetButtonParameters(0, new ButtonForPopupParameters { Text = "Buy" });
+
+			Assert.False(price.gameObject.activeSelf);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using GameUI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,31 +10,15 @@ namespace Tests.Ui
 	/// A popup (the clan's "minimum rating changed" notice) is created from its prefab, shown in a
 	/// dialog frame on the UI root's dialog stack at its first frame, and closed from there.
 	/// </summary>
-	public class WindowTests : IDisposable
+	public class WindowTests
 	{
-		private const string PrefabPath = "UI/Popups/MinRatingToJoinClanChanged";
-		private readonly Func<string, Type, UnityEngine.Object> _hostLoader = Resources.AssetLoader;
 		private readonly DialogManager _dialogs;
 
 		public WindowTests()
 		{
 			EngineLoop.Reset();
-			var prefab = new GameObject("MinRatingToJoinClanChanged");
-			var popup = prefab.AddComponent<MinRatingChangedPopup>();
-			var text = new GameObject("Rating").AddComponent<Text>();
-			text.transform.SetParent(prefab.transform, false);
-			typeof(MinRatingChangedPopup).GetField("_newMinRatingText", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(popup, text);
-			// Kept under an inactive holder, as a prefab asset: its copies are active, it never starts.
-			var assets = new GameObject("Assets");
-			assets.SetActive(false);
-			prefab.transform.SetParent(assets.transform, false);
-			Resources.AssetLoader = (path, type) => path == PrefabPath ? prefab : null;
+			Tests.Core.GameResources.Use();
 			_dialogs = new GameObject("Dialogs").AddComponent<DialogManager>();
-		}
-
-		public void Dispose()
-		{
-			Resources.AssetLoader = _hostLoader;
 		}
 
 		private static MinRatingChangedPopup ShowPopup()
