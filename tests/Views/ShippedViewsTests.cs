@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Game.Core;
 using GameUI;
 using Tests.Core;
@@ -70,6 +71,16 @@ namespace Tests.Views
 			Assert.True(TestPathDictionary.Instance.FindByKey("UniversalPopup.Cancel", out path));
 			Assert.Equal("UniversalPopup(Clone)/Buttons/ButtonForPopupCANCEL/Background", path);
 			Assert.False(TestPathDictionary.Instance.FindByKey("Nowhere.Button", out path));
+		}
+
+		[Fact]
+		public void EveryShippedViewBuildsFromTheClassesItNames()
+		{
+			foreach (var file in Directory.GetFiles(Resources.Folder, "*.json", SearchOption.AllDirectories))
+			{
+				var path = Path.ChangeExtension(Path.GetRelativePath(Resources.Folder, file), null).Replace('\\', '/');
+				Assert.True(Resources.Load(path) != null, path);
+			}
 		}
 
 		[Fact]
