@@ -134,8 +134,12 @@ namespace UnityEngine
 				return e.GetString();
 			if (type.IsEnum)
 				return Enum.Parse(type, e.GetString());
+			if (type == typeof(bool))
+				return e.GetBoolean();
+			if (type == typeof(float) || type == typeof(double))
+				return System.Convert.ChangeType(e.GetDouble(), type);
 			if (type.IsPrimitive)
-				return System.Convert.ChangeType(type == typeof(bool) ? (object)e.GetBoolean() : e.GetDouble(), type);
+				return System.Convert.ChangeType(e.GetInt64(), type);
 			if (typeof(Object).IsAssignableFrom(type))
 				return Reference(e.GetString(), type, prefab);
 			if (type.IsArray)
