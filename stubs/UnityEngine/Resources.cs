@@ -33,8 +33,10 @@ namespace UnityEngine
 		{
 			var loader = AssetLoader;
 			var asset = loader != null ? loader(path, systemTypeInstance) : null;
-			if (asset == null && Folder != null)
-				asset = systemTypeInstance == typeof(TextAsset) ? ViewReader.LoadText(Folder, path) : FromFolder(path, systemTypeInstance);
+			if (asset == null && Folder != null && systemTypeInstance != typeof(TextAsset))
+				asset = FromFolder(path, systemTypeInstance);
+			if (asset == null && Folder != null && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+				asset = ViewReader.LoadText(Folder, path);
 			if (asset != null)
 				return asset;
 			if (systemTypeInstance == typeof(Object) || typeof(GameObject) == systemTypeInstance || typeof(Component).IsAssignableFrom(systemTypeInstance)
