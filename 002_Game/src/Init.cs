@@ -16,6 +16,7 @@ public class Init : MonoBehaviour {
         if (_inited) {
             return;
         }
+        _inited = true;
 
         Hashtable properties = new Hashtable();
         // Publishes this client's RPC method names to other players through Photon player

@@ -159,7 +159,6 @@ namespace GameUI.View.Clans { }
 namespace GameUI.VirtualBattle { }
 namespace GameUI.WarBarracks { }
 namespace Gui { }
-namespace Loader { }
 namespace Logs { }
 namespace MVCS.Services.Utils { }
 namespace MVCS.Utils { }

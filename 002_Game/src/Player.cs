@@ -4,6 +4,7 @@ using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using Game.Mail;
 using Scripts.Utils;
+using Game.Localization;
 
 /// <summary>
 /// The signed-in player: the state the server sent last (FullPlayer), the server's custom
@@ -17,6 +18,9 @@ public static class Player
 	public static event Action playerParamsChangedEvent;
 	public static event Action playerNameChangedEvent;
 	public static event Action playerCurrencyChangedEvent;
+
+	private const string DeviceIdentityType = "DEVICE";
+	private const string PlayerContextName = "PlayerContext";
 
 	private static FullPlayer _data;
 
@@ -186,6 +190,66 @@ public static class Player
 	public static bool clansDisabled
 	{
 		get { return serverCustomParamsData != null && serverCustomParamsData.clansDisabled; }
+	}
+
+	/// <summary>
+	/// Whether the player has accepted the licence agreement; the login tells the server.
+	/// </summary>
+	public static bool eulaChecked;
+
+	/// <summary>
+	/// Signs this device in (its identity, locale, store and model): the server's session becomes
+	/// the one every later request carries (AbstractResource.PlayerId, SessionId), and the signed-in
+	/// player's context begins.
+	/// </summary>
+	public static Holder Login(Action onSuccess, Action<PlayerRequestFailInfo> onFail)
+	{
+		if (string.IsNullOrEmpty(AbstractResource.IdentityId))
+		{
+			AbstractResource.IdentityType = DeviceIdentityType;
+			AbstractResource.IdentityId = UnityEngine.SystemInfo.deviceUniqueIdentifier;
+		}
+		var message = new LoginMessage
+		{
+			identityType = AbstractResource.IdentityType,
+			identityId = AbstractResource.IdentityId,
+			playerId = AbstractResource.PlayerId,
+			pushId = AbstractResource.PushId,
+			locale = Localization.language,
+			store = AbstractResource.Store.ToString(),
+			device = UnityEngine.SystemInfo.deviceModel,
+			EulaChecked = eulaChecked
+		};
+		return RestApiClient.PlayerResource.Login(message, session =>
+		{
+			AbstractResource.PlayerId = session.playerId;
+			AbstractResource.SessionId = session.sessionId;
+			if (App.Instance.FindContext(PlayerContextName) == null)
+			{
+				App.Instance.BeginContext(PlayerContextName);
+			}
+			onSuccess.SafeInvoke();
+		}, (status, code, error) => onFail.SafeInvoke(RestClientUtils.GetFailInfo(status, code, error)));
+	}
+
+	/// <summary>
+	/// Asks the server for the garage and takes what it carries: the server's parameters, the
+	/// types of mechs, equipment and modules, and whether to ask for a rating.
+	/// </summary>
+	public static Holder LoadGarage(Action onSuccess, Action<PlayerRequestFailInfo> onFail)
+	{
+		var request = new GarageRequestMessage { Store = AbstractResource.Store };
+		return RestApiClient.PlayerResource.Garage(request, garage =>
+		{
+			serverCustomParamsData = garage.customParamsMessage;
+			if (garage.types != null)
+			{
+				ShopMechsService.SetServerMechTypes(garage.types.mechTypes);
+				EquipmentAdapter.SetServerEquipmentTypes(garage.types.equipmentTypes);
+				PlayerContext.ModulePrototypeService.ModuleProtos = garage.types.moduleProtos;
+			}
+			onSuccess.SafeInvoke();
+		}, (status, code, error) => onFail.SafeInvoke(RestClientUtils.GetFailInfo(status, code, error)));
 	}
 
 	/// <summary>

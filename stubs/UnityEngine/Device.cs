@@ -39,6 +39,8 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		public static string deviceModel { get; set; } = "Stand-in Device";
+		/// <summary>The device's own id; a setting, one id for every run unless the host sets another.</summary>
+		public static string deviceUniqueIdentifier { get; set; } = "stand-in-device";
 		public static string operatingSystem { get; set; } = "Android OS 8.0.0 / API-26";
 		/// <summary>The colour format is supported; a depth target is not (the stand-in has no depth buffers).</summary>
 		public static bool SupportsRenderTextureFormat(RenderTextureFormat format)

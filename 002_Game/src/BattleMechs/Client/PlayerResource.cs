@@ -36,6 +36,23 @@ namespace BattleMechs.Client
 			}, onError);
 		}
 
+		/// <summary>
+		/// Signs the device in; the answer is the session. A refusal is read as LoginErrorMessage
+		/// (EULA and support details).
+		/// </summary>
+		public Holder Login(LoginMessage message, Action<SessionMessage> action, ErrorCallback onError)
+		{
+			return DoPost<SessionMessage, LoginErrorMessage>("login", message, action, onError);
+		}
+
+		/// <summary>
+		/// The garage: the player's state with the server's parameters and type lists.
+		/// </summary>
+		public Holder Garage(GarageRequestMessage message, Action<GarageMessage> action, ErrorCallback onError)
+		{
+			return DoPostMsgPack("garage", message, action, onError);
+		}
+
 		public Holder CheckName(string name, Action<RenameResponse> action, ErrorCallback onError)
 		{
 			BeanWithName msg = new BeanWithName(name);
