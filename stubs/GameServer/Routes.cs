@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using BattleMechs.Client.Api.V1;
+using BattleMechs.Client.Api.V1.Clans;
+using BattleMechs.Client.Api.V1.Leagues;
+using BattleMechs.Client.Message;
+
+namespace GameServer
+{
+	/// <summary>
+	/// The server's answers by route ("player/fullinfo", "v1/clan/settings" ...), the same for REST
+	/// and the hangar's Photon requests. A route's tail after its name is its parameters
+	/// ("balance/actual/0/null"). Everything but the login needs the session the login gave (a
+	/// Photon request comes from a client the hangar room already knows). An ErrorMessage answer
+	/// is a failure; a null answer is success without data.
+	/// </summary>
+	internal sealed class Routes
+	{
+		/// <summary>
+		/// Stands for the session of a Photon request, which carries none.
+		/// </summary>
+		public const string PhotonSession = "photon";
+
+		private delegate object Handler(string parameters, Func<Type, object> read);
+
+		private readonly Dictionary<string, Handler> _handlers = new Dictionary<string, Handler>();
+		private string _sessionId;
+
+		public Routes(PlayerData data)
+		{
+			Data = data;
+			_handlers["player/login"] = Login;
+			_handlers["player/garage"] = (p, read) => Garage();
+			_handlers["player/fullinfo"] = (p, read) => OwnPlayer(p);
+			_handlers["player/lightinfo"] = (p, read) => OwnPlayer(p);
+			_handlers["balance/actual"] = (p, read) => Balance(p, false);
+			_handlers["balance/version"] = (p, read) => Balance(p, true);
+			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
+			_handlers[Routing.Clans.Settings] = (p, read) => new GetClanSettingsResponse();
+			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
+			{
+				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),
+				ClanChangeDivisionReward = new List<LeagueRewardsResponseEntry>(),
+				CurrentSeasonEndAt = DateTime.UtcNow.AddDays(7)
+			};
+		}
+
+		public PlayerData Data { get; private set; }
+
+		public bool RefuseLogin { get; set; }
+
+		/// <summary>
+		/// The HTTP status (or Photon return code) of an error: 401 without a session, 403 for a
+		/// suspended account, 404 for an unknown route or record, 200 for "not modified" (it is
+		/// told in the body), else 400.
+		/// </summary>
+		public static int Status(ErrorMessage error)
+		{
+			switch (error.code)
+			{
+				case "NOT_MODIFIED":
+					return 200;
+				case "NOT_AUTHORIZED":
+					return 401;
+				case "ACCOUNT_SUSPENDED":
+					return 403;
+				case "NOT_FOUND":
+					return 404;
+			}
+			return 400;
+		}
+
+		/// <summary>
+		/// The answer to the route; read gives the request's body as the type the route takes.
+		/// </summary>
+		public object Answer(string path, string session, Func<Type, object> read)
+		{
+			string route = path;
+			while (!_handlers.ContainsKey(route))
+			{
+				int slash = route.LastIndexOf('/');
+				if (slash < 0)
+					return new ErrorMessage(ResponseError.NOT_FOUND) { error = "No route " + path };
+				route = route.Substring(0, slash);
+			}
+			if (route != "player/login" && session != PhotonSession && (_sessionId == null || session != _sessionId))
+				return new ErrorMessage(ResponseError.NOT_AUTHORIZED) { error = "No session" };
+			string parameters = path.Length > route.Length ? path.Substring(route.Length + 1) : string.Empty;
+			return _handlers[route](parameters, read);
+		}
+
+		private object Login(string parameters, Func<Type, object> read)
+		{
+			var login = read(typeof(LoginMessage)) as LoginMessage;
+			if (login == null)
+				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No login message" };
+			if (RefuseLogin)
+			{
+				var refusal = new LoginErrorMessage { code = ResponseError.ACCOUNT_SUSPENDED.ToString(), error = "The account is suspended" };
+				refusal.codes = new List<string> { refusal.code };
+				return refusal;
+			}
+			_sessionId = Guid.NewGuid().ToString("N");
+			return new SessionMessage { playerId = Data.Player.id, sessionId = _sessionId, identity = login.identityId };
+		}
+
+		private GarageMessage Garage()
+		{
+			var garage = Data.Garage;
+			garage.fullPlayer = Data.Player;
+			return garage;
+		}
+
+		/// <summary>
+		/// The player, asked for as the session's own or by its id; any other id is not found.
+		/// </summary>
+		private object OwnPlayer(string playerId)
+		{
+			if (playerId.Length > 0 && playerId != Data.Player.id)
+				return new ErrorMessage(ResponseError.NOT_FOUND) { error = "No player " + playerId };
+			return Data.Player;
+		}
+
+		/// <summary>
+		/// "type/version": the actual balance, or NOT_MODIFIED when the version is the actual one;
+		/// an exact version is served only when it is the one held.
+		/// </summary>
+		private object Balance(string parameters, bool exact)
+		{
+			string[] parts = parameters.Split('/');
+			string version = parts.Length > 1 ? Uri.UnescapeDataString(parts[1]) : null;
+			bool actual = version == Data.Balance.Signature;
+			if (exact)
+				return actual ? (object)Data.Balance : new ErrorMessage(ResponseError.NOT_FOUND) { error = "No balance " + version };
+			return actual ? new ErrorMessage(ResponseError.NOT_MODIFIED) : (object)Data.Balance;
+		}
+	}
+}

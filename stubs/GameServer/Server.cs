@@ -1,0 +1,208 @@
+// Stands in for the game's server: the REST API over HTTP on 127.0.0.1 and the hangar routes that HangarClient sends through Photon.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+using BattleMechs.Client;
+using BattleMechs.Client.Message;
+using ExitGames.Client.Photon;
+using Game.Network;
+using MessagePack;
+
+namespace GameServer
+{
+	/// <summary>
+	/// The game server's stand-in: one player from its data folder, served on 127.0.0.1 at
+	/// {Url}/{folder}/{command} (XML, or MessagePack when the request accepts it) and through
+	/// PhotonCloud.OperationHandler (protobuf), both by the same routes (Routes).
+	/// </summary>
+	public sealed class Server : IDisposable
+	{
+		private readonly Routes _routes;
+		private readonly ProtoSerializer _serializer = new ProtoSerializer();
+		private HttpListener _listener;
+		private Func<PhotonPeer, byte, Dictionary<byte, object>, OperationResponse> _operationHandler;
+
+		/// <summary>
+		/// Reads the player, the garage and the balance from the folder's data files.
+		/// </summary>
+		public Server(string dataFolder)
+		{
+			_routes = new Routes(new PlayerData(dataFolder));
+		}
+
+		/// <summary>
+		/// The Data folder beside this assembly.
+		/// </summary>
+		public static string DefaultDataFolder
+		{
+			get { return Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "Data"); }
+		}
+
+		/// <summary>
+		/// The address RestApiClient.API_URL takes; null until started.
+		/// </summary>
+		public string Url { get; private set; }
+
+		/// <summary>
+		/// The player as the server holds it.
+		/// </summary>
+		public FullPlayer Player
+		{
+			get { return _routes.Data.Player; }
+		}
+
+		/// <summary>
+		/// Refuses each login as for a suspended account (LoginErrorMessage, ACCOUNT_SUSPENDED).
+		/// </summary>
+		public bool RefuseLogin
+		{
+			get { return _routes.RefuseLogin; }
+			set { _routes.RefuseLogin = value; }
+		}
+
+		/// <summary>
+		/// Listens on 127.0.0.1 at the port (0: a free one) and answers the hangar's Photon
+		/// operations.
+		/// </summary>
+		public void Start(int port)
+		{
+			if (port == 0)
+			{
+				var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+				probe.Start();
+				port = ((IPEndPoint)probe.LocalEndpoint).Port;
+				probe.Stop();
+			}
+			_listener = new HttpListener();
+			_listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+			_listener.Start();
+			Url = string.Format("http://127.0.0.1:{0}/api", port);
+			_operationHandler = Answer;
+			PhotonCloud.OperationHandler = _operationHandler;
+			Task.Run(Serve);
+		}
+
+		/// <summary>
+		/// Stops listening and takes its handler off Photon (unless another took its place).
+		/// </summary>
+		public void Dispose()
+		{
+			if (_operationHandler != null && PhotonCloud.OperationHandler == _operationHandler)
+				PhotonCloud.OperationHandler = null;
+			_operationHandler = null;
+			if (_listener != null)
+				_listener.Close();
+			_listener = null;
+		}
+
+		private async Task Serve()
+		{
+			var listener = _listener;
+			while (listener.IsListening)
+			{
+				HttpListenerContext context;
+				try
+				{
+					context = await listener.GetContextAsync();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				try
+				{
+					Reply(context);
+				}
+				catch (Exception e)
+				{
+					Console.Error.WriteLine("[GameServer] " + context.Request.Url + ": " + e);
+					context.Response.StatusCode = 500;
+				}
+				context.Response.Close();
+			}
+		}
+
+		private void Reply(HttpListenerContext context)
+		{
+			var request = context.Request;
+			string path = request.Url.AbsolutePath.TrimStart('/');
+			path = path.StartsWith("api/") ? path.Substring(4) : path;
+			string body;
+			using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
+				body = reader.ReadToEnd();
+
+			string session = request.Headers[BattleMechs.Client.Tasks.WWWBaseTask.SessionIdHeader];
+			object answer;
+			lock (_routes)
+				answer = _routes.Answer(path, session, type => body.Length == 0 ? null : Deserialize(type, body));
+
+			var response = context.Response;
+			var error = answer as ErrorMessage;
+			response.StatusCode = error != null ? Routes.Status(error) : 200;
+			if (answer == null)
+			{
+				response.AddHeader("X-DATA", "NO");
+				return;
+			}
+			byte[] data = null;
+			string accept = request.Headers["Accept"];
+			if (error == null && accept != null && accept.Contains(MsgPackContent.ContentType))
+			{
+				data = MessagePackSerializer.NonGeneric.Serialize(answer.GetType(), answer, MsgPackContent.Resolver);
+				response.ContentType = MsgPackContent.ContentType;
+			}
+			else
+			{
+				data = Encoding.UTF8.GetBytes(AbstractResource.Serialize(answer));
+				response.ContentType = "application/xml";
+			}
+			response.OutputStream.Write(data, 0, data.Length);
+		}
+
+		private static object Deserialize(Type type, string xml)
+		{
+			var serializer = new System.Xml.Serialization.XmlSerializer(type);
+			using (var reader = new StringReader(xml))
+				return serializer.Deserialize(reader);
+		}
+
+		/// <summary>
+		/// A hangar request (OperationCode.REQUEST): its route, number and protobuf body, answered
+		/// with the route's answer or its error.
+		/// </summary>
+		private OperationResponse Answer(PhotonPeer peer, byte code, Dictionary<byte, object> parameters)
+		{
+			if (code != OperationCode.REQUEST)
+				return null;
+			var route = (string)parameters[ParameterCode.REQUEST_ID];
+			object data;
+			parameters.TryGetValue(ParameterCode.DATA, out data);
+			object answer;
+			lock (_routes)
+				answer = _routes.Answer(route, Routes.PhotonSession, type => data == null ? null : ReadProto(type, (byte[])data));
+
+			var error = answer as ErrorMessage;
+			var response = new OperationResponse { OperationCode = code, ReturnCode = error != null ? (short)Routes.Status(error) : ErrorCode.OK };
+			response[ParameterCode.REQUEST_ID] = route;
+			response[ParameterCode.REQUEST_NUMBER] = parameters[ParameterCode.REQUEST_NUMBER];
+			if (answer != null)
+			{
+				using (var stream = new MemoryStream())
+				{
+					_serializer.Serialize(stream, answer);
+					response[ParameterCode.DATA] = stream.ToArray();
+				}
+			}
+			return response;
+		}
+
+		private object ReadProto(Type type, byte[] data)
+		{
+			using (var stream = new MemoryStream(data))
+				return _serializer.Deserialize(stream, null, type);
+		}
+	}
+}
