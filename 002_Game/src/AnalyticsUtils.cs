@@ -28,4 +28,12 @@ public static class AnalyticsUtils
 	{
 		AppsFlyer.trackEvent("festival_social_click", string.Join(";", source, analyticsKey ?? string.Empty, styleKey ?? string.Empty));
 	}
+
+	/// <summary>
+	/// The player's answer to the rate-the-game prompt (RateResponses).
+	/// </summary>
+	public static void TrackRateUsChoice(string choice)
+	{
+		AppsFlyer.trackEvent("rate_us_choice", choice);
+	}
 }

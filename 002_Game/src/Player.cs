@@ -18,6 +18,7 @@ public static class Player
 	public static event Action playerParamsChangedEvent;
 	public static event Action playerNameChangedEvent;
 	public static event Action playerCurrencyChangedEvent;
+	public static event Action playerRateMeEvent;
 
 	private const string DeviceIdentityType = "DEVICE";
 	private const string PlayerContextName = "PlayerContext";
@@ -25,6 +26,18 @@ public static class Player
 	private static FullPlayer _data;
 
 	public static bool isLoaded { get; private set; }
+
+	/// <summary>
+	/// Whether the game should ask the player to rate it: the garage or an inbox message says so;
+	/// whoever asks clears it.
+	/// </summary>
+	public static bool isNeedShowRateMe;
+
+	/// <summary>
+	/// The last level up: the new level and the money the update that brought it gave; null
+	/// before any.
+	/// </summary>
+	public static LevelUpInfo lastLevelUpInfo { get; private set; }
 
 	public static FullPlayer serverPlayerData
 	{
@@ -242,6 +255,11 @@ public static class Player
 		return RestApiClient.PlayerResource.Garage(request, garage =>
 		{
 			serverCustomParamsData = garage.customParamsMessage;
+			if (garage.showRateUs == true)
+			{
+				isNeedShowRateMe = true;
+				playerRateMeEvent.SafeInvoke();
+			}
 			if (garage.types != null)
 			{
 				ShopMechsService.SetServerMechTypes(garage.types.mechTypes);
@@ -295,6 +313,34 @@ public static class Player
 	}
 
 	/// <summary>
+	/// Hands the player's inbox to the mail: rewards as RewardMailMessage, the rest as
+	/// InboxMailMessage (each delivered once by its id); a rate-the-app message asks for a rating.
+	/// </summary>
+	public static void ParseInbox()
+	{
+		if (_data == null || _data.inboxMessages == null)
+		{
+			return;
+		}
+
+		foreach (var message in _data.inboxMessages)
+		{
+			if (message.type == InboxType.RATE_APP)
+			{
+				isNeedShowRateMe = true;
+			}
+			else if (message.type == InboxType.REWARD)
+			{
+				MailMessenger.AddMessageToInbox(new RewardMailMessage(message));
+			}
+			else
+			{
+				MailMessenger.AddMessageToInbox(new InboxMailMessage(message));
+			}
+		}
+	}
+
+	/// <summary>
 	/// Takes the state the server sent (all of it, or only level, money and premium from a light
 	/// view) and tells of a level up, changed money and changed params.
 	/// </summary>
@@ -328,6 +374,7 @@ public static class Player
 
 		if (_data.level > previousLevel)
 		{
+			lastLevelUpInfo = new LevelUpInfo(_data.level, _data.softMoney - previousSoft, _data.hardMoney - previousHard);
 			playerLevelUpEvent.SafeInvoke();
 		}
 
@@ -337,5 +384,23 @@ public static class Player
 		}
 
 		playerParamsChangedEvent.SafeInvoke();
+	}
+
+	/// <summary>
+	/// A level up: the new level and its soft and hard money reward; used once it has been shown.
+	/// </summary>
+	public class LevelUpInfo
+	{
+		public readonly int newLevel;
+		public readonly long rewardSC;
+		public readonly int rewardHC;
+		public bool used;
+
+		public LevelUpInfo(int newLevel, long rewardSC, int rewardHC)
+		{
+			this.newLevel = newLevel;
+			this.rewardSC = rewardSC;
+			this.rewardHC = rewardHC;
+		}
 	}
 }

@@ -35,6 +35,9 @@ namespace GameServer
 			_handlers["player/lightinfo"] = (p, read) => OwnPlayer(p);
 			_handlers["balance/actual"] = (p, read) => Balance(p, false);
 			_handlers["balance/version"] = (p, read) => Balance(p, true);
+			_handlers["player/verifypurchase"] = (p, read) => Unpaid();
+			_handlers["player/verifypremium"] = (p, read) => Unpaid();
+			_handlers["common/rate"] = RateAnswer;
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
 			_handlers[Routing.Clans.Settings] = (p, read) => new GetClanSettingsResponse();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
@@ -102,6 +105,27 @@ namespace GameServer
 			}
 			_sessionId = Guid.NewGuid().ToString("N");
 			return new SessionMessage { playerId = Data.Player.id, sessionId = _sessionId, identity = login.identityId };
+		}
+
+		/// <summary>
+		/// No app-store receipt is paid: each is refused and nothing is credited.
+		/// </summary>
+		private static ErrorMessage Unpaid()
+		{
+			return new ErrorMessage(ResponseError.SIGNATURE_MISMATCH) { error = "The purchase is not paid" };
+		}
+
+		/// <summary>
+		/// The player answered the rate prompt: the garage stops asking, unless the answer is later.
+		/// </summary>
+		private object RateAnswer(string parameters, Func<Type, object> read)
+		{
+			var choice = read(typeof(BeanWithId)) as BeanWithId;
+			if (choice == null)
+				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No answer" };
+			if (choice.id != RateResponses.LATER)
+				Data.Garage.showRateUs = false;
+			return null;
 		}
 
 		private GarageMessage Garage()

@@ -48,10 +48,12 @@ namespace Tests.Boot
 		}
 
 		/// <summary>
-		/// Scene 0's objects that sign in: the loader and the client that runs the requests.
+		/// Scene 0's objects that sign in: the app's state keeper, the loader and the client that runs
+		/// the requests.
 		/// </summary>
 		private static void StartSceneZero()
 		{
+			new GameObject("AppLifeCycleController").AddComponent<Game.AppLifeCycleController>();
 			new GameObject("Client").AddComponent<Client>();
 			new GameObject("GarageLoader").AddComponent<GarageLoader>();
 		}

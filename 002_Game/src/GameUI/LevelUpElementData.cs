@@ -1,15 +1,23 @@
 namespace GameUI
 {
 	/// <summary>
-	/// What a level-up row shows: a currency reward, a mech or an equipment item.
+	/// What a level-up row shows: the level up with its money, a currency reward, a mech or an
+	/// equipment item.
 	/// </summary>
 	public class LevelUpElementData
 	{
+		public Player.LevelUpInfo LevelUp { get; private set; }
+
 		public Price Reward { get; private set; }
 
 		public MechFullInfo Mech { get; private set; }
 
 		public EquipmentFullInfo Equipment { get; private set; }
+
+		public LevelUpElementData(Player.LevelUpInfo levelUp)
+		{
+			LevelUp = levelUp;
+		}
 
 		public LevelUpElementData(Price reward)
 		{
@@ -31,7 +39,7 @@ namespace GameUI
 		/// </summary>
 		public bool isValid()
 		{
-			return Reward != null || Mech != null || Equipment != null;
+			return LevelUp != null || Reward != null || Mech != null || Equipment != null;
 		}
 	}
 }

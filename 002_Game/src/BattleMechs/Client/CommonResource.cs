@@ -35,5 +35,13 @@ namespace BattleMechs.Client
 		{
 			return DoPost("registeradvertisinglink", new BeanWithName(link), null, null);
 		}
+
+		/// <summary>
+		/// Tells the server the player's answer to the rate-the-game prompt (RateResponses).
+		/// </summary>
+		public Holder RateResponse(string choice, Action onSuccess, ErrorCallback onError)
+		{
+			return DoPost("rate", new BeanWithId(choice), onSuccess, onError);
+		}
 	}
 }
