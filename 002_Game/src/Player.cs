@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Game.Core;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
@@ -22,6 +23,8 @@ public static class Player
 
 	private const string DeviceIdentityType = "DEVICE";
 	private const string PlayerContextName = "PlayerContext";
+
+	private static readonly HashSet<string> _parsedInboxIds = new HashSet<string>();
 
 	private static FullPlayer _data;
 
@@ -313,8 +316,8 @@ public static class Player
 	}
 
 	/// <summary>
-	/// Hands the player's inbox to the mail: rewards as RewardMailMessage, the rest as
-	/// InboxMailMessage (each delivered once by its id); a rate-the-app message asks for a rating.
+	/// Hands the player's inbox to the mail, each message once: rewards as RewardMailMessage, the
+	/// rest as InboxMailMessage; a rate-the-app message asks for a rating.
 	/// </summary>
 	public static void ParseInbox()
 	{
@@ -325,6 +328,10 @@ public static class Player
 
 		foreach (var message in _data.inboxMessages)
 		{
+			if (!_parsedInboxIds.Add(message.id))
+			{
+				continue;
+			}
 			if (message.type == InboxType.RATE_APP)
 			{
 				isNeedShowRateMe = true;

@@ -124,7 +124,11 @@ namespace GameServer
 			if (choice == null)
 				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No answer" };
 			if (choice.id != RateResponses.LATER)
+			{
 				Data.Garage.showRateUs = false;
+				if (Data.Player.inboxMessages != null)
+					Data.Player.inboxMessages.RemoveAll(m => m.type == InboxType.RATE_APP);
+			}
 			return null;
 		}
 
