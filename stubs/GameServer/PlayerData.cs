@@ -1,3 +1,4 @@
+// Stands in for the game server's data: the one player, its garage and the balance, read from the data folder.
 using System.IO;
 using System.Xml.Serialization;
 using BattleMechs.Client.Message;

@@ -1,3 +1,4 @@
+// Stands in for the game server's request handlers: the answers by route, shared by REST and the hangar's Photon requests.
 using System;
 using System.Collections.Generic;
 using BattleMechs.Client.Api.V1;
