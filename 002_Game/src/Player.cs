@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using Game.Core;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using Game.Mail;
 using Scripts.Utils;
+using Game.Localization;
 
 /// <summary>
 /// The signed-in player: the state the server sent last (FullPlayer), the server's custom
@@ -17,10 +19,28 @@ public static class Player
 	public static event Action playerParamsChangedEvent;
 	public static event Action playerNameChangedEvent;
 	public static event Action playerCurrencyChangedEvent;
+	public static event Action playerRateMeEvent;
+
+	private const string DeviceIdentityType = "DEVICE";
+	private const string PlayerContextName = "PlayerContext";
+
+	private static readonly HashSet<string> _parsedInboxIds = new HashSet<string>();
 
 	private static FullPlayer _data;
 
 	public static bool isLoaded { get; private set; }
+
+	/// <summary>
+	/// Whether the game should ask the player to rate it: the garage or an inbox message says so;
+	/// whoever asks clears it.
+	/// </summary>
+	public static bool isNeedShowRateMe;
+
+	/// <summary>
+	/// The last level up: the new level and the money the update that brought it gave; null
+	/// before any.
+	/// </summary>
+	public static LevelUpInfo lastLevelUpInfo { get; private set; }
 
 	public static FullPlayer serverPlayerData
 	{
@@ -189,6 +209,71 @@ public static class Player
 	}
 
 	/// <summary>
+	/// Whether the player has accepted the licence agreement; the login tells the server.
+	/// </summary>
+	public static bool eulaChecked;
+
+	/// <summary>
+	/// Signs this device in (its identity, locale, store and model): the server's session becomes
+	/// the one every later request carries (AbstractResource.PlayerId, SessionId), and the signed-in
+	/// player's context begins.
+	/// </summary>
+	public static Holder Login(Action onSuccess, Action<PlayerRequestFailInfo> onFail)
+	{
+		if (string.IsNullOrEmpty(AbstractResource.IdentityId))
+		{
+			AbstractResource.IdentityType = DeviceIdentityType;
+			AbstractResource.IdentityId = UnityEngine.SystemInfo.deviceUniqueIdentifier;
+		}
+		var message = new LoginMessage
+		{
+			identityType = AbstractResource.IdentityType,
+			identityId = AbstractResource.IdentityId,
+			playerId = AbstractResource.PlayerId,
+			pushId = AbstractResource.PushId,
+			locale = Localization.language,
+			store = AbstractResource.Store.ToString(),
+			device = UnityEngine.SystemInfo.deviceModel,
+			EulaChecked = eulaChecked
+		};
+		return RestApiClient.PlayerResource.Login(message, session =>
+		{
+			AbstractResource.PlayerId = session.playerId;
+			AbstractResource.SessionId = session.sessionId;
+			if (App.Instance.FindContext(PlayerContextName) == null)
+			{
+				App.Instance.BeginContext(PlayerContextName);
+			}
+			onSuccess.SafeInvoke();
+		}, (status, code, error) => onFail.SafeInvoke(RestClientUtils.GetFailInfo(status, code, error)));
+	}
+
+	/// <summary>
+	/// Asks the server for the garage and takes what it carries: the server's parameters, the
+	/// types of mechs, equipment and modules, and whether to ask for a rating.
+	/// </summary>
+	public static Holder LoadGarage(Action onSuccess, Action<PlayerRequestFailInfo> onFail)
+	{
+		var request = new GarageRequestMessage { Store = AbstractResource.Store };
+		return RestApiClient.PlayerResource.Garage(request, garage =>
+		{
+			serverCustomParamsData = garage.customParamsMessage;
+			if (garage.showRateUs == true)
+			{
+				isNeedShowRateMe = true;
+				playerRateMeEvent.SafeInvoke();
+			}
+			if (garage.types != null)
+			{
+				ShopMechsService.SetServerMechTypes(garage.types.mechTypes);
+				EquipmentAdapter.SetServerEquipmentTypes(garage.types.equipmentTypes);
+				PlayerContext.ModulePrototypeService.ModuleProtos = garage.types.moduleProtos;
+			}
+			onSuccess.SafeInvoke();
+		}, (status, code, error) => onFail.SafeInvoke(RestClientUtils.GetFailInfo(status, code, error)));
+	}
+
+	/// <summary>
 	/// Asks the server for the player's full state; playerLoadedEvent follows when it arrives.
 	/// </summary>
 	public static Holder Load(Action onSuccess, ErrorCallback onError)
@@ -231,6 +316,38 @@ public static class Player
 	}
 
 	/// <summary>
+	/// Hands the player's inbox to the mail, each message once: rewards as RewardMailMessage, the
+	/// rest as InboxMailMessage; a rate-the-app message asks for a rating.
+	/// </summary>
+	public static void ParseInbox()
+	{
+		if (_data == null || _data.inboxMessages == null)
+		{
+			return;
+		}
+
+		foreach (var message in _data.inboxMessages)
+		{
+			if (!_parsedInboxIds.Add(message.id))
+			{
+				continue;
+			}
+			if (message.type == InboxType.RATE_APP)
+			{
+				isNeedShowRateMe = true;
+			}
+			else if (message.type == InboxType.REWARD)
+			{
+				MailMessenger.AddMessageToInbox(new RewardMailMessage(message));
+			}
+			else
+			{
+				MailMessenger.AddMessageToInbox(new InboxMailMessage(message));
+			}
+		}
+	}
+
+	/// <summary>
 	/// Takes the state the server sent (all of it, or only level, money and premium from a light
 	/// view) and tells of a level up, changed money and changed params.
 	/// </summary>
@@ -264,6 +381,7 @@ public static class Player
 
 		if (_data.level > previousLevel)
 		{
+			lastLevelUpInfo = new LevelUpInfo(_data.level, _data.softMoney - previousSoft, _data.hardMoney - previousHard);
 			playerLevelUpEvent.SafeInvoke();
 		}
 
@@ -273,5 +391,23 @@ public static class Player
 		}
 
 		playerParamsChangedEvent.SafeInvoke();
+	}
+
+	/// <summary>
+	/// A level up: the new level and its soft and hard money reward; used once it has been shown.
+	/// </summary>
+	public class LevelUpInfo
+	{
+		public readonly int newLevel;
+		public readonly long rewardSC;
+		public readonly int rewardHC;
+		public bool used;
+
+		public LevelUpInfo(int newLevel, long rewardSC, int rewardHC)
+		{
+			this.newLevel = newLevel;
+			this.rewardSC = rewardSC;
+			this.rewardHC = rewardHC;
+		}
 	}
 }
