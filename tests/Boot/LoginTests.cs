@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Reflection;
 using System.Threading;
 using BattleMechs.Client;
 using GameUI;
@@ -8,7 +7,6 @@ using Game.Localization;
 using Loader;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Boot
@@ -97,30 +95,10 @@ namespace Tests.Boot
 		public void ARefusedLoginShowsTheErrorAndStaysInSceneZero()
 		{
 			_server.RefuseLogin = true;
-			// The error popup's view (UI/Popups/ErrorPopup) ships with the views; until then this
-			// test gives the loader a plain one with its text.
-			var view = new GameObject("ErrorPopup");
-			var text = new GameObject("Text").AddComponent<Text>();
-			text.transform.SetParent(view.transform, false);
-			var popup = view.AddComponent<ErrorPopup>();
-			typeof(UniversalPopup).GetField("_infoText", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(popup, text);
-			var assets = new GameObject("Assets");
-			assets.SetActive(false);
-			view.transform.SetParent(assets.transform, false);
-			var load = Resources.AssetLoader;
-			Resources.AssetLoader = (path, type) => path == "UI/Popups/ErrorPopup" ? view : load(path, type);
-			try
-			{
-				StartSceneZero();
-				RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<ErrorPopup>() != null && UnityEngine.Object.FindObjectOfType<ErrorPopup>() != popup);
-			}
-			finally
-			{
-				Resources.AssetLoader = load;
-			}
+			StartSceneZero();
+			RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<ErrorPopup>() != null);
 
 			var shown = UnityEngine.Object.FindObjectOfType<ErrorPopup>();
-			Assert.NotSame(popup, shown);
 			Assert.Equal(Localization.GetText("AccountSuspended"), shown.InfoText);
 			Assert.Null(AbstractResource.SessionId);
 			Assert.Equal("Initialization", SceneManager.GetActiveScene().name);
