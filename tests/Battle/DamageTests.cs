@@ -1,5 +1,7 @@
 using Game.Actor;
+using System.Reflection;
 using Game.Damage;
+using Game.Weapon;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +69,36 @@ namespace Tests.Battle
 			Assert.True(damage.isDestructed);
 			Assert.Equal(ActorState.Destructed, actor.actorState);
 			Assert.Equal(DamageResult.Ignored, damage.AffectHp(new DamageInfo(5f, null, 0)));
+		}
+
+		[Fact]
+		public void WeaponTypeResistTakesItsShareOnlyOfTheWeaponTypesInItsMask()
+		{
+			EngineLoop.Reset();
+			var mech = new GameObject("mech");
+			var damage = mech.AddComponent<DamageController>();
+			damage.maxHP = 100f;
+			var actor = mech.AddComponent<Actor>();
+			var systems = new SystemCollection();
+			systems.actor = actor;
+			var config = new WeaponTypeDamageResistSystemConfig { discardDamageAmount = 10f };
+			config.weaponTypeMask = (int)(WeaponType.Rocket | WeaponType.Howitzer);
+			systems.Add((ISystem)config.Make());
+			actor.Start();
+
+			damage.AffectHp(new DamageInfo(30f, Gun(WeaponType.Rocket), 0));
+			Assert.Equal(80f, damage.hp);
+			damage.AffectHp(new DamageInfo(30f, Gun(WeaponType.Gun), 0));
+			Assert.Equal(50f, damage.hp);
+			damage.AffectHp(new DamageInfo(30f, new object(), 0));
+			Assert.Equal(20f, damage.hp);
+		}
+
+		private static IWeapon Gun(WeaponType type)
+		{
+			var gun = new GameObject("gun").AddComponent<UpdatableShootingWeapon>();
+			typeof(Weapon).GetField("_weaponType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(gun, type);
+			return gun;
 		}
 	}
 }

@@ -15,6 +15,11 @@ namespace Game.Weapon
 		WeaponDamageType WeaponDamageType { get; }
 
 		/// <summary>
+		/// The weapon's WeaponType bits, matched against a resist system's mask.
+		/// </summary>
+		int weaponType { get; }
+
+		/// <summary>
 		/// Layers whose colliders this weapon damages.
 		/// </summary>
 		LayerMask damageLayerMask { get; set; }

@@ -19,6 +19,9 @@ namespace Game.Weapon
 		[SerializeField]
 		private LayerMask _damageLayerMask;
 
+		[SerializeField]
+		private global::WeaponType _weaponType;
+
 		public float Damage
 		{
 			get { return _damage; }
@@ -28,6 +31,11 @@ namespace Game.Weapon
 		public WeaponDamageType WeaponDamageType
 		{
 			get { return _weaponDamageType; }
+		}
+
+		public int weaponType
+		{
+			get { return (int)_weaponType; }
 		}
 
 		public LayerMask damageLayerMask
