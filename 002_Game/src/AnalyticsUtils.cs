@@ -36,4 +36,12 @@ public static class AnalyticsUtils
 	{
 		AppsFlyer.trackEvent("rate_us_choice", choice);
 	}
+
+	/// <summary>
+	/// A matchmaking attempt failed: the server's error code, its message and which matchmaker.
+	/// </summary>
+	public static void OnMatchmakingFailed(BattleMechs.Client.Message.ResponseError code, string message, string matchmaker)
+	{
+		AppsFlyer.trackEvent("matchmaking_failed", string.Join(";", code.ToString(), message ?? string.Empty, matchmaker));
+	}
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Api.V1.Leagues;
+using BattleMechs.Client.Api.V1.Matchmaking2;
 using BattleMechs.Client.Message;
 
 namespace GameServer
@@ -39,6 +40,8 @@ namespace GameServer
 			_handlers["player/verifypurchase"] = (p, read) => Unpaid();
 			_handlers["player/verifypremium"] = (p, read) => Unpaid();
 			_handlers["common/rate"] = RateAnswer;
+			_handlers["matchmaking/join"] = (p, read) => JoinMatchmaking(p);
+			_handlers["matchmaking/leave"] = (p, read) => LeaveMatchmaking();
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
 			_handlers[Routing.Clans.Settings] = (p, read) => new GetClanSettingsResponse();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
@@ -52,6 +55,11 @@ namespace GameServer
 		public PlayerData Data { get; private set; }
 
 		public bool RefuseLogin { get; set; }
+
+		/// <summary>
+		/// The game mode the player is queued for, or null when not queued.
+		/// </summary>
+		public GameMode? QueuedFor { get; private set; }
 
 		/// <summary>
 		/// The HTTP status (or Photon return code) of an error: 401 without a session, 403 for a
@@ -162,6 +170,25 @@ namespace GameServer
 			if (exact)
 				return actual ? (object)Data.Balance : new ErrorMessage(ResponseError.NOT_FOUND) { error = "No balance " + version };
 			return actual ? new ErrorMessage(ResponseError.NOT_MODIFIED) : (object)Data.Balance;
+		}
+
+		/// <summary>
+		/// "join/Mode": queues the player for the mode (a join while queued changes the mode); an
+		/// unknown mode is refused.
+		/// </summary>
+		private object JoinMatchmaking(string parameters)
+		{
+			GameMode mode;
+			if (!Enum.TryParse(parameters, out mode) || !Enum.IsDefined(typeof(GameMode), mode))
+				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No game mode " + parameters };
+			QueuedFor = mode;
+			return new JoinMatchmakingResponse { MillisTillEstimatedMatchingFinish = Server.MatchingEstimateMillis };
+		}
+
+		private object LeaveMatchmaking()
+		{
+			QueuedFor = null;
+			return null;
 		}
 	}
 }

@@ -55,6 +55,19 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The estimate of the wait that a matchmaking join answers.
+		/// </summary>
+		public const long MatchingEstimateMillis = 20000;
+
+		/// <summary>
+		/// The game mode the player is queued for, or null when not queued.
+		/// </summary>
+		public BattleMechs.Client.Api.V1.Matchmaking2.GameMode? QueuedFor
+		{
+			get { return _routes.QueuedFor; }
+		}
+
+		/// <summary>
 		/// Refuses each login as for a suspended account (LoginErrorMessage, ACCOUNT_SUSPENDED).
 		/// </summary>
 		public bool RefuseLogin

@@ -346,6 +346,11 @@ namespace BattleMechs.Client.Api.V1.Matchmaking2
         /// the next free number.
         /// </summary>
         Training = 4,
+        /// <summary>
+        /// Named only by HangarBasedMatchmaker (a king-of-the-hill match with bots loads the bot
+        /// match prefab); 5 is the next free number.
+        /// </summary>
+        KingOfTheHill1WithBots = 5,
     }
 }
 
