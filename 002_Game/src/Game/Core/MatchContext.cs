@@ -10,6 +10,9 @@ namespace Game.Core
 		[WRInject]
 		public static DynamicObjectService DynamicObjectService;
 
+		[WRInject]
+		public static GameUI.BattleViewsNavigator BattleViewsNavigator;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build, with the usings Game.Match.Services and
 		// UI.Battle.Resurrection): InputBroker InputBroker;

@@ -1,4 +1,6 @@
 using System;
+using Game.Actor;
+using Game.Core;
 using UnityEngine;
 
 namespace Game.Match
@@ -38,6 +40,11 @@ namespace Game.Match
 			get { return global::Player.serverCustomParamsData != null && global::Player.serverCustomParamsData.ModulesActivateForHardEnabled; }
 		}
 
+		/// <summary>
+		/// Why the player left the match, once LeaveMatch has been called.
+		/// </summary>
+		public LeaveMatchReason? LeaveReason { get; private set; }
+
 		public event Action MatchStartedEvent;
 
 		public event Action<MatchState, MatchState> MatchFinishedEvent;
@@ -71,6 +78,40 @@ namespace Game.Match
 			if (MatchFinishedEvent != null)
 			{
 				MatchFinishedEvent(finishState, previousState);
+			}
+		}
+
+		/// <summary>
+		/// Leaves the match for a scene (by name, or by build index when no name is given): a match
+		/// still running ends as aborted, and the scene is loaded.
+		/// </summary>
+		public virtual void LeaveMatch(string sceneName, int sceneIndex, LeaveMatchReason reason)
+		{
+			LeaveReason = reason;
+			if (matchState == MatchState.NotStarted || matchState == MatchState.InProgress)
+			{
+				MatchFinished(MatchState.Abort);
+			}
+
+			ApplicationContext.LevelController.LoadScene(sceneName, sceneIndex, null, "LeaveMatch " + reason);
+		}
+
+		/// <summary>
+		/// Removes the local player's actor from the match (NetActorDowntimeController, after too
+		/// long a pause): its object is destroyed and the player has no actor.
+		/// </summary>
+		public void DestroyPlayerActor()
+		{
+			var actor = PlayerActor.instance;
+			if (actor == null)
+			{
+				return;
+			}
+
+			PlayerActor.instance = null;
+			if (actor.gameObject != null)
+			{
+				Destroy(actor.gameObject);
 			}
 		}
 
