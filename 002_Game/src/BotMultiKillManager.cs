@@ -59,7 +59,7 @@ public sealed class BotMultiKillManager : MonoBehaviour
 		for (int i = 0; i < 2; i++)
 		{
 			Team team = TeamManager.GetTeamWithIndex(i);
-			ReadOnlyCollection<ITeamMember> members = team.Members;
+			System.Collections.ObjectModel.ReadOnlyCollection<ITeamMember> members = team.Members;
 			team.memberAddedEvent += OnTeamMemberAdded;
 			team.memberRemovedEvent += OnTeamMemberRemoved;
 			for (int j = 0; j < members.Count; j++)
@@ -77,7 +77,7 @@ public sealed class BotMultiKillManager : MonoBehaviour
 		for (int i = 0; i < 2; i++)
 		{
 			Team team = TeamManager.GetTeamWithIndex(i);
-			ReadOnlyCollection<ITeamMember> members = team.Members;
+			System.Collections.ObjectModel.ReadOnlyCollection<ITeamMember> members = team.Members;
 			team.memberAddedEvent -= OnTeamMemberAdded;
 			team.memberRemovedEvent -= OnTeamMemberRemoved;
 			for (int j = 0; j < members.Count; j++)
