@@ -1,15 +1,21 @@
+using System.Reflection;
+using BattleMechs.Client;
+using BattleMechs.Client.Message;
 using Game.Actor;
 using Game.Core;
+using Game.Damage;
 using Game.Match;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests.Battle
 {
 	/// <summary>
-	/// Leaving a battle: the busy message's OK aborts the running match and loads the Menu; a
-	/// pause longer than allowed takes the player's actor out of the match.
+	/// Leaving a battle: the busy message's OK and the pause menu's leave button abort the running
+	/// match and load the Menu; the pause menu offers another mech while the preset has one left,
+	/// else watching; a pause longer than allowed takes the player's actor out of the match.
 	/// </summary>
 	public class LeaveMatchTests : System.IDisposable
 	{
@@ -21,6 +27,9 @@ namespace Tests.Battle
 			SceneManager.SceneNames.Clear();
 			SceneManager.SceneNames.AddRange(new[] { "Initialization", "Menu", "Battle" });
 			SceneManager.ScenePopulator = name => { };
+			// The player fights with one mech in the first hangar slot.
+			var player = new FullPlayer { mechs = new Collection<MechMessage> { new MechMessage { hangarSlot = 0 } } };
+			typeof(Player).GetField("_data", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, player);
 			var app = Tests.Core.GameApp.Running();
 			SceneManager.LoadScene("Battle");
 			EngineLoop.RunFrame();
@@ -33,6 +42,8 @@ namespace Tests.Battle
 
 		public void Dispose()
 		{
+			typeof(Player).GetField("_data", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			PlayerActor.instance = null;
 			App.Instance.EndContext("MatchContext");
 			SceneManager.ScenePopulator = null;
 			SceneManager.SceneNames.Clear();
@@ -77,6 +88,85 @@ namespace Tests.Battle
 
 			Assert.Null(PlayerActor.instance);
 			Assert.True(mech == null);
+		}
+
+		private static T Part<T>(GameObject parent, string name) where T : Component
+		{
+			var part = new GameObject(name);
+			part.transform.SetParent(parent.transform);
+			return part.AddComponent<T>();
+		}
+
+		private static void Set(object target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+		}
+
+		/// <summary>
+		/// The battle HUD's pause menu as the map scene holds it.
+		/// </summary>
+		private static GameplayUIPauseMenu PauseMenu(out Button menu, out Button up, out Button down, out Text upText, out SpectatorUI spectator)
+		{
+			var root = new GameObject("PauseMenu");
+			root.SetActive(false);
+			var pause = root.AddComponent<GameplayUIPauseMenu>();
+			Set(pause, "_parentMenu", new GameObject("Menu"));
+			Set(pause, "_menuButton", menu = Part<Button>(root, "MenuButton"));
+			Set(pause, "_menuText", Part<Text>(root, "MenuText"));
+			Set(pause, "_closeButton", new[] { Part<Button>(root, "Close") });
+			Set(pause, "_mainText", Part<Text>(root, "MainText"));
+			Set(pause, "_upButton", up = Part<Button>(root, "Up"));
+			Set(pause, "_downButton", down = Part<Button>(root, "Down"));
+			Set(pause, "_upText", upText = Part<Text>(root, "UpText"));
+			Set(pause, "_downText", Part<Text>(root, "DownText"));
+			Set(pause, "_imageUp", Part<Image>(root, "UpImage").gameObject);
+			Set(pause, "_infoText", Part<Text>(root, "InfoText"));
+			Set(pause, "_spawnView", new GameObject("SpawnView"));
+			Set(pause, "_spectator", spectator = Part<SpectatorUI>(root, "Spectator"));
+			root.SetActive(true);
+			EngineLoop.RunFrame();
+			return pause;
+		}
+
+		[Fact]
+		public void ThePauseMenusLeaveButtonAbortsTheMatchAndGoesToTheMenu()
+		{
+			Button menu, up, down;
+			Text upText;
+			SpectatorUI spectator;
+			PauseMenu(out menu, out up, out down, out upText, out spectator);
+
+			menu.onClick.Invoke();
+			Assert.Equal(Game.Localization.Localization.GetText("ChangeRobot"), upText.text);
+			down.onClick.Invoke();
+			EngineLoop.RunFrame();
+
+			Assert.Equal(MatchState.Abort, _match.matchState);
+			Assert.Equal(LeaveMatchReason.leave_from_pauseui, _match.LeaveReason);
+			Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void WithItsOnlyMechDestroyedThePlayerIsOfferedToWatch()
+		{
+			var mech = new GameObject("mech");
+			var damage = mech.AddComponent<DamageController>();
+			damage.maxHP = 10f;
+			PlayerActor.instance = mech.AddComponent<Actor>();
+			Button menu, up, down;
+			Text upText;
+			SpectatorUI spectator;
+			PauseMenu(out menu, out up, out down, out upText, out spectator);
+			Assert.Equal(1, _match.availableMechsCount);
+
+			damage.AffectHp(new DamageInfo(50f, null, 0));
+			menu.onClick.Invoke();
+			Assert.Equal(Game.Localization.Localization.GetText("SeeGame"), upText.text);
+			Assert.False(spectator.IsShown);
+			up.onClick.Invoke();
+
+			Assert.Equal(0, _match.availableMechsCount);
+			Assert.True(spectator.IsShown);
 		}
 	}
 }

@@ -1,6 +1,8 @@
 using System;
 using Game.Actor;
+using Game.Common;
 using Game.Core;
+using Game.Damage;
 using UnityEngine;
 
 namespace Game.Match
@@ -45,6 +47,22 @@ namespace Game.Match
 		/// </summary>
 		public LeaveMatchReason? LeaveReason { get; private set; }
 
+		/// <summary>
+		/// The player's mechs that can still enter the match: those of the preset it fights with
+		/// (MatchContext.MatchPresetsService) less those destroyed in this match.
+		/// </summary>
+		public int availableMechsCount
+		{
+			get
+			{
+				int presetMechs = MatchContext.MatchPresetsService != null ? MatchContext.MatchPresetsService.GetPresetMechs().Count : 0;
+				return Math.Max(0, presetMechs - _playerMechsLost);
+			}
+		}
+
+		private int _playerMechsLost;
+		private IDamageController _playerDamage;
+
 		public event Action MatchStartedEvent;
 
 		public event Action<MatchState, MatchState> MatchFinishedEvent;
@@ -52,14 +70,41 @@ namespace Game.Match
 		protected virtual void Start()
 		{
 			instance = this;
+			PlayerActor.InstanceChangedEvent += OnPlayerActorChanged;
+			OnPlayerActorChanged(PlayerActor.instance);
 		}
 
 		protected virtual void OnDestroy()
 		{
+			PlayerActor.InstanceChangedEvent -= OnPlayerActorChanged;
+			OnPlayerActorChanged(null);
 			if (instance == this)
 			{
 				instance = null;
 			}
+		}
+
+		/// <summary>
+		/// Follows the player's current mech so that its destruction counts as a mech lost.
+		/// </summary>
+		private void OnPlayerActorChanged(IActor actor)
+		{
+			if (_playerDamage != null)
+			{
+				_playerDamage.DestructedEvent -= OnPlayerMechDestructed;
+			}
+			_playerDamage = actor != null ? Iface.FindIface<IDamageController>(actor) : null;
+			if (_playerDamage != null)
+			{
+				_playerDamage.DestructedEvent += OnPlayerMechDestructed;
+			}
+		}
+
+		private void OnPlayerMechDestructed(IDamageController damageController, DamageInfo damageInfo)
+		{
+			damageController.DestructedEvent -= OnPlayerMechDestructed;
+			_playerDamage = null;
+			_playerMechsLost++;
 		}
 
 		protected virtual void MatchStarted()
