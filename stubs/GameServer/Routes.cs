@@ -6,6 +6,7 @@ using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Api.V1.Leagues;
 using BattleMechs.Client.Api.V1.Matchmaking2;
 using BattleMechs.Client.Message;
+using BattleMechs.Client.Message.Battle;
 
 namespace GameServer
 {
@@ -42,6 +43,8 @@ namespace GameServer
 			_handlers["common/rate"] = RateAnswer;
 			_handlers["matchmaking/join"] = (p, read) => JoinMatchmaking(p);
 			_handlers["matchmaking/leave"] = (p, read) => LeaveMatchmaking();
+			_handlers["battle/territorycontrol/submit"] = SubmitBattle;
+			_handlers["battle/territorycontrol/result"] = BattleResultOf;
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
 			_handlers[Routing.Clans.Settings] = (p, read) => new GetClanSettingsResponse();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
@@ -60,6 +63,13 @@ namespace GameServer
 		/// The game mode the player is queued for, or null when not queued.
 		/// </summary>
 		public GameMode? QueuedFor { get; private set; }
+
+		/// <summary>
+		/// The result the server gives each battle submitted from now on.
+		/// </summary>
+		public BattleResultMessage NextBattleResult { get; set; }
+
+		private readonly Dictionary<string, BattleResultMessage> _battleResults = new Dictionary<string, BattleResultMessage>();
 
 		/// <summary>
 		/// The HTTP status (or Photon return code) of an error: 401 without a session, 403 for a
@@ -189,6 +199,37 @@ namespace GameServer
 		{
 			QueuedFor = null;
 			return null;
+		}
+
+		/// <summary>
+		/// A battle's log: the battle gets the result set for it (NextBattleResult), kept under the
+		/// battle's id, and the rewards' soft money goes to the player.
+		/// </summary>
+		private object SubmitBattle(string parameters, Func<Type, object> read)
+		{
+			var log = read(typeof(BattleLog)) as BattleLog;
+			if (log == null || string.IsNullOrEmpty(log.id))
+				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No battle log" };
+			if (_battleResults.ContainsKey(log.id))
+				return _battleResults[log.id];
+			var result = NextBattleResult ?? new BattleResultMessage { complete = true };
+			_battleResults[log.id] = result;
+			if (result.rewards != null)
+				foreach (var reward in result.rewards)
+					Data.Player.softMoney += reward.softAmount;
+			return result;
+		}
+
+		/// <summary>
+		/// The result kept for a submitted battle (the body names it); another battle is not found.
+		/// </summary>
+		private object BattleResultOf(string parameters, Func<Type, object> read)
+		{
+			var battle = read(typeof(BeanWithId)) as BeanWithId;
+			BattleResultMessage result;
+			if (battle == null || battle.id == null || !_battleResults.TryGetValue(battle.id, out result))
+				return new ErrorMessage(ResponseError.NOT_FOUND) { error = "No battle " + (battle == null ? null : battle.id) };
+			return result;
 		}
 	}
 }

@@ -68,6 +68,16 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The result the server gives each battle submitted from now on (null: a completed battle
+		/// with nothing more).
+		/// </summary>
+		public BattleMechs.Client.Message.Battle.BattleResultMessage NextBattleResult
+		{
+			get { return _routes.NextBattleResult; }
+			set { _routes.NextBattleResult = value; }
+		}
+
+		/// <summary>
 		/// Refuses each login as for a suspended account (LoginErrorMessage, ACCOUNT_SUSPENDED).
 		/// </summary>
 		public bool RefuseLogin

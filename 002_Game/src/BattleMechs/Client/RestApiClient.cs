@@ -15,6 +15,7 @@ namespace BattleMechs.Client
 		private static FestivalResource _festivalResource;
 		private static LabResource _labResource;
 		private static MatchMakingResource _matchMakingResource;
+		private static BattleResource _battleResource;
 		private static OfferResource _offerResource;
 		private static PlayerResource _playerResource;
 		private static ServerBalanceResource _serverBalanceResource;
@@ -38,6 +39,7 @@ namespace BattleMechs.Client
 				_festivalResource = null;
 				_labResource = null;
 				_matchMakingResource = null;
+				_battleResource = null;
 				_offerResource = null;
 				_playerResource = null;
 				_serverBalanceResource = null;
@@ -96,6 +98,11 @@ namespace BattleMechs.Client
 		public static LabResource LabResource
 		{
 			get { return _labResource ?? (_labResource = new LabResource()); }
+		}
+
+		public static BattleResource BattleResource
+		{
+			get { return _battleResource ?? (_battleResource = new BattleResource()); }
 		}
 
 		public static MatchMakingResource MatchMakingResource
