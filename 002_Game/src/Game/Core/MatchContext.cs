@@ -19,6 +19,12 @@ namespace Game.Core
 		[WRInject]
 		public static MatchPresetsService MatchPresetsService;
 
+		[WRInject]
+		public static ResurrectionService ResurrectionService;
+
+		[WRInject]
+		public static MatchWallet MatchWallet;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build, with the usings Game.Match.Services and
 		// UI.Battle.Resurrection): InputBroker InputBroker;
