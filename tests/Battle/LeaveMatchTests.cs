@@ -168,5 +168,46 @@ namespace Tests.Battle
 			Assert.Equal(0, _match.availableMechsCount);
 			Assert.True(spectator.IsShown);
 		}
+
+		[Fact]
+		public void ThePauseUIsMenuChangesTheRobotAndClosesOrLeavesAndStaysOpen()
+		{
+			var root = new GameObject("GameplayPauseUI");
+			root.SetActive(false);
+			var view = Part<PauseMenuView>(root, "PauseMenuView");
+			var menu = new GameObject("Menu");
+			menu.SetActive(false);
+			menu.transform.SetParent(view.transform);
+			Button up, down;
+			Text upText;
+			view.GetType().GetField("_menu", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, menu);
+			view.GetType().GetField("_upButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, up = Part<Button>(root, "Up"));
+			view.GetType().GetField("_downButton", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, down = Part<Button>(root, "Down"));
+			view.GetType().GetField("_upText", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, upText = Part<Text>(root, "UpText"));
+			var pause = root.AddComponent<GameplayPauseUI>();
+			Set(pause, "_pauseMenuView", view);
+			Set(pause, "_menuButton", Part<Button>(root, "MenuButton"));
+			Set(pause, "_mainButtonText", Part<Text>(root, "MainButtonText"));
+			root.SetActive(true);
+			EngineLoop.RunFrame();
+			int changes = 0, leaves = 0;
+			pause.changeRobot = () => changes++;
+			pause.leaveGame = () => leaves++;
+
+			pause.ShowMenu();
+			Assert.True(pause.IsMenuVisible);
+			Assert.Equal(Game.Localization.Localization.GetText("ChangeRobot"), upText.text);
+			Assert.True(up.interactable);
+			down.onClick.Invoke();
+			Assert.Equal(1, leaves);
+			Assert.True(pause.IsMenuVisible);
+			up.onClick.Invoke();
+			Assert.Equal(1, changes);
+			Assert.False(pause.IsMenuVisible);
+
+			pause.ShowMenu();
+			_match.LeaveMatch("Menu", -1, LeaveMatchReason.leave_from_pauseui);
+			Assert.False(up.interactable);
+		}
 	}
 }
