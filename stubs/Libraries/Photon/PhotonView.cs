@@ -8,6 +8,11 @@ public class PhotonView : MonoBehaviour
 	private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 	/// <summary>
+	/// The view's number in the room, as its owner gave it.
+	/// </summary>
+	public int viewID;
+
+	/// <summary>
 	/// All, AllBuffered and MasterClient run the method here at once (the local player is the
 	/// master of its room); Others reach nobody.
 	/// </summary>

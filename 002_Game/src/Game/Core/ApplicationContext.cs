@@ -40,6 +40,9 @@ namespace Game.Core
 		public static LevelController LevelController;
 
 		[WRInject]
+		public static Game.Network.MasterServerManager MasterServerManager;
+
+		[WRInject]
 		public static PlayerProfileStorageService PlayerProfileStorageService;
 
 		[WRInject]

@@ -1,14 +1,11 @@
 using Game.Core;
 using Game.Network;
-using Game.Scripts.Utils;
 using Game.Team;
 
 using UnityEngine;
 
 namespace Game.Match
 {
-    using Hashtable = Network.Hashtable;
-
     /// <summary>
     /// Deathmatch: the local player is put on team index 0, and remote actors are spread across
     /// teams in turn.

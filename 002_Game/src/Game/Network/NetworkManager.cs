@@ -82,6 +82,41 @@ namespace Game.Network
 			JoinOrCreateRoom(address[0], int.Parse(address[1]), roomName, onFinished);
 		}
 
+		/// <summary>
+		/// Joins on the master server of that host (its port from masterServers); a host not among
+		/// them fails. actorNr, the player's number in a room it comes back to, is not passed on:
+		/// this connection's join takes none.
+		/// </summary>
+		public void JoinOrCreateRoom(string address, string roomName, int maxPlayers, bool isVisible, Hashtable roomProperties, string[] lobbyProperties, int actorNr, Action<Result> onFinished)
+		{
+			for (int i = 0; i < masterServers.Length; i++)
+			{
+				string host;
+				int port;
+				if (TryParseAddress(masterServers[i], out host, out port) && host == address)
+				{
+					currentServerIndex = i;
+					JoinOrCreateRoom(host, port, roomName, onFinished);
+					return;
+				}
+			}
+			Finish(onFinished, Result.Fail);
+		}
+
+		/// <summary>
+		/// Splits "host:port"; false when the port is missing or not a number.
+		/// </summary>
+		public static bool TryParseAddress(string address, out string host, out int port)
+		{
+			host = null;
+			port = 0;
+			int colon = address == null ? -1 : address.LastIndexOf(':');
+			if (colon <= 0 || !int.TryParse(address.Substring(colon + 1), out port))
+				return false;
+			host = address.Substring(0, colon);
+			return true;
+		}
+
 		public void JoinOrCreateRoom(string address, int port, string roomName, int maxPlayers, bool isVisible, Hashtable roomProperties, string[] lobbyProperties, int serverIndex, Action<Result> onFinished)
 		{
 			currentServerIndex = serverIndex;

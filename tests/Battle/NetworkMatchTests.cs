@@ -1,0 +1,97 @@
+using Game.Core;
+using Game.Match;
+using Game.Network;
+using Game.Team;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests.Battle
+{
+	/// <summary>
+	/// A deathmatch (DMMatch) in the Photon stand-in's cloud: it takes its master server from the
+	/// MasterServerManager, joins the room named by its match id as the master client and starts
+	/// with the player on the first team; with no master server it never starts; a failed join
+	/// leaves the match for the menu.
+	/// </summary>
+	[Collection("Network")]
+	public class NetworkMatchTests : System.IDisposable
+	{
+		private readonly NetworkManager _network;
+
+		public NetworkMatchTests()
+		{
+			EngineLoop.Reset();
+			SceneManager.SceneNames.Clear();
+			SceneManager.SceneNames.AddRange(new[] { "Initialization", "Menu", "Battle" });
+			SceneManager.ScenePopulator = name => { };
+			Tests.Core.GameApp.Running();
+			_network = new GameObject("NetworkManager").AddComponent<NetworkManager>();
+			_network.masterServers = new[] { "127.0.0.1:5055" };
+			_network.platform = "test";
+			_network.Init();
+			SceneManager.LoadScene("Battle");
+			EngineLoop.RunFrame();
+		}
+
+		public void Dispose()
+		{
+			PhotonNetwork.Disconnect();
+			EngineLoop.RunFrames(2);
+			SceneManager.ScenePopulator = null;
+			SceneManager.SceneNames.Clear();
+		}
+
+		private static DMMatch StartMatch(string matchId)
+		{
+			var root = new GameObject("Match");
+			root.SetActive(false);
+			var match = root.AddComponent<DMMatch>();
+			match.MatchId = matchId;
+			root.SetActive(true);
+			return match;
+		}
+
+		[Fact]
+		public void TheMatchJoinsItsRoomAsMasterAndStarts()
+		{
+			var match = StartMatch("match-1");
+			bool connected = false;
+			match.ConnectedEvent += () => connected = true;
+			EngineLoop.RunFrames(30);
+
+			Assert.True(connected);
+			Assert.True(match.isConnected);
+			Assert.Equal(MatchState.InProgress, match.matchState);
+			Assert.Equal("match-1", PhotonNetwork.room.name);
+			Assert.True(PhotonNetwork.isMasterClient);
+			Assert.Same(TeamManager.GetTeamWithIndex(0), match.team);
+		}
+
+		[Fact]
+		public void WithNoMasterServerTheMatchNeverStarts()
+		{
+			_network.masterServers = new string[0];
+			var match = StartMatch("match-2");
+			EngineLoop.RunFrames(30);
+
+			Assert.False(match.isConnected);
+			Assert.Equal(MatchState.NotStarted, match.matchState);
+		}
+
+		[Fact]
+		public void AFailedJoinLeavesTheMatchForTheMenu()
+		{
+			_network.masterServers = new[] { "127.0.0.1:5055" };
+			_network.Disconnect(null);
+			var match = StartMatch("match-3");
+			// Another join is under way when the match starts: the match's own join fails at once.
+			_network.JoinOrCreateRoom("127.0.0.1", "other", -1, true, null, null, -1, result => { });
+			EngineLoop.RunFrames(30);
+
+			Assert.False(match.isConnected);
+			Assert.Equal(LeaveMatchReason.leave_from_connection, match.LeaveReason);
+			Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+		}
+	}
+}
