@@ -25,6 +25,9 @@ namespace Game.Core
 		[WRInject]
 		public static MatchWallet MatchWallet;
 
+		[WRInject]
+		public static PlayerGameInfoService PlayerGameInfoService;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build, with the usings Game.Match.Services and
 		// UI.Battle.Resurrection): InputBroker InputBroker;
