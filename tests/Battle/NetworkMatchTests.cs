@@ -12,7 +12,7 @@ namespace Tests.Battle
 	/// A deathmatch (DMMatch) in the Photon stand-in's cloud: it takes its master server from the
 	/// MasterServerManager, joins the room named by its match id as the master client and starts
 	/// with the player on the first team; with no master server it never starts; a failed join
-	/// leaves the match for the menu.
+	/// leaves the match for the menu; the drop checker tells once when the connection drops.
 	/// </summary>
 	[Collection("Network")]
 	public class NetworkMatchTests : System.IDisposable
@@ -92,6 +92,26 @@ namespace Tests.Battle
 			Assert.False(match.isConnected);
 			Assert.Equal(LeaveMatchReason.leave_from_connection, match.LeaveReason);
 			Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void TheDropCheckerTellsOnceWhenTheMatchsConnectionDrops()
+		{
+			var match = StartMatch("match-4");
+			EngineLoop.RunFrames(30);
+			Assert.True(match.isConnected);
+			var checker = new PhotonConnectionDropChecker(PhotonNetwork.networkingPeer);
+			int drops = 0;
+			checker.OnConnectionDropDetected += () => drops++;
+
+			checker.StartDropDetection();
+			EngineLoop.RunFrames(3 * 30);
+			Assert.Equal(0, drops);
+			PhotonNetwork.Disconnect();
+			EngineLoop.RunFrames(3 * 30);
+			checker.StopDropDetection();
+
+			Assert.Equal(1, drops);
 		}
 	}
 }
