@@ -28,9 +28,12 @@ namespace Game.Core
 		[WRInject]
 		public static PlayerGameInfoService PlayerGameInfoService;
 
+		[WRInject]
+		public static InputBroker InputBroker;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build, with the usings Game.Match.Services and
-		// UI.Battle.Resurrection): InputBroker InputBroker;
-		// MatchCurrencyStateManager MatchCurrencyStateManager; AutoSpawnService AutoSpawnService.
+		// UI.Battle.Resurrection): MatchCurrencyStateManager MatchCurrencyStateManager;
+		// AutoSpawnService AutoSpawnService.
 	}
 }
