@@ -1,0 +1,66 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+namespace Example
+{
+	/// <summary>
+	/// dotnet run --project example [data folder] [--port N]: starts the game and reads the player's
+	/// touches from standard input, one a line: a UI test step ("ButtonClick testPathKey=Hangar.Battle"),
+	/// "wait &lt;seconds&gt;", "screen" or "quit". The end of input quits. The port may also come from
+	/// GAME_SERVER_PORT.
+	/// </summary>
+	public static class Program
+	{
+		public const int DefaultPort = 8085;
+		public const string PortVariable = "GAME_SERVER_PORT";
+
+		public static int Main(string[] args)
+		{
+			string dataFolder = null;
+			var portSetting = Environment.GetEnvironmentVariable(PortVariable);
+			for (int i = 0; i < args.Length; i++)
+			{
+				if (args[i] == "--port" && i + 1 < args.Length)
+					portSetting = args[++i];
+				else
+					dataFolder = args[i];
+			}
+			int port = DefaultPort;
+			if (!string.IsNullOrEmpty(portSetting) && !int.TryParse(portSetting, out port))
+			{
+				Console.Error.WriteLine("not a port: " + portSetting);
+				return 2;
+			}
+			bool ownFolder = dataFolder == null;
+			if (ownFolder)
+				dataFolder = Path.Combine(Path.GetTempPath(), "game-example-" + Guid.NewGuid().ToString("N"));
+
+			using (var host = new Host(dataFolder, port, Console.Error))
+			{
+				host.Start();
+				string line;
+				while (!Application.IsQuitting && (line = Console.ReadLine()) != null)
+				{
+					line = line.Trim();
+					if (line.Length == 0)
+						continue;
+					var word = line.Split(' ')[0];
+					float seconds;
+					if (line == "quit")
+						break;
+					if (line == "screen")
+						Console.Write(host.Screen());
+					else if (word == "wait" && float.TryParse(line.Substring(4), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+						host.Wait(seconds);
+					else
+						Console.WriteLine(host.RunStep(line));
+				}
+			}
+			if (ownFolder)
+				Directory.Delete(dataFolder, true);
+			return 0;
+		}
+	}
+}
