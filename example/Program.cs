@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 
 namespace Example
@@ -37,19 +39,36 @@ namespace Example
 			if (ownFolder)
 				dataFolder = Path.Combine(Path.GetTempPath(), "game-example-" + Guid.NewGuid().ToString("N"));
 
+			// The game runs frames while no line waits, as Unity runs whether touched or not.
+			var lines = new BlockingCollection<string>();
+			var reader = new Thread(() =>
+			{
+				string read;
+				while ((read = Console.ReadLine()) != null)
+					lines.Add(read);
+				lines.CompleteAdding();
+			});
+			reader.IsBackground = true;
+			reader.Start();
+
 			using (var host = new Host(dataFolder, port, Console.Error))
 			{
 				host.Start();
-				string line;
-				while (!Application.IsQuitting && (line = Console.ReadLine()) != null)
+				while (!Application.IsQuitting && !lines.IsCompleted)
 				{
-					line = line.Trim();
-					if (line.Length == 0)
+					string line;
+					if (!lines.TryTake(out line))
+					{
+						host.RunFrame();
 						continue;
+					}
+					line = line.Trim();
 					var word = line.Split(' ')[0];
 					float seconds;
 					if (line == "quit")
 						break;
+					if (line.Length == 0)
+						continue;
 					if (line == "screen")
 						Console.Write(host.Screen());
 					else if (word == "wait" && float.TryParse(line.Substring(4), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
