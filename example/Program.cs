@@ -76,6 +76,8 @@ namespace Example
 					else
 						Console.WriteLine(host.RunStep(line));
 				}
+				// OnApplicationQuit, PlayerPrefs saved.
+				Application.Quit();
 			}
 			if (ownFolder)
 				Directory.Delete(dataFolder, true);
