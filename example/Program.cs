@@ -10,12 +10,12 @@ namespace Example
 	/// <summary>
 	/// dotnet run --project example [data folder] [--port N]: starts the game and reads the player's
 	/// touches from standard input, one a line: a UI test step ("ButtonClick testPathKey=Hangar.Battle"),
-	/// "wait &lt;seconds&gt;", "screen" or "quit". The end of input quits. The port may also come from
-	/// GAME_SERVER_PORT.
+	/// "wait &lt;seconds&gt;", "screen" or "quit". The end of input quits. The game server stand-in's
+	/// port may also come from GAME_SERVER_PORT; without one it takes a free port.
 	/// </summary>
 	public static class Program
 	{
-		public const int DefaultPort = 8085;
+		public const int DefaultPort = 0;
 		public const string PortVariable = "GAME_SERVER_PORT";
 
 		public static int Main(string[] args)

@@ -23,6 +23,7 @@ namespace BattleMechs.Client.Tasks
 		protected readonly Holder _holder;
 		private readonly Action _onSuccess;
 		private readonly ErrorCallback _onError;
+		private bool _answered;
 		private readonly string _url;
 		private readonly byte[] _postData;
 		private readonly string _contentType;
@@ -57,22 +58,28 @@ namespace BattleMechs.Client.Tasks
 		{
 			if (IsEnd() || !Www.isDone)
 				return;
+			_answered = true;
 			Finish();
-			if (!Holder.SafeCheck(_holder))
-				return;
-
-			if (!string.IsNullOrEmpty(Www.error))
-			{
-				ErrorMessage error = ReadError(Www.text);
-				CallOnError(Status, ParseCode(error), error);
-			} else
-			{
-				ProcessValidRequest();
-			}
 		}
 
+		/// <summary>
+		/// Delivers the answer: the manager ends finished tasks after its pass over them, so a
+		/// callback may add the next request. A broken task delivers nothing.
+		/// </summary>
 		public override void End()
 		{
+			if (_answered && Holder.SafeCheck(_holder))
+			{
+				if (!string.IsNullOrEmpty(Www.error))
+				{
+					ErrorMessage error = ReadError(Www.text);
+					CallOnError(Status, ParseCode(error), error);
+				} else
+				{
+					ProcessValidRequest();
+				}
+			}
+			_answered = false;
 			Www = null;
 		}
 
