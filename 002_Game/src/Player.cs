@@ -83,6 +83,11 @@ public static class Player
 
 	public static bool isSquadLeader;
 
+	/// <summary>
+	/// The festivals the server last reported (the menu's services keep it); null until then.
+	/// </summary>
+	public static System.Collections.Generic.List<BattleMechs.Client.Message.Festival.FestivalInfoMessage> FestivalInfos { get; set; }
+
 	public static string id
 	{
 		get { return _data != null ? _data.id : null; }

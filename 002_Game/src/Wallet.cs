@@ -40,6 +40,45 @@ public class Wallet : Service, IWalletService
 		get { return _sharedBuyState; }
 	}
 
+	/// <summary>
+	/// Takes the loaded player's balances now, if loaded, and again whenever the player loads or
+	/// its money changes.
+	/// </summary>
+	public override void Begin()
+	{
+		Player.playerLoadedEvent += ApplyPlayer;
+		Player.playerCurrencyChangedEvent += ApplyPlayer;
+		if (Player.isLoaded)
+		{
+			ApplyPlayer();
+		}
+	}
+
+	public override void End()
+	{
+		Player.playerLoadedEvent -= ApplyPlayer;
+		Player.playerCurrencyChangedEvent -= ApplyPlayer;
+	}
+
+	/// <summary>
+	/// The balances of the player's state as the server last sent it.
+	/// </summary>
+	private void ApplyPlayer()
+	{
+		var player = Player.serverPlayerData;
+		if (player == null)
+		{
+			return;
+		}
+		Set(Price.CurrencyType.SOFT, player.softMoney);
+		Set(Price.CurrencyType.HARD, player.hardMoney);
+		Set(Price.CurrencyType.WP, player.researchPoints);
+		Set(Price.CurrencyType.INFLUENCE, player.influence);
+		Set(Price.CurrencyType.MODULE_CHARGE, player.ModuleCharges);
+		SetAll(player.festivalMoney);
+		SetAll(player.Shards);
+	}
+
 	public long Get(Price.CurrencyType currency)
 	{
 		long balance;

@@ -1,0 +1,92 @@
+using System;
+using BattleMechs.Client;
+using Game.Core;
+using MVCS.Controller;
+using MVCS.Model;
+using MVCS.Services;
+using MVCS.Services.Player;
+using MVCS.Services.ScratchCards;
+using MVCS.View.Buffs;
+using MVCS.View.Gacha.List;
+using MVCS.View.MechEquip;
+using MVCS.View.ScratchCards.ScratchCardsPopup;
+using Solvovel.App.MVCS.Installer;
+using UI_2._0.Specials.Clan;
+using View.Eula;
+
+namespace MVCS
+{
+	/// <summary>
+	/// The menu scene's installer: binds the menu's services, its signals with their commands and
+	/// its views with their mediators, then hands its container to MenuContext. The scene's
+	/// MenuContext must have begun first: the wallet service is its Wallet.
+	/// </summary>
+	public class GameInstaller : MvcsInstaller
+	{
+		protected override void Install()
+		{
+			BindModel();
+			BindController();
+			BindView();
+			MenuContext.ZenjectContainer = Container;
+		}
+
+		private void OnDestroy()
+		{
+			if (MenuContext.ZenjectContainer == Container)
+				MenuContext.ZenjectContainer = null;
+		}
+
+		private void BindModel()
+		{
+			var wallet = MenuContext.Wallet;
+			if (wallet == null)
+				throw new InvalidOperationException("The menu's installer needs MenuContext begun: its Wallet is the IWalletService.");
+			Container.Bind<IWalletService>().FromInstance(wallet);
+			Container.Bind<IScreenManager>().To<ScreenManager>().AsSingle();
+			Container.Bind<IScratchCardsService>().To<ScratchCardsService>().AsSingle();
+
+			// The services that IInitializable starts once the scene has been injected.
+			Container.Bind<PlayerService.Inited>().AsSingle();
+			Container.Bind<PlayerService.LevelUp>().AsSingle();
+			Container.BindInterfacesAndSelfTo<PlayerService>().AsSingle();
+			Container.Bind<IModuleResource>().To<ModuleResource>().AsSingle();
+			Container.BindInterfacesAndSelfTo<ModulesService>().AsSingle();
+			Container.Bind<IBuffShopResource>().To<BuffShopResource>().AsSingle();
+			Container.BindInterfacesAndSelfTo<BuffShopService>().AsSingle();
+			Container.Bind<WorkshopModel.Changed>().AsSingle();
+			Container.Bind<WorkshopModel.LevelUp>().AsSingle();
+			Container.BindInterfacesAndSelfTo<WorkshopModel>().AsSingle();
+
+			// The buff shop opens on the battle buffs, all of them.
+			Container.Bind<BuffShopMode>().WithId(GameConstants.BuffShopModeId).FromInstance(BuffShopMode.Battle);
+			Container.Bind<BuffShopFilter>().WithId(GameConstants.BuffShopFilterId).FromInstance(BuffShopFilter.All);
+		}
+
+		private void BindController()
+		{
+			// Single instances shared by whoever dispatches and whoever listens.
+			Container.Bind<ItemSlotChangedSuccessSignal>().AsSingle();
+			Container.Bind<ChangeEquipmentSignal>().AsSingle();
+			Container.Bind<ShowLotteryGachaSignal>().AsSingle();
+			Container.Bind<UpdateLastViewedLotterySignal>().AsSingle();
+
+			_commandBinder.Bind<ShowFullInfoPopupSignal, ShowMechInfoCommand>();
+			_commandBinder.Bind<ShowSalePopupSignal, ShowSaleCommand>();
+			_commandBinder.Bind<ShowSaleConfirmationPopupSignal, ShowSaleConfirmationCommand>();
+		}
+
+		private void BindView()
+		{
+			_mediatorBinder.Bind<BuffShopView, BuffShopMediator>();
+			_mediatorBinder.Bind<BuffShopDetailsPopupView, BuffShopDetailsPopupMediator>();
+			_mediatorBinder.Bind<BuffInfoPopupView, BuffInfoPopupMediator>();
+			_mediatorBinder.Bind<BuffConflictPopupView, BuffConflictPopupMediator>();
+			_mediatorBinder.Bind<FullInfoPopupView, FullInfoPopupMediator>();
+			_mediatorBinder.Bind<LotteryListView, LotteryListMediator>();
+			_mediatorBinder.Bind<ScratchCardsPopup, ScratchCardsPopupMediator>();
+			_mediatorBinder.Bind<SelectCountryPopup, SelectCountryPopupMediator>();
+			_mediatorBinder.Bind<EulaContentsPopup, EulaContentsPopupMediator>();
+		}
+	}
+}
