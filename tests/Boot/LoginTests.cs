@@ -108,7 +108,7 @@ namespace Tests.Boot
 			assets.SetActive(false);
 			view.transform.SetParent(assets.transform, false);
 			var load = Resources.AssetLoader;
-			Resources.AssetLoader = (path, type) => path == "UI/Popups/ErrorPopup" ? view : load(path, type);
+			Resources.AssetLoader = (path, type) => path == "UI/Popups/ErrorPopup" ? view : load != null ? load(path, type) : null;
 			try
 			{
 				StartSceneZero();
