@@ -36,7 +36,9 @@ namespace Tests.Installer
 
 		public void Dispose()
 		{
+			// A join left in flight would refuse the next test's client.
 			PhotonNetwork.Disconnect();
+			EngineLoop.RunFrames(2);
 			EngineLoop.Reset();
 		}
 
@@ -84,8 +86,16 @@ namespace Tests.Installer
 			MenuScene.Load();
 			var wallet = Container.Resolve<IWalletService>();
 
-			Assert.Equal(1250, wallet.Get(Price.CurrencyType.SOFT));
-			Assert.Equal(40, wallet.Get(Price.CurrencyType.HARD));
+			try
+			{
+				Assert.Equal(1250, wallet.Get(Price.CurrencyType.SOFT));
+				Assert.Equal(40, wallet.Get(Price.CurrencyType.HARD));
+			}
+			finally
+			{
+				// The other tests start with no player loaded.
+				typeof(Player).GetProperty("isLoaded").GetSetMethod(true).Invoke(null, new object[] { false });
+			}
 		}
 
 		[Fact]

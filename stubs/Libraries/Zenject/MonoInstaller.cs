@@ -17,11 +17,23 @@ namespace Zenject
 			get { return _container ?? (_container = new DiContainer()); }
 		}
 
+		/// <summary>
+		/// The installer that installed last and still stands: the scene's context, whose
+		/// container ZenAutoInjecter injects from.
+		/// </summary>
+		private static MonoInstaller _sceneInstaller;
+
+		internal static DiContainer SceneContainer
+		{
+			get { return _sceneInstaller != null ? _sceneInstaller.Container : null; }
+		}
+
 		public abstract void InstallBindings();
 
 		private void Awake()
 		{
 			InstallBindings();
+			_sceneInstaller = this;
 			foreach (var behaviour in FindObjectsOfType<MonoBehaviour>())
 			{
 				if (!(behaviour is MonoInstaller))
