@@ -108,6 +108,29 @@ public static class Player
 		get { return _data != null ? _data.level : 0; }
 	}
 
+	/// <summary>
+	/// The level the matchmaking pairs the player by, as UpdatePlayerMatchmakingLevel last found it.
+	/// </summary>
+	public static int matchmakingLevel { get; private set; }
+
+	/// <summary>
+	/// The highest matchmaking level of the mechs that can go to battle (PlayerGarage.AvailableMechs,
+	/// or all the player's mechs before they were sorted out); the player's level when there is none.
+	/// </summary>
+	public static void UpdatePlayerMatchmakingLevel()
+	{
+		var mechs = garage.AvailableMechs ?? garage.GetMechsFullInfos();
+		var result = 0;
+		foreach (var mech in mechs)
+		{
+			if (mech.ServerMechInfo != null && mech.ServerMechInfo.matchmakingLevel > result)
+			{
+				result = mech.ServerMechInfo.matchmakingLevel;
+			}
+		}
+		matchmakingLevel = result > 0 ? result : level;
+	}
+
 	public static int experience
 	{
 		get { return _data != null ? _data.experience : 0; }

@@ -80,6 +80,20 @@ public class PlayerGarage
 	}
 
 	/// <summary>
+	/// The mechs that can go to battle, as UpdateAvailableMechs last found them.
+	/// </summary>
+	public List<MechFullInfo> AvailableMechs { get; private set; }
+
+	/// <summary>
+	/// Finds again the mechs that can go to battle: those standing in a hangar slot and not
+	/// being upgraded.
+	/// </summary>
+	public void UpdateAvailableMechs()
+	{
+		AvailableMechs = GetMechsFullInfos().FindAll(m => m.GarageSlotIndex >= 0 && !m.IsUpgrading);
+	}
+
+	/// <summary>
 	/// All the player's mechs, in the server's order.
 	/// </summary>
 	public List<MechFullInfo> GetMechsFullInfos()

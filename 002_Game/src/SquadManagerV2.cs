@@ -9,6 +9,8 @@ using GameUI;
 using PlayerPrefs = UnityEngine.PlayerPrefs;
 using Game.Team;
 using ChatGame.Datastructures;
+using Hashtable = ExitGames.Client.Photon.Hashtable;
+using Localization = Game.Localization;
 
 public class SquadManagerV2 : Controller, ISquadManagerV2, ISquadEventsListener
 {
@@ -380,25 +382,25 @@ public class SquadManagerV2 : Controller, ISquadManagerV2, ISquadEventsListener
 
 	private void GotoMatchmakingScreen()
 	{
-		if (!CoreGameUI.UIRoot.ScreensManager.InTransition)
+		if (!MenuContext.CoreGameUI.UIRoot.ScreensManager.InTransition)
 		{
 			SwitchScreenAccordingToState(_squad.Squad);
 		}
 		else
 		{
-			CoreGameUI.UIRoot.ScreensManager.OnScreenShown += OnScreenTransitionEnded;
+			MenuContext.CoreGameUI.UIRoot.ScreensManager.OnScreenShown += OnScreenTransitionEnded;
 		}
 	}
 
 	private void SendRequestGetSquadAfterDisconnect()
 	{
-		CoreGameUI.ShowLoadingSplash(true);
+		MenuContext.CoreGameUI.ShowLoadingSplash(true);
 		_squadAPI.Get(PlayerPrefs.GetString(_lastSquadIdKey),SuccessGettingSquadAfterDisconnect, FailedGettingSquadAfterDisconnect);
 	}
 
 	private void SuccessGettingSquadAfterDisconnect(GetSquadResponse response)
 	{
-		CoreGameUI.HideLoadingSplash();
+		MenuContext.CoreGameUI.HideLoadingSplash();
 
 		if(response.State == null)
 		{
@@ -419,19 +421,19 @@ public class SquadManagerV2 : Controller, ISquadManagerV2, ISquadEventsListener
 		{
 			RejoinAfterBattle(null, null);
 		}
-		if (!CoreGameUI.UIRoot.ScreensManager.InTransition)
+		if (!MenuContext.CoreGameUI.UIRoot.ScreensManager.InTransition)
 		{
 			SwitchScreenAccordingToState(response.State);
 		}
 		else
 		{
-			CoreGameUI.UIRoot.ScreensManager.OnScreenShown += OnScreenTransitionEnded;
+			MenuContext.CoreGameUI.UIRoot.ScreensManager.OnScreenShown += OnScreenTransitionEnded;
 		}
 	}
 
 	private void OnScreenTransitionEnded(UIScreen screen)
 	{
-		CoreGameUI.UIRoot.ScreensManager.OnScreenShown -= OnScreenTransitionEnded;
+		MenuContext.CoreGameUI.UIRoot.ScreensManager.OnScreenShown -= OnScreenTransitionEnded;
 		SwitchScreenAccordingToState(Squad.Squad);
 	}
 
@@ -463,7 +465,7 @@ public class SquadManagerV2 : Controller, ISquadManagerV2, ISquadEventsListener
 
 	private void DeletePlayerPrefs()
 	{
-		CoreGameUI.HideLoadingSplash();
+		MenuContext.CoreGameUI.HideLoadingSplash();
 
 		if (PlayerPrefs.HasKey(_lastSquadIdKey))
 		{

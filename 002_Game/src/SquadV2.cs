@@ -401,7 +401,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 				Refresh(null, null);
 			}
 			break;
-		case NotificationType.KickedFromSquad:
+		case NotificationType.SquadMemberKicked:
 			var kicked = message.GetNotification<KickedFromSquad>();
 			if(kicked != null && kicked.SquadId == SquadID)
 			{

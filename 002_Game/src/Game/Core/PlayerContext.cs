@@ -8,8 +8,10 @@ namespace Game.Core
 		[WRInject]
 		public static ModulePrototypeService ModulePrototypeService;
 
+		[WRInject]
+		public static SquadManagerV2 SquadManagerV2;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): SquadManager SquadManager; SquadManagerV2
-		// SquadManagerV2.
+		// field when its service comes into the build): SquadManager SquadManager.
 	}
 }

@@ -11,6 +11,15 @@ namespace Game.Level
 	public class LevelController : Service
 	{
 		/// <summary>
+		/// Loads a battle location as LoadScene does, the last frame staying on screen as its
+		/// background until the new scene draws (drawing is the engine's: nothing more to do here).
+		/// </summary>
+		public void LoadSceneWithBgFreeze(string sceneName, int sceneIndex, Action onLoaded, string source = null)
+		{
+			LoadScene(sceneName, sceneIndex, onLoaded, source);
+		}
+
+		/// <summary>
 		/// Loads the scene named sceneName, or the one at sceneIndex in the build when no name is
 		/// given; onLoaded runs once it has loaded. source names the caller in the log.
 		/// </summary>

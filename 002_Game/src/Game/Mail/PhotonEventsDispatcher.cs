@@ -106,7 +106,7 @@ namespace Game.Mail
                 
                 // Squad notices also return early and are wrapped as SquadNotificationReceived.
                 case NotificationType.SquadChanged:
-                    var squadChanged = Deserialize(typeof (Api.V1.Notifications.SquadChanged), content as byte[]) as Api.V1.Notifications.SquadChanged;
+                    var squadChanged = Deserialize(typeof (Api.V1.Squads2.SquadChanged), content as byte[]) as Api.V1.Squads2.SquadChanged;
                     MailMessenger.AddMessageToInbox(new SquadNotificationReceived(type, squadChanged));
                     return;
 
@@ -126,7 +126,7 @@ namespace Game.Mail
                     return;
                 
                 case NotificationType.SquadMemberKicked:
-                    var squadMemberKicked = Deserialize(typeof (Api.V1.Notifications.SquadMemberKicked), content as byte[]) as Api.V1.Notifications.SquadMemberKicked;
+                    var squadMemberKicked = Deserialize(typeof (Api.V1.Squads2.KickedFromSquad), content as byte[]) as Api.V1.Squads2.KickedFromSquad;
                     MailMessenger.AddMessageToInbox(new SquadNotificationReceived(type, squadMemberKicked));
                     return;
 
