@@ -115,18 +115,18 @@ public static class Player
 
 	/// <summary>
 	/// The highest matchmaking level of the mechs that can go to battle (PlayerGarage.AvailableMechs,
-	/// or all the player's mechs before they were sorted out); the player's level when there is none.
+	/// found first if they weren't yet); the player's level when there is none.
 	/// </summary>
 	public static void UpdatePlayerMatchmakingLevel()
 	{
-		var mechs = garage.AvailableMechs ?? garage.GetMechsFullInfos();
-		var result = 0;
-		foreach (var mech in mechs)
+		if (garage.AvailableMechs == null)
 		{
-			if (mech.ServerMechInfo != null && mech.ServerMechInfo.matchmakingLevel > result)
-			{
-				result = mech.ServerMechInfo.matchmakingLevel;
-			}
+			garage.UpdateAvailableMechs();
+		}
+		var result = 0;
+		foreach (var mech in garage.AvailableMechs)
+		{
+			result = Math.Max(result, mech.matchmakingLevel);
 		}
 		matchmakingLevel = result > 0 ? result : level;
 	}

@@ -82,15 +82,15 @@ public class PlayerGarage
 	/// <summary>
 	/// The mechs that can go to battle, as UpdateAvailableMechs last found them.
 	/// </summary>
-	public List<MechFullInfo> AvailableMechs { get; private set; }
+	public List<MechMessage> AvailableMechs { get; private set; }
 
 	/// <summary>
-	/// Finds again the mechs that can go to battle: those standing in a hangar slot and not
-	/// being upgraded.
+	/// Finds again the mechs that can go to battle: those standing in a hangar slot (a stored
+	/// mech's slot is -1).
 	/// </summary>
 	public void UpdateAvailableMechs()
 	{
-		AvailableMechs = GetMechsFullInfos().FindAll(m => m.GarageSlotIndex >= 0 && !m.IsUpgrading);
+		AvailableMechs = Mechs.FindAll(m => m.hangarSlot >= 0);
 	}
 
 	/// <summary>

@@ -400,7 +400,7 @@ public class SquadManagerV2 : Controller, ISquadManagerV2, ISquadEventsListener
 
 	private void SuccessGettingSquadAfterDisconnect(GetSquadResponse response)
 	{
-		MenuContext.CoreGameUI.HideLoadingSplash();
+		MenuContext.CoreGameUI?.HideLoadingSplash();
 
 		if(response.State == null)
 		{
@@ -465,7 +465,7 @@ public class SquadManagerV2 : Controller, ISquadManagerV2, ISquadEventsListener
 
 	private void DeletePlayerPrefs()
 	{
-		MenuContext.CoreGameUI.HideLoadingSplash();
+		MenuContext.CoreGameUI?.HideLoadingSplash();
 
 		if (PlayerPrefs.HasKey(_lastSquadIdKey))
 		{

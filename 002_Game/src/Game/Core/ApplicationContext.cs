@@ -46,6 +46,12 @@ namespace Game.Core
 		public static ResourceReleaseService ResourceReleaseService;
 
 		/// <summary>
+		/// Turns the server's pushes (Photon events) into mail: squad, matchmaking and clan notices.
+		/// </summary>
+		[WRInject]
+		public static Game.Mail.PhotonEventsDispatcher PhotonEventsDispatcher;
+
+		/// <summary>
 		/// The client of the hangar server; not a service, it is made when the context begins.
 		/// </summary>
 		public static HangarClient HangarClient;
