@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace GameUI
@@ -11,6 +12,18 @@ namespace GameUI
 		/// Shown while the row is the selected one; optional.
 		/// </summary>
 		[SerializeField] private GameObject _selection;
+
+		/// <summary>
+		/// Told when the row is pressed and released (the list hands its presses on); optional.
+		/// </summary>
+		public Action OnPointerDown;
+
+		public Action OnPointerUp;
+
+		/// <summary>
+		/// The data the row was drawn from; a row type keeps its own kind here.
+		/// </summary>
+		public BaseListElementData ElementData { get; set; }
 
 		protected virtual void Awake()
 		{
