@@ -45,6 +45,14 @@ namespace Tests.Squads
 			// requests (create, accept, reject) make first.
 			_rest.Text = "<loginMatchMakingResponse><MatchMakingSessionId>7</MatchMakingSessionId></loginMatchMakingResponse>";
 			Routes.Answers[Routing.Player.GetPlayerInfo] = new GetPlayersResponse { Players = new List<PlayerProfile>() };
+			BeginPlayerContext();
+		}
+
+		/// <summary>
+		/// Begins the player's context anew (its squad manager looks for a squad left behind).
+		/// </summary>
+		public void BeginPlayerContext()
+		{
 			var app = App.Instance;
 			if (app.FindContext("PlayerContext") != null)
 				app.EndContext("PlayerContext");
