@@ -133,6 +133,29 @@ public static class Player
 		get { return _data != null ? _data.level : 0; }
 	}
 
+	/// <summary>
+	/// The level the matchmaking pairs the player by, as UpdatePlayerMatchmakingLevel last found it.
+	/// </summary>
+	public static int matchmakingLevel { get; private set; }
+
+	/// <summary>
+	/// The highest matchmaking level of the mechs that can go to battle (PlayerGarage.AvailableMechs,
+	/// found first if they weren't yet); the player's level when there is none.
+	/// </summary>
+	public static void UpdatePlayerMatchmakingLevel()
+	{
+		if (garage.AvailableMechs == null)
+		{
+			garage.UpdateAvailableMechs();
+		}
+		var result = 0;
+		foreach (var mech in garage.AvailableMechs)
+		{
+			result = Math.Max(result, mech.matchmakingLevel);
+		}
+		matchmakingLevel = result > 0 ? result : level;
+	}
+
 	public static int experience
 	{
 		get { return _data != null ? _data.experience : 0; }

@@ -80,6 +80,20 @@ public class PlayerGarage
 	}
 
 	/// <summary>
+	/// The mechs that can go to battle, as UpdateAvailableMechs last found them.
+	/// </summary>
+	public List<MechMessage> AvailableMechs { get; private set; }
+
+	/// <summary>
+	/// Finds again the mechs that can go to battle: those standing in a hangar slot (a stored
+	/// mech's slot is -1).
+	/// </summary>
+	public void UpdateAvailableMechs()
+	{
+		AvailableMechs = Mechs.FindAll(m => m.hangarSlot >= 0);
+	}
+
+	/// <summary>
 	/// All the player's mechs, in the server's order.
 	/// </summary>
 	public List<MechFullInfo> GetMechsFullInfos()
