@@ -53,6 +53,18 @@ public class ClanController : Service
 	/// </summary>
 	public List<ClanInviteRequestUnified> MyInvitesAndRequests { get; private set; }
 
+	private const string LastModificationViewedKey = "clan_last_modification_viewed";
+
+	/// <summary>
+	/// The newest clan change the player has seen (server time, ms), kept in PlayerPrefs as a string
+	/// (a long doesn't fit their int); 0 before any, so every change counts as unseen.
+	/// </summary>
+	public long LastModificationViewed
+	{
+		get { return long.Parse(PlayerPrefs.GetString(LastModificationViewedKey, "0")); }
+		set { PlayerPrefs.SetString(LastModificationViewedKey, value.ToString()); }
+	}
+
 	public ClanController()
 	{
 		MyInvitesAndRequests = new List<ClanInviteRequestUnified>();

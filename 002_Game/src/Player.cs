@@ -231,6 +231,28 @@ public static class Player
 	}
 
 	/// <summary>
+	/// Takes the money totals and premium end that a quest's claim or skip answers; tells of
+	/// changed money. Nothing happens before the player has loaded.
+	/// </summary>
+	public static void Apply(QuestEndResult result)
+	{
+		if (_data == null || result == null)
+		{
+			return;
+		}
+		var changed = _data.softMoney != result.softMoney || _data.hardMoney != result.hardMoney;
+		_data.softMoney = result.softMoney;
+		_data.hardMoney = result.hardMoney;
+		_data.researchPoints = result.rpMoney;
+		_data.premiumUntil = result.premiumUntil;
+		if (changed)
+		{
+			playerCurrencyChangedEvent.SafeInvoke();
+		}
+		playerParamsChangedEvent.SafeInvoke();
+	}
+
+	/// <summary>
 	/// Takes the state the server sent (all of it, or only level, money and premium from a light
 	/// view) and tells of a level up, changed money and changed params.
 	/// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BattleMechs.Client.Message;
 using Game.Core;
 
@@ -34,6 +35,19 @@ namespace BattleMechs.Client
 		public Holder RegisterAdvertisingLink(string link)
 		{
 			return DoPost("registeradvertisinglink", new BeanWithName(link), null, null);
+		}
+
+		/// <summary>
+		/// Asks the unseen counts of the quests and the clan since the marks last viewed (the clan's
+		/// mark goes in the list under the id "clan").
+		/// </summary>
+		public Holder Badge(long questLastModificationViewed, long clanLastModificationViewed, Action<BadgeResponseMessage> onSuccess, ErrorCallback onError)
+		{
+			var message = new BadgeRequestMessage(questLastModificationViewed)
+			{
+				questsLastModificationViewed = new List<IdWithLong> { new IdWithLong { id = "clan", value = clanLastModificationViewed } }
+			};
+			return DoPost("badge", message, onSuccess, onError);
 		}
 	}
 }

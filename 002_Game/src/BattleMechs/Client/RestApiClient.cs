@@ -25,6 +25,7 @@ namespace BattleMechs.Client
 		private static TransactionResource _transactionResource;
 		private static CommunicationResource _communicationResource;
 		private static CommonResource _commonResource;
+		private static QuestResource _questResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -91,6 +92,11 @@ namespace BattleMechs.Client
 		public static FestivalResource FestivalResource
 		{
 			get { return _festivalResource ?? (_festivalResource = new FestivalResource()); }
+		}
+
+		public static QuestResource QuestResource
+		{
+			get { return _questResource ?? (_questResource = new QuestResource()); }
 		}
 
 		public static LabResource LabResource

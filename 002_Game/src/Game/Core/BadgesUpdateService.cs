@@ -247,6 +247,14 @@ public class BadgesUpdateService : PausableController,
 	#region Requests
 
 	/// <summary>
+	/// Asks the counts now, dropping a request in flight.
+	/// </summary>
+	public void ForceUpdate()
+	{
+		DoRequest(true);
+	}
+
+	/// <summary>
 	/// Without forced, a call while a request is pending is ignored; forced cancels it and starts
 	/// anew.
 	/// </summary>

@@ -43,6 +43,15 @@ namespace Game.Core
 		[WRInject]
 		public static OfferTooltipsService OfferTooltipsService;
 
+		[WRInject]
+		public static QuestsManager QuestsManager;
+
+		[WRInject]
+		public static BadgesUpdateService BadgesUpdateService;
+
+		[WRInject]
+		public static LaboratoryService LaboratoryService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
@@ -82,8 +91,7 @@ namespace Game.Core
 		// field when its service comes into the build): FestivalManager FestivalManager;
 		// UpgradeController UpgradeController; SquadController
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
-		// InternalButtonService; LaboratoryService LaboratoryService; BadgesUpdateService
-		// BadgesUpdateService. Properties read from Zenject that wait the same way (each a
+		// InternalButtonService. Properties read from Zenject that wait the same way (each a
 		// FromZenject<T>() getter): SquadService SquadService.
 	}
 }

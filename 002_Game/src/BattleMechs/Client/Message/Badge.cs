@@ -24,5 +24,7 @@ namespace BattleMechs.Client.Message {
 		public int questBadge;
 		[ProtoMember(2)]
 		public long lastQuestModificationTime;
+		[ProtoMember(3)]
+		public int clanBadge;
 	}
 }

@@ -1,0 +1,16 @@
+using Game.Core;
+
+/// <summary>
+/// The menu's quest service (MenuContext.QuestsManager): the quest cache and its viewed mark
+/// that it serves are Quests'.
+/// </summary>
+public class QuestsManager : Service
+{
+	/// <summary>
+	/// The newest quest change the player has seen; the badge request sends it.
+	/// </summary>
+	public long LastModificationViewed
+	{
+		get { return Quests.LastModificationViewed; }
+	}
+}
