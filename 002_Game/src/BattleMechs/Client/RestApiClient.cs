@@ -49,6 +49,7 @@ namespace BattleMechs.Client
 				_transactionResource = null;
 				_communicationResource = null;
 				_commonResource = null;
+				_questResource = null;
 			}
 		}
 
