@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using Game.Core;
+using Scripts.Utils;
 using BattleMechs.Client.Message;
 
 /// <summary>
@@ -47,6 +50,15 @@ public class EquipmentAdapter
 			}
 		}
 		return top != null ? new EquipmentFullInfo(top.id, top.level, top.rank) : null;
+	}
+
+	/// <summary>
+	/// Loads the equipment again: it comes with the player's full state from the server. A failure
+	/// hands on the server's error.
+	/// </summary>
+	public Holder LoadEquipment(Action onSuccess, Action<ErrorMessage> onCriticalError)
+	{
+		return Player.Load(onSuccess, (status, code, message) => onCriticalError.SafeInvoke(message));
 	}
 
 	private static IEnumerable<Equipment> PlayerEquipment

@@ -21,6 +21,15 @@ public class PlayerGarage
 	}
 
 	/// <summary>
+	/// Loads the garage again: the mechs come with the player's full state from the server. A
+	/// failure hands on the server's error.
+	/// </summary>
+	public Holder Load(Action onSuccess, Action<ErrorMessage> onCriticalError)
+	{
+		return Player.Load(onSuccess, (status, code, message) => onCriticalError.SafeInvoke(message));
+	}
+
+	/// <summary>
 	/// The last upgrade the server reports for the item; null when none runs.
 	/// </summary>
 	public static UpgradeResponse FindUpgrade(string itemId)

@@ -47,6 +47,12 @@ namespace Game.Core
 		public static QuestsManager QuestsManager;
 
 		[WRInject]
+		public static FestivalManager FestivalManager;
+
+		[WRInject]
+		public static FestivalPopupsNotificationService FestivalPopupsNotificationService;
+
+		[WRInject]
 		public static BadgesUpdateService BadgesUpdateService;
 
 		[WRInject]
@@ -88,8 +94,7 @@ namespace Game.Core
 		}
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): FestivalManager FestivalManager;
-		// UpgradeController UpgradeController; SquadController
+		// field when its service comes into the build): UpgradeController UpgradeController; SquadController
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
 		// InternalButtonService. Properties read from Zenject that wait the same way (each a
 		// FromZenject<T>() getter): SquadService SquadService.

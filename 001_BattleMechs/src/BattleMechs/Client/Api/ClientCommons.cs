@@ -784,6 +784,12 @@ namespace BattleMechs.Client.Message
         /// The server's refusal of an advertising campaign (an invite) for the player's level
         /// (AppsFlyerService).
         /// </summary>
-        ERR_ADVERTISING_INVITE_PLAYER_LEVEL = 180
+        ERR_ADVERTISING_INVITE_PLAYER_LEVEL = 180,
+
+        /// <summary>
+        /// A festival request refused because the festival's state on the server is not the one the
+        /// client knows (AbstractGachaFestival loads the festival settings again).
+        /// </summary>
+        FESTIVAL_WRONG_STATUS = 190
     }
 }

@@ -376,6 +376,9 @@ namespace BattleMechs.Client.Message
 
         [XmlElement("offerWallAvailable")]
         public bool OfferWallAvailable;
+
+        [XmlElement("externalLinks")]
+        public ExternalLinksMessage externalLinks;
     }
 
     /// <summary>

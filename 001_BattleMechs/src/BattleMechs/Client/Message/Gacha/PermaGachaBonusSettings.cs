@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 
 namespace BattleMechs.Client.Message.Gacha;
 
-	[XmlType("gachaContainerSettings")]
+	[XmlType("permaGachaBonusSettings")]
   [MessagePack.MessagePackObject(true)]
 	public class PermaGachaBonusSettings
 	{
