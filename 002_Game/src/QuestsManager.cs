@@ -13,4 +13,12 @@ public class QuestsManager : Service
 	{
 		get { return Quests.LastModificationViewed; }
 	}
+
+	/// <summary>
+	/// Whether the player's level opens the quests (from the server's custom params).
+	/// </summary>
+	public bool QuestButtonAccessible
+	{
+		get { return Quests.QuestButtonAccessible; }
+	}
 }

@@ -274,4 +274,14 @@ public static class UIUtils
 		if (count > 0)
 			parts.Add(count + unit);
 	}
+
+	/// <summary>
+	/// The currency id of the gacha festival; UNDEFINED's while there is none.
+	/// </summary>
+	public static string GetGachaFestivalCurrencyId()
+	{
+		var festivals = Game.Core.MenuContext.FestivalManager;
+		var festival = festivals != null ? festivals.GetFestival<Festivals.GachaFestival>() : null;
+		return (festival != null ? festival.CurrencyId : Price.CurrencyType.UNDEFINED).TypeId;
+	}
 }

@@ -105,11 +105,14 @@ namespace Tests.Festivals
 
 			FestivalsServer.Until(() => _server.Requests.Count == 1);
 			var firstAt = Time.time;
+			FestivalsServer.Until(() => _badges.questBadge == 1);
 			_server.Text = Answer(2, 0);
 			FestivalsServer.Until(() => _server.Requests.Count == 2);
+			var secondAt = Time.time;
+			FestivalsServer.Until(() => _badges.questBadge == 2);
 
 			Assert.Equal(2, _badges.questBadge);
-			Assert.InRange(Time.time - firstAt, 1.5f, 2.5f);
+			Assert.InRange(secondAt - firstAt, 1.5f, 2.5f);
 			EngineLoop.RunFrames(60);
 			Assert.Equal(2, _server.Requests.Count);
 		}

@@ -49,18 +49,20 @@ namespace Tests.Festivals
 		public void TheSettingsMakeAGachaFestivalOfEachPermaGachaAndItsStartPopupIsDueOnce()
 		{
 			var now = ServerTimeUtils.currentServerTime;
-			LoadSettings(Festival("perma", "PERMA_GACHA", now - 1000, now + 10L * 24 * 3600 * 1000, "SOFT", 2) +
+			// A new id each run: what was due is kept in PlayerPrefs.
+			var id = "perma" + now;
+			LoadSettings(Festival(id, "PERMA_GACHA", now - 1000, now + 10L * 24 * 3600 * 1000, "SOFT", 2) +
 				Festival("old", "HALLOWEEN", now - 1000, now + 1000000, "SOFT", 0));
 
 			Assert.StartsWith("GET /api/festival/settings", _server.Requests[0]);
 			var gacha = _festivals.GetActiveFestival<GachaFestival>();
-			Assert.Equal("perma", gacha.Id);
+			Assert.Equal(id, gacha.Id);
 			Assert.True(gacha.IsSuperGameOpen());
 			Assert.Null(_festivals.FindById("old"));
 
-			LoadSettings(Festival("perma", "PERMA_GACHA", now - 1000, now + 10L * 24 * 3600 * 1000, "SOFT", 0), 0, () => !gacha.IsSuperGameOpen());
+			LoadSettings(Festival(id, "PERMA_GACHA", now - 1000, now + 10L * 24 * 3600 * 1000, "SOFT", 0), 0, () => !gacha.IsSuperGameOpen());
 
-			Assert.Same(gacha, _festivals.FindById("perma"));
+			Assert.Same(gacha, _festivals.FindById(id));
 			Assert.False(gacha.IsSuperGameOpen());
 			var due = MenuContext.FestivalPopupsNotificationService.Pending;
 			Assert.Single(due, n => n.Mode == FestivalPopupMode.Start);

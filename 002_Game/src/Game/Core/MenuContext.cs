@@ -2,6 +2,7 @@ using Game.Offers;
 using GameUI;
 using MVCS;
 using MVCS.Controller;
+using MVCS.Services.Happenings;
 using MVCS.Services.Player;
 using Zenject;
 
@@ -86,6 +87,21 @@ namespace Game.Core
 		public static ChangeEquipmentSignal ChangeEquipmentSignal
 		{
 			get { return FromZenject<ChangeEquipmentSignal>(); }
+		}
+
+		public static IHappeningService Happenings
+		{
+			get { return FromZenject<IHappeningService>(); }
+		}
+
+		public static ShowQuestsScreenSignal ShowQuestsScreenSignal
+		{
+			get { return FromZenject<ShowQuestsScreenSignal>(); }
+		}
+
+		public static ShowLotteryListSignal ShowLotteryListSignal
+		{
+			get { return FromZenject<ShowLotteryListSignal>(); }
 		}
 
 		private static T FromZenject<T>() where T : class
