@@ -128,5 +128,19 @@ namespace Tests.Festivals
 
 			Assert.Empty(_server.Requests);
 		}
+
+		[Fact]
+		public void AnAcceptedClanApplicationAsksTheCountsAndAnInviteDoesNot()
+		{
+			_server.Text = Answer(0, 4);
+			Game.Mail.MailMessenger.AddMessageToInbox(new Game.Mail.ClanNotificationReceived(BattleMechs.Client.Api.V1.NotificationType.ClanInviteStateChanged, null));
+			EngineLoop.RunFrames(10);
+			Assert.Empty(_server.Requests);
+
+			Game.Mail.MailMessenger.AddMessageToInbox(new Game.Mail.ClanNotificationReceived(ClanNotificationType.ApplicationAccepted, null));
+			FestivalsServer.Until(() => _badges.СlanBadge == 4);
+
+			Assert.StartsWith("POST /api/common/badge", _server.Requests[0]);
+		}
 	}
 }
