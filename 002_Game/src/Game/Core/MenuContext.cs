@@ -2,6 +2,7 @@ using Game.Offers;
 using GameUI;
 using MVCS;
 using MVCS.Controller;
+using MVCS.Services.Happenings;
 using MVCS.Services.Player;
 using Zenject;
 
@@ -43,6 +44,21 @@ namespace Game.Core
 		[WRInject]
 		public static OfferTooltipsService OfferTooltipsService;
 
+		[WRInject]
+		public static QuestsManager QuestsManager;
+
+		[WRInject]
+		public static FestivalManager FestivalManager;
+
+		[WRInject]
+		public static FestivalPopupsNotificationService FestivalPopupsNotificationService;
+
+		[WRInject]
+		public static BadgesUpdateService BadgesUpdateService;
+
+		[WRInject]
+		public static LaboratoryService LaboratoryService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
@@ -73,17 +89,30 @@ namespace Game.Core
 			get { return FromZenject<ChangeEquipmentSignal>(); }
 		}
 
+		public static IHappeningService Happenings
+		{
+			get { return FromZenject<IHappeningService>(); }
+		}
+
+		public static ShowQuestsScreenSignal ShowQuestsScreenSignal
+		{
+			get { return FromZenject<ShowQuestsScreenSignal>(); }
+		}
+
+		public static ShowLotteryListSignal ShowLotteryListSignal
+		{
+			get { return FromZenject<ShowLotteryListSignal>(); }
+		}
+
 		private static T FromZenject<T>() where T : class
 		{
 			return ZenjectContainer != null ? ZenjectContainer.Resolve<T>() : null;
 		}
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): FestivalManager FestivalManager;
-		// UpgradeController UpgradeController; SquadController
+		// field when its service comes into the build): UpgradeController UpgradeController; SquadController
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
-		// InternalButtonService; LaboratoryService LaboratoryService; BadgesUpdateService
-		// BadgesUpdateService. Properties read from Zenject that wait the same way (each a
+		// InternalButtonService. Properties read from Zenject that wait the same way (each a
 		// FromZenject<T>() getter): SquadService SquadService.
 	}
 }
