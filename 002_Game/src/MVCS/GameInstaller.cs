@@ -70,6 +70,8 @@ namespace MVCS
 			Container.Bind<ChangeEquipmentSignal>().AsSingle();
 			Container.Bind<ShowLotteryGachaSignal>().AsSingle();
 			Container.Bind<UpdateLastViewedLotterySignal>().AsSingle();
+			Container.Bind<ShowQuestsScreenSignal>().AsSingle();
+			Container.Bind<ShowLotteryListSignal>().AsSingle();
 
 			_commandBinder.Bind<ShowFullInfoPopupSignal, ShowMechInfoCommand>();
 			_commandBinder.Bind<ShowSalePopupSignal, ShowSaleCommand>();
