@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using BattleMechs.Client.Api;
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Clans;
+using BattleMechs.Client.Api.V1.Communication;
+using BattleMechs.Client.Api.V1.Notifications;
 using BattleMechs.Client.Api.V1.Players;
 using Game.Core;
 
@@ -53,5 +56,38 @@ namespace BattleMechs.Client
 			var command = new CancelJoinToClanRequestCommand {ClanId = clanId, Source = source};
 			return ApplicationContext.HangarClient.Request("v1/clan/cancel-join-request", command, onSuccess, onError);
 		}
+
+		/// <summary>
+		/// Posts a text to a chat channel; the server answers with the message as it was published.
+		/// </summary>
+		public Holder PublishMessage(Channel channel, string text, Action<TextMessage> onSuccess, ErrorCallback onError)
+		{
+			var command = new PublishChatMessageCommand {Channel = channel, Text = text};
+			return ApplicationContext.HangarClient.Request(Routing.PublishChatMessage, command, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// At most maxCount messages of a clan's channel, starting after the message lastMsgId (from the
+		/// newest when it is null).
+		/// </summary>
+		public Holder GetMessages(Channel channel, int maxCount, string lastMsgId, Action<IEnumerable<ChannelMessageEnvelop>> onSuccess, ErrorCallback onError)
+		{
+			return GetClanChatMessages(((ClanChannel)channel).ClanId, maxCount, lastMsgId, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// The chat of the player's clan: at most limit messages after lastMessageId; each envelope holds
+		/// one TextMessage. The server answers for the clan the player is in, which is clanId.
+		/// </summary>
+		public Holder GetClanChatMessages(long clanId, int limit, string lastMessageId, Action<IEnumerable<ChannelMessageEnvelop>> onSuccess, ErrorCallback onError)
+		{
+			var query = new GetClanChatMessagesQuery {FromId = lastMessageId, MaxMessagesCount = limit};
+			return ApplicationContext.HangarClient.Request<List<ChannelMessageEnvelop>>(ClanChatMessagesRoute, query, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// The clan chat's history route (Routing names only its publish route).
+		/// </summary>
+		public const string ClanChatMessagesRoute = "v1/clan/get_chat_messages";
 	}
 }

@@ -49,5 +49,15 @@ namespace BattleMechs.Client
 		{
 			return ApplicationContext.HangarClient.Request(Routing.Leagues.GetRewards, null, onSuccess, onError);
 		}
+
+		/// <summary>
+		/// Claims the end-of-season reward: the transaction that hands it to the player.
+		/// </summary>
+		public Holder GetSeasonReward(Action<EndSeasonTransaction> onSuccess, ErrorCallback onError)
+		{
+#pragma warning disable 618 // the season reward of personal leagues still goes this way
+			return ApplicationContext.HangarClient.Request(Routing.Leagues.GetEndSeasonTransaction, null, onSuccess, onError);
+#pragma warning restore 618
+		}
 	}
 }
