@@ -24,4 +24,22 @@ public static class ClanRoleUtils
 				return ClanRole.None;
 		}
 	}
+
+	/// <summary>
+	/// The server's id of a role; None (no member) has none.
+	/// </summary>
+	public static string GetRoleId(this ClanRole role)
+	{
+		switch (role)
+		{
+			case ClanRole.Owner:
+				return OwnerRoleId;
+			case ClanRole.Officer:
+				return OfficerRoleId;
+			case ClanRole.Member:
+				return MemberRoleId;
+			default:
+				return null;
+		}
+	}
 }

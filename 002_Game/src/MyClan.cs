@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using BattleMechs.Client;
 using BattleMechs.Client.Api.V1.Clans;
+using Game.Core;
+using Scripts.Utils;
 
 /// <summary>
 /// The current player's clan with its roster, as ClanController keeps it. Answers who is in it and
@@ -18,6 +22,8 @@ public class MyClan : Clan
 		Slogan = details.Slogan;
 		Score = details.Score;
 		Place = details.Place;
+		CountryFlag = details.CountryFlag;
+		CandidateMinimalRating = details.CandidateMinimalRating;
 		Participants = details.Participants ?? new List<ClanParticipant>();
 		ParticipantsCount = Participants.Count;
 		ClanParticipant owner = Participants.Find(x => x.RoleId == ClanRoleUtils.OwnerRoleId);
@@ -58,6 +64,118 @@ public class MyClan : Clan
 	{
 		ClanParticipant participant = FindParticipant(playerId);
 		return participant == null ? null : new ClanPlayerProfileWrapper(new ClanMember(participant));
+	}
+
+	public string CountryFlag { get; private set; }
+
+	/// <summary>
+	/// The league score below which a player's request to join is not listed to the officers.
+	/// </summary>
+	public int CandidateMinimalRating { get; private set; }
+
+	/// <summary>
+	/// What a new country costs, by the clan rules; invalid while they are unknown.
+	/// </summary>
+	public Price ChangeCountryPrice
+	{
+		get { return ToPrice(ClanController.ClanSettings == null ? null : ClanController.ClanSettings.ChangeCountryPrice); }
+	}
+
+	/// <summary>
+	/// Asks the server to change the properties the command names. On success they are kept here,
+	/// and a paid change (a new name or abbreviation, a new country) takes its price from the wallet,
+	/// as the server took it from the player's account.
+	/// </summary>
+	public Holder ChangeClanProperties(ChangeClanPropertiesCommand command, Action onSuccess, ErrorCallback onError, bool paid)
+	{
+		return RestApiClient.ClanResource.ChangeProperties(command, () =>
+		{
+			if (paid)
+			{
+				Charge(PriceOf(command));
+			}
+			Apply(command);
+			onSuccess.SafeInvoke();
+		}, onError);
+	}
+
+	/// <summary>
+	/// Gives the member a role; the roster shows it once the server has agreed.
+	/// </summary>
+	public Holder UpdateClanMemberRole(string playerId, ClanRole role, Action onSuccess, ErrorCallback onError)
+	{
+		return RestApiClient.ClanResource.AssignRole(playerId, role.GetRoleId(), () =>
+		{
+			ClanParticipant participant = FindParticipant(playerId);
+			if (participant != null)
+			{
+				participant.RoleId = role.GetRoleId();
+			}
+			onSuccess.SafeInvoke();
+		}, onError);
+	}
+
+	/// <summary>
+	/// Removes the member from the clan; the roster loses him once the server has agreed.
+	/// </summary>
+	public Holder KickFromClan(string playerId, ErrorCallback onError)
+	{
+		return RestApiClient.ClanResource.RemoveParticipant(playerId, () =>
+		{
+			Participants.RemoveAll(x => x.Player != null && x.Player.Id == playerId);
+			ParticipantsCount = Participants.Count;
+		}, onError);
+	}
+
+	private void Apply(ChangeClanPropertiesCommand command)
+	{
+		if (command.NewName != null && command.NewName.IsSpecified)
+		{
+			Name = command.NewName.Value;
+		}
+		if (command.NewAbbreviation != null && command.NewAbbreviation.IsSpecified)
+		{
+			Abbreviation = command.NewAbbreviation.Value;
+		}
+		if (command.NewCandidateMinimalRating != null && command.NewCandidateMinimalRating.IsSpecified)
+		{
+			CandidateMinimalRating = command.NewCandidateMinimalRating.Value;
+		}
+		if (command.CountryFlag != null)
+		{
+			CountryFlag = command.CountryFlag;
+		}
+	}
+
+	/// <summary>
+	/// A new name or abbreviation costs the rename price, a new country the country price.
+	/// </summary>
+	private static Price PriceOf(ChangeClanPropertiesCommand command)
+	{
+		GetClanSettingsResponse settings = ClanController.ClanSettings;
+		if (settings == null)
+		{
+			return Price.InvalidPrice;
+		}
+		bool renamed = (command.NewName != null && command.NewName.IsSpecified) || (command.NewAbbreviation != null && command.NewAbbreviation.IsSpecified);
+		return renamed ? ToPrice(settings.ChangeNamePrice) : command.CountryFlag != null ? ToPrice(settings.ChangeCountryPrice) : Price.InvalidPrice;
+	}
+
+	private static Price ToPrice(BattleMechs.Client.Api.V1.Clans.Price price)
+	{
+		return price == null ? Price.InvalidPrice : new Price((int)price.Soft, (int)price.Hard);
+	}
+
+	private static void Charge(Price price)
+	{
+		if (MenuContext.Wallet == null)
+		{
+			return;
+		}
+		foreach (var amount in price.Money)
+		{
+			MenuContext.Wallet.Withdraw(new CurrencyCount(amount.Key, amount.Value));
+		}
 	}
 
 	private ClanParticipant FindParticipant(string playerId)

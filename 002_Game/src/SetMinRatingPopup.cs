@@ -7,6 +7,7 @@ using MVCS.Services.Player;
 using UnityEngine;
 using UnityEngine.UI;
 using Localization = Game.Localization.Localization;
+using Window = GameUI.Window;
 
 public class SetMinRatingPopup : Window
 {

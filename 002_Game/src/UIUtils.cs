@@ -40,6 +40,14 @@ public static class UIUtils
 	}
 
 	/// <summary>
+	/// The element's component of type T, from a copy of the prefab at path.
+	/// </summary>
+	public static T InstantinateElement<T>(string path, Transform parent = null) where T : Component
+	{
+		return InstantinateElement(path, parent).GetComponent<T>();
+	}
+
+	/// <summary>
 	/// Shortens a value to thousands (K), millions (M) or billions (B) from 1000 up, with at most
 	/// one decimal (none without fraction), rounded by the rule: 1250 gives "1.3K", 999 gives
 	/// "999", 150001 with Ceiling and no fraction gives "151K".

@@ -89,5 +89,30 @@ namespace BattleMechs.Client
 		/// The clan chat's history route (Routing names only its publish route).
 		/// </summary>
 		public const string ClanChatMessagesRoute = "v1/clan/get_chat_messages";
+
+		/// <summary>
+		/// Changes the clan's properties named in the command; the server charges the player for a paid change.
+		/// </summary>
+		public Holder ChangeProperties(ChangeClanPropertiesCommand command, Action onSuccess, ErrorCallback onError)
+		{
+			return ApplicationContext.HangarClient.Request(Routing.Clans.ChangeProperties, command, onSuccess, onError);
+		}
+
+		public Holder AssignRole(string participantId, string roleId, Action onSuccess, ErrorCallback onError)
+		{
+			var command = new AssignRoleToClanParticipantCommand {ParticipantId = participantId, RoleId = roleId};
+			return ApplicationContext.HangarClient.Request(Routing.Clans.AssignRole, command, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Removes a member from the player's clan.
+		/// </summary>
+		public Holder RemoveParticipant(string participantId, Action onSuccess, ErrorCallback onError)
+		{
+			var command = new RemoveParticipantFromClanCommand {ParticipantId = participantId};
+			return ApplicationContext.HangarClient.Request(RemoveParticipantRoute, command, onSuccess, onError);
+		}
+
+		public const string RemoveParticipantRoute = "v1/clan/remove-participant";
 	}
 }

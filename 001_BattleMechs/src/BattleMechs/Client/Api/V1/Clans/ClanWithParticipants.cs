@@ -29,5 +29,14 @@ namespace BattleMechs.Client.Api.V1.Clans
 
 		[ProtoMember(7)]
 		public List<ClanParticipant> Participants { get; set; }
+
+		[ProtoMember(8)]
+		public string CountryFlag { get; set; }
+
+		/// <summary>
+		/// The league score a player needs for his request to join to be listed to the officers.
+		/// </summary>
+		[ProtoMember(9)]
+		public int CandidateMinimalRating { get; set; }
 	}
 }

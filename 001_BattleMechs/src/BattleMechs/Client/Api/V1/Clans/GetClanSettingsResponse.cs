@@ -31,5 +31,8 @@ namespace BattleMechs.Client.Api.V1.Clans
 
 		[ProtoMember(8)]
 		public ClanValidationSettings Validation { get; set; }
+
+		[ProtoMember(9)]
+		public Price ChangeCountryPrice { get; set; }
 	}
 }

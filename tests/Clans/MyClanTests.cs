@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using BattleMechs.Client;
+using BattleMechs.Client.Api;
+using BattleMechs.Client.Api.V1;
+using BattleMechs.Client.Api.V1.Clans;
+using BattleMechs.Client.Message;
+using Game.Core;
+using Tests.Social;
+using UnityEngine;
+using Xunit;
+using ApiPlayer = BattleMechs.Client.Api.V1.Players.Player;
+using ClanPrice = BattleMechs.Client.Api.V1.Clans.Price;
+
+namespace Tests.Clans
+{
+	/// <summary>
+	/// The player's own clan (MyClan, as ClanController keeps it): its members are promoted and
+	/// removed, and its properties changed at their price, each once the hangar has agreed.
+	/// </summary>
+	[Collection("Network")]
+	public class MyClanTests : System.IDisposable
+	{
+		private readonly HangarRoutes _hangar = new HangarRoutes();
+		private readonly ClanController _controller = new ClanController();
+
+		public MyClanTests()
+		{
+			_hangar.Answers[Routing.Clans.Settings] = new GetClanSettingsResponse
+			{
+				ChangeNamePrice = new ClanPrice { Soft = 1000 },
+				ChangeCountryPrice = new ClanPrice { Hard = 50 }
+			};
+			_controller.FetchSettings();
+			EngineLoop.RunUntil(() => ApplicationContext.HangarClient.Connected && ClanController.ClanSettings != null && ClanController.ClanSettings.ChangeCountryPrice != null, 300);
+			_controller.ApplyMyClan(new ClanWithParticipants
+			{
+				Id = 12,
+				Name = "Iron",
+				Abbreviation = "IR",
+				CountryFlag = "FR",
+				Participants = new List<ClanParticipant> { Member("me", ClanRoleUtils.OwnerRoleId), Member("ann", ClanRoleUtils.MemberRoleId), Member("bob", ClanRoleUtils.MemberRoleId) }
+			}, "me");
+			MenuContext.Wallet = new Wallet();
+			MenuContext.Wallet.Deposit(new CurrencyCount(global::Price.CurrencyType.HARD, 80));
+		}
+
+		public void Dispose()
+		{
+			MenuContext.Wallet = null;
+			_hangar.Dispose();
+		}
+
+		private static ClanParticipant Member(string id, string role)
+		{
+			return new ClanParticipant { Player = new ApiPlayer { Id = id, Name = id }, RoleId = role };
+		}
+
+		private MyClan Clan
+		{
+			get { return _controller.MyClanInstance; }
+		}
+
+		[Fact]
+		public void MemberIsPromotedAndAnotherRemoved()
+		{
+			_hangar.CommandTypes[Routing.Clans.AssignRole] = typeof(AssignRoleToClanParticipantCommand);
+			_hangar.Answers[Routing.Clans.AssignRole] = new BeanWithInt(0);
+			_hangar.CommandTypes[ClanResource.RemoveParticipantRoute] = typeof(RemoveParticipantFromClanCommand);
+			_hangar.Answers[ClanResource.RemoveParticipantRoute] = new BeanWithInt(0);
+			bool promoted = false;
+
+			Clan.UpdateClanMemberRole("ann", ClanRole.Officer, () => promoted = true, null);
+			Clan.KickFromClan("bob", null);
+			EngineLoop.RunUntil(() => promoted && !Clan.IsPlayerClanMember("bob"), 300);
+
+			var assign = (AssignRoleToClanParticipantCommand)_hangar.Sent[Routing.Clans.AssignRole];
+			Assert.Equal("ann", assign.ParticipantId);
+			Assert.Equal("clan.officer", assign.RoleId);
+			Assert.Equal(ClanRole.Officer, Clan.Participants.Find(p => p.Player.Id == "ann").RoleId.GetPlayerRole());
+			Assert.Equal("bob", ((RemoveParticipantFromClanCommand)_hangar.Sent[ClanResource.RemoveParticipantRoute]).ParticipantId);
+			Assert.Equal(2, Clan.ParticipantsCount);
+		}
+
+		[Fact]
+		public void RefusedKickKeepsTheMember()
+		{
+			_hangar.Answers[ClanResource.RemoveParticipantRoute] = new ErrorMessage(ResponseError.UNKNOWN);
+			bool refused = false;
+
+			Clan.KickFromClan("bob", (status, code, message) => refused = true);
+			EngineLoop.RunUntil(() => refused, 300);
+
+			Assert.True(Clan.IsPlayerClanMember("bob"));
+			Assert.Equal(3, Clan.ParticipantsCount);
+		}
+
+		[Fact]
+		public void CountryAndPropertiesChangeAtTheirPrice()
+		{
+			_hangar.CommandTypes[Routing.Clans.ChangeProperties] = typeof(ChangeClanPropertiesCommand);
+			_hangar.Answers[Routing.Clans.ChangeProperties] = new BeanWithInt(0);
+			Assert.Equal(50, Clan.ChangeCountryPrice.Get(global::Price.CurrencyType.HARD));
+			int changes = 0;
+
+			Clan.ChangeClanProperties(new ChangeClanPropertiesCommand { CountryFlag = "DE" }, () => changes++, null, true);
+			EngineLoop.RunUntil(() => changes == 1, 300);
+			Clan.ChangeClanProperties(new ChangeClanPropertiesCommand { NewCandidateMinimalRating = 300 }, () => changes++, null, false);
+			EngineLoop.RunUntil(() => changes == 2, 300);
+
+			Assert.Equal("DE", Clan.CountryFlag);
+			Assert.Equal(300, Clan.CandidateMinimalRating);
+			Assert.Equal("Iron", Clan.Name);
+			Assert.Equal(30, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
+			Assert.Equal(300, ((ChangeClanPropertiesCommand)_hangar.Sent[Routing.Clans.ChangeProperties]).NewCandidateMinimalRating.Value);
+		}
+
+		[Fact]
+		public void RefusedChangeKeepsTheCountryAndTheMoney()
+		{
+			_hangar.Answers[Routing.Clans.ChangeProperties] = new ErrorMessage(ResponseError.UNKNOWN);
+			bool refused = false;
+
+			Clan.ChangeClanProperties(new ChangeClanPropertiesCommand { CountryFlag = "DE" }, null, (status, code, message) => refused = true, true);
+			EngineLoop.RunUntil(() => refused, 300);
+
+			Assert.Equal("FR", Clan.CountryFlag);
+			Assert.Equal(80, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
+		}
+	}
+}
