@@ -47,7 +47,7 @@ namespace GameUI
 		/// Runs the hide actions, then the hide animation, which deactivates the part at its end
 		/// unless told otherwise.
 		/// </summary>
-		public virtual void Hide(Action onFinallyClosed, bool deactivateOnAnimationFinish = true)
+		public virtual void Hide(Action onFinallyClosed = null, bool deactivateOnAnimationFinish = true)
 		{
 			OnHideActions();
 			StartHideAnimation(onFinallyClosed, deactivateOnAnimationFinish);
