@@ -161,12 +161,15 @@ public class MyClan : Clan
 		return renamed ? ToPrice(settings.ChangeNamePrice) : command.CountryFlag != null ? ToPrice(settings.ChangeCountryPrice) : Price.InvalidPrice;
 	}
 
-	private static Price ToPrice(BattleMechs.Client.Api.V1.Clans.Price price)
+	internal static Price ToPrice(BattleMechs.Client.Api.V1.Clans.Price price)
 	{
 		return price == null ? Price.InvalidPrice : new Price((int)price.Soft, (int)price.Hard);
 	}
 
-	private static void Charge(Price price)
+	/// <summary>
+	/// Takes what the server charged from the wallet's balances.
+	/// </summary>
+	internal static void Charge(Price price)
 	{
 		if (MenuContext.Wallet == null)
 		{

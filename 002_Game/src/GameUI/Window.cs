@@ -97,6 +97,13 @@ namespace GameUI
 			}
 		}
 
+		/// <summary>
+		/// Called when one of the window's input fields gains or loses the keyboard's focus.
+		/// </summary>
+		public virtual void OnInputFocusChanged()
+		{
+		}
+
 		public virtual void OnOKButtonClick()
 		{
 			_onOk.SafeInvoke();

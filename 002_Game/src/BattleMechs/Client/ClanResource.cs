@@ -114,5 +114,23 @@ namespace BattleMechs.Client
 		}
 
 		public const string RemoveParticipantRoute = "v1/clan/remove-participant";
+
+		/// <summary>
+		/// Founds a clan led by the player; the server charges him its creation price.
+		/// </summary>
+		public Holder CreateClan(CreateClanCommand command, Action onSuccess, ErrorCallback onError)
+		{
+			return ApplicationContext.HangarClient.Request(CreateClanRoute, command, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Whether no other clan holds the name (or abbreviation).
+		/// </summary>
+		public Holder IsUniqueName(string name, Action<IsUniqueNameResponse> onSuccess, ErrorCallback onError)
+		{
+			return ApplicationContext.HangarClient.Request(Routing.Clans.ValidateClanProperties, new IsUniqueNameRequest {Name = name}, onSuccess, onError);
+		}
+
+		public const string CreateClanRoute = "v1/clan/create";
 	}
 }
