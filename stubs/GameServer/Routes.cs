@@ -15,7 +15,7 @@ namespace GameServer
 	/// Photon request comes from a client the hangar room already knows). An ErrorMessage answer
 	/// is a failure; a null answer is success without data.
 	/// </summary>
-	internal sealed class Routes
+	internal sealed partial class Routes
 	{
 		/// <summary>
 		/// Stands for the session of a Photon request, which carries none.
@@ -40,7 +40,7 @@ namespace GameServer
 			_handlers["player/verifypremium"] = (p, read) => Unpaid();
 			_handlers["common/rate"] = RateAnswer;
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
-			_handlers[Routing.Clans.Settings] = (p, read) => new GetClanSettingsResponse();
+			AddClanRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),

@@ -1,0 +1,69 @@
+using BattleMechs.Client.Api.V1.Clans;
+using BattleMechs.Client.Api.V1.Communication;
+using Game.Core;
+using Tests.Social;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Clans
+{
+	/// <summary>
+	/// The clan jobs against the game server stand-in (its hangar routes): a clan is founded with a
+	/// name and a country, its country changed at its price, and its chat sends and lists a message.
+	/// </summary>
+	[Collection("Network")]
+	public class ClanOnServerTests : System.IDisposable
+	{
+		private readonly GameServer.Server _server = new GameServer.Server(GameServer.Server.DefaultDataFolder);
+		private readonly ClanController _controller = new ClanController();
+
+		public ClanOnServerTests()
+		{
+			SocialHangar.Start();
+			_server.Start(0);
+			_controller.Begin();
+			_controller.FetchSettings();
+			EngineLoop.RunUntil(() => ApplicationContext.HangarClient.Connected && ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null, 300);
+		}
+
+		public void Dispose()
+		{
+			_controller.End();
+			_server.Dispose();
+			PhotonNetwork.Disconnect();
+			EngineLoop.RunFrames(2);
+		}
+
+		private static void Wait(System.Func<bool> done)
+		{
+			Assert.True(EngineLoop.RunUntil(done, 300));
+		}
+
+		[Fact]
+		public void ClanIsFoundedItsCountryChangedAndItsChatListsAMessage()
+		{
+			var service = new ClanService();
+			bool created = false;
+			service.CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IR", CountryFlag = "FR" }, () => created = true, null);
+			Wait(() => created);
+			Assert.Equal("Iron", service.GetClanInfo.Name);
+			Assert.Equal("FR", service.GetClanInfo.CountryFlag);
+
+			bool changed = false;
+			service.GetClanInfo.ChangeClanProperties(new ChangeClanPropertiesCommand { CountryFlag = "DE" }, () => changed = true, null, true);
+			Wait(() => changed);
+			bool reloaded = false;
+			_controller.UpdateMyClanDetails(() => reloaded = true);
+			Wait(() => reloaded);
+			Assert.Equal("DE", service.GetClanInfo.CountryFlag);
+
+			PublishMessageRequest published = null;
+			new PublishMessageRequest(new ClanChannel(service.GetClanInfo.Id), "hello", r => published = r, null, 3).Start();
+			Wait(() => published != null);
+			GetClanChatMessagesRequest history = null;
+			new GetClanChatMessagesRequest(service.GetClanInfo.Id, 20, null, r => history = r).Start();
+			Wait(() => history != null);
+			Assert.Equal(new[] { "hello" }, history.Result.ConvertAll(m => m.Text));
+		}
+	}
+}
