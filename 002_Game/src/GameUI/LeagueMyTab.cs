@@ -93,7 +93,7 @@ namespace GameUI
             // IncorrectPodium splits on PreviousDivision. With no previous division the player is
             // still qualifying. With one, the season has ended and its rewards are shown.
             if (MenuContext.LeagueManager.GetSeasonState(myState) ==
-                LeagueManager.PlayerSeasonState.IncorrectPodium)
+                LeagueManager.PlayerSeasonState.Qualification)
             {
                 if (myState.PreviousDivision == null)
                 {
