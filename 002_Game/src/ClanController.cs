@@ -122,6 +122,21 @@ public class ClanController : Service
 	}
 
 	/// <summary>
+	/// Searches the clans by a part of their name (and a country, unless null), from start to end
+	/// of the matches; an answer with no clans is an empty list.
+	/// </summary>
+	public Holder GetClanList(int start, int end, string namePart, string countryFlag, Action<List<Clan>> onSuccess, ErrorCallback onError)
+	{
+		return RestApiClient.ClanResource.GetClansByName(start, end, namePart, countryFlag, response =>
+		{
+			if (onSuccess != null)
+			{
+				onSuccess(response != null && response.Clans != null ? response.Clans : new List<Clan>());
+			}
+		}, onError);
+	}
+
+	/// <summary>
 	/// Fetches the player's requests to clans and invites from clans, and replaces
 	/// MyInvitesAndRequests once both have come. A failed fetch calls its own error callback and
 	/// leaves the list as it was. Releasing the returned holder drops the answers.

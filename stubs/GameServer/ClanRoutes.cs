@@ -8,6 +8,7 @@ using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Api.V1.Communication;
 using BattleMechs.Client.Api.V1.Leagues;
 using BattleMechs.Client.Api.V1.Notifications;
+using BattleMechs.Client.Api.V1.Players;
 using BattleMechs.Client.Message;
 using ApiPlayer = BattleMechs.Client.Api.V1.Players.Player;
 using ClanPrice = BattleMechs.Client.Api.V1.Clans.Price;
@@ -15,8 +16,9 @@ using ClanPrice = BattleMechs.Client.Api.V1.Clans.Price;
 namespace GameServer
 {
 	/// <summary>
-	/// The clan the player founds (the stand-in knows no other): its rules and prices, its roster,
-	/// its properties at their price (taken from the player's money) and its chat.
+	/// The clan the player founds: its rules and prices, its roster, its properties at their price
+	/// (taken from the player's money) and its chat; and two other clans, to be found by name and
+	/// asked to join.
 	/// </summary>
 	internal sealed partial class Routes
 	{
@@ -34,9 +36,16 @@ namespace GameServer
 			}
 		};
 
+		private readonly List<Clan> _otherClans = new List<Clan>
+		{
+			new Clan { Id = 101, Name = "Iron Wolves", Abbreviation = "IW", ParticipantsCount = 12, Capacity = 30 },
+			new Clan { Id = 102, Name = "Steel Rain", Abbreviation = "SR", ParticipantsCount = 30, Capacity = 30 }
+		};
+
+		private readonly List<long> _joinRequests = new List<long>();
 		private readonly List<TextMessage> _clanChat = new List<TextMessage>();
 		private ClanWithParticipants _clan;
-		private long _clanIds;
+		private long _clanIds = 1000;
 
 		private void AddClanRoutes()
 		{
@@ -50,6 +59,13 @@ namespace GameServer
 			_handlers[Routing.Clans.ChangeProperties] = (p, read) => ChangeClan((ChangeClanPropertiesCommand)read(typeof(ChangeClanPropertiesCommand)));
 			_handlers[Routing.Clans.AssignRole] = (p, read) => AssignRole((AssignRoleToClanParticipantCommand)read(typeof(AssignRoleToClanParticipantCommand)));
 			_handlers[ClanResource.RemoveParticipantRoute] = (p, read) => RemoveParticipant((RemoveParticipantFromClanCommand)read(typeof(RemoveParticipantFromClanCommand)));
+			_handlers[Routing.Clans.Lookup] = (p, read) => FindClans((GetClansByNameQuery)read(typeof(GetClansByNameQuery)));
+			_handlers["v1/clan/create-join-request"] = (p, read) => AskToJoin((CreateJoinToClanRequestCommand)read(typeof(CreateJoinToClanRequestCommand)));
+			_handlers["v1/player/requests"] = (p, read) => new GetPlayerRequestsToClanResponse
+			{
+				Requests = _joinRequests.ConvertAll(id => new PlayerRequestToClan { Clan = _otherClans.Find(c => c.Id == id), Status = ClanMembershipStatus.UnderConsideration })
+			};
+			_handlers["v1/player/invites"] = (p, read) => new GetPlayerInvitesToClanResponse { Invites = new List<PlayerInviteToClan>() };
 			_handlers[Routing.PublishChatMessage] = (p, read) => Publish((PublishChatMessageCommand)read(typeof(PublishChatMessageCommand)));
 			_handlers[ClanResource.ClanChatMessagesRoute] = (p, read) => ChatHistory((GetClanChatMessagesQuery)read(typeof(GetClanChatMessagesQuery)));
 #pragma warning disable 618
@@ -157,6 +173,36 @@ namespace GameServer
 				}
 			}
 			return envelops;
+		}
+
+		/// <summary>
+		/// The other clans whose name holds the text (any case), in the query's window.
+		/// </summary>
+		private object FindClans(GetClansByNameQuery query)
+		{
+			List<Clan> found = _otherClans.FindAll(c => query.Name != null && c.Name.IndexOf(query.Name, StringComparison.OrdinalIgnoreCase) >= 0);
+			int start = query.Window != null ? Math.Min(query.Window.Start, found.Count) : 0;
+			int end = query.Window != null ? Math.Min(query.Window.End, found.Count - 1) : found.Count - 1;
+			return new GetClansByNameResponse { Clans = found.GetRange(start, Math.Max(end - start + 1, 0)) };
+		}
+
+		/// <summary>
+		/// A request to join one of the other clans; a full clan, a clan asked before or a player
+		/// in a clan is refused.
+		/// </summary>
+		private object AskToJoin(CreateJoinToClanRequestCommand command)
+		{
+			Clan clan = _otherClans.Find(c => c.Id == command.ClanId);
+			if (clan == null)
+				return Refused(ResponseError.NOT_FOUND, "No clan " + command.ClanId);
+			if (_clan != null)
+				return Refused(ResponseError.Player_is_already_clan_member, "The player has a clan");
+			if (clan.Capacity.HasValue && clan.ParticipantsCount >= clan.Capacity.Value)
+				return Refused(ResponseError.No_free_space_in_clan, "The clan is full");
+			if (_joinRequests.Contains(clan.Id))
+				return Refused(ResponseError.Player_already_has_send_clan_request, "Asked before");
+			_joinRequests.Add(clan.Id);
+			return null;
 		}
 
 		private ClanParticipant Participant(string playerId)

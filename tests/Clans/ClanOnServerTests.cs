@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Api.V1.Communication;
 using Game.Core;
@@ -9,7 +10,8 @@ namespace Tests.Clans
 {
 	/// <summary>
 	/// The clan jobs against the game server stand-in (its hangar routes): a clan is founded with a
-	/// name and a country, its country changed at its price, and its chat sends and lists a message.
+	/// name and a country, its country changed at its price, and its chat sends and lists a message;
+	/// the clan list is searched and a clan asked to join.
 	/// </summary>
 	[Collection("Network")]
 	public class ClanOnServerTests : System.IDisposable
@@ -64,6 +66,21 @@ namespace Tests.Clans
 			new GetClanChatMessagesRequest(service.GetClanInfo.Id, 20, null, r => history = r).Start();
 			Wait(() => history != null);
 			Assert.Equal(new[] { "hello" }, history.Result.ConvertAll(m => m.Text));
+		}
+
+		[Fact]
+		public void ClanListIsSearchedAndAClanJoined()
+		{
+			List<Clan> found = null;
+			_controller.GetClanList(0, 99, "iron", null, clans => found = clans, null);
+			Wait(() => found != null);
+			Assert.Equal(new[] { "Iron Wolves" }, found.ConvertAll(c => c.Name));
+
+			bool asked = false;
+			new ClanInfo(found[0]).SendJoinRequest("SearchResult", () => asked = true);
+			Wait(() => asked && _controller.MyInvitesAndRequests.Count == 1);
+			Assert.Equal(found[0].Id, _controller.MyInvitesAndRequests[0].ClanTarget.Id);
+			Assert.Equal(InviteRequestType.Request, _controller.MyInvitesAndRequests[0].Type);
 		}
 	}
 }

@@ -132,5 +132,15 @@ namespace BattleMechs.Client
 		}
 
 		public const string CreateClanRoute = "v1/clan/create";
+
+		/// <summary>
+		/// The clans whose name holds the text, from start to end (both inclusive) of the matches; a
+		/// null country is any.
+		/// </summary>
+		public Holder GetClansByName(int start, int end, string name, string countryFlag, Action<GetClansByNameResponse> onSuccess, ErrorCallback onError)
+		{
+			var query = new GetClansByNameQuery {Window = new Window(start, end), Name = name, CountryFlag = countryFlag};
+			return ApplicationContext.HangarClient.Request(Routing.Clans.Lookup, query, onSuccess, onError);
+		}
 	}
 }
