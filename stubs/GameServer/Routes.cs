@@ -41,6 +41,7 @@ namespace GameServer
 			_handlers["common/rate"] = RateAnswer;
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
 			AddClanRoutes();
+			AddLeagueRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),
