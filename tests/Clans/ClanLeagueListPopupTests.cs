@@ -8,12 +8,14 @@ using Tests.Social;
 using UI_2._0.Specials.Clan.ClanLeagues;
 using UnityEngine;
 using UnityEngine.UI;
+using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
 {
 	/// <summary>
-	/// The clan league list (the shipped popup) shows the clan divisions the server set, a row each.
+	/// The clan league list (the shipped popup) shows the clan divisions the server set, a row each,
+	/// and its close button (the UI tests' key) closes it.
 	/// </summary>
 	[Collection("Network")]
 	public class ClanLeagueListPopupTests : System.IDisposable
@@ -50,6 +52,13 @@ namespace Tests.Clans
 			var rows = popup.transform.Find("List").Cast<Transform>().Where(row => row.gameObject.activeSelf).ToList();
 			Assert.Equal(new[] { "clan/league/silver2", "clan/league/gold1" }.Select(k => Game.Localization.Localization.GetText(k, true)),
 				rows.Select(row => row.GetComponentInChildren<Text>().text));
+
+			var close = new GameObject("Step").AddComponent<ButtonClick>();
+			close.testPathKey = "ClanLeagueListPopup.Close";
+			close.startDelay = -1f;
+			Assert.True(close.TestAction());
+			EngineLoop.RunFrames(3);
+			Assert.True(popup == null);
 		}
 	}
 }
