@@ -20,8 +20,9 @@ namespace GameUI
 
 	/// <summary>
 	/// A clan name or abbreviation input of the create/rename popup. A blank text is refused at
-	/// once; any other text than the clan's current one is asked of the server, which accepts it
-	/// when no other clan holds it. OnStateChanged tells each new State.
+	/// once (a new clan's empty start included); any other text than the clan's current one is asked
+	/// of the server, which accepts it when no other clan holds it. OnStateChanged tells each new
+	/// State.
 	/// </summary>
 	public class ClanPropertiesInputField : MonoBehaviour
 	{
@@ -85,14 +86,14 @@ namespace GameUI
 		{
 			Holder.SafeRelease(ref _validation);
 			string value = GetValue();
-			if (value == _initialValue)
-			{
-				SetState(ClanPropsFieldState.Unchanged);
-				return;
-			}
 			if (value.Length == 0)
 			{
 				SetState(ClanPropsFieldState.Invalid);
+				return;
+			}
+			if (value == _initialValue)
+			{
+				SetState(ClanPropsFieldState.Unchanged);
 				return;
 			}
 			SetState(ClanPropsFieldState.Loading);
