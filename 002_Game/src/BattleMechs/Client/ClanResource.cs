@@ -20,6 +20,13 @@ namespace BattleMechs.Client
 		}
 
 		/// <summary>
+		/// Routes that Routing lacks: the clan chat's history, a member's removal, a clan's founding.
+		/// </summary>
+		public const string ClanChatMessagesRoute = "v1/clan/get_chat_messages";
+		public const string RemoveParticipantRoute = "v1/clan/remove-participant";
+		public const string CreateClanRoute = "v1/clan/create";
+
+		/// <summary>
 		/// Server-wide clan rules (level gates, sizes, prices, name limits).
 		/// </summary>
 		public Holder GetSettings(Action<GetClanSettingsResponse> onSuccess, ErrorCallback onError)
@@ -86,11 +93,6 @@ namespace BattleMechs.Client
 		}
 
 		/// <summary>
-		/// The clan chat's history route (Routing names only its publish route).
-		/// </summary>
-		public const string ClanChatMessagesRoute = "v1/clan/get_chat_messages";
-
-		/// <summary>
 		/// Changes the clan's properties named in the command; the server charges the player for a paid change.
 		/// </summary>
 		public Holder ChangeProperties(ChangeClanPropertiesCommand command, Action onSuccess, ErrorCallback onError)
@@ -113,8 +115,6 @@ namespace BattleMechs.Client
 			return ApplicationContext.HangarClient.Request(RemoveParticipantRoute, command, onSuccess, onError);
 		}
 
-		public const string RemoveParticipantRoute = "v1/clan/remove-participant";
-
 		/// <summary>
 		/// Founds a clan led by the player; the server charges him its creation price.
 		/// </summary>
@@ -130,8 +130,6 @@ namespace BattleMechs.Client
 		{
 			return ApplicationContext.HangarClient.Request(Routing.Clans.ValidateClanProperties, new IsUniqueNameRequest {Name = name}, onSuccess, onError);
 		}
-
-		public const string CreateClanRoute = "v1/clan/create";
 
 		/// <summary>
 		/// The clans whose name holds the text, from start to end (both inclusive) of the matches; a
