@@ -15,7 +15,7 @@ namespace Tests.Clans
 {
 	/// <summary>
 	/// The player's own clan (MyClan, as ClanController keeps it): its members are promoted and
-	/// removed, and its properties changed at their price, each once the hangar has agreed.
+	/// removed, and its properties changed (free or at their price), each once the hangar has agreed.
 	/// </summary>
 	[Collection("Network")]
 	public class MyClanTests : System.IDisposable
@@ -95,23 +95,19 @@ namespace Tests.Clans
 		}
 
 		[Fact]
-		public void CountryAndPropertiesChangeAtTheirPrice()
+		public void UnpaidChangeCostsNothing()
 		{
 			_hangar.CommandTypes[Routing.Clans.ChangeProperties] = typeof(ChangeClanPropertiesCommand);
 			_hangar.Answers[Routing.Clans.ChangeProperties] = new BeanWithInt(0);
-			Assert.Equal(50, Clan.ChangeCountryPrice.Get(global::Price.CurrencyType.HARD));
-			int changes = 0;
+			bool changed = false;
 
-			Clan.ChangeClanProperties(new ChangeClanPropertiesCommand { CountryFlag = "DE" }, () => changes++, null, true);
-			EngineLoop.RunUntil(() => changes == 1, 300);
-			Clan.ChangeClanProperties(new ChangeClanPropertiesCommand { NewCandidateMinimalRating = 300 }, () => changes++, null, false);
-			EngineLoop.RunUntil(() => changes == 2, 300);
+			Clan.ChangeClanProperties(new ChangeClanPropertiesCommand { NewCandidateMinimalRating = 300 }, () => changed = true, null, false);
+			EngineLoop.RunUntil(() => changed, 300);
 
-			Assert.Equal("DE", Clan.CountryFlag);
-			Assert.Equal(300, Clan.CandidateMinimalRating);
-			Assert.Equal("Iron", Clan.Name);
-			Assert.Equal(30, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 			Assert.Equal(300, ((ChangeClanPropertiesCommand)_hangar.Sent[Routing.Clans.ChangeProperties]).NewCandidateMinimalRating.Value);
+			Assert.Equal(300, Clan.CandidateMinimalRating);
+			Assert.Equal("FR", Clan.CountryFlag);
+			Assert.Equal(80, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 		}
 
 		[Fact]
