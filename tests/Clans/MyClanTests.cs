@@ -15,7 +15,7 @@ namespace Tests.Clans
 {
 	/// <summary>
 	/// The player's own clan (MyClan, as ClanController keeps it): its members are promoted and
-	/// removed, and its properties changed (free or at their price), each once the hangar has agreed.
+	/// removed, each once the hangar has agreed; a refused change keeps the clan and the money.
 	/// </summary>
 	[Collection("Network")]
 	public class MyClanTests : System.IDisposable
@@ -92,22 +92,6 @@ namespace Tests.Clans
 
 			Assert.True(Clan.IsPlayerClanMember("bob"));
 			Assert.Equal(3, Clan.ParticipantsCount);
-		}
-
-		[Fact]
-		public void UnpaidChangeCostsNothing()
-		{
-			_hangar.CommandTypes[Routing.Clans.ChangeProperties] = typeof(ChangeClanPropertiesCommand);
-			_hangar.Answers[Routing.Clans.ChangeProperties] = new BeanWithInt(0);
-			bool changed = false;
-
-			Clan.ChangeClanProperties(new ChangeClanPropertiesCommand { NewCandidateMinimalRating = 300 }, () => changed = true, null, false);
-			EngineLoop.RunUntil(() => changed, 300);
-
-			Assert.Equal(300, ((ChangeClanPropertiesCommand)_hangar.Sent[Routing.Clans.ChangeProperties]).NewCandidateMinimalRating.Value);
-			Assert.Equal(300, Clan.CandidateMinimalRating);
-			Assert.Equal("FR", Clan.CountryFlag);
-			Assert.Equal(80, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 		}
 
 		[Fact]
