@@ -10,6 +10,7 @@ using Tests.Social;
 using UI_2._0.Specials.Clan;
 using UnityEngine;
 using UnityEngine.UI;
+using UTests.Actions;
 using Xunit;
 using ClanPrice = BattleMechs.Client.Api.V1.Clans.Price;
 
@@ -60,7 +61,10 @@ namespace Tests.Clans
 			var flags = Resources.Load<FlagIconCollection>("UI/Clans/FlagIcons");
 			popup.OnCountrySelected(flags.GetIconInfo("DE"));
 			Assert.Equal("50", popup.transform.Find("Change/Price/Amount").GetComponent<Text>().text);
-			popup.transform.Find("Change").GetComponent<Button>().onClick.Invoke();
+			var change = new GameObject("Step").AddComponent<ButtonClick>();
+			change.testPathKey = "ChangeClanCountryPopup.Change";
+			change.startDelay = -1f;
+			Assert.True(change.TestAction());
 			EngineLoop.RunUntil(() => popup == null, 300);
 
 			Assert.True(popup == null);

@@ -7,6 +7,7 @@ using Tests.Core;
 using Tests.Social;
 using UnityEngine;
 using UnityEngine.UI;
+using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
@@ -58,7 +59,10 @@ namespace Tests.Clans
 			Assert.Equal("0", input.text);
 			Type(input, "0250");
 			Assert.Equal("250", input.text);
-			popup.transform.Find("Ok").GetComponent<Button>().onClick.Invoke();
+			var ok = new GameObject("Step").AddComponent<ButtonClick>();
+			ok.testPathKey = "SetMinRatingPopup.Ok";
+			ok.startDelay = -1f;
+			Assert.True(ok.TestAction());
 			EngineLoop.RunUntil(() => popup == null, 300);
 
 			Assert.True(popup == null);
