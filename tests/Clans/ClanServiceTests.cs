@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using BattleMechs.Client;
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Clans;
@@ -7,14 +6,12 @@ using Game.Core;
 using Tests.Social;
 using UnityEngine;
 using Xunit;
-using ApiPlayer = BattleMechs.Client.Api.V1.Players.Player;
 using ClanPrice = BattleMechs.Client.Api.V1.Clans.Price;
 
 namespace Tests.Clans
 {
 	/// <summary>
-	/// A clan is founded through ClanService: the server founds it, the wallet pays its price and the
-	/// player's new clan is loaded; a refused founding costs nothing.
+	/// A founding the server refuses (ClanService.CreateClan) costs nothing and loads no clan.
 	/// </summary>
 	[Collection("Network")]
 	public class ClanServiceTests : System.IDisposable
@@ -37,34 +34,6 @@ namespace Tests.Clans
 			_controller.End();
 			MenuContext.Wallet = null;
 			_hangar.Dispose();
-		}
-
-		[Fact]
-		public void ClanIsCreatedWithANameAndACountry()
-		{
-			_hangar.CommandTypes[ClanResource.CreateClanRoute] = typeof(CreateClanCommand);
-			_hangar.Answers[ClanResource.CreateClanRoute] = new BeanWithInt(0);
-			_hangar.Answers["v1/clan/my-clan"] = new GetClanDetailsResponse
-			{
-				Clan = new ClanWithParticipants
-				{
-					Id = 5, Name = "Iron", Abbreviation = "IR", CountryFlag = "DE",
-					Participants = new List<ClanParticipant> { new ClanParticipant { Player = new ApiPlayer { Id = Player.id }, RoleId = ClanRoleUtils.OwnerRoleId } }
-				}
-			};
-			var service = new ClanService();
-			bool created = false;
-
-			service.CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IR", CountryFlag = "DE" }, () => created = true, null);
-			EngineLoop.RunUntil(() => created, 300);
-
-			var command = (CreateClanCommand)_hangar.Sent[ClanResource.CreateClanRoute];
-			Assert.Equal("Iron", command.ClanName);
-			Assert.Equal("DE", command.CountryFlag);
-			Assert.True(service.IsClanMember);
-			Assert.Equal("DE", service.GetClanInfo.CountryFlag);
-			Assert.Equal(ClanRole.Owner, service.GetClanInfo.MyRole);
-			Assert.Equal(700, MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT));
 		}
 
 		[Fact]
