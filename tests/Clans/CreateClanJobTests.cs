@@ -10,7 +10,7 @@ using Tests.Core;
 using Tests.Social;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
+using UTests.Actions;
 using Xunit;
 using Zenject;
 
@@ -97,6 +97,26 @@ namespace Tests.Clans
 			MenuContext.ZenjectContainer = container;
 		}
 
+		/// <summary>
+		/// One of the UI test steps that example/ reads: typing into the input field of the key.
+		/// </summary>
+		private static void Type(string key, string text)
+		{
+			var step = new GameObject("Step").AddComponent<AddTextToInputField>();
+			step.testPathKey = key;
+			step.inputValue = text;
+			step.startDelay = -1f;
+			Assert.True(step.TestAction());
+		}
+
+		private static bool Press(string key)
+		{
+			var step = new GameObject("Step").AddComponent<ButtonClick>();
+			step.testPathKey = key;
+			step.startDelay = -1f;
+			return step.TestAction();
+		}
+
 		[Fact]
 		public void ClanIsCreatedWithANameAndACountry()
 		{
@@ -104,23 +124,20 @@ namespace Tests.Clans
 			CreateClanPopup popup = CreateClanPopup.Create();
 			MenuContext.ZenjectContainer.Inject(popup);
 			EngineLoop.RunFrame();
-			var name = popup.ClanNameField.GetComponentInChildren<InputField>();
-			var tag = popup.ClanAbbrField.GetComponentInChildren<InputField>();
 
-			tag.text = "IRN";
-			name.text = " ";
+			Type("CreateClanPopup.Tag", "IRN");
+			Type("CreateClanPopup.Name", " ");
 			popup.SelectCountry.SetCountry("DE");
 			RunFramesUntil(() => popup.ClanAbbrField.State == ClanPropsFieldState.Valid);
 			Assert.Equal(ClanPropsFieldState.Invalid, popup.ClanNameField.State);
-			Assert.False(popup.OkButton.Button.interactable);
+			Assert.False(Press("CreateClanPopup.Create"));
 			popup.OnOKButtonClick();
 			EngineLoop.RunFrames(10);
 			Assert.False(MenuContext.ClanController.IsClanMember);
 
-			name.text = "Iron";
+			Type("CreateClanPopup.Name", "Iron");
 			RunFramesUntil(() => popup.ClanNameField.State == ClanPropsFieldState.Valid);
-			Assert.True(popup.OkButton.Button.interactable);
-			popup.OnOKButtonClick();
+			Assert.True(Press("CreateClanPopup.Create"));
 			RunFramesUntil(() => popup == null);
 
 			MyClan clan = MenuContext.ClanController.MyClanInstance;
