@@ -72,7 +72,7 @@ namespace Tests.Festivals
 		public void BelowTheFestivalLevelTheFestivalIsNotAvailable()
 		{
 			var now = ServerTimeUtils.currentServerTime;
-			LoadSettings(Festival("perma2", "PERMA_GACHA", now - 1000, now + 100000, "SOFT", 0), 5);
+			LoadSettings(Festival("perma2", "PERMA_GACHA", now - 1000, now + 100000, "SOFT", 0), Player.level + 1);
 
 			Assert.False(_festivals.IsAvailable);
 			Assert.Empty(MenuContext.FestivalPopupsNotificationService.Pending);

@@ -1,6 +1,7 @@
 using System;
 using BattleMechs.Client;
 using Game.Core;
+using GameUI;
 using MVCS.Controller;
 using MVCS.Model;
 using MVCS.Services;
@@ -45,6 +46,7 @@ namespace MVCS
 			Container.Bind<IWalletService>().FromInstance(wallet);
 			Container.Bind<IScreenManager>().To<ScreenManager>().AsSingle();
 			Container.Bind<IScratchCardsService>().To<ScratchCardsService>().AsSingle();
+			Container.Bind<ClanService>().AsSingle();
 
 			// The services that IInitializable starts once the scene has been injected.
 			Container.Bind<PlayerService.Inited>().AsSingle();
@@ -89,6 +91,7 @@ namespace MVCS
 			_mediatorBinder.Bind<ScratchCardsPopup, ScratchCardsPopupMediator>();
 			_mediatorBinder.Bind<SelectCountryPopup, SelectCountryPopupMediator>();
 			_mediatorBinder.Bind<EulaContentsPopup, EulaContentsPopupMediator>();
+			_mediatorBinder.Bind<CreateClanPopup, CreateClanPopupMediator>();
 		}
 	}
 }
