@@ -53,6 +53,18 @@ public class ClanController : Service
 	/// </summary>
 	public List<ClanInviteRequestUnified> MyInvitesAndRequests { get; private set; }
 
+	private const string LastModificationViewedKey = "clan_last_modification_viewed";
+
+	/// <summary>
+	/// The newest clan change the player has seen (server time, ms), kept in PlayerPrefs as a string
+	/// (a long doesn't fit their int); 0 before any, so every change counts as unseen.
+	/// </summary>
+	public long LastModificationViewed
+	{
+		get { return long.Parse(PlayerPrefs.GetString(LastModificationViewedKey, "0")); }
+		set { PlayerPrefs.SetString(LastModificationViewedKey, value.ToString()); }
+	}
+
 	public ClanController()
 	{
 		MyInvitesAndRequests = new List<ClanInviteRequestUnified>();
@@ -117,6 +129,21 @@ public class ClanController : Service
 			if (onSuccess != null)
 			{
 				onSuccess();
+			}
+		}, onError);
+	}
+
+	/// <summary>
+	/// Searches the clans by a part of their name (and a country, unless null), from start to end
+	/// of the matches; an answer with no clans is an empty list.
+	/// </summary>
+	public Holder GetClanList(int start, int end, string namePart, string countryFlag, Action<List<Clan>> onSuccess, ErrorCallback onError)
+	{
+		return RestApiClient.ClanResource.GetClansByName(start, end, namePart, countryFlag, response =>
+		{
+			if (onSuccess != null)
+			{
+				onSuccess(response != null && response.Clans != null ? response.Clans : new List<Clan>());
 			}
 		}, onError);
 	}

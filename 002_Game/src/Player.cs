@@ -103,6 +103,11 @@ public static class Player
 
 	public static bool isSquadLeader;
 
+	/// <summary>
+	/// The festivals the server last reported (the menu's services keep it); null until then.
+	/// </summary>
+	public static System.Collections.Generic.List<BattleMechs.Client.Message.Festival.FestivalInfoMessage> FestivalInfos { get; set; }
+
 	public static string id
 	{
 		get { return _data != null ? _data.id : null; }
@@ -126,6 +131,29 @@ public static class Player
 	public static int level
 	{
 		get { return _data != null ? _data.level : 0; }
+	}
+
+	/// <summary>
+	/// The level the matchmaking pairs the player by, as UpdatePlayerMatchmakingLevel last found it.
+	/// </summary>
+	public static int matchmakingLevel { get; private set; }
+
+	/// <summary>
+	/// The highest matchmaking level of the mechs that can go to battle (PlayerGarage.AvailableMechs,
+	/// found first if they weren't yet); the player's level when there is none.
+	/// </summary>
+	public static void UpdatePlayerMatchmakingLevel()
+	{
+		if (garage.AvailableMechs == null)
+		{
+			garage.UpdateAvailableMechs();
+		}
+		var result = 0;
+		foreach (var mech in garage.AvailableMechs)
+		{
+			result = Math.Max(result, mech.matchmakingLevel);
+		}
+		matchmakingLevel = result > 0 ? result : level;
 	}
 
 	public static int experience
@@ -345,6 +373,28 @@ public static class Player
 				MailMessenger.AddMessageToInbox(new InboxMailMessage(message));
 			}
 		}
+	}
+
+	/// <summary>
+	/// Takes the money totals and premium end that a quest's claim or skip answers; tells of
+	/// changed money. Nothing happens before the player has loaded.
+	/// </summary>
+	public static void Apply(QuestEndResult result)
+	{
+		if (_data == null || result == null)
+		{
+			return;
+		}
+		var changed = _data.softMoney != result.softMoney || _data.hardMoney != result.hardMoney;
+		_data.softMoney = result.softMoney;
+		_data.hardMoney = result.hardMoney;
+		_data.researchPoints = result.rpMoney;
+		_data.premiumUntil = result.premiumUntil;
+		if (changed)
+		{
+			playerCurrencyChangedEvent.SafeInvoke();
+		}
+		playerParamsChangedEvent.SafeInvoke();
 	}
 
 	/// <summary>

@@ -21,6 +21,15 @@ public class PlayerGarage
 	}
 
 	/// <summary>
+	/// Loads the garage again: the mechs come with the player's full state from the server. A
+	/// failure hands on the server's error.
+	/// </summary>
+	public Holder Load(Action onSuccess, Action<ErrorMessage> onCriticalError)
+	{
+		return Player.Load(onSuccess, (status, code, message) => onCriticalError.SafeInvoke(message));
+	}
+
+	/// <summary>
 	/// The last upgrade the server reports for the item; null when none runs.
 	/// </summary>
 	public static UpgradeResponse FindUpgrade(string itemId)
@@ -77,6 +86,20 @@ public class PlayerGarage
 			mechs.Add(mech);
 		}
 		Game.Mail.ItemUpdatedMessage.Send(GetMechFullInfo(mech));
+	}
+
+	/// <summary>
+	/// The mechs that can go to battle, as UpdateAvailableMechs last found them.
+	/// </summary>
+	public List<MechMessage> AvailableMechs { get; private set; }
+
+	/// <summary>
+	/// Finds again the mechs that can go to battle: those standing in a hangar slot (a stored
+	/// mech's slot is -1).
+	/// </summary>
+	public void UpdateAvailableMechs()
+	{
+		AvailableMechs = Mechs.FindAll(m => m.hangarSlot >= 0);
 	}
 
 	/// <summary>

@@ -17,7 +17,7 @@ namespace GameServer
 	/// Photon request comes from a client the hangar room already knows). An ErrorMessage answer
 	/// is a failure; a null answer is success without data.
 	/// </summary>
-	internal sealed class Routes
+	internal sealed partial class Routes
 	{
 		/// <summary>
 		/// Stands for the session of a Photon request, which carries none.
@@ -46,7 +46,8 @@ namespace GameServer
 			_handlers["battle/territorycontrol/submit"] = SubmitBattle;
 			_handlers["battle/territorycontrol/result"] = BattleResultOf;
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
-			_handlers[Routing.Clans.Settings] = (p, read) => new GetClanSettingsResponse();
+			AddClanRoutes();
+			AddLeagueRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),

@@ -26,6 +26,7 @@ namespace BattleMechs.Client
 		private static TransactionResource _transactionResource;
 		private static CommunicationResource _communicationResource;
 		private static CommonResource _commonResource;
+		private static QuestResource _questResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -50,6 +51,7 @@ namespace BattleMechs.Client
 				_transactionResource = null;
 				_communicationResource = null;
 				_commonResource = null;
+				_questResource = null;
 			}
 		}
 
@@ -93,6 +95,11 @@ namespace BattleMechs.Client
 		public static FestivalResource FestivalResource
 		{
 			get { return _festivalResource ?? (_festivalResource = new FestivalResource()); }
+		}
+
+		public static QuestResource QuestResource
+		{
+			get { return _questResource ?? (_questResource = new QuestResource()); }
 		}
 
 		public static LabResource LabResource

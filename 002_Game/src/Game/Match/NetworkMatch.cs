@@ -5,20 +5,29 @@ using UnityEngine;
 namespace Game.Match
 {
 	/// <summary>
-	/// A match played in a Photon room named by its match id: the subclass connects (Connect), the
-	/// match starts once the room is joined and ends for the menu when the join fails; other
-	/// players' actors come in through the RemoteInstantiate RPC.
+	/// A match played in a Photon room on a game server: the matchmaking sets its game id, location
+	/// and server address (and the local team) before it starts; at Start the subclass connects
+	/// (Connect), the match starts once the room is joined and is left for the menu when the join
+	/// fails; other players' actors come in through the RemoteInstantiate RPC.
 	/// </summary>
-	public abstract class NetworkMatch : Match, INetworkMatch
+	public abstract class NetworkMatch : Match, INetworkMatch, ITeamMatch
 	{
+		public string matchId;
+
+		public string locationName;
+
 		/// <summary>
 		/// The player's number in the room it comes back to, or -1.
 		/// </summary>
 		protected int _actorNr = -1;
 
-		public string MatchId { get; set; }
-
 		public string serverAddress { get; set; }
+
+		public string MatchId
+		{
+			get { return matchId; }
+			set { matchId = value; }
+		}
 
 		public bool isConnected { get; private set; }
 
@@ -37,6 +46,10 @@ namespace Game.Match
 		/// </summary>
 		protected abstract void Connect();
 
+		/// <summary>
+		/// The room's join answered: joined, the match is connected and starts; else it is left
+		/// for the menu.
+		/// </summary>
 		protected void ConnectionFinished(NetworkManager.Result result)
 		{
 			if (result != NetworkManager.Result.Success)
@@ -45,16 +58,28 @@ namespace Game.Match
 				return;
 			}
 
-			isConnected = true;
 			if (PhotonNetwork.room != null && string.IsNullOrEmpty(serverAddress))
 			{
 				serverAddress = PhotonNetwork.ServerAddress;
 			}
+			ConnectionFinished();
+			MatchStarted();
+		}
+
+		/// <summary>
+		/// The match's room is joined: the match counts as connected and says so once.
+		/// </summary>
+		protected void ConnectionFinished()
+		{
+			if (isConnected)
+			{
+				return;
+			}
+			isConnected = true;
 			if (ConnectedEvent != null)
 			{
 				ConnectedEvent();
 			}
-			MatchStarted();
 		}
 
 		/// <summary>
