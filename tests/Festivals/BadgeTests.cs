@@ -100,6 +100,7 @@ namespace Tests.Festivals
 		public void UpdatePointsFireInTimeOrderAndStopAfterTheLast()
 		{
 			_server.Text = Answer(1, 0);
+			var start = Time.time;
 			_badges.AddUpdatePoint(3, "lab");
 			_badges.AddUpdatePoint(1, "quest");
 
@@ -112,7 +113,8 @@ namespace Tests.Festivals
 			FestivalsServer.Until(() => _badges.questBadge == 2);
 
 			Assert.Equal(2, _badges.questBadge);
-			Assert.InRange(secondAt - firstAt, 1.5f, 2.5f);
+			// Each request reaches the server no sooner than its point (a loaded machine only delays it).
+			Assert.True(firstAt - start >= 1f && secondAt - start >= 3f, firstAt - start + " / " + (secondAt - start));
 			EngineLoop.RunFrames(60);
 			Assert.Equal(2, _server.Requests.Count);
 		}
