@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// The menu's hangar presets: the active preset is kept between sessions, and only the mechs
 /// placed in its hangar slots count as the preset's mechs.
@@ -36,6 +38,42 @@ public class GaragePresetsService : PresetsServiceBase
     }
 
     return count;
+  }
+
+  /// <summary>
+  /// The active preset's mechs by hangar slot (without presets, the mechs in hangar slots): one
+  /// entry a slot, null for an empty one, unless skipEmptySlots leaves the empty slots out.
+  /// </summary>
+  public List<MechFullInfo> GetPresetMechs(bool skipEmptySlots)
+  {
+    var slots = new List<MechFullInfo>();
+    var player = Player.ServerPlayerData;
+    var presetsAvailable = Player.PresetsServerData.Available;
+    for (var i = 0; i < Player.garage.MechSlotsCount; i++)
+    {
+      slots.Add(null);
+    }
+    if (player != null && player.mechs != null)
+    {
+      foreach (var mech in player.mechs)
+      {
+        if (mech.hangarSlot < 0 || (presetsAvailable && mech.presetIndex != ActivePreset))
+        {
+          continue;
+        }
+        // A slot past the server's slot count still shows its mech.
+        while (slots.Count <= mech.hangarSlot)
+        {
+          slots.Add(null);
+        }
+        slots[mech.hangarSlot] = Player.garage.GetMechInfoById(mech.id);
+      }
+    }
+    if (skipEmptySlots)
+    {
+      slots.RemoveAll(m => m == null);
+    }
+    return slots;
   }
 
   protected override void OnChanged()

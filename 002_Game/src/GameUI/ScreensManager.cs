@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Game.Mail;
 using UnityEngine;
 
 namespace GameUI
@@ -42,6 +43,12 @@ namespace GameUI
 		}
 
 		private const string ScreensPath = "UI/Screens/";
+
+		/// <summary>
+		/// The screen the menu opens on, shown on Start unless a screen was asked for before.
+		/// </summary>
+		[SerializeField]
+		private Screens _startScreen = Screens.Garage;
 
 		private readonly List<UIScreen> _history = new List<UIScreen>();
 		private Action _pending;
@@ -156,10 +163,17 @@ namespace GameUI
 			next.Show(() => Shown(next));
 		}
 
+		private void Start()
+		{
+			if (currentScreen == null && !InTransition)
+				ShowScreen(_startScreen);
+		}
+
 		private void Shown(UIScreen screen)
 		{
 			InTransition = false;
 			screen.OnScreenShowed();
+			MailMessenger.AddMessageToInbox(new ScreenChangedMessage(screen));
 			var handler = OnScreenShown;
 			if (handler != null)
 				handler(screen);

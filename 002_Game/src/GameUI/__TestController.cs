@@ -186,6 +186,14 @@ namespace GameUI {
 			LoadUIScreenPart(ref value,"UI/ScreenParts/"+ partName, onInit, UIRoot.ScreensManager.transform);
 			return value;
 		}
+		/// <summary>
+		/// The menu's CoreGameUI loads the part (see GetUIScreenPart(partName, onInit)); null without a menu.
+		/// </summary>
+		public static 
+		T GetUIScreenPart<T>(string partName) where T : BaseUIScreenPart {
+			var ui = MenuContext.CoreGameUI;
+			return ui!=null?ui.GetUIScreenPart<T>(partName,null):null;
+		}
 		public 
 		bool LoadUIPrefab<T>(ref T screenPartInstance, string uiPrefabPath, Action<T> onInit, Transform parent) where T : MonoBehaviour {
 			var uiPrefabResource=Resources.Load(uiPrefabPath) as GameObject;
