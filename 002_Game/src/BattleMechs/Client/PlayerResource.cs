@@ -314,7 +314,7 @@ namespace BattleMechs.Client
 					}
 				}
 			};
-			return ApplicationContext.HangarClient.Request<ViewInfoResponse>("v1/player/view-info", query,
+			return ApplicationContext.HangarClient.Request<ViewInfoResponse>("v1/player/get-player-info-multi-store", query,
 				result =>
 				{
 					// One player was requested, so any other profile count is reported as
