@@ -53,6 +53,22 @@ namespace Tests.Hangar
 		}
 
 		[Fact]
+		public void TopLineCountsToTheMoneyTheServerSendsNext()
+		{
+			MenuScene.RunUntil(() => TextOf("TopPanel(Clone)/SoftMoney") == "25 000");
+			_menu.Server.Text = Pilot.Replace("<softMoney>25000</softMoney>", "<softMoney>26000</softMoney>");
+
+			Player.LoadLightInfo();
+			MenuScene.RunUntil(() => TextOf("TopPanel(Clone)/SoftMoney") != "25 000");
+			var counting = TextOf("TopPanel(Clone)/SoftMoney");
+			MenuScene.RunUntil(() => TextOf("TopPanel(Clone)/SoftMoney") == "26 000");
+
+			Assert.NotEqual("26 000", counting);
+			Assert.Equal("26 000", TextOf("TopPanel(Clone)/SoftMoney"));
+			Assert.Equal("150", TextOf("TopPanel(Clone)/HardMoney"));
+		}
+
+		[Fact]
 		public void HangarShowsTheSlottedMechsInSlotOrderAndSwitches()
 		{
 			MenuScene.RunUntil(() => TextOf("HangarViewAndButtons(Clone)/MechLevel") == "3");

@@ -51,6 +51,10 @@ namespace GameUI
 		{
 			if (message.Currency != _currency)
 				return;
+			// The top line tells of every change of the player's params: an unchanged balance
+			// already shown (or being counted to) is left as it is.
+			if (message.OldValue == message.NewValue && message.NewValue == _to && _text != null && !string.IsNullOrEmpty(_text.text))
+				return;
 			_from = message.OldValue;
 			_to = message.NewValue;
 			_elapsed = 0f;
