@@ -35,33 +35,6 @@ public class Wallet : Service, IWalletService
 	private readonly Dictionary<Price.CurrencyType, long> _balances = new Dictionary<Price.CurrencyType, long>();
 	private readonly SharedBuyItemState _sharedBuyState = new SharedBuyItemState();
 
-	/// <summary>
-	/// The menu's wallet starts from the player's balances and takes them again whenever the
-	/// player's full or light info brings them.
-	/// </summary>
-	public override void Begin()
-	{
-		Player.playerLoadedEvent += TakePlayerBalances;
-		Player.playerCurrencyChangedEvent += TakePlayerBalances;
-		if (Player.isLoaded)
-		{
-			TakePlayerBalances();
-		}
-	}
-
-	public override void End()
-	{
-		Player.playerLoadedEvent -= TakePlayerBalances;
-		Player.playerCurrencyChangedEvent -= TakePlayerBalances;
-	}
-
-	private void TakePlayerBalances()
-	{
-		Set(Price.CurrencyType.SOFT, Player.softMoney);
-		Set(Price.CurrencyType.HARD, Player.hardMoney);
-		Set(Price.CurrencyType.WP, Player.researchPoints);
-	}
-
 	public SharedBuyItemState SharedBuyState
 	{
 		get { return _sharedBuyState; }

@@ -69,22 +69,6 @@ namespace Tests.Hangar
 		}
 
 		[Fact]
-		public void MenuWalletHoldsThePlayersBalancesAndFollowsTheServer()
-		{
-			var wallet = Game.Core.MenuContext.Wallet;
-			Assert.Equal(25000, wallet.Get(Price.CurrencyType.SOFT));
-			Assert.Equal(150, wallet.Get(Price.CurrencyType.HARD));
-			Assert.False(wallet.HasEnough(new CurrencyCount(Price.CurrencyType.SOFT, 25001)));
-
-			_menu.Server.Text = Pilot.Replace("<softMoney>25000</softMoney>", "<softMoney>30000</softMoney>");
-			var loaded = false;
-			Player.LoadLightInfo(() => loaded = true);
-			MenuScene.RunUntil(() => loaded);
-
-			Assert.True(wallet.HasEnough(new CurrencyCount(Price.CurrencyType.SOFT, 25001)));
-		}
-
-		[Fact]
 		public void HangarShowsTheSlottedMechsInSlotOrderAndSwitches()
 		{
 			MenuScene.RunUntil(() => TextOf("HangarViewAndButtons(Clone)/MechLevel") == "3");
