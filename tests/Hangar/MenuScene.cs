@@ -72,10 +72,15 @@ namespace Tests.Hangar
 		{
 			Server.Dispose();
 			PhotonNetwork.Disconnect();
-			var context = GameObject.Find("MenuContext");
-			if (context != null)
-				UnityEngine.Object.DestroyImmediate(context);
-			// The program ends with its player; the next test starts with none loaded.
+			// Leaving the Menu scene destroys its objects: the screen parts let go of the player's
+			// events, the context ends.
+			foreach (var name in new[] { "UIRoot", "MenuContext" })
+			{
+				var go = GameObject.Find(name);
+				if (go != null)
+					UnityEngine.Object.DestroyImmediate(go);
+			}
+			// The game never signs out: the loaded player is forgotten for the tests that follow.
 			typeof(Player).GetProperty("isLoaded").SetValue(null, false);
 		}
 	}
