@@ -5,6 +5,7 @@ using System.Threading;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using Game.Core;
+using Game.Mail;
 using Game.Network;
 using GameUI;
 using Tests.Core;
@@ -27,6 +28,9 @@ namespace Tests.Hangar
 		public MenuScene(string fullPlayerXml)
 		{
 			EngineLoop.Reset();
+			// The mail of earlier tests' objects goes with them (the menu's first screen tells
+			// whoever listens).
+			MailMessenger.ClearSubscribers();
 			GameApp.Running();
 			Resources.Load("Providers/ActorConfigProvider");
 			Resources.Load("Providers/EquipmentConfigProvider");
