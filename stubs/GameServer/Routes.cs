@@ -5,6 +5,7 @@ using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Api.V1.Leagues;
 using BattleMechs.Client.Message;
+using BattleMechs.Client.Message.Offer;
 
 namespace GameServer
 {
@@ -39,6 +40,10 @@ namespace GameServer
 			_handlers["player/verifypurchase"] = (p, read) => Unpaid();
 			_handlers["player/verifypremium"] = (p, read) => Unpaid();
 			_handlers["common/rate"] = RateAnswer;
+			_handlers["offer/list"] = (p, read) => Data.Offers;
+			_handlers["offer/mark-as-read"] = MarkOffersRead;
+			_handlers["offer/purchase"] = PurchaseOffer;
+			_handlers["product/list"] = (p, read) => Data.Products;
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
 			_handlers[Routing.Clans.Settings] = (p, read) => new GetClanSettingsResponse();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
@@ -162,6 +167,80 @@ namespace GameServer
 			if (exact)
 				return actual ? (object)Data.Balance : new ErrorMessage(ResponseError.NOT_FOUND) { error = "No balance " + version };
 			return actual ? new ErrorMessage(ResponseError.NOT_MODIFIED) : (object)Data.Balance;
+		}
+	
+		/// <summary>
+		/// The offers named are read from now (the first read time stays); popups need no record.
+		/// </summary>
+		private object MarkOffersRead(string parameters, Func<Type, object> read)
+		{
+			var marks = read(typeof(OfferMarkAsReadMessage)) as OfferMarkAsReadMessage;
+			if (marks == null)
+				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "Nothing to mark" };
+			long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			if (marks.offers != null)
+				foreach (var mark in marks.offers)
+				{
+					var offer = Data.Offers.offers.Find(o => o.Id == mark.id);
+					if (offer != null && offer.FirstReadTime == null)
+						offer.FirstReadTime = now;
+				}
+			return null;
+		}
+
+		/// <summary>
+		/// Buys an offer priced in soft or hard currency: the price is taken, the currency items are
+		/// given and the player's totals answered. An offer priced in real money needs the store's
+		/// receipt, so it is refused as unpaid; a sold-out offer is forbidden.
+		/// </summary>
+		private object PurchaseOffer(string parameters, Func<Type, object> read)
+		{
+			var buy = read(typeof(OfferBuyMessage)) as OfferBuyMessage;
+			var offer = buy != null ? Data.Offers.offers.Find(o => o.Id == buy.id) : null;
+			if (offer == null)
+				return new ErrorMessage(ResponseError.NOT_FOUND) { error = "No offer " + (buy != null ? buy.id : null) };
+			if (offer.MaxBuyCount > 0 && offer.BuyCount >= offer.MaxBuyCount)
+				return new ErrorMessage(ResponseError.FORBIDDEN) { error = "The offer is sold out" };
+			var price = offer.Price != null ? offer.Price.virtualPrice : null;
+			if (price == null)
+				return Unpaid();
+			var player = Data.Player;
+			var answer = new VerifyPurchaseResponse();
+			if (!Pay(price.currency, -price.count, answer))
+				return new ErrorMessage(ResponseError.NOT_ENOUGH_MONEY) { error = "Not enough " + price.currency };
+			if (offer.Items != null)
+				foreach (var item in offer.Items)
+					if (item.currency != null)
+						Pay(item.currency.currency, item.currency.count, answer);
+			offer.BuyCount++;
+			answer.softCount = player.softMoney;
+			answer.hardCount = player.hardMoney;
+			answer.rpCount = player.researchPoints;
+			answer.influenceCount = player.influence;
+			answer.transactionTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			return answer;
+		}
+
+		/// <summary>
+		/// Adds the amount (taken when negative) of soft or hard currency to the player; false,
+		/// changing nothing, when the player has too little or the currency is another.
+		/// </summary>
+		private bool Pay(string currency, long amount, VerifyPurchaseResponse answer)
+		{
+			var player = Data.Player;
+			if (currency == "SOFT" && player.softMoney + amount >= 0)
+			{
+				player.softMoney += amount;
+				answer.deltaSoft += (int)amount;
+				return true;
+			}
+			if (currency == "HARD" && player.hardMoney + amount >= 0)
+			{
+				player.hardMoney += (int)amount;
+				answer.deltaHard += (int)amount;
+				return true;
+			}
+			return false;
 		}
 	}
 }

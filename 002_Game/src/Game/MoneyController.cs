@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BattleMechs.Client.Message;
+using BattleMechs.Client;
 using Game.Core;
 using UnityEngine;
 
@@ -21,6 +22,7 @@ namespace Game
 		public event Action onProductsUpdated;
 
 		private readonly List<Product> _products = new List<Product>();
+		private Holder _holder;
 
 		public enum ProductType
 		{
@@ -80,14 +82,28 @@ namespace Game
 		public override void Begin()
 		{
 			instance = this;
+			Player.playerLoadedEvent += FetchProducts;
 		}
 
 		public override void End()
 		{
+			Player.playerLoadedEvent -= FetchProducts;
+			Holder.SafeRelease(ref _holder);
 			if (instance == this)
 			{
 				instance = null;
 			}
+		}
+
+		/// <summary>
+		/// Asks the server for the store's products (product/list) once the player is loaded; a
+		/// failed fetch keeps the products known.
+		/// </summary>
+		public void FetchProducts()
+		{
+			Holder.SafeRelease(ref _holder);
+			_holder = RestApiClient.ProductResource.GetProductList(Apply,
+				(status, code, message) => Debug.LogWarning("[MoneyController] products not fetched: " + code));
 		}
 
 		/// <summary>

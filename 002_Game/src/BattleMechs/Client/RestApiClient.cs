@@ -26,6 +26,7 @@ namespace BattleMechs.Client
 		private static CommunicationResource _communicationResource;
 		private static CommonResource _commonResource;
 		private static QuestResource _questResource;
+		private static ProductResource _productResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -50,6 +51,7 @@ namespace BattleMechs.Client
 				_communicationResource = null;
 				_commonResource = null;
 				_questResource = null;
+				_productResource = null;
 			}
 		}
 
@@ -108,6 +110,11 @@ namespace BattleMechs.Client
 		public static MatchMakingResource MatchMakingResource
 		{
 			get { return _matchMakingResource ?? (_matchMakingResource = new MatchMakingResource()); }
+		}
+
+		public static ProductResource ProductResource
+		{
+			get { return _productResource ?? (_productResource = new ProductResource()); }
 		}
 
 		public static OfferResource OfferResource

@@ -45,6 +45,9 @@ namespace Game.Core
 		public static OfferTooltipsService OfferTooltipsService;
 
 		[WRInject]
+		public static OfferManager OfferManager;
+
+		[WRInject]
 		public static QuestsManager QuestsManager;
 
 		[WRInject]
