@@ -231,6 +231,23 @@ public static class Player
 		get { return serverCustomParamsData != null ? serverCustomParamsData.premiumProlongateThreshold : 0; }
 	}
 
+	/// <summary>
+	/// The percent premium adds to a battle's silver (the server's premiumPercentage: 190 is x2.9).
+	/// </summary>
+	public static int premiumPlusSC
+	{
+		get { return serverCustomParamsData != null ? serverCustomParamsData.premiumPercentage : 0; }
+	}
+
+	/// <summary>
+	/// The percent premium adds to a battle's experience; the server names one premium percentage
+	/// for both.
+	/// </summary>
+	public static int premiumPlusXP
+	{
+		get { return serverCustomParamsData != null ? serverCustomParamsData.premiumPercentage : 0; }
+	}
+
 	public static bool clansDisabled
 	{
 		get { return serverCustomParamsData != null && serverCustomParamsData.clansDisabled; }

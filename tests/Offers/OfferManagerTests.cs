@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Offer;
 using Example;
 using Game;
 using Game.Core;
 using Game.Offers;
-using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests.Offers
@@ -22,39 +18,22 @@ namespace Tests.Offers
 	[Collection("Network")]
 	public class OfferManagerTests : IDisposable
 	{
-		private readonly string _folder = Path.Combine(Path.GetTempPath(), "offer-tests-" + Guid.NewGuid().ToString("N"));
+		private readonly MenuStart _start = new MenuStart();
 		private readonly Host _host;
 
 		public OfferManagerTests()
 		{
-			EngineLoop.Reset();
-			Tests.Core.GameApp.Running();
-			AbstractResource.PlayerId = null;
-			AbstractResource.SessionId = null;
-			_host = new Host(_folder, 0, null);
-			_host.Start();
-			WaitFor(() => MenuContext.OfferManager != null && MenuContext.OfferManager.State == OfferManagerState.Running
-				&& MoneyController.ProductBySku("offer.store_pack") != null);
+			_host = _start.Host;
 		}
 
 		public void Dispose()
 		{
-			_host.Dispose();
-			// The game's hangar connection goes with it: a join left in flight would refuse the
-			// next test's client.
-			PhotonNetwork.Disconnect();
-			EngineLoop.RunFrames(2);
-			EngineLoop.Reset();
-			SceneManager.ScenePopulator = null;
-			RestApiClient.API_URL = null;
-			typeof(Player).GetProperty("isLoaded").SetValue(null, false);
-			Directory.Delete(_folder, true);
+			_start.Dispose();
 		}
 
 		private void WaitFor(Func<bool> done)
 		{
-			for (int i = 0; i < 300 && !done(); i++)
-				_host.RunFrame();
+			_start.WaitFor(done);
 		}
 
 		private PurchaseResult Buy(string offerId, out IPurchase purchase)

@@ -4,6 +4,7 @@ using Game.Mail;
 using UnityEngine;
 using UnityEngine.UI;
 using MoneyController = Game.MoneyController;
+using PurchasePayload = Game.PurchasePayload;
 
 namespace GameUI
 {

@@ -5,6 +5,7 @@ using MVCS.Controller;
 using MVCS.Model;
 using MVCS.Services;
 using MVCS.Services.Player;
+using MVCS.Services.Premium;
 using MVCS.Services.ScratchCards;
 using MVCS.View.Buffs;
 using MVCS.View.Gacha.List;
@@ -54,6 +55,7 @@ namespace MVCS
 			Container.BindInterfacesAndSelfTo<ModulesService>().AsSingle();
 			Container.Bind<IBuffShopResource>().To<BuffShopResource>().AsSingle();
 			Container.BindInterfacesAndSelfTo<BuffShopService>().AsSingle();
+			Container.BindInterfacesAndSelfTo<PlayerPremiumService>().AsSingle();
 			Container.Bind<WorkshopModel.Changed>().AsSingle();
 			Container.Bind<WorkshopModel.LevelUp>().AsSingle();
 			Container.BindInterfacesAndSelfTo<WorkshopModel>().AsSingle();

@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using BattleMechs.Client;
+using Example;
+using Game;
+using Game.Core;
+using Game.Offers;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Tests.Offers
+{
+	/// <summary>
+	/// The game started as example/ starts it, up to the menu with the player's offers and the
+	/// store's products fetched; disposed, it leaves no game or hangar connection behind.
+	/// </summary>
+	internal sealed class MenuStart : IDisposable
+	{
+		private readonly string _folder = Path.Combine(Path.GetTempPath(), "menu-start-" + Guid.NewGuid().ToString("N"));
+
+		public MenuStart()
+		{
+			EngineLoop.Reset();
+			Tests.Core.GameApp.Running();
+			AbstractResource.PlayerId = null;
+			AbstractResource.SessionId = null;
+			Host = new Host(_folder, 0, null);
+			Host.Start();
+			WaitFor(() => MenuContext.OfferManager != null && MenuContext.OfferManager.State == OfferManagerState.Running
+				&& MoneyController.ProductBySku("offer.store_pack") != null);
+		}
+
+		public Host Host { get; private set; }
+
+		public void WaitFor(Func<bool> done)
+		{
+			for (int i = 0; i < 300 && !done(); i++)
+				Host.RunFrame();
+		}
+
+		public void Dispose()
+		{
+			Host.Dispose();
+			// A join left in flight would refuse the next test's client.
+			PhotonNetwork.Disconnect();
+			EngineLoop.RunFrames(2);
+			EngineLoop.Reset();
+			SceneManager.ScenePopulator = null;
+			RestApiClient.API_URL = null;
+			typeof(Player).GetProperty("isLoaded").SetValue(null, false);
+			Directory.Delete(_folder, true);
+		}
+	}
+}
