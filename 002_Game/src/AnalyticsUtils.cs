@@ -36,4 +36,13 @@ public static class AnalyticsUtils
 	{
 		AppsFlyer.trackEvent("rate_us_choice", choice);
 	}
+
+	/// <summary>
+	/// The player's answer to a window that asks for a permission (push notifications, the
+	/// device's settings): the option chosen, the permission's state and the window's kind.
+	/// </summary>
+	public static void TrackPushRequestWindow(string option, string state, string windowType)
+	{
+		AppsFlyer.trackEvent("push_request_window", string.Join(";", option, state, windowType));
+	}
 }
