@@ -45,4 +45,20 @@ public static class AnalyticsUtils
 	{
 		AppsFlyer.trackEvent("push_request_window", string.Join(";", option, state, windowType));
 	}
+
+	/// <summary>
+	/// A rewarded video starts showing: the ads network and the place.
+	/// </summary>
+	public static void TrackVideoAdStartShow(string adsMode, VideoAdInGame placement)
+	{
+		AppsFlyer.trackEvent("video_ad_start_show", string.Join(";", adsMode, placement.ToString()));
+	}
+
+	/// <summary>
+	/// How a rewarded video's showing ended: the ads network, the place and the result.
+	/// </summary>
+	public static void TrackVideoAdIntegrationFail(string adsMode, VideoAdInGame placement, AdsService.AdsShowResult result)
+	{
+		AppsFlyer.trackEvent("video_ad_show_result", string.Join(";", adsMode, placement.ToString(), result.ToString()));
+	}
 }

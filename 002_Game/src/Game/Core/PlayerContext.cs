@@ -11,6 +11,9 @@ namespace Game.Core
 		[WRInject]
 		public static SquadManagerV2 SquadManagerV2;
 
+		[WRInject]
+		public static AdsService AdsService;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): SquadManager SquadManager.
 	}
