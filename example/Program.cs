@@ -76,8 +76,10 @@ namespace Example
 					else
 						Console.WriteLine(host.RunStep(line));
 				}
-				// OnApplicationQuit, PlayerPrefs saved.
+				// OnApplicationQuit, PlayerPrefs saved; then, as Unity does on quitting, every object
+				// is destroyed (the app's own ends its context and its services).
 				Application.Quit();
+				EngineLoop.Reset();
 			}
 			if (ownFolder)
 				Directory.Delete(dataFolder, true);
