@@ -60,6 +60,17 @@ namespace Tests.Installer
 		}
 
 		[Fact]
+		public void MenuContextHandsOnNothingOnceTheMenuSceneIsGone()
+		{
+			Assert.NotNull(MenuContext.BuffShopService);
+
+			EngineLoop.Reset();
+
+			Assert.Null(MenuContext.ZenjectContainer);
+			Assert.Null(MenuContext.BuffShopService);
+		}
+
+		[Fact]
 		public void WalletServiceReportsTheLoadedPlayersBalance()
 		{
 			EngineLoop.Reset();

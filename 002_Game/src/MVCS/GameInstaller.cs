@@ -18,8 +18,8 @@ namespace MVCS
 {
 	/// <summary>
 	/// The menu scene's installer: binds the menu's services, its signals with their commands and
-	/// its views with their mediators, then hands its container to MenuContext. The scene's
-	/// MenuContext must have begun first: the wallet service is its Wallet.
+	/// its views with their mediators, then hands its container to MenuContext (which drops it when
+	/// it ends). The scene's MenuContext must have begun first: the wallet service is its Wallet.
 	/// </summary>
 	public class GameInstaller : MvcsInstaller
 	{
@@ -29,12 +29,6 @@ namespace MVCS
 			BindController();
 			BindView();
 			MenuContext.ZenjectContainer = Container;
-		}
-
-		private void OnDestroy()
-		{
-			if (MenuContext.ZenjectContainer == Container)
-				MenuContext.ZenjectContainer = null;
 		}
 
 		private void BindModel()

@@ -203,6 +203,24 @@ namespace Zenject
 			}
 		}
 
+		/// <summary>
+		/// Disposes each bound IDisposable single instance already made, once, in reverse binding
+		/// order; nothing is made for it.
+		/// </summary>
+		internal void Dispose()
+		{
+			var disposables = _bindings
+				.Where(x => x.InjectedInto == null && x.Contracts.Contains(typeof(IDisposable)) && x.Single && x.SingleInstance != null)
+				.Select(x => (IDisposable)x.SingleInstance)
+				.Distinct()
+				.Reverse()
+				.ToList();
+			foreach (var disposable in disposables)
+			{
+				disposable.Dispose();
+			}
+		}
+
 		private BindInfo AddBinding(IEnumerable<Type> contracts, Type concrete)
 		{
 			var info = new BindInfo(this, contracts) { Concrete = concrete };

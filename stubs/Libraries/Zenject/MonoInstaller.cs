@@ -6,7 +6,7 @@ namespace Zenject
 	/// <summary>
 	/// Installs its bindings into its container on Awake, then injects the scene's active
 	/// behaviours (those made while installing too) and builds the NonLazy ones; on Start it
-	/// initializes the bound IInitializable services.
+	/// initializes the bound IInitializable services; destroyed, it disposes the IDisposable ones.
 	/// </summary>
 	public abstract class MonoInstaller : MonoBehaviour
 	{
@@ -47,6 +47,15 @@ namespace Zenject
 		private void Start()
 		{
 			Container.Initialize();
+		}
+
+		/// <summary>
+		/// As the scene context does when its scene goes: the bound IDisposable services made so
+		/// far are disposed.
+		/// </summary>
+		private void OnDestroy()
+		{
+			Container.Dispose();
 		}
 	}
 }

@@ -73,6 +73,15 @@ namespace Game.Core
 			get { return FromZenject<ChangeEquipmentSignal>(); }
 		}
 
+		/// <summary>
+		/// The menu scene is going: its container goes with it.
+		/// </summary>
+		public override void End()
+		{
+			ZenjectContainer = null;
+			base.End();
+		}
+
 		private static T FromZenject<T>() where T : class
 		{
 			return ZenjectContainer != null ? ZenjectContainer.Resolve<T>() : null;
