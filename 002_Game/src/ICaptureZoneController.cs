@@ -5,6 +5,11 @@ public interface ICaptureZoneController
 {
     ZoneState State { get; }
 
+    /// <summary>
+    /// The zone's pool, as the debug overlay shows it.
+    /// </summary>
+    float PoolState { get; }
+
     int Id { get; }
 
     string Name { get; }

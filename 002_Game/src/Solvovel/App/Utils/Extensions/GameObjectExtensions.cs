@@ -14,6 +14,14 @@ namespace Solvovel.App.Utils.Extensions
 		}
 
 		/// <summary>
+		/// Whether the object itself is set active (its parents aside); a missing object is not.
+		/// </summary>
+		public static bool IsActive(this GameObject gameObject)
+		{
+			return gameObject != null && gameObject.activeSelf;
+		}
+
+		/// <summary>
 		/// Activates or deactivates the component's object; a missing or destroyed component is left alone.
 		/// </summary>
 		public static void TrySetActive(this Component component, bool active)
