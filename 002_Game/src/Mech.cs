@@ -6,10 +6,10 @@ using Game.Skin;
 using UnityEngine;
 
 /// <summary>
-/// The actor behaviour of a mech: an actor that knows which garage mech it is and how many
+/// The actor behaviour of a mech: a combat actor (in a team, aimed at) that knows which garage mech it is and how many
 /// equipment slots it has.
 /// </summary>
-public class Mech : Game.Actor.Actor, IActorResource, Game.Actor.IPhysical
+public class Mech : BaseCombatActor, IActorResource, Game.Actor.IPhysical
 {
 	[SerializeField]
 	private string _id;

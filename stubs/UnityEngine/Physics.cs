@@ -1,4 +1,4 @@
-// Stands in for Unity's physics: bodies and colliders keep their values; there is no simulation, so rays and overlaps find nothing.
+// Stands in for Unity's physics: bodies and colliders keep their values; there is no simulation: rays test colliders' bounds, overlaps find nothing.
 namespace UnityEngine
 {
 	public enum ForceMode
@@ -94,11 +94,73 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>No colliders are simulated, so a ray hits nothing.</summary>
+		/// <summary>
+		/// The ray's nearest hit on the live, enabled, solid colliders of the layers in the mask, each taken
+		/// as its axis-aligned bounds (box: center and size; sphere: its enclosing box) at its object's
+		/// position; no rotation, scale or other physics. A collider the ray starts in is not hit.
+		/// </summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = default(RaycastHit);
-			return false;
+			var found = false;
+			foreach (Collider collider in Object.FindObjectsOfType(typeof(Collider)))
+			{
+				if (!collider.enabled || collider.isTrigger || (layerMask & (1 << collider.gameObject.layer)) == 0)
+					continue;
+				Vector3 center, extents;
+				var box = collider as BoxCollider;
+				var sphere = collider as SphereCollider;
+				if (box != null)
+				{
+					center = box.center;
+					extents = box.size * 0.5f;
+				}
+				else if (sphere != null)
+				{
+					center = sphere.center;
+					extents = Vector3.one * sphere.radius;
+				}
+				else
+					continue;
+				center += collider.transform.position;
+				float distance;
+				if (IntersectBox(ray, center - extents, center + extents, out distance) && distance <= maxDistance
+					&& (!found || distance < hitInfo.distance))
+				{
+					found = true;
+					hitInfo = new RaycastHit { collider = collider, distance = distance, point = ray.origin + ray.direction * distance, normal = -ray.direction };
+				}
+			}
+			return found;
+		}
+
+		/// <summary>The slab test: the distance along the ray where it enters the box; a ray starting inside misses it, as in Unity.</summary>
+		private static bool IntersectBox(Ray ray, Vector3 min, Vector3 max, out float distance)
+		{
+			float near = 0f, far = float.MaxValue;
+			for (var axis = 0; axis < 3; axis++)
+			{
+				float origin = Axis(ray.origin, axis), direction = Axis(ray.direction, axis);
+				if (Mathf.Abs(direction) < 1e-6f)
+				{
+					if (origin < Axis(min, axis) || origin > Axis(max, axis))
+					{
+						distance = 0f;
+						return false;
+					}
+					continue;
+				}
+				float t1 = (Axis(min, axis) - origin) / direction, t2 = (Axis(max, axis) - origin) / direction;
+				near = Mathf.Max(near, Mathf.Min(t1, t2));
+				far = Mathf.Min(far, Mathf.Max(t1, t2));
+			}
+			distance = near;
+			return near > 0f && near <= far;
+		}
+
+		private static float Axis(Vector3 v, int axis)
+		{
+			return axis == 0 ? v.x : axis == 1 ? v.y : v.z;
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
