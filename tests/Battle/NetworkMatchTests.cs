@@ -12,7 +12,8 @@ namespace Tests.Battle
 	/// A deathmatch (DMMatch) in the Photon stand-in's cloud: it takes its master server from the
 	/// MasterServerManager, joins the room named by its match id as the master client and starts
 	/// with the player on the first team; with no master server it never starts; a failed join
-	/// leaves the match for the menu; the drop checker tells once when the connection drops.
+	/// leaves the match for the menu; the drop checker tells once when the connection drops; the
+	/// statistics service counts the match's traffic.
 	/// </summary>
 	[Collection("Network")]
 	public class NetworkMatchTests : System.IDisposable
@@ -92,6 +93,24 @@ namespace Tests.Battle
 			Assert.False(match.isConnected);
 			Assert.Equal(LeaveMatchReason.leave_from_connection, match.LeaveReason);
 			Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void TheStatisticServiceCountsTheMatchsTrafficEachSecond()
+		{
+			var statistics = new GameObject("statistics").AddComponent<Game.Core.NetworkSatistic.BattleNetworkStatisticGatheringService>();
+			var updates = 0;
+			statistics.OnStatisticUpdatedEvent += () => updates++;
+			StartMatch("match-5");
+			EngineLoop.RunFrames(3 * 30);
+
+			var statistic = statistics.Statistic;
+			Assert.InRange(updates, 2, 4);
+			Assert.True(statistic.Ping > 0);
+			Assert.True(statistic.OutgoingPacketsCount > 0 && statistic.IncomingPacketsCount > 0);
+			Assert.True(statistic.OutgoingTraffic > (ulong)statistic.OutgoingPacketsCount);
+			Assert.True(statistic.MaxIncomingTrafficPerSecong >= statistic.IncomingTrafficPerSecong);
+			Assert.True(statistic.MaxIncomingTrafficPerSecong > 0);
 		}
 
 		[Fact]

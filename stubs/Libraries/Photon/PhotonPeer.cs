@@ -39,6 +39,16 @@ namespace ExitGames.Client.Photon
 		public int RoundTripTimeVariance { get; private set; }
 
 		/// <summary>
+		/// What came from the cloud: each event and operation response as one packet.
+		/// </summary>
+		public TrafficStats TrafficStatsIncoming { get; } = new TrafficStats();
+
+		/// <summary>
+		/// What went to the cloud: each operation as one packet.
+		/// </summary>
+		public TrafficStats TrafficStatsOutgoing { get; } = new TrafficStats();
+
+		/// <summary>
 		/// The cloud's clock in milliseconds: the host's real time since start (wraps like Photon's).
 		/// </summary>
 		public int ServerTimeInMilliSeconds
@@ -98,7 +108,10 @@ namespace ExitGames.Client.Photon
 				var operation = _outgoing.Dequeue();
 				var response = Answer(operation.Key, operation.Value);
 				if (response != null)
+				{
+					TrafficStatsIncoming.Count(response.Parameters);
 					_incoming.Enqueue(() => Listener.OnOperationResponse(response));
+				}
 			}
 
 			if (PeerState == PeerStateValue.Connected && Time.realtimeSinceStartup - _lastPingTime >= PingInterval)
@@ -121,6 +134,7 @@ namespace ExitGames.Client.Photon
 
 		protected void SendOperation(byte operationCode, Dictionary<byte, object> parameters)
 		{
+			TrafficStatsOutgoing.Count(parameters);
 			_outgoing.Enqueue(new KeyValuePair<byte, Dictionary<byte, object>>(operationCode, parameters ?? new Dictionary<byte, object>()));
 		}
 
@@ -147,7 +161,10 @@ namespace ExitGames.Client.Photon
 		internal void Receive(EventData eventData)
 		{
 			if (PeerState == PeerStateValue.Connected)
+			{
+				TrafficStatsIncoming.Count(eventData.Parameters);
 				_incoming.Enqueue(() => Listener.OnEvent(eventData));
+			}
 		}
 
 		/// <summary>
