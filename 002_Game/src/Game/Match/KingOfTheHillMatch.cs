@@ -32,7 +32,7 @@ namespace Game.Match
 		}
 
 		/// <summary>
-		/// The scene's zones; set before the match starts.
+		/// The zones; unset when the match starts, the map scene's.
 		/// </summary>
 		public CaptureZone[] captureZones
 		{
@@ -63,6 +63,10 @@ namespace Game.Match
 
 		protected override void MatchStarted()
 		{
+			if (_captureZones == null)
+			{
+				_captureZones = FindObjectsOfType<CaptureZone>();
+			}
 			_kohGame = new KOHGame(_captureZones, team.index, _targetScores, _perPointRatio);
 			base.MatchStarted();
 			MailMessenger.AddMessageToInbox(new KingOfTheHillMatchConnectedMessage());
