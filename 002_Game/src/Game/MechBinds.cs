@@ -26,6 +26,16 @@ namespace Game
 		public SkinnedMeshRenderer SkinnedMechRender;
 
 		/// <summary>
+		/// Where on the mech its rescue capsule is launched from (local to the mech).
+		/// </summary>
+		public Vector3 RescueCapsoleLaunchLocalPos;
+
+		/// <summary>
+		/// The mech's rescue capsule (a RescueCapsule).
+		/// </summary>
+		public GameObject RescueCapsulePrefab;
+
+		/// <summary>
 		/// The binds on the object or its nearest parent; null when there are none.
 		/// </summary>
 		public static MechBinds GetMechBinds(GameObject gameObject)
