@@ -186,6 +186,18 @@ public static class Player
 		get { return _data != null ? _data.researchPoints : 0; }
 	}
 
+	/// <summary>
+	/// Whether the battle shows the target lock button (the menu's option, kept on the device; shown
+	/// until turned off).
+	/// </summary>
+	public static bool showLockChangeTarget
+	{
+		get { return UnityEngine.PlayerPrefs.GetInt(ShowLockChangeTargetKey, 1) == 1; }
+		set { UnityEngine.PlayerPrefs.SetInt(ShowLockChangeTargetKey, value ? 1 : 0); }
+	}
+
+	private const string ShowLockChangeTargetKey = "ShowLockChangeTarget";
+
 	public static bool autoRepair
 	{
 		get { return _data != null && _data.autoRepair; }
