@@ -16,6 +16,8 @@ public class LockTargetUI : MonoBehaviour {
 
 	[SerializeField] KeyCode _hotkey = KeyCode.BackQuote;
 
+	public static int countClickButtonLock;
+
 	void OnEnable() {
 		
 		// With the option off, all lock UI is hidden and nothing is subscribed. OnDisable checks
@@ -116,6 +118,7 @@ public class LockTargetUI : MonoBehaviour {
 			return;	
 		}
 		
+		countClickButtonLock++;
 		_targetController.LockTarget();
 		
 	}

@@ -13,7 +13,7 @@ namespace Tests.Battle
 	/// MasterServerManager, joins the room named by its match id as the master client and starts
 	/// with the player on the first team; with no master server it never starts; a failed join
 	/// leaves the match for the menu; the drop checker tells once when the connection drops; the
-	/// statistics service counts the match's traffic.
+	/// statistics service counts the match's traffic; the match's end sends the lock button's clicks.
 	/// </summary>
 	[Collection("Network")]
 	public class NetworkMatchTests : System.IDisposable
@@ -111,6 +111,38 @@ namespace Tests.Battle
 			Assert.True(statistic.OutgoingTraffic > (ulong)statistic.OutgoingPacketsCount);
 			Assert.True(statistic.MaxIncomingTrafficPerSecong >= statistic.IncomingTrafficPerSecong);
 			Assert.True(statistic.MaxIncomingTrafficPerSecong > 0);
+		}
+
+		[Fact]
+		public void TheMatchsEndSendsTheLockButtonsClicks()
+		{
+			var match = StartMatch("match-6");
+			EngineLoop.RunFrames(30);
+			new GameObject("usage").AddComponent<SendLockTargetButtonUsage>();
+			EngineLoop.RunFrame();
+			object sent = null;
+			var cloud = ExitGames.Client.Photon.PhotonCloud.OperationHandler;
+			ExitGames.Client.Photon.PhotonCloud.OperationHandler = (peer, code, parameters) =>
+			{
+				if (code == 106)
+				{
+					sent = parameters[SendLockTargetButtonUsage.LockTargetButtonUsageCountParameter];
+					return null;
+				}
+				return cloud != null ? cloud(peer, code, parameters) : null;
+			};
+			LockTargetUI.countClickButtonLock = 3;
+			try
+			{
+				match.LeaveMatch("Menu", -1, LeaveMatchReason.leave_from_connection);
+				EngineLoop.RunFrames(2);
+			}
+			finally
+			{
+				ExitGames.Client.Photon.PhotonCloud.OperationHandler = cloud;
+			}
+
+			Assert.Equal(3, sent);
 		}
 
 		[Fact]
