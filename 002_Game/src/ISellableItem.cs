@@ -6,4 +6,9 @@ public interface ISellableItem
 	string Id { get; }
 
 	Price SaleCost { get; }
+
+	/// <summary>
+	/// Whether the player may sell it now.
+	/// </summary>
+	bool CanBeSold { get; }
 }

@@ -1,5 +1,10 @@
+using System;
+using System.Collections.Generic;
+using BattleMechs.Client;
 using BattleMechs.Client.Message;
+using BattleMechs.Client.Message.Chest;
 using Game.Core;
+using Scripts.Utils;
 
 /// <summary>
 /// The sale of the player's mechs, equipment and modules.
@@ -23,5 +28,17 @@ public class SaleController : Service
 			default:
 				return null;
 		}
+	}
+
+	/// <summary>
+	/// Sells the player's items of one kind. Once the server has sold them the player is loaded
+	/// again (its money and items), then the answer goes to onSuccess; a refusal goes to onError.
+	/// </summary>
+	public Holder SellItem(UpgradeType type, List<string> itemIds, Action<WalletUpdateMessage> onSuccess, ErrorCallback onError)
+	{
+		return RestApiClient.PlayerResource.Sell(type, itemIds, response =>
+		{
+			Player.Load(() => onSuccess.SafeInvoke(response), onError);
+		}, onError);
 	}
 }

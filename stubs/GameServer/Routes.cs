@@ -48,6 +48,7 @@ namespace GameServer
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
 			AddClanRoutes();
 			AddLeagueRoutes();
+			AddSaleRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),

@@ -92,6 +92,8 @@ namespace MVCS
 			_mediatorBinder.Bind<SelectCountryPopup, SelectCountryPopupMediator>();
 			_mediatorBinder.Bind<EulaContentsPopup, EulaContentsPopupMediator>();
 			_mediatorBinder.Bind<CreateClanPopup, CreateClanPopupMediator>();
+			_mediatorBinder.Bind<SalePopupView, SalePopupMediator>();
+			_mediatorBinder.Bind<SaleConfirmationPopupView, SaleConfirmationPopupMediator>();
 		}
 	}
 }

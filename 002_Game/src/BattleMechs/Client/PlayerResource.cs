@@ -4,6 +4,7 @@ using BattleMechs.Client.Api;
 using BattleMechs.Client.Api.V1.Players;
 using BattleMechs.Client.Api.V1.Support;
 using BattleMechs.Client.Message;
+using BattleMechs.Client.Message.Chest;
 using BattleMechs.Client.Message.Config;
 using BattleMechs.Client.Message.Player;
 using Game.Core;
@@ -51,6 +52,15 @@ namespace BattleMechs.Client
 		public Holder Garage(GarageRequestMessage message, Action<GarageMessage> action, ErrorCallback onError)
 		{
 			return DoPostMsgPack("garage", message, action, onError);
+		}
+
+		/// <summary>
+		/// Sells the player's items of one kind by their ids ("player/sell/{type}"); the answer is
+		/// the money the sale changed.
+		/// </summary>
+		public Holder Sell(UpgradeType type, List<string> itemIds, Action<WalletUpdateMessage> action, ErrorCallback onError)
+		{
+			return DoPost("sell/" + type, itemIds, action, onError);
 		}
 
 		public Holder CheckName(string name, Action<RenameResponse> action, ErrorCallback onError)

@@ -28,6 +28,10 @@ namespace BattleMechs.Client.Message
 		
 		SYSTEM,
 
-		MODULE
+		MODULE,
+
+		WEAPON,
+
+		BODY
 	}
 }
