@@ -2,18 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Text;
-using System.Threading;
-using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using Game.Core;
-using Game.Network;
 using MVCS.Services.Player;
 using MVCS.View.Buffs;
 using Solvovel.App.MVCS.Commands;
 using Solvovel.App.MVCS.Mediation;
-using Tests.Core;
-using Tests.Zenrivan;
 using UnityEngine;
 using Xunit;
 using Zenject;
@@ -25,21 +19,15 @@ namespace Tests.Installer
 	/// runs its command, the wallet service tells the loaded player's money, and every [Inject] of
 	/// the game's files finds its binding.
 	/// </summary>
+	[Collection("Network")]
 	public class GameInstallerTests : IDisposable
 	{
-		public GameInstallerTests()
-		{
-			EngineLoop.Reset();
-			GameApp.Running();
-			MenuScene.Load();
-		}
+		// The game started as example/ starts it, up to the Menu with the stand-in's player.
+		private readonly Tests.Offers.MenuStart _start = new Tests.Offers.MenuStart();
 
 		public void Dispose()
 		{
-			// A join left in flight would refuse the next test's client.
-			PhotonNetwork.Disconnect();
-			EngineLoop.RunFrames(2);
-			EngineLoop.Reset();
+			_start.Dispose();
 		}
 
 		private static DiContainer Container
@@ -73,40 +61,10 @@ namespace Tests.Installer
 		[Fact]
 		public void WalletServiceReportsTheLoadedPlayersBalance()
 		{
-			EngineLoop.Reset();
-			GameApp.Running();
-			// Scene 0's network manager and task runner, which the menu's services ask.
-			var networkManager = new GameObject("NetworkManager").AddComponent<NetworkManager>();
-			networkManager.masterServers = new[] { "127.0.0.1:5055" };
-			networkManager.Init();
-			new GameObject("Client").AddComponent<Client>();
-			using (var server = new LocalServer())
-			{
-				// Scene 0 loads the player before the menu.
-				var player = new FullPlayer { id = "p1", softMoney = 1250, hardMoney = 40 };
-				server.Files["player/fullinfo"] = Encoding.UTF8.GetBytes(AbstractResource.Serialize(player));
-				RestApiClient.API_URL = server.Url("").TrimEnd('/');
-				Player.Load(null, null);
-				for (var i = 0; i < 400 && !(Player.isLoaded && Player.serverPlayerData.id == "p1"); i++)
-				{
-					EngineLoop.RunFrame();
-					Thread.Sleep(5);
-				}
-			}
-
-			MenuScene.Load();
 			var wallet = Container.Resolve<IWalletService>();
 
-			try
-			{
-				Assert.Equal(1250, wallet.Get(Price.CurrencyType.SOFT));
-				Assert.Equal(40, wallet.Get(Price.CurrencyType.HARD));
-			}
-			finally
-			{
-				// The other tests start with no player loaded.
-				typeof(Player).GetProperty("isLoaded").GetSetMethod(true).Invoke(null, new object[] { false });
-			}
+			Assert.Equal(_start.Host.Server.Player.softMoney, wallet.Get(Price.CurrencyType.SOFT));
+			Assert.Equal(_start.Host.Server.Player.hardMoney, wallet.Get(Price.CurrencyType.HARD));
 		}
 
 		[Fact]
