@@ -1,18 +1,10 @@
 using System;
-using System.Diagnostics;
-using System.Threading;
-using BattleMechs.Client;
 using Game.Core;
 using GameUI;
-using Loader;
-using Solvovel.App.MVCS.Mediation;
-using Tests.Core;
-using Tests.Social;
+using Tests.Offers;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UTests.Actions;
 using Xunit;
-using Zenject;
 
 namespace Tests.Clans
 {
@@ -24,77 +16,18 @@ namespace Tests.Clans
 	[Collection("Network")]
 	public class CreateClanJobTests : IDisposable
 	{
-		private readonly GameServer.Server _server = new GameServer.Server(GameServer.Server.DefaultDataFolder);
-
-		public CreateClanJobTests()
-		{
-			EngineLoop.Reset();
-			GameResources.Use();
-			SceneManager.SceneNames.Clear();
-			SceneManager.SceneNames.AddRange(new[] { "Initialization", "Menu" });
-			SceneManager.ScenePopulator = name => { };
-			SceneManager.LoadScene(0);
-			EngineLoop.RunFrame();
-			GameApp.Running();
-			_server.Start(0);
-			RestApiClient.API_URL = _server.Url;
-			AbstractResource.PlayerId = null;
-			AbstractResource.SessionId = null;
-		}
+		// The game started as example/ starts it, up to the Menu with the stand-in's player.
+		private readonly MenuStart _start = new MenuStart();
 
 		public void Dispose()
 		{
-			MenuContext.ZenjectContainer = null;
-			MenuContext.CoreGameUI = null;
-			MenuContext.Wallet = null;
-			if (MenuContext.ClanController != null)
-				MenuContext.ClanController.End();
-			MenuContext.ClanController = null;
-			_server.Dispose();
-			PhotonNetwork.Disconnect();
-			EngineLoop.RunFrames(2);
-			SceneManager.ScenePopulator = null;
-			SceneManager.SceneNames.Clear();
-			RestApiClient.API_URL = null;
-			typeof(Player).GetProperty("isLoaded").SetValue(null, false);
+			_start.Dispose();
 		}
 
-		private static void RunFramesUntil(Func<bool> done)
+		private void RunFramesUntil(Func<bool> done)
 		{
-			var clock = Stopwatch.StartNew();
-			while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10))
-			{
-				EngineLoop.RunFrame();
-				Thread.Sleep(5);
-			}
+			_start.WaitFor(done);
 			Assert.True(done());
-		}
-
-		/// <summary>
-		/// Scene 0 signs in and opens the Menu; the menu's clan services and the popup's mediator
-		/// binding stand as the menu would hold them.
-		/// </summary>
-		private void SignInToTheMenu()
-		{
-			new GameObject("AppLifeCycleController").AddComponent<Game.AppLifeCycleController>();
-			new GameObject("Client").AddComponent<Client>();
-			new GameObject("GarageLoader").AddComponent<GarageLoader>();
-			RunFramesUntil(() => SceneManager.GetActiveScene().name == "Menu");
-
-			SocialHangar.Start();
-			MenuContext.CoreGameUI = new CoreGameUI();
-			MenuContext.Wallet = new Wallet();
-			MenuContext.Wallet.Deposit(new CurrencyCount(global::Price.CurrencyType.SOFT, Player.softMoney));
-			MenuContext.ClanController = new ClanController();
-			MenuContext.ClanController.Begin();
-			RunFramesUntil(() => ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
-
-			var container = new DiContainer();
-			container.Bind<ClanService>().FromInstance(new ClanService());
-			var binder = container.Instantiate<MediationBinder>();
-			binder.Bind<CreateClanPopup, CreateClanPopupMediator>();
-			container.Bind<IMediationBinder>().FromInstance(binder);
-			MenuContext.ZenjectContainer = container;
 		}
 
 		/// <summary>
@@ -120,8 +53,9 @@ namespace Tests.Clans
 		[Fact]
 		public void ClanIsCreatedWithANameAndACountry()
 		{
-			SignInToTheMenu();
+			RunFramesUntil(() => ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
 			CreateClanPopup popup = CreateClanPopup.Create();
+			// The game's openers call Create() only; what injects the popup there is not found yet.
 			MenuContext.ZenjectContainer.Inject(popup);
 			EngineLoop.RunFrame();
 

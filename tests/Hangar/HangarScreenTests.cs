@@ -1,4 +1,7 @@
+using System.Linq;
+using BattleMechs.Client.Message;
 using GameUI;
+using Tests.Offers;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -8,24 +11,17 @@ namespace Tests.Hangar
 	/// <summary>
 	/// The menu opens on the hangar (the shipped Garage screen, its parts loaded through
 	/// CoreGameUI): the top line shows the player's level and balances, the hangar view the mechs
-	/// in the player's hangar slots, switched by its buttons.
+	/// in the player's hangar slots, switched by its buttons. The game is started as example/
+	/// starts it, with the game server stand-in's player (Data/player.xml).
 	/// </summary>
 	[Collection("Network")]
 	public class HangarScreenTests : System.IDisposable
 	{
-		private const string Pilot = "<fullPlayer><id>p-1</id><name>Ranger</name><level>7</level>"
-			+ "<currentLevelThreshold>1000</currentLevelThreshold><nextLevelThreshold>2000</nextLevelThreshold><experience>1500</experience>"
-			+ "<hardMoney>150</hardMoney><softMoney>25000</softMoney><researchPoints>40</researchPoints><hangarSlotsCount>3</hangarSlotsCount>"
-			+ "<mechs><id>m-2</id><itemId>Spider</itemId><level>1</level><hangarSlot>2</hangarSlot><rank>1</rank></mechs>"
-			+ "<mechs><id>m-1</id><itemId>Rhino</itemId><level>3</level><hangarSlot>0</hangarSlot><rank>1</rank></mechs>"
-			+ "<mechs><id>m-3</id><itemId>Bull</itemId><level>9</level><hangarSlot>-1</hangarSlot><rank>1</rank></mechs>"
-			+ "</fullPlayer>";
-
-		private readonly MenuScene _menu = new MenuScene(Pilot);
+		private readonly MenuStart _start = new MenuStart();
 
 		public void Dispose()
 		{
-			_menu.Dispose();
+			_start.Dispose();
 		}
 
 		private static string TextOf(string path)
@@ -42,26 +38,27 @@ namespace Tests.Hangar
 		[Fact]
 		public void MenuOpensOnTheHangarWithThePlayersLevelAndMoney()
 		{
-			MenuScene.RunUntil(() => TextOf("TopPanel(Clone)/SoftMoney") == "25 000");
+			_start.WaitFor(() => TextOf("TopPanel(Clone)/SoftMoney") == "25 000");
 
 			var manager = Object.FindObjectOfType<ScreensManager>();
 			Assert.IsType<HangarScreen>(manager.currentScreen);
-			Assert.Equal("7", TextOf("TopPanel(Clone)/Level"));
+			Assert.Equal("5", TextOf("TopPanel(Clone)/Level"));
 			Assert.Equal("25 000", TextOf("TopPanel(Clone)/SoftMoney"));
 			Assert.Equal("150", TextOf("TopPanel(Clone)/HardMoney"));
-			Assert.Equal(0.5f, GameObject.Find("TopPanel(Clone)/Experience").GetComponent<SliderFloatValueRange>().value);
+			// Experience 1730 between the thresholds 1500 and 2400.
+			Assert.Equal(230f / 900f, GameObject.Find("TopPanel(Clone)/Experience").GetComponent<SliderFloatValueRange>().value, 4);
 		}
 
 		[Fact]
 		public void TopLineCountsToTheMoneyTheServerSendsNext()
 		{
-			MenuScene.RunUntil(() => TextOf("TopPanel(Clone)/SoftMoney") == "25 000");
-			_menu.Server.Text = Pilot.Replace("<softMoney>25000</softMoney>", "<softMoney>26000</softMoney>");
+			_start.WaitFor(() => TextOf("TopPanel(Clone)/SoftMoney") == "25 000");
+			_start.Host.Server.Player.softMoney = 26000;
 
 			Player.LoadLightInfo();
-			MenuScene.RunUntil(() => TextOf("TopPanel(Clone)/SoftMoney") != "25 000");
+			_start.WaitFor(() => TextOf("TopPanel(Clone)/SoftMoney") != "25 000");
 			var counting = TextOf("TopPanel(Clone)/SoftMoney");
-			MenuScene.RunUntil(() => TextOf("TopPanel(Clone)/SoftMoney") == "26 000");
+			_start.WaitFor(() => TextOf("TopPanel(Clone)/SoftMoney") == "26 000");
 
 			Assert.NotEqual("26 000", counting);
 			Assert.Equal("26 000", TextOf("TopPanel(Clone)/SoftMoney"));
@@ -71,13 +68,21 @@ namespace Tests.Hangar
 		[Fact]
 		public void HangarShowsTheSlottedMechsInSlotOrderAndSwitches()
 		{
-			MenuScene.RunUntil(() => TextOf("HangarViewAndButtons(Clone)/MechLevel") == "3");
+			// The server's list out of slot order: the Spider put in slot 2 and first, a third mech in no slot.
+			var mechs = _start.Host.Server.Player.mechs;
+			var spider = mechs.Single(x => x.itemId == "Spider");
+			spider.hangarSlot = 2;
+			mechs.Remove(spider);
+			mechs.Insert(0, spider);
+			mechs.Add(new MechMessage { id = "mech-3", itemId = "Bull", level = 9, hangarSlot = -1, rank = 1 });
+			Player.Reload();
+			_start.WaitFor(() => Player.isLoaded && TextOf("HangarViewAndButtons(Clone)/MechLevel") == "3");
 			Assert.Null(GameObject.Find("HangarViewAndButtons(Clone)/Prev"));
 
 			Click("HangarViewAndButtons(Clone)/Next");
 
 			Assert.Equal("1", TextOf("HangarViewAndButtons(Clone)/MechLevel"));
-			Assert.Equal("m-2", Game.Core.MenuContext.CoreGameUI.GarageSelectedMech.Id);
+			Assert.Equal("mech-2", Game.Core.MenuContext.CoreGameUI.GarageSelectedMech.Id);
 			// The last mech: no next; the mech in no slot is not in the hangar.
 			Assert.Null(GameObject.Find("HangarViewAndButtons(Clone)/Next"));
 			Click("HangarViewAndButtons(Clone)/Prev");

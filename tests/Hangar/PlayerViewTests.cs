@@ -4,9 +4,8 @@ using BattleMechs.Client;
 using BattleMechs.Client.Api.V1.Players;
 using BattleMechs.Client.Message;
 using ExitGames.Client.Photon;
-using Game.Core;
 using Game.Network;
-using UnityEngine;
+using Tests.Offers;
 using Xunit;
 
 namespace Tests.Hangar
@@ -20,21 +19,12 @@ namespace Tests.Hangar
 	{
 		private readonly ProtoSerializer _serializer = new ProtoSerializer();
 
-		public PlayerViewTests()
-		{
-			EngineLoop.Reset();
-			var networkManager = new GameObject("NetworkManager").AddComponent<NetworkManager>();
-			networkManager.masterServers = new[] { "127.0.0.1:5055" };
-			networkManager.platform = "test";
-			networkManager.Init();
-			ApplicationContext.HangarClient = new HangarClient();
-		}
+		// The game started as example/ starts it: its network manager and hangar connection.
+		private readonly MenuStart _start = new MenuStart();
 
 		public void Dispose()
 		{
-			PhotonCloud.OperationHandler = null;
-			PhotonNetwork.Disconnect();
-			EngineLoop.RunFrames(2);
+			_start.Dispose();
 		}
 
 		[Fact]
@@ -42,10 +32,12 @@ namespace Tests.Hangar
 		{
 			string route = null;
 			GetPlayerInfoMultiStoreRequest asked = null;
+			// The server stand-in holds no other player: this answer stands in for theirs; the rest goes to it.
+			var server = PhotonCloud.OperationHandler;
 			PhotonCloud.OperationHandler = (peer, code, parameters) =>
 			{
-				if (code != OperationCode.REQUEST)
-					return null;
+				if (code != OperationCode.REQUEST || (string)parameters[ParameterCode.REQUEST_ID] != BattleMechs.Client.Api.V1.Routing.Player.GetPlayerInfoMultiStore)
+					return server(peer, code, parameters);
 				route = (string)parameters[ParameterCode.REQUEST_ID];
 				using (var stream = new MemoryStream((byte[])parameters[ParameterCode.DATA]))
 					asked = (GetPlayerInfoMultiStoreRequest)_serializer.Deserialize(stream, null, typeof(GetPlayerInfoMultiStoreRequest));
@@ -62,8 +54,10 @@ namespace Tests.Hangar
 			};
 			PlayerViewMessage profile = null;
 
+			// The menu joins the hangar's room first; profiles are asked from there.
+			_start.WaitFor(() => NetworkManager.instance.state == NetworkManager.State.Idle);
 			RestApiClient.PlayerResource.GetPlayerInfoMutiStore("p-2", "GOOGLE", p => profile = p, null);
-			EngineLoop.RunUntil(() => profile != null, 100);
+			_start.WaitFor(() => profile != null);
 
 			Assert.Equal(BattleMechs.Client.Api.V1.Routing.Player.GetPlayerInfoMultiStore, route);
 			Assert.Equal("p-2", asked.Players[0].Id);
