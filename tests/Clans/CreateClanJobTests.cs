@@ -55,8 +55,6 @@ namespace Tests.Clans
 		{
 			RunFramesUntil(() => ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
 			CreateClanPopup popup = CreateClanPopup.Create();
-			// The game's openers call Create() only; what injects the popup there is not found yet.
-			MenuContext.ZenjectContainer.Inject(popup);
 			EngineLoop.RunFrame();
 
 			Type("CreateClanPopup.Tag", "IRN");
