@@ -19,6 +19,20 @@ public class MatchMakingController
 	}
 
 	private static MatchMakingController _instance;
+	private static IServerMatchmaker _matchmaker;
+
+	/// <summary>
+	/// The matchmaker of the hangar's battle button: queued on the game server, it loads the
+	/// match the server's room notification names.
+	/// </summary>
+	public static IServerMatchmaker Matchmaker
+	{
+		get
+		{
+			return _matchmaker ?? (_matchmaker = new HangarBasedMatchmaker(new MatchMakingEventsNotifier(),
+				BattleMechs.Client.RestApiClient.MatchMakingResource, Game.Core.ApplicationContext.MatchLoaderService));
+		}
+	}
 
 	public static MatchMakingController Instance
 	{

@@ -5,7 +5,7 @@ using Game.Mail;
 /// <summary>
 /// Hands the server's matchmaking notifications (MMNotificationReceived mail, from
 /// PhotonEventsDispatcher) to the matchmaker that listens: an invalidated matchmaking session
-/// means the player was dropped from the queue.
+/// means the player was dropped from the queue, a room created takes the player to its match.
 /// </summary>
 public class MatchMakingEventsNotifier : IMatchMakingEventsNotifier, IMailSubscriber<MMNotificationReceived>, IDisposable
 {
@@ -39,6 +39,10 @@ public class MatchMakingEventsNotifier : IMatchMakingEventsNotifier, IMailSubscr
 		if (_matchmaker != null && message.NotificationType == NotificationType.MatchMakingSessionInvalidated)
 		{
 			_matchmaker.KickedFromMatchMaking();
+		}
+		else if (_matchmaker != null && message.NotificationType == NotificationType.GameRoomCreated)
+		{
+			_matchmaker.GoToMatch(message.GetNotification<BattleMechs.Client.Api.V1.Notifications.GameRoomCreated>().GameRoomInfo);
 		}
 	}
 

@@ -199,7 +199,25 @@ namespace GameServer
 			if (!Enum.TryParse(parameters, out mode) || !Enum.IsDefined(typeof(GameMode), mode))
 				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No game mode " + parameters };
 			QueuedFor = mode;
+			Joins++;
 			return new JoinMatchmakingResponse { MillisTillEstimatedMatchingFinish = Server.MatchingEstimateMillis };
+		}
+
+		/// <summary>
+		/// The number of matchmaking joins answered so far.
+		/// </summary>
+		public int Joins { get; private set; }
+
+		/// <summary>
+		/// Takes the player out of the queue into a King of the Hill room on the first map; null
+		/// when the player left or joined again since that join.
+		/// </summary>
+		public GameRoomInfo CreateRoom(int join)
+		{
+			if (QueuedFor == null || join != Joins)
+				return null;
+			QueuedFor = null;
+			return new GameRoomInfo { GameId = "room-" + Guid.NewGuid().ToString("N"), Location = "Springfield", GameType = GameType.Default };
 		}
 
 		private object LeaveMatchmaking()

@@ -24,6 +24,7 @@ namespace GameServer
 		private readonly ProtoSerializer _serializer = new ProtoSerializer();
 		private HttpListener _listener;
 		private Func<PhotonPeer, byte, Dictionary<byte, object>, OperationResponse> _operationHandler;
+		private PhotonPeer _hangarPeer;
 
 		/// <summary>
 		/// Reads the player, the garage and the balance from the folder's data files.
@@ -55,9 +56,10 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The estimate of the wait that a matchmaking join answers.
+		/// The estimate of the wait that a matchmaking join answers; once it passes, the server
+		/// makes the queued player's room.
 		/// </summary>
-		public const long MatchingEstimateMillis = 20000;
+		public static long MatchingEstimateMillis = 20000;
 
 		/// <summary>
 		/// The game mode the player is queued for, or null when not queued.
@@ -161,6 +163,8 @@ namespace GameServer
 			object answer;
 			lock (_routes)
 				answer = _routes.Answer(path, session, type => body.Length == 0 ? null : Deserialize(type, body));
+			if (answer is BattleMechs.Client.Api.V1.Matchmaking2.JoinMatchmakingResponse)
+				MakeRoomLater(_routes.Joins);
 
 			var response = context.Response;
 			var error = answer as ErrorMessage;
@@ -200,6 +204,7 @@ namespace GameServer
 		{
 			if (code != OperationCode.REQUEST)
 				return null;
+			_hangarPeer = peer;
 			var route = (string)parameters[ParameterCode.REQUEST_ID];
 			object data;
 			parameters.TryGetValue(ParameterCode.DATA, out data);
@@ -220,6 +225,32 @@ namespace GameServer
 				}
 			}
 			return response;
+		}
+
+		/// <summary>
+		/// Once the estimate passes, a player still in the queue of that join gets a room
+		/// pushed through the hangar's Photon connection (GameRoomCreated, as PhotonEventsDispatcher
+		/// reads it).
+		/// </summary>
+		private void MakeRoomLater(int join)
+		{
+			Task.Delay(TimeSpan.FromMilliseconds(MatchingEstimateMillis)).ContinueWith(t =>
+			{
+				BattleMechs.Client.Api.V1.Matchmaking2.GameRoomInfo room;
+				lock (_routes)
+					room = _routes.CreateRoom(join);
+				// A server stopped since pushes nothing.
+				if (room == null || _hangarPeer == null || _listener == null)
+					return;
+				var data = new EventData { Code = OperationCode.PUSH_NOTIFICATION };
+				using (var stream = new MemoryStream())
+				{
+					_serializer.Serialize(stream, new BattleMechs.Client.Api.V1.Notifications.GameRoomCreated { GameRoomInfo = room });
+					data[NetworkingPeer.DataKey] = stream.ToArray();
+				}
+				data[NetworkingPeer.ActorNrKey] = (int)BattleMechs.Client.Api.V1.NotificationType.GameRoomCreated;
+				PhotonCloud.SendEvent(_hangarPeer, data);
+			});
 		}
 
 		private object ReadProto(Type type, byte[] data)

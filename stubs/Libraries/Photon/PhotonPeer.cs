@@ -13,6 +13,7 @@ namespace ExitGames.Client.Photon
 		private const float PingInterval = 1f;
 
 		private readonly Queue<Action> _incoming = new Queue<Action>();
+		private readonly System.Collections.Concurrent.ConcurrentQueue<EventData> _pushed = new System.Collections.Concurrent.ConcurrentQueue<EventData>();
 		private readonly Queue<KeyValuePair<byte, Dictionary<byte, object>>> _outgoing = new Queue<KeyValuePair<byte, Dictionary<byte, object>>>();
 		private readonly System.Random _jitter = new System.Random(1);
 		private float _lastPingTime;
@@ -100,6 +101,9 @@ namespace ExitGames.Client.Photon
 		/// </summary>
 		public virtual void Service()
 		{
+			EventData pushed;
+			while (_pushed.TryDequeue(out pushed))
+				Deliver(pushed);
 			for (int count = _incoming.Count; count > 0 && _incoming.Count > 0; count--)
 				_incoming.Dequeue()();
 
@@ -156,9 +160,14 @@ namespace ExitGames.Client.Photon
 		}
 
 		/// <summary>
-		/// Queues an event from the cloud for the listener.
+		/// Queues an event from the cloud for the listener; the cloud's other threads may send.
 		/// </summary>
 		internal void Receive(EventData eventData)
+		{
+			_pushed.Enqueue(eventData);
+		}
+
+		private void Deliver(EventData eventData)
 		{
 			if (PeerState == PeerStateValue.Connected)
 			{

@@ -60,6 +60,11 @@ namespace Game.Core
 		public static HangarClient HangarClient;
 
 		/// <summary>
+		/// Loads a found match's map and match (the matchmakers' and the squads' way into battle).
+		/// </summary>
+		public static IMatchLoaderService MatchLoaderService = new MatchLoaderService();
+
+		/// <summary>
 		/// The queue that the REST requests run on (the same service as Manager).
 		/// </summary>
 		public static Tasks.Manager TasksManager
