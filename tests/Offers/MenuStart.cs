@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using BattleMechs.Client;
 using Example;
 using Game;
@@ -40,6 +41,12 @@ namespace Tests.Offers
 
 		public void Dispose()
 		{
+			// The matchmaker (static) holds this start's search, server and notifications.
+			var matchmaker = typeof(MatchMakingController).GetField("_matchmaker", BindingFlags.NonPublic | BindingFlags.Static);
+			var search = (IServerMatchmaker)matchmaker.GetValue(null);
+			if (search != null)
+				search.StopMatchmaking();
+			matchmaker.SetValue(null, null);
 			Host.Dispose();
 			// A join left in flight would refuse the next test's client.
 			PhotonNetwork.Disconnect();
