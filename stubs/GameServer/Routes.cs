@@ -54,6 +54,7 @@ namespace GameServer
 			AddClanRoutes();
 			AddLeagueRoutes();
 			AddSaleRoutes();
+			AddWorkshopRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),

@@ -78,6 +78,15 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// How long a workshop contract started from now on takes, in milliseconds.
+		/// </summary>
+		public long WorkshopContractMillis
+		{
+			get { return _routes.WorkshopContractMillis; }
+			set { _routes.WorkshopContractMillis = value; }
+		}
+
+		/// <summary>
 		/// Refuses each login as for a suspended account (LoginErrorMessage, ACCOUNT_SUSPENDED).
 		/// </summary>
 		public bool RefuseLogin

@@ -95,6 +95,21 @@ namespace GameUI
 		}
 
 		/// <summary>
+		/// A text with one OK button, from the popup prefab at prefabPath.
+		/// </summary>
+		public static UniversalPopup CreateSimple(string text, Action onOk, string prefabPath)
+		{
+			return Create(new UniversalPopupParameters
+			{
+				MainText = text,
+				Buttons = new[]
+				{
+					new ButtonForPopupParameters { Text = Localization.GetText(OkTag, true), OnClick = onOk, Sound = UISounds.Click },
+				},
+			}, prefabPath);
+		}
+
+		/// <summary>
 		/// A caption and a text with one OK button; onHide runs when the hide button closes it.
 		/// </summary>
 		public static UniversalPopup CreateSimple(string caption, string text, Action onOk = null, Action onHide = null)

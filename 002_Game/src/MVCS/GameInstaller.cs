@@ -3,6 +3,7 @@ using BattleMechs.Client;
 using Game.Core;
 using GameUI;
 using MVCS.Controller;
+using MVCS.Controller.Workshop;
 using MVCS.Model;
 using MVCS.Services;
 using MVCS.Services.Player;
@@ -12,6 +13,7 @@ using MVCS.View.Buffs;
 using MVCS.View.Gacha.List;
 using MVCS.View.MechEquip;
 using MVCS.View.ScratchCards.ScratchCardsPopup;
+using RestClient;
 using Solvovel.App.MVCS.Installer;
 using UI_2._0.Specials.Clan;
 using View.Eula;
@@ -55,6 +57,9 @@ namespace MVCS
 			Container.Bind<WorkshopModel.Changed>().AsSingle();
 			Container.Bind<WorkshopModel.LevelUp>().AsSingle();
 			Container.BindInterfacesAndSelfTo<WorkshopModel>().AsSingle();
+			Container.Bind<WorkshopResource>().AsSingle();
+			Container.Bind<WorkshopBadgeUpdate>().AsSingle();
+			Container.BindInterfacesAndSelfTo<WorkshopService>().AsSingle();
 
 			// The buff shop opens on the battle buffs, all of them.
 			Container.Bind<BuffShopMode>().WithId(GameConstants.BuffShopModeId).FromInstance(BuffShopMode.Battle);
@@ -70,10 +75,13 @@ namespace MVCS
 			Container.Bind<UpdateLastViewedLotterySignal>().AsSingle();
 			Container.Bind<ShowQuestsScreenSignal>().AsSingle();
 			Container.Bind<ShowLotteryListSignal>().AsSingle();
+			Container.Bind<ShowWorkshopReward>().AsSingle();
 
 			_commandBinder.Bind<ShowFullInfoPopupSignal, ShowMechInfoCommand>();
 			_commandBinder.Bind<ShowSalePopupSignal, ShowSaleCommand>();
 			_commandBinder.Bind<ShowSaleConfirmationPopupSignal, ShowSaleConfirmationCommand>();
+			_commandBinder.Bind<PruduceWorkshopSlot, WorkshopProductionCommand>();
+			_commandBinder.Bind<SkipWorkshopSlot, WorkshopSkipCommand>();
 		}
 
 		private void BindView()

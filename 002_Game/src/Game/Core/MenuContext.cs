@@ -45,6 +45,9 @@ namespace Game.Core
 		public static OfferTooltipsService OfferTooltipsService;
 
 		[WRInject]
+		public static VideoAdStateService VideoAdStateService;
+
+		[WRInject]
 		public static OfferManager OfferManager;
 
 		[WRInject]

@@ -14,6 +14,9 @@ namespace Game.Core
 		[WRInject]
 		public static AdsService AdsService;
 
+		[WRInject]
+		public static ShardsService ShardsService;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): SquadManager SquadManager.
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Workshop;
 
@@ -11,6 +12,7 @@ namespace MVCS.Model
   public class WorkshopConverter
   {
     private Double2DListMessage _rates;
+    private WorkshopConstants _constants;
 
     /// <summary>
     /// Takes the exchange table of the workshop's constants; row and column are the source and
@@ -18,6 +20,7 @@ namespace MVCS.Model
     /// </summary>
     public void ApplyConstants(WorkshopConstants constants)
     {
+      _constants = constants;
       _rates = constants != null ? constants.Double2DListMessage : null;
     }
 
@@ -33,6 +36,38 @@ namespace MVCS.Model
         return 0;
       }
       return (long)Math.Floor(sourceAmount * rate);
+    }
+
+    /// <summary>
+    /// The conversion that gives targetAmount target shards: the source shards it takes (whole
+    /// shards, rounded up), its soft price and its time. The source shards' worth is their server
+    /// sell price (hard counted in soft by the exchange rate) times the sell price modifier; the
+    /// price is the commission on that worth, at least the minimum price, and the time is the worth
+    /// times the time modifier, in seconds. Null when the tiers have no rate.
+    /// </summary>
+    public WorkshopConversionMessage CalculateConversionValues(WorkshopComponentMessage source, WorkshopComponentMessage target, int targetAmount, Price sourcePrice)
+    {
+      var rate = Rate(source.Tier, target.Tier);
+      if (rate <= 0 || _constants == null)
+      {
+        return null;
+      }
+      var sourceAmount = (int)Math.Ceiling(targetAmount / rate - 1e-9);
+      long soft;
+      long hard;
+      sourcePrice.Money.TryGetValue(Price.CurrencyType.SOFT, out soft);
+      sourcePrice.Money.TryGetValue(Price.CurrencyType.HARD, out hard);
+      var worth = sourceAmount * (soft + hard * _constants.HardToSoftExchangeRate) * _constants.SellPriceModifier;
+      var price = Math.Max(_constants.MinConversionPrice, (long)Math.Ceiling(worth * _constants.Commission));
+      return new WorkshopConversionMessage
+      {
+        SourceShardId = source.ShardId,
+        SourceShardAmount = sourceAmount,
+        TargetShardId = target.ShardId,
+        TargetShardAmount = targetAmount,
+        DurationSec = (long)Math.Ceiling(worth * _constants.TimeModifier),
+        PurchasePrice = new List<IdWithLong> { new IdWithLong { id = Price.CurrencyType.SOFT.ToString(), value = price } }
+      };
     }
 
     private double Rate(int sourceTier, int targetTier)

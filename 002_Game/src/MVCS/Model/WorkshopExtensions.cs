@@ -13,7 +13,7 @@ namespace MVCS.Model
 {
   public static class WorkshopExtensions
   {
-    public static bool HaveProgressInSlots<T>(List<T> slots)
+    public static bool HaveProgressInSlots<T>(this List<T> slots)
       where T : WorkshopSlotStatusMessage
     {
       for (int i = 0, count = slots.Count; i < count; i++)

@@ -71,7 +71,7 @@ namespace MVCS.Services
             // Stop the old timer first so that at most one pending status update is running.
             _updateRoutine.TryStop();
 
-            Status.May(StartUpdateTimer);
+            Status.May(x => StartUpdateTimer());
 
             _workshopUpdateSignal.Dispatch();
         }

@@ -1,0 +1,24 @@
+using BattleMechs.Client.Message;
+using Game.Core;
+using Game.Mail;
+
+/// <summary>
+/// The rewarded videos' state the server last sent with an answer (MenuContext.VideoAdStateService):
+/// whether one may be watched now and how many minutes it takes off a workshop slot.
+/// </summary>
+public class VideoAdStateService : Service
+{
+	public VideoAdStateMessage State { get; private set; }
+
+	/// <summary>
+	/// Keeps the workshop answer's video state and tells the video buttons to look again; an answer
+	/// without one leaves the state as it was.
+	/// </summary>
+	public void Apply(WorkshopMessage workshop)
+	{
+		if (workshop == null || workshop.VideoAd == null)
+			return;
+		State = workshop.VideoAd;
+		MailMessenger.AddMessageToInbox(new VideoAdSettingsChangedMailMessage());
+	}
+}

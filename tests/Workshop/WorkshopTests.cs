@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using BattleMechs.Client.Message.Gacha.Reward;
+using Game.Core;
+using MVCS.Controller;
+using MVCS.Services;
+using RSG;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Workshop
+{
+	/// <summary>
+	/// The workshop of the game started as example/ starts it, against the server stand-in's
+	/// workshop: a contract paid and produced in a slot, its shards collected once it is done, and
+	/// a running slot skipped for hard.
+	/// </summary>
+	[Collection("Network")]
+	public class WorkshopTests : System.IDisposable
+	{
+		private const string Shard = "shard_mech_scout";
+		private readonly MenuStart _start = new MenuStart();
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		private static WorkshopService Workshop
+		{
+			get { return MenuContext.ZenjectContainer.Resolve<WorkshopService>(); }
+		}
+
+		private static long Shards
+		{
+			get { return MenuContext.Wallet.GetCurrencyCount(Price.CurrencyType.Generic(Shard)); }
+		}
+
+		private void Settle(IPromise promise)
+		{
+			bool settled = false;
+			promise.Then(() => settled = true);
+			_start.WaitFor(() => settled);
+			Assert.True(settled);
+		}
+
+		private void LoadWorkshop()
+		{
+			bool loaded = false;
+			Workshop.LoadWorkshopInfo().Then(model => loaded = true);
+			_start.WaitFor(() => loaded);
+			Assert.True(loaded);
+		}
+
+		[Fact]
+		public void ContractIsPaidProducedAndCollectedOnlyWhenDone()
+		{
+			LoadWorkshop();
+			long soft = _start.Host.Server.Player.softMoney;
+
+			Settle(Workshop.RunContract(Shard, null, 0));
+
+			Assert.Equal(soft - 100, _start.Host.Server.Player.softMoney);
+			Assert.Equal("pack_scout", Workshop.Model.Slots[0].ItemId);
+			Settle(Workshop.CollectContract(new[] { 0 }));
+			// Refused by the server: the slot still holds its contract (the slots' state reads the
+			// client's clock, which these tests don't set).
+			Assert.Equal("pack_scout", Workshop.Model.Slots[0].ItemId);
+			Assert.Equal(0, Shards);
+
+			_start.Host.Server.WorkshopContractMillis = 0;
+			Settle(Workshop.RunContract(Shard, null, 1));
+			Settle(Workshop.CollectContract(new[] { 1 }));
+
+			Assert.Equal(10, Shards);
+			Assert.Null(Workshop.Model.Slots[1].ItemId);
+		}
+
+		[Fact]
+		public void SkipPaysTheRunningSlotsHardPriceAndShowsItsShards()
+		{
+			LoadWorkshop();
+			Settle(Workshop.RunContract(Shard, null, 0));
+			long hard = _start.Host.Server.Player.hardMoney;
+			List<ContentItemInfo> shown = null;
+			MenuContext.ZenjectContainer.Resolve<ShowWorkshopReward>().AddListener((rewards, bought) => shown = rewards);
+
+			var done = new Promise();
+			MenuContext.ZenjectContainer.Resolve<SkipWorkshopSlot>().Dispatch(0, done);
+			Settle(done);
+
+			// A minute left costs one hard.
+			Assert.Equal(hard - 1, _start.Host.Server.Player.hardMoney);
+			Assert.Equal(10, Shards);
+			Assert.Null(Workshop.Model.Slots[0].ItemId);
+			Assert.Equal(Shard, Assert.Single(shown).Id);
+		}
+
+		[Fact]
+		public void SkipWithoutTheHardIsRefusedAndTheSlotRunsOn()
+		{
+			LoadWorkshop();
+			Settle(Workshop.RunContract(Shard, null, 0));
+			_start.Host.Server.Player.hardMoney = 0;
+
+			Settle(Workshop.SkipContract(0));
+
+			Assert.Equal("pack_scout", Workshop.Model.Slots[0].ItemId);
+			Assert.Equal(0, Shards);
+		}
+	}
+}
