@@ -107,5 +107,22 @@ namespace Tests.Workshop
 			Assert.Equal("pack_scout", Workshop.Model.Slots[0].ItemId);
 			Assert.Equal(0, Shards);
 		}
+		[Fact]
+		public void ConversionTakesTheSourceShardsTheRateAsksAndGivesTheTargetsOnCollect()
+		{
+			LoadWorkshop();
+			_start.Host.Server.WorkshopContractMillis = 0;
+			Settle(Workshop.RunContract(Shard, null, 0));
+			Settle(Workshop.CollectContract(new[] { 0 }));
+			long soft = _start.Host.Server.Player.softMoney;
+
+			// Four tier 1 shards give one of tier 2; the shards' worth is nothing, so the minimum price.
+			Settle(Workshop.RunConversion(Shard, "shard_mech_heavy", 2));
+			Settle(Workshop.CollectConversion(new[] { 0 }));
+
+			Assert.Equal(2, Shards);
+			Assert.Equal(2, MenuContext.Wallet.GetCurrencyCount(Price.CurrencyType.Generic("shard_mech_heavy")));
+			Assert.Equal(soft - 10, _start.Host.Server.Player.softMoney);
+		}
 	}
 }
