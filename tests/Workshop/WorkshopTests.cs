@@ -11,8 +11,8 @@ namespace Tests.Workshop
 {
 	/// <summary>
 	/// The workshop of the game started as example/ starts it, against the server stand-in's
-	/// workshop: a contract paid and produced in a slot, its shards collected once it is done, and
-	/// a running slot skipped for hard.
+	/// workshop: a contract paid and produced in a slot, its shards collected once it is done, a
+	/// running slot skipped for hard, shards converted.
 	/// </summary>
 	[Collection("Network")]
 	public class WorkshopTests : System.IDisposable
@@ -52,14 +52,12 @@ namespace Tests.Workshop
 		}
 
 		[Fact]
-		public void ContractIsPaidProducedAndCollectedOnlyWhenDone()
+		public void ContractIsCollectedOnlyWhenDone()
 		{
 			LoadWorkshop();
-			long soft = _start.Host.Server.Player.softMoney;
 
 			Settle(Workshop.RunContract(Shard, null, 0));
 
-			Assert.Equal(soft - 100, _start.Host.Server.Player.softMoney);
 			Assert.Equal("pack_scout", Workshop.Model.Slots[0].ItemId);
 			Settle(Workshop.CollectContract(new[] { 0 }));
 			// Refused by the server: the slot still holds its contract (the slots' state reads the
@@ -123,6 +121,20 @@ namespace Tests.Workshop
 			Assert.Equal(2, Shards);
 			Assert.Equal(2, MenuContext.Wallet.GetCurrencyCount(Price.CurrencyType.Generic("shard_mech_heavy")));
 			Assert.Equal(soft - 10, _start.Host.Server.Player.softMoney);
+		}
+		[Fact]
+		public void ProductionSignalStartsTheSelectedContractOnceThePlayerCanPay()
+		{
+			LoadWorkshop();
+			long soft = _start.Host.Server.Player.softMoney;
+			var component = Workshop.Model.Components[Shard];
+
+			var done = new Promise();
+			MenuContext.ZenjectContainer.Resolve<PruduceWorkshopSlot>().Dispatch(1, component, done);
+			Settle(done);
+
+			Assert.Equal(soft - 100, _start.Host.Server.Player.softMoney);
+			Assert.Equal("pack_scout", Workshop.Model.Slots[1].ItemId);
 		}
 	}
 }

@@ -2,6 +2,7 @@ using Game.Offers;
 using GameUI;
 using MVCS;
 using MVCS.Controller;
+using MVCS.Services;
 using MVCS.Services.Happenings;
 using MVCS.Services.Player;
 using Zenject;
@@ -108,6 +109,11 @@ namespace Game.Core
 		public static ShowLotteryListSignal ShowLotteryListSignal
 		{
 			get { return FromZenject<ShowLotteryListSignal>(); }
+		}
+
+		public static WorkshopService Workshop
+		{
+			get { return FromZenject<WorkshopService>(); }
 		}
 
 		/// <summary>
