@@ -2,6 +2,7 @@ using Game.Offers;
 using GameUI;
 using MVCS;
 using MVCS.Controller;
+using MVCS.Services;
 using MVCS.Services.Happenings;
 using MVCS.Services.Player;
 using Zenject;
@@ -43,6 +44,9 @@ namespace Game.Core
 
 		[WRInject]
 		public static OfferTooltipsService OfferTooltipsService;
+
+		[WRInject]
+		public static VideoAdStateService VideoAdStateService;
 
 		[WRInject]
 		public static OfferManager OfferManager;
@@ -105,6 +109,11 @@ namespace Game.Core
 		public static ShowLotteryListSignal ShowLotteryListSignal
 		{
 			get { return FromZenject<ShowLotteryListSignal>(); }
+		}
+
+		public static WorkshopService Workshop
+		{
+			get { return FromZenject<WorkshopService>(); }
 		}
 
 		/// <summary>
