@@ -34,6 +34,19 @@ public class MatchMakingController
 		}
 	}
 
+	/// <summary>
+	/// The player has left the match the hangar's matchmaker loaded: it goes back to idle (as on a
+	/// disconnect, sending no leave), so that Play searches again.
+	/// </summary>
+	public static void MatchLeft()
+	{
+		var hangarBased = _matchmaker as HangarBasedMatchmaker;
+		if (hangarBased != null)
+		{
+			hangarBased.HandleDisconnect();
+		}
+	}
+
 	public static MatchMakingController Instance
 	{
 		get { return _instance ?? (_instance = new MatchMakingController()); }

@@ -128,7 +128,7 @@ namespace Game.Match
 
 		/// <summary>
 		/// Leaves the match for a scene (by name, or by build index when no name is given): a match
-		/// still running ends as aborted, and the scene is loaded.
+		/// still running ends as aborted, the hangar's matchmaker goes back to idle, and the scene is loaded.
 		/// </summary>
 		public virtual void LeaveMatch(string sceneName, int sceneIndex, LeaveMatchReason reason)
 		{
@@ -138,6 +138,7 @@ namespace Game.Match
 				MatchFinished(MatchState.Abort);
 			}
 
+			MatchMakingController.MatchLeft();
 			ApplicationContext.LevelController.LoadScene(sceneName, sceneIndex, null, "LeaveMatch " + reason);
 		}
 
