@@ -1,0 +1,92 @@
+using System;
+using Game.Match;
+using GameUI;
+using Tests.Offers;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests.Battle
+{
+	/// <summary>
+	/// The hangar's battle button, from the start as example/ runs it: the search queues the player
+	/// on the server stand-in, whose room (pushed once the estimate passes, shortened here) loads its
+	/// map and the match; a search cancelled from its popup, and a match left through the pause menu,
+	/// bring the hangar back, where Play searches anew.
+	/// </summary>
+	[Collection("Network")]
+	public class BattleFromTheStartTests : IDisposable
+	{
+		private readonly long _estimate = GameServer.Server.MatchingEstimateMillis;
+		private readonly MenuStart _start;
+
+		public BattleFromTheStartTests()
+		{
+			GameServer.Server.MatchingEstimateMillis = 500;
+			_start = new MenuStart();
+		}
+
+		public void Dispose()
+		{
+			_start.Dispose();
+			GameServer.Server.MatchingEstimateMillis = _estimate;
+		}
+
+		[Fact]
+		public void TheBattleButtonSearchesLoadsTheMapAndStartsTheMatch()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => MatchMakingController.Matchmaker.State == MatchmakerState.Joined);
+			Assert.Equal(GameServer.Server.MatchingEstimateMillis, MatchMakingController.Matchmaker.MillisTillEstimatedMatchingFinish);
+
+			_start.WaitFor(() => Match.instance != null && Match.instance.matchState == MatchState.InProgress);
+
+			Assert.Equal("Springfield", SceneManager.GetActiveScene().name);
+			Assert.IsType<KingOfTheHillMatch>(Match.instance);
+			Assert.StartsWith("room-", PhotonNetwork.room.name);
+			Assert.Equal(MatchmakerState.GoingToMatch, MatchMakingController.Matchmaker.State);
+		}
+
+		[Fact]
+		public void ACancelledSearchGoesBackToTheHangar()
+		{
+			var screens = UnityEngine.Object.FindObjectOfType<ScreensManager>();
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => MatchMakingController.Matchmaker.State == MatchmakerState.Joined);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=MatchmakingPopup.Cancel"));
+			_start.WaitFor(() => !screens.InTransition && _start.Host.Server.QueuedFor == null);
+			Assert.Equal(ScreensManager.Screens.Garage, screens.currentScreen.ScreenType);
+			Assert.Equal(MatchmakerState.Idle, MatchMakingController.Matchmaker.State);
+			Assert.Null(_start.Host.Server.QueuedFor);
+			System.Threading.Thread.Sleep((int)GameServer.Server.MatchingEstimateMillis + 200);
+			_start.Host.RunFrame();
+			Assert.NotEqual("Springfield", SceneManager.GetActiveScene().name);
+			Assert.Equal(MatchmakerState.Idle, MatchMakingController.Matchmaker.State);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => MatchMakingController.Matchmaker.State == MatchmakerState.Joined);
+			Assert.NotNull(_start.Host.Server.QueuedFor);
+		}
+
+		[Fact]
+		public void ThePauseMenuLeavesTheMatchAndPlaySearchesAgain()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Match.instance != null && Match.instance.matchState == MatchState.InProgress);
+			Assert.Equal("Springfield", SceneManager.GetActiveScene().name);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PauseMenu.Menu"));
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PauseMenu.Leave"));
+			ScreensManager screens = null;
+			_start.WaitFor(() => (screens = UnityEngine.Object.FindObjectOfType<ScreensManager>()) != null && screens.currentScreen != null && !screens.InTransition);
+			Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+			Assert.Equal(ScreensManager.Screens.Garage, screens.currentScreen.ScreenType);
+			Assert.Equal(MatchmakerState.Idle, MatchMakingController.Matchmaker.State);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => MatchMakingController.Matchmaker.State == MatchmakerState.Joined);
+			Assert.NotNull(_start.Host.Server.QueuedFor);
+		}
+	}
+}
