@@ -1,10 +1,7 @@
 using System;
-using System.Diagnostics;
-using System.Threading;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Battle;
-using UnityEngine;
 using Xunit;
 
 namespace Tests.Battle
@@ -17,39 +14,13 @@ namespace Tests.Battle
 	[Collection("Network")]
 	public class BattleResultTests : IDisposable
 	{
-		private readonly GameServer.Server _server = new GameServer.Server(GameServer.Server.DefaultDataFolder);
+		private readonly SignedIn _signedIn = new SignedIn();
 		private BattleResultMessage _result;
 		private ResponseError? _error;
 
-		public BattleResultTests()
-		{
-			EngineLoop.Reset();
-			Tests.Core.GameApp.Running();
-			new GameObject("Client").AddComponent<Client>();
-			_server.Start(0);
-			RestApiClient.API_URL = _server.Url;
-			AbstractResource.PlayerId = null;
-			AbstractResource.SessionId = null;
-			bool signedIn = false;
-			Player.Login(() => signedIn = true, fail => { });
-			RunFramesUntil(() => signedIn);
-			Assert.True(signedIn);
-		}
-
 		public void Dispose()
 		{
-			_server.Dispose();
-			RestApiClient.API_URL = null;
-		}
-
-		private void RunFramesUntil(Func<bool> done)
-		{
-			var clock = Stopwatch.StartNew();
-			while (!done() && clock.Elapsed < TimeSpan.FromSeconds(10))
-			{
-				EngineLoop.RunFrame();
-				Thread.Sleep(2);
-			}
+			_signedIn.Dispose();
 		}
 
 		private void Answered(BattleResultMessage result)
@@ -66,7 +37,7 @@ namespace Tests.Battle
 		public void TheSubmittedBattleGetsTheResultTheServerGave()
 		{
 			var reward = new Reward { rewardType = "VICTORY", softAmount = 250 };
-			_server.NextBattleResult = new BattleResultMessage
+			_signedIn.Server.NextBattleResult = new BattleResultMessage
 			{
 				complete = true,
 				rewards = new Collection<Reward> { reward },
@@ -74,7 +45,7 @@ namespace Tests.Battle
 			};
 
 			RestApiClient.BattleResource.TerritoryControlSubmit(new BattleLog { id = "battle-1" }, Answered, Failed);
-			RunFramesUntil(() => _result != null || _error != null);
+			SignedIn.RunFramesUntil(() => _result != null || _error != null);
 
 			Assert.Null(_error);
 			Assert.True(_result.complete);
@@ -83,7 +54,7 @@ namespace Tests.Battle
 
 			_result = null;
 			RestApiClient.BattleResource.TerritoryControlResult("battle-1", Answered, Failed);
-			RunFramesUntil(() => _result != null || _error != null);
+			SignedIn.RunFramesUntil(() => _result != null || _error != null);
 			Assert.Equal(new[] { 100, 40 }, _result.TeamScores);
 		}
 
@@ -91,7 +62,7 @@ namespace Tests.Battle
 		public void TheResultOfAnUnknownBattleFails()
 		{
 			RestApiClient.BattleResource.TerritoryControlResult("no-such-battle", Answered, Failed);
-			RunFramesUntil(() => _result != null || _error != null);
+			SignedIn.RunFramesUntil(() => _result != null || _error != null);
 
 			Assert.Null(_result);
 			Assert.Equal(ResponseError.NOT_FOUND, _error);
