@@ -8,7 +8,7 @@ using UnityEngine;
 namespace Example
 {
 	/// <summary>
-	/// dotnet run --project example [data folder] [--port N]: starts the game and reads the player's
+	/// dotnet run --project example [data folder] [--port N] [--scene Benchmark]: starts the game (or the scene named) and reads the player's
 	/// touches from standard input, one a line: a UI test step ("ButtonClick testPathKey=Hangar.Battle"),
 	/// "wait &lt;seconds&gt;", "screen" or "quit". The end of input quits. The game server stand-in's
 	/// port may also come from GAME_SERVER_PORT; without one it takes a free port.
@@ -21,11 +21,14 @@ namespace Example
 		public static int Main(string[] args)
 		{
 			string dataFolder = null;
+			string scene = Host.FirstScene;
 			var portSetting = Environment.GetEnvironmentVariable(PortVariable);
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--port" && i + 1 < args.Length)
 					portSetting = args[++i];
+				else if (args[i] == "--scene" && i + 1 < args.Length)
+					scene = args[++i];
 				else
 					dataFolder = args[i];
 			}
@@ -53,7 +56,7 @@ namespace Example
 
 			using (var host = new Host(dataFolder, port, Console.Error))
 			{
-				host.Start();
+				host.Start(scene);
 				while (!Application.IsQuitting && !lines.IsCompleted)
 				{
 					string line;

@@ -28,6 +28,11 @@ namespace GameServer
 		private delegate object Handler(string parameters, Func<Type, object> read);
 
 		private readonly Dictionary<string, Handler> _handlers = new Dictionary<string, Handler>();
+
+		/// <summary>
+		/// The routes that need no session.
+		/// </summary>
+		private readonly HashSet<string> _openRoutes = new HashSet<string> { "player/login" };
 		private string _sessionId;
 
 		public Routes(PlayerData data)
@@ -55,6 +60,7 @@ namespace GameServer
 			AddLeagueRoutes();
 			AddSaleRoutes();
 			AddWorkshopRoutes();
+			AddBenchmarkRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),
@@ -113,7 +119,7 @@ namespace GameServer
 					return new ErrorMessage(ResponseError.NOT_FOUND) { error = "No route " + path };
 				route = route.Substring(0, slash);
 			}
-			if (route != "player/login" && session != PhotonSession && (_sessionId == null || session != _sessionId))
+			if (!_openRoutes.Contains(route) && session != PhotonSession && (_sessionId == null || session != _sessionId))
 				return new ErrorMessage(ResponseError.NOT_AUTHORIZED) { error = "No session" };
 			string parameters = path.Length > route.Length ? path.Substring(route.Length + 1) : string.Empty;
 			return _handlers[route](parameters, read);

@@ -89,6 +89,14 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The benchmark reports posted (Routes.BenchmarkReportRoute), as they came.
+		/// </summary>
+		public IList<string> BenchmarkReports
+		{
+			get { lock (_routes) return _routes.BenchmarkReports.ToArray(); }
+		}
+
+		/// <summary>
 		/// Refuses each login as for a suspended account (LoginErrorMessage, ACCOUNT_SUSPENDED).
 		/// </summary>
 		public bool RefuseLogin
@@ -171,7 +179,7 @@ namespace GameServer
 			string session = request.Headers[BattleMechs.Client.Tasks.WWWBaseTask.SessionIdHeader];
 			object answer;
 			lock (_routes)
-				answer = _routes.Answer(path, session, type => body.Length == 0 ? null : Deserialize(type, body));
+				answer = _routes.Answer(path, session, type => body.Length == 0 ? null : type == typeof(string) ? body : Deserialize(type, body));
 			if (answer is BattleMechs.Client.Api.V1.Matchmaking2.JoinMatchmakingResponse)
 				MakeRoomLater(_routes.Joins);
 
