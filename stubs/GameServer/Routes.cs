@@ -224,7 +224,7 @@ namespace GameServer
 			if (QueuedFor == null || join != Joins)
 				return null;
 			QueuedFor = null;
-			return new GameRoomInfo { GameId = "room-" + Guid.NewGuid().ToString("N"), Location = "Springfield", GameType = GameType.Default };
+			return new GameRoomInfo { GameId = "room-" + Guid.NewGuid().ToString("N"), Location = "Springfield", GameType = Server.RoomGameType };
 		}
 
 		private object LeaveMatchmaking()

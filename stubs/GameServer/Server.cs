@@ -62,6 +62,12 @@ namespace GameServer
 		public static long MatchingEstimateMillis = 20000;
 
 		/// <summary>
+		/// The game type of the rooms the server makes: no other player comes, so King of the Hill
+		/// against bots.
+		/// </summary>
+		public static BattleMechs.Client.Api.V1.Matchmaking2.GameType RoomGameType = BattleMechs.Client.Api.V1.Matchmaking2.GameType.KingOfTheHill1WithBots;
+
+		/// <summary>
 		/// The game mode the player is queued for, or null when not queued.
 		/// </summary>
 		public BattleMechs.Client.Api.V1.Matchmaking2.GameMode? QueuedFor

@@ -11,7 +11,7 @@ namespace Tests.Battle
 	/// <summary>
 	/// The hangar's battle button, from the start as example/ runs it: the search queues the player
 	/// on the server stand-in, whose room (pushed once the estimate passes, shortened here) loads its
-	/// map and the match; a search cancelled from its popup, and a match left through the pause menu,
+	/// map and the match (against bots) with the player's mech and the bots; a search cancelled from its popup, and a match left through the pause menu,
 	/// bring the hangar back, where Play searches anew.
 	/// </summary>
 	[Collection("Network")]
@@ -42,9 +42,19 @@ namespace Tests.Battle
 			_start.WaitFor(() => Match.instance != null && Match.instance.matchState == MatchState.InProgress);
 
 			Assert.Equal("Springfield", SceneManager.GetActiveScene().name);
-			Assert.IsType<KingOfTheHillMatch>(Match.instance);
+			var match = Assert.IsType<KOHBotMatch>(Match.instance);
 			Assert.StartsWith("room-", PhotonNetwork.room.name);
 			Assert.Equal(MatchmakerState.GoingToMatch, MatchMakingController.Matchmaker.State);
+			// The player's mech (the preset's first, mech-1) on its team, the bots on the other.
+			var mech = Assert.IsType<Mech>(Game.Actor.PlayerActor.instance);
+			Assert.Equal("mech-1", mech.inventoryId);
+			Assert.Equal("Rhino", mech.id);
+			Assert.Same(match.team, mech.Team);
+			Assert.Equal(2, match.bots.Count);
+			Assert.All(match.bots, bot => Assert.Same(match.team.next, bot.Team));
+			Assert.All(match.bots, bot => Assert.NotNull(bot.GetComponent<BotMechController>()));
+			_start.Host.Wait(1f);
+			Assert.All(match.bots, bot => Assert.Equal(Game.Actor.ActorState.Active, bot.actorState));
 		}
 
 		[Fact]

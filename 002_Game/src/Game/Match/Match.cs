@@ -1,8 +1,10 @@
 using System;
 using Game.Actor;
+using Game.ActorTools;
 using Game.Common;
 using Game.Core;
 using Game.Damage;
+using Game.Resource;
 using UnityEngine;
 
 namespace Game.Match
@@ -81,6 +83,9 @@ namespace Game.Match
 			if (instance == this)
 			{
 				instance = null;
+				// The match's actors go with its scene.
+				PlayerActor.instance = null;
+				Team.TeamManager.ClearTeams();
 			}
 		}
 
@@ -159,6 +164,53 @@ namespace Game.Match
 			{
 				Destroy(actor.gameObject);
 			}
+		}
+
+		/// <summary>
+		/// Puts the player's mech of the match's preset (its index among GetPresetMechs) in at its
+		/// team's spawn point and makes it the player's actor; null while the player has no mech
+		/// left, or for an index or a mech type (ResourceProvider&lt;IActorResource&gt;) there isn't.
+		/// </summary>
+		public IActor SpawnPlayerMech(int mechIndex)
+		{
+			var mechs = MatchContext.MatchPresetsService != null ? MatchContext.MatchPresetsService.GetPresetMechs() : null;
+			if (mechs == null || mechIndex < 0 || mechIndex >= mechs.Count || availableMechsCount == 0)
+			{
+				return null;
+			}
+
+			var mech = SpawnMech(mechs[mechIndex].itemId, team);
+			if (mech == null)
+			{
+				return null;
+			}
+			mech.inventoryId = mechs[mechIndex].id;
+			EquipmentFactory.EquipMechActor(mech, mechs[mechIndex]);
+			PlayerActor.instance = mech;
+			return mech;
+		}
+
+		/// <summary>
+		/// A mech of the type, made from its prefab, put at the next spawn point of the team's
+		/// preset (the preset whose index is the team's; the match's own place without one) and
+		/// added to the team; null for a type without a prefab.
+		/// </summary>
+		protected Mech SpawnMech(string mechType, Team.Team mechTeam)
+		{
+			var provider = ResourceProvider<IActorResource>.instance;
+			var mech = provider != null ? provider.Make(mechType) as Mech : null;
+			if (mech == null)
+			{
+				Debug.LogWarning("Match: no mech prefab " + mechType);
+				return null;
+			}
+
+			var points = GetSpawnPoints(mechTeam.index);
+			var point = points != null && points.Length > 0 ? points[mechTeam.Members.Count % points.Length] : transform;
+			mech.transform.position = point.position;
+			mech.transform.rotation = point.rotation;
+			mechTeam.Add(mech);
+			return mech;
 		}
 
 		/// <summary>

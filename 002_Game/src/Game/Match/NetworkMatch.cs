@@ -8,7 +8,8 @@ namespace Game.Match
 	/// A match played in a Photon room on a game server: the matchmaking sets its game id, location
 	/// and server address (and the local team) before it starts; at Start the subclass connects
 	/// (Connect), the match starts once the room is joined and is left for the menu when the join
-	/// fails; other players' actors come in through the RemoteInstantiate RPC.
+	/// fails; the player's mech enters once it has started, other players' actors come in through
+	/// the RemoteInstantiate RPC.
 	/// </summary>
 	public abstract class NetworkMatch : Match, INetworkMatch, ITeamMatch
 	{
@@ -64,6 +65,11 @@ namespace Game.Match
 			}
 			ConnectionFinished();
 			MatchStarted();
+			// The player enters with the preset's first mech.
+			if (Game.Actor.PlayerActor.instance == null)
+			{
+				SpawnPlayerMech(0);
+			}
 		}
 
 		/// <summary>
