@@ -58,6 +58,25 @@ namespace Tests.Battle
 		}
 
 		[Fact]
+		public void TheAbilityButtonUsesTheMechsAbilityWhichThenWaitsForItsCooldown()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var ability = ((Mech)Game.Actor.PlayerActor.instance).GetComponentInChildren<Game.Abilities.NetworkAbilityCustomizable>();
+			Assert.Equal("Ready", ability.CurrentState.Id);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Battle.Ability"));
+			Assert.Equal("Action", ability.CurrentState.Id);
+			_start.WaitFor(() => ability.CurrentState.Id == "Cooldown");
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Battle.Ability"));
+			Assert.Equal("Cooldown", ability.CurrentState.Id);
+			_start.Host.Wait(1f);
+			Assert.Equal("Cooldown", ability.CurrentState.Id);
+			_start.WaitFor(() => ability.CurrentState.Id == "Ready");
+			Assert.Equal("Ready", ability.CurrentState.Id);
+		}
+
+		[Fact]
 		public void ACancelledSearchGoesBackToTheHangar()
 		{
 			var screens = UnityEngine.Object.FindObjectOfType<ScreensManager>();

@@ -43,6 +43,16 @@ namespace Game.Actor
 				return;
 			}
 
+			// The parts of its object that nothing gave an actor are its own (not those under
+			// another actor).
+			foreach (var part in GetComponentsInChildren<BehaviourActorComponent>(true))
+			{
+				if (part.actor == null && part.GetComponentInParent<Actor>() == this)
+				{
+					part.actor = this;
+				}
+			}
+
 			// Components that join while others start are started by this loop too.
 			for (int i = 0; i < _components.Count; i++)
 			{
