@@ -9,10 +9,18 @@ using UnityEngine;
 /// The actor behaviour of a mech: a combat actor (in a team, aimed at) that knows which garage mech it is and how many
 /// equipment slots it has.
 /// </summary>
-public class Mech : BaseCombatActor, IActorResource, Game.Actor.IPhysical
+public class Mech : BaseCombatActor, IActorResource, Game.Actor.IPhysical, IHas<IEquipmentSlotCollection>
 {
 	[SerializeField]
 	private string _id;
+
+	/// <summary>
+	/// The mount points of its equipment and module slots.
+	/// </summary>
+	[SerializeField]
+	private MechEquipmentSlotCollection.Config _slots;
+
+	private IEquipmentSlotCollection _slotCollection;
 
 	private string _skinId;
 
@@ -57,6 +65,21 @@ public class Mech : BaseCombatActor, IActorResource, Game.Actor.IPhysical
 	public Rigidbody rigidbody
 	{
 		get { return GetComponent<Rigidbody>(); }
+	}
+
+	/// <summary>
+	/// Its slots, made on first use from its mount points; null for a mech without them.
+	/// </summary>
+	IEquipmentSlotCollection IHas<IEquipmentSlotCollection>.iface
+	{
+		get
+		{
+			if (_slotCollection == null && _slots != null && _slots.equipmentMountPoints != null && _slots.moduleMountPoints != null)
+			{
+				_slotCollection = new MechEquipmentSlotCollection(null, _slots) { actor = this };
+			}
+			return _slotCollection;
+		}
 	}
 
 	/// <summary>

@@ -38,7 +38,7 @@ public class MechEquipment : MonoBehaviour, IEquipment
 	}
 
 	/// <summary>
-	/// The behaviours on this object and under it, gathered on first use; each equipment component
+	/// The behaviours on this object and under it, gathered on first use and on mounting; each equipment component
 	/// among them is told that it belongs to this equipment.
 	/// </summary>
 	public ReadOnlyArray<object> components
@@ -86,6 +86,9 @@ public class MechEquipment : MonoBehaviour, IEquipment
 		_slotIndex = slotIndex;
 		if (actor != null)
 		{
+			// Gathered again: a configurator moves its parts under the equipment after the first
+			// use.
+			_components = null;
 			SetActorOnParts(actor);
 		}
 	}

@@ -77,6 +77,31 @@ namespace Tests.Battle
 		}
 
 		[Fact]
+		public void TheAbilityFiresTheMechsRocketsAtABotWhoseHealthFallsUntilItDies()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var match = (KOHBotMatch)Match.instance;
+			var mech = (Mech)Game.Actor.PlayerActor.instance;
+			_start.WaitFor(() => Game.Common.Iface.FindIface<Game.Weapon.ITargetController>(mech).Target != null);
+			var target = (Mech)Game.Common.Iface.FindIface<Game.Weapon.ITargetController>(mech).Target;
+			var health = Game.Common.Iface.FindIface<Game.Damage.IDamageController>(target);
+			Game.Damage.DamageInfo killing = null;
+			health.DestructedEvent += (controller, info) => killing = info;
+			var full = health.hp;
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Battle.Ability"));
+			_start.WaitFor(() => health.hp < full);
+			Assert.True(health.hp < full);
+			_start.WaitFor(() => killing != null);
+
+			Assert.Equal(Game.Actor.ActorState.Destructed, target.actorState);
+			Assert.Same(mech, ((Game.Weapon.Weapon)killing.causer).actor);
+			Assert.Null(target.Team);
+			Assert.Contains(match.bots, bot => bot.actorState == Game.Actor.ActorState.Active);
+		}
+
+		[Fact]
 		public void ACancelledSearchGoesBackToTheHangar()
 		{
 			var screens = UnityEngine.Object.FindObjectOfType<ScreensManager>();

@@ -60,6 +60,13 @@ namespace Game.Common
 				return found;
 			}
 
+			// An actor that hands the part out (IHas) gives it.
+			var has = actor as IHas<T>;
+			if (has != null && has.iface != null)
+			{
+				return has.iface;
+			}
+
 			var components = actor.components;
 			for (int i = 0; i < components.Count; i++)
 			{
