@@ -77,7 +77,7 @@ namespace Tests.Battle
 		}
 
 		[Fact]
-		public void TheAbilityFiresTheMechsRocketsAtABotWhoseHealthFallsUntilItDies()
+		public void TheAbilityFiresTheMechsRocketsAtABotWhoseHealthAndHealthBarFallUntilItDies()
 		{
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
 			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
@@ -89,11 +89,17 @@ namespace Tests.Battle
 			Game.Damage.DamageInfo killing = null;
 			health.DestructedEvent += (controller, info) => killing = info;
 			var full = health.hp;
+			var marker = System.Array.Find(UnityEngine.Object.FindObjectOfType<Game.UI.ActorMarkers.ActorMarkerManager>().ActorMarkers, m => m.Actor == target);
+			var bar = marker.GetComponentInChildren<UnityEngine.UI.Image>(true);
+			Assert.Equal(1f, bar.fillAmount);
 
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Battle.Ability"));
 			_start.WaitFor(() => health.hp < full);
 			Assert.True(health.hp < full);
+			Assert.Equal(health.hp / full, bar.fillAmount, 3);
 			_start.WaitFor(() => killing != null);
+			Assert.False(bar.gameObject.activeInHierarchy);
+			Assert.Null(marker.Actor);
 
 			Assert.Equal(Game.Actor.ActorState.Destructed, target.actorState);
 			Assert.Same(mech, ((Game.Weapon.Weapon)killing.causer).actor);
