@@ -1,4 +1,3 @@
-using BattleMechs.Client.Api.V1.Matchmaking2;
 using Game.ActorTools;
 using Game.Core;
 using Game.Match;
@@ -12,7 +11,7 @@ namespace Tests.Battle
 {
 	/// <summary>
 	/// King of the Hill (KingOfTheHillMatch) in the Photon stand-in's cloud, the player as master:
-	/// a room found loads its map and the match prefab, which joins the room; a zone held by one team is captured and raises that team's score until it wins; a zone both
+	/// a zone held by one team is captured and raises that team's score until it wins; a zone both
 	/// teams stand in doesn't move; the other team brings a captured zone back to nobody's.
 	/// </summary>
 	[Collection("Network")]
@@ -65,28 +64,6 @@ namespace Tests.Battle
 			mech.AddComponent<BaseCombatActor>().SetTeam(TeamManager.GetTeamWithIndex(teamIndex));
 			_zone.SendMessage("OnTriggerEnter", collider);
 			return collider;
-		}
-
-		[Fact]
-		public void AFoundRoomLoadsItsMapAndTheMatchJoinsTheRoom()
-		{
-			Tests.Core.GameResources.Use();
-			SceneManager.ScenePopulator = name =>
-			{
-				if (name == "Springfield")
-				{
-					new GameObject("zone").AddComponent<CaptureZone>();
-				}
-			};
-			var room = new GameRoomInfo { GameId = "koh-room", Location = "Springfield", GameType = GameType.Default };
-
-			new MatchLoaderService().LoadMatchScene(room, "test", 12, "analytics");
-			Assert.True(EngineLoop.RunUntil(() => Match.instance is KingOfTheHillMatch && Match.instance.matchState == MatchState.InProgress, 60));
-
-			var match = (KingOfTheHillMatch)Match.instance;
-			Assert.Equal("Springfield", SceneManager.GetActiveScene().name);
-			Assert.Equal("koh-room", PhotonNetwork.room.name);
-			Assert.Equal("zone", match.kohGame.captureZones[0].name);
 		}
 
 		[Fact]

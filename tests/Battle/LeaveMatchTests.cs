@@ -13,8 +13,8 @@ using Xunit;
 namespace Tests.Battle
 {
 	/// <summary>
-	/// Leaving a battle: the busy message's OK and the pause menu's leave button abort the running
-	/// match and load the Menu; the pause menu offers another mech while the preset has one left,
+	/// Leaving a battle: the busy message's OK aborts the running match and loads the Menu (the
+	/// pause menu's leave runs from the start in BattleFromTheStartTests); the pause menu offers another mech while the preset has one left,
 	/// else watching; a pause longer than allowed takes the player's actor out of the match.
 	/// </summary>
 	public class LeaveMatchTests : System.IDisposable
@@ -126,24 +126,6 @@ namespace Tests.Battle
 			root.SetActive(true);
 			EngineLoop.RunFrame();
 			return pause;
-		}
-
-		[Fact]
-		public void ThePauseMenusLeaveButtonAbortsTheMatchAndGoesToTheMenu()
-		{
-			Button menu, up, down;
-			Text upText;
-			SpectatorUI spectator;
-			PauseMenu(out menu, out up, out down, out upText, out spectator);
-
-			menu.onClick.Invoke();
-			Assert.Equal(Game.Localization.Localization.GetText("ChangeRobot"), upText.text);
-			down.onClick.Invoke();
-			EngineLoop.RunFrame();
-
-			Assert.Equal(MatchState.Abort, _match.matchState);
-			Assert.Equal(LeaveMatchReason.leave_from_pauseui, _match.LeaveReason);
-			Assert.Equal("Menu", SceneManager.GetActiveScene().name);
 		}
 
 		[Fact]

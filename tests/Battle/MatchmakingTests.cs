@@ -8,8 +8,8 @@ using Xunit;
 namespace Tests.Battle
 {
 	/// <summary>
-	/// The hangar-based matchmaker against the game server stand-in: it joins the server's queue
-	/// for a game mode and leaves it, a refused join fails back to idle, a join asked while a leave
+	/// The hangar-based matchmaker against the game server stand-in (joining and leaving the queue
+	/// run from the start in BattleFromTheStartTests): a refused join fails back to idle, a join asked while a leave
 	/// is in flight waits for it, and an invalidated matchmaking session drops the player.
 	/// </summary>
 	[Collection("Network")]
@@ -28,29 +28,6 @@ namespace Tests.Battle
 		{
 			_notifier.Dispose();
 			_signedIn.Dispose();
-		}
-
-		[Fact]
-		public void JoiningQueuesThePlayerOnTheServerAndStoppingLeavesTheQueue()
-		{
-			var states = new System.Collections.Generic.List<MatchmakerState>();
-			_matchmaker.MatchmakerStateChangedEvent += states.Add;
-
-			_matchmaker.StartMatchmaking(GameMode.KingOfTheHill, () => { });
-			SignedIn.RunFramesUntil(() => _matchmaker.State == MatchmakerState.Joined);
-
-			Assert.Equal(new[] { MatchmakerState.Joining, MatchmakerState.Joined }, states);
-			Assert.Equal(GameMode.KingOfTheHill, _signedIn.Server.QueuedFor);
-			Assert.Equal(GameServer.Server.MatchingEstimateMillis, _matchmaker.MillisTillEstimatedMatchingFinish);
-			Assert.True(_notifier.NotificationsActive);
-
-			_matchmaker.StopMatchmaking();
-			SignedIn.RunFramesUntil(() => _signedIn.Server.QueuedFor == null);
-
-			Assert.Equal(MatchmakerState.Idle, _matchmaker.State);
-			Assert.Null(_signedIn.Server.QueuedFor);
-			Assert.Null(_matchmaker.MillisTillEstimatedMatchingFinish);
-			Assert.False(_notifier.NotificationsActive);
 		}
 
 		[Fact]

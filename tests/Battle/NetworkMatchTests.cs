@@ -9,9 +9,8 @@ using Xunit;
 namespace Tests.Battle
 {
 	/// <summary>
-	/// A deathmatch (DMMatch) in the Photon stand-in's cloud: it takes its master server from the
-	/// MasterServerManager, joins the room named by its match id as the master client and starts
-	/// with the player on the first team; with no master server it never starts; a failed join
+	/// A deathmatch (DMMatch) in the Photon stand-in's cloud (the join as master client and the
+	/// start run from the start in BattleFromTheStartTests): with no master server it never starts; a failed join
 	/// leaves the match for the menu; the drop checker tells once when the connection drops; the
 	/// statistics service counts the match's traffic; the match's end sends the lock button's clicks.
 	/// </summary>
@@ -51,22 +50,6 @@ namespace Tests.Battle
 			match.MatchId = matchId;
 			root.SetActive(true);
 			return match;
-		}
-
-		[Fact]
-		public void TheMatchJoinsItsRoomAsMasterAndStarts()
-		{
-			var match = StartMatch("match-1");
-			bool connected = false;
-			match.ConnectedEvent += () => connected = true;
-			EngineLoop.RunFrames(30);
-
-			Assert.True(connected);
-			Assert.True(match.isConnected);
-			Assert.Equal(MatchState.InProgress, match.matchState);
-			Assert.Equal("match-1", PhotonNetwork.room.name);
-			Assert.True(PhotonNetwork.isMasterClient);
-			Assert.Same(TeamManager.GetTeamWithIndex(0), match.team);
 		}
 
 		[Fact]
