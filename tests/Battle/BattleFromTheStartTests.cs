@@ -108,6 +108,20 @@ namespace Tests.Battle
 		}
 
 		[Fact]
+		public void TheDebugPanelShowsTheBattlesNetworkStatistics()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Match.instance != null && Match.instance.matchState == MatchState.InProgress);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Battle.Debug"));
+			var packets = GameObject.Find("DebugHud/NetStatisticPopup/OutgoingPacketsCount").GetComponent<UnityEngine.UI.Text>();
+			_start.WaitFor(() => packets.text != "outgoing packets: 0");
+			var sent = PhotonNetwork.networkingPeer.TrafficStatsOutgoing.TotalPacketCount;
+			Assert.StartsWith("outgoing packets: ", packets.text);
+			Assert.InRange(int.Parse(packets.text.Substring("outgoing packets: ".Length)), 1, sent);
+		}
+
+		[Fact]
 		public void ACancelledSearchGoesBackToTheHangar()
 		{
 			var screens = UnityEngine.Object.FindObjectOfType<ScreensManager>();

@@ -101,9 +101,14 @@ namespace Game.DebugUI
 			}
 		}
 
+		/// <summary>
+		/// The battle's statistics while its toggle is on (the scene's gathering service); the
+		/// hangar's connection has no gathering service in the tree, so its toggle shows none.
+		/// </summary>
 		private void UpdateDataSource()
 		{
-			SetDataSource(null);
+			var battle = _battleSourceToggle != null && _battleSourceToggle.isOn;
+			SetDataSource(battle ? FindObjectOfType<BattleNetworkStatisticGatheringService>() : null);
 		}
 
 		private void OnStatisticUpdated()
