@@ -60,6 +60,18 @@ public class Mech : BaseCombatActor, IActorResource, Game.Actor.IPhysical, IHas<
 	}
 
 	/// <summary>
+	/// The speed its info (IMechInfo on its object) gives; 0 without one.
+	/// </summary>
+	public float AverageSpeed
+	{
+		get
+		{
+			var info = GetComponent(typeof(GameUI.IMechInfo)) as GameUI.IMechInfo;
+			return info != null ? info.GetAverageSpeed() : 0f;
+		}
+	}
+
+	/// <summary>
 	/// The body's rigidbody, on the mech's own object.
 	/// </summary>
 	public Rigidbody rigidbody

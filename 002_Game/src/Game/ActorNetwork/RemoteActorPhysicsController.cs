@@ -42,7 +42,7 @@ namespace Game.ActorNetwork
 			_actorSpeed = mEch.AverageSpeed;
 
 			// The player is chosen only once the match has left Pending.
-			if (Match.Match.instance.matchState != MatchState.Pending)
+			if (Match.Match.instance.matchState != MatchState.NotStarted)
 			{
 				Init();
 			}

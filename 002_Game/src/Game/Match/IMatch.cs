@@ -13,6 +13,11 @@ namespace Game.Match
 
 		Team.Team team { get; set; }
 
+		/// <summary>
+		/// Whether remote mechs far from the player drop their physics (RemoteActorPhysicsController).
+		/// </summary>
+		bool RemoteActorPhysicsControllerOn { get; }
+
 		event Action MatchStartedEvent;
 
 		/// <summary>

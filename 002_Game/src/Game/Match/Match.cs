@@ -21,6 +21,9 @@ namespace Game.Match
 		[SerializeField]
 		private Transform[] _spawnPointPresets;
 
+		[SerializeField]
+		private bool _remoteActorPhysicsControllerOn;
+
 		public static Match instance { get; private set; }
 
 		public abstract MatchType matchType { get; }
@@ -28,6 +31,14 @@ namespace Game.Match
 		public MatchState matchState { get; private set; }
 
 		public Team.Team team { get; set; }
+
+		/// <summary>
+		/// The match prefab's switch: remote mechs far from the player drop their physics.
+		/// </summary>
+		public bool RemoteActorPhysicsControllerOn
+		{
+			get { return _remoteActorPhysicsControllerOn; }
+		}
 
 		/// <summary>
 		/// True in a match whose server computes the damage; then a silent player's mech stays
