@@ -79,7 +79,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A clan with a name, led by the player, who pays its price; one clan at a time.
+		/// A clan with a name, led by the player, who pays its price; one clan at a time. Two pilots
+		/// join it at once, so that its roster has members to promote and remove.
 		/// </summary>
 		private object CreateClan(CreateClanCommand command)
 		{
@@ -98,7 +99,9 @@ namespace GameServer
 				CountryFlag = command.CountryFlag,
 				Participants = new List<ClanParticipant>
 				{
-					new ClanParticipant { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name }, RoleId = "clan.owner" }
+					new ClanParticipant { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name }, RoleId = "clan.owner" },
+					new ClanParticipant { Player = new ApiPlayer { Id = "pilot-2", Name = "Hawk" }, RoleId = "clan.member" },
+					new ClanParticipant { Player = new ApiPlayer { Id = "pilot-3", Name = "Vega" }, RoleId = "clan.member" }
 				}
 			};
 			_clanChat.Clear();

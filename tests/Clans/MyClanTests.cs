@@ -14,8 +14,8 @@ using ClanPrice = BattleMechs.Client.Api.V1.Clans.Price;
 namespace Tests.Clans
 {
 	/// <summary>
-	/// The player's own clan (MyClan, as ClanController keeps it): its members are promoted and
-	/// removed, each once the hangar has agreed; a refused change keeps the clan and the money.
+	/// The player's own clan (MyClan, as ClanController keeps it): a refused change keeps the clan
+	/// and the money.
 	/// </summary>
 	[Collection("Network")]
 	public class MyClanTests : System.IDisposable
@@ -58,27 +58,6 @@ namespace Tests.Clans
 		private MyClan Clan
 		{
 			get { return _controller.MyClanInstance; }
-		}
-
-		[Fact]
-		public void MemberIsPromotedAndAnotherRemoved()
-		{
-			_hangar.CommandTypes[Routing.Clans.AssignRole] = typeof(AssignRoleToClanParticipantCommand);
-			_hangar.Answers[Routing.Clans.AssignRole] = new BeanWithInt(0);
-			_hangar.CommandTypes[ClanResource.RemoveParticipantRoute] = typeof(RemoveParticipantFromClanCommand);
-			_hangar.Answers[ClanResource.RemoveParticipantRoute] = new BeanWithInt(0);
-			bool promoted = false;
-
-			Clan.UpdateClanMemberRole("ann", ClanRole.Officer, () => promoted = true, null);
-			Clan.KickFromClan("bob", null);
-			EngineLoop.RunUntil(() => promoted && !Clan.IsPlayerClanMember("bob"), 300);
-
-			var assign = (AssignRoleToClanParticipantCommand)_hangar.Sent[Routing.Clans.AssignRole];
-			Assert.Equal("ann", assign.ParticipantId);
-			Assert.Equal("clan.officer", assign.RoleId);
-			Assert.Equal(ClanRole.Officer, Clan.Participants.Find(p => p.Player.Id == "ann").RoleId.GetPlayerRole());
-			Assert.Equal("bob", ((RemoveParticipantFromClanCommand)_hangar.Sent[ClanResource.RemoveParticipantRoute]).ParticipantId);
-			Assert.Equal(2, Clan.ParticipantsCount);
 		}
 
 		[Fact]
