@@ -17,18 +17,35 @@ namespace GameUI
 		[SerializeField] private GameObject _increase;
 		[SerializeField] private GameObject _decrease;
 
+		/// <summary>
+		/// The next division up is read from the season's divisions, so it is shown once they are
+		/// known (the screen may still be fetching them).
+		/// </summary>
 		public void Setup(ScoreboardEntry entry, LeagueManager.PlayerSeasonState state)
 		{
 			bool challenged = entry.ChangeDivision != null &&
 				(state == LeagueManager.PlayerSeasonState.ChallengeIncrease || state == LeagueManager.PlayerSeasonState.ChallengeDecrease);
-			DivisionInfo target = challenged
-				? entry.ChangeDivision.TargetDivision
-				: MenuContext.LeagueManager.NextDivision(entry.Division, LeagueManager.LeagueType.Personal);
 
 			_increase.SetActive(state != LeagueManager.PlayerSeasonState.ChallengeDecrease);
 			_decrease.SetActive(state == LeagueManager.PlayerSeasonState.ChallengeDecrease);
 			_gamesToChange.gameObject.SetActive(challenged);
 			_gamesToChange.text = challenged ? entry.ChangeDivision.GamesToChange.ToString() : string.Empty;
+			if (challenged)
+			{
+				ShowTarget(entry.ChangeDivision.TargetDivision);
+				return;
+			}
+			MenuContext.LeagueManager.GetDivisions(divisions =>
+			{
+				if (this != null)
+				{
+					ShowTarget(MenuContext.LeagueManager.NextDivision(entry.Division, LeagueManager.LeagueType.Personal));
+				}
+			}, null);
+		}
+
+		private void ShowTarget(DivisionInfo target)
+		{
 			_targetIcon.TrySetDivision(target);
 			_targetName.text = target != null ? LeagueLocUtils.GetDivisionName(target, LeagueManager.LeagueType.Personal) : string.Empty;
 		}

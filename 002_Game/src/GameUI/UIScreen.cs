@@ -63,15 +63,30 @@ namespace GameUI
 		}
 
 		/// <summary>
-		/// Activates the screen and the parts under it, handing them the screen's parameters.
+		/// Activates the screen and the parts under it, handing them the screen's parameters. A part
+		/// inside another part (a tab of a tabbed part) is that part's to show, not the screen's.
 		/// </summary>
 		public override void Activate()
 		{
 			base.Activate();
 			foreach (var part in GetComponentsInChildren<BaseUIScreenPart>(true))
-				if (part != this)
+				if (part != this && OwnerOf(part) == this)
 					AddChildPart(part);
 			ActivateParts(_childParts.ToArray());
+		}
+
+		/// <summary>
+		/// The nearest part above the part's object.
+		/// </summary>
+		private static BaseUIScreenPart OwnerOf(BaseUIScreenPart part)
+		{
+			for (Transform parent = part.transform.parent; parent != null; parent = parent.parent)
+			{
+				var owner = parent.GetComponent<BaseUIScreenPart>();
+				if (owner != null)
+					return owner;
+			}
+			return null;
 		}
 
 		public override void Deactivate()
