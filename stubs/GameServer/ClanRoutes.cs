@@ -42,6 +42,15 @@ namespace GameServer
 			new Clan { Id = 102, Name = "Steel Rain", Abbreviation = "SR", ParticipantsCount = 30, Capacity = 30 }
 		};
 
+		/// <summary>
+		/// The other pilots the server knows: they join the clan the player founds.
+		/// </summary>
+		private readonly List<ApiPlayer> _pilots = new List<ApiPlayer>
+		{
+			new ApiPlayer { Id = "pilot-2", Name = "Hawk", Level = 7 },
+			new ApiPlayer { Id = "pilot-3", Name = "Vega", Level = 9 }
+		};
+
 		private readonly List<long> _joinRequests = new List<long>();
 		private readonly List<TextMessage> _clanChat = new List<TextMessage>();
 		private ClanWithParticipants _clan;
@@ -100,8 +109,8 @@ namespace GameServer
 				Participants = new List<ClanParticipant>
 				{
 					new ClanParticipant { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name }, RoleId = "clan.owner" },
-					new ClanParticipant { Player = new ApiPlayer { Id = "pilot-2", Name = "Hawk" }, RoleId = "clan.member" },
-					new ClanParticipant { Player = new ApiPlayer { Id = "pilot-3", Name = "Vega" }, RoleId = "clan.member" }
+					new ClanParticipant { Player = _pilots[0], RoleId = "clan.member" },
+					new ClanParticipant { Player = _pilots[1], RoleId = "clan.member" }
 				}
 			};
 			_clanChat.Clear();

@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
+using BattleMechs.Client.Api.V1.Clans;
 using Game.Core;
 using GameUI;
 using Tests.Offers;
 using UnityEngine;
 using UnityEngine.UI;
+using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
@@ -11,7 +14,7 @@ namespace Tests.Clans
 	/// <summary>
 	/// The league jobs after the start's login, as example/ starts the game, on the game server
 	/// stand-in: the league screen, opened as the menu's league button opens it, shows the
-	/// player's league and division.
+	/// player's league and division; its friends tab lists the friends' leagues (the clanmates').
 	/// </summary>
 	[Collection("Network")]
 	public class LeagueJobsTests : IDisposable
@@ -53,6 +56,27 @@ namespace Tests.Clans
 			Assert.Equal(_start.Host.Server.Player.leagueScores.ToString(), main.Find("Header/Score").GetComponent<Text>().text);
 			Assert.True(main.Find("List").GetChild(1).Find("Mine").gameObject.activeSelf);
 			Assert.False(main.parent.parent.Find("Top").gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void FriendsTabListsTheFriendsLeagues()
+		{
+			bool created = false;
+			MenuContext.ZenjectContainer.Resolve<ClanService>().CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IRN", CountryFlag = "FR" }, () => created = true, null);
+			RunFramesUntil(() => created);
+			new LeaguesInternalTransition().OnClick();
+			RunFramesUntil(() => Find("League/Part/Tabs/TabFriends(Clone)") != null && Find("League/Part/Tabs/TabFriends(Clone)").GetComponent<Button>().interactable);
+
+			var tab = new GameObject("Step").AddComponent<ButtonClick>();
+			tab.testPathKey = "League.FriendsTab";
+			tab.startDelay = -1f;
+			Assert.True(tab.TestAction());
+			RunFramesUntil(() => Find("League/Part/Friends/Main/List") != null && Find("League/Part/Friends/Main/List").childCount == 2);
+
+			Transform list = Find("League/Part/Friends/Main/List");
+			Assert.Equal(new[] { "Hawk", "Vega" }, new[] { list.GetChild(0), list.GetChild(1) }.Select(row => row.Find("Name").GetComponent<Text>().text));
+			Assert.Equal(new[] { "SILVER", "GOLD" }, new[] { list.GetChild(0), list.GetChild(1) }.Select(row => row.Find("Icon").GetComponent<Image>().sprite.name));
+			Assert.False(Find("League/Part/My") != null);
 		}
 	}
 }

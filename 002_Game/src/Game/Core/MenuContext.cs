@@ -43,6 +43,9 @@ namespace Game.Core
 		public static LeagueManager LeagueManager;
 
 		[WRInject]
+		public static FriendsManager FriendsManager;
+
+		[WRInject]
 		public static OfferTooltipsService OfferTooltipsService;
 
 		[WRInject]
