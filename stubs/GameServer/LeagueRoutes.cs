@@ -1,14 +1,19 @@
-// Stands in for the game server's league handlers: the divisions of the season, the player's division with its rivals, and other players' standings.
+// Stands in for the game server's league handlers: the divisions of the season, the player's division with its rivals, other players' standings, and the season's end reward as a signed transaction.
+using System;
 using System.Collections.Generic;
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Leagues;
+using BattleMechs.Client.Message;
 using ApiPlayer = BattleMechs.Client.Api.V1.Players.Player;
 
 namespace GameServer
 {
 	/// <summary>
 	/// The season's divisions, and the player's division by his league score, ranked with two rivals;
-	/// the standings of the other pilots the server knows (those who join a founded clan).
+	/// the standings of the other pilots the server knows (those who join a founded clan). When the
+	/// season ends (Server.SeasonMillis from the start), its reward waits for the player as a
+	/// transaction the server signed, paid out once when the game registers it; the next season
+	/// lasts a week.
 	/// </summary>
 	internal sealed partial class Routes
 	{
@@ -34,8 +39,15 @@ namespace GameServer
 			{ "pilot-3", 2400 }
 		};
 
+		private const int SeasonRewardSoft = 500;
+
+		private DateTime _seasonEnd = DateTime.UtcNow.AddMilliseconds(Server.SeasonMillis);
+		private Transaction _seasonReward;
+
 		private void AddLeagueRoutes()
 		{
+			_handlers[Routing.Leagues.GetRewards] = (p, read) => Rewards();
+			_handlers["transaction/register"] = (p, read) => Register((RegisterPurchaseMessage)read(typeof(RegisterPurchaseMessage)));
 			_handlers[Routing.Leagues.GetPlayersScoreboard] = (p, read) => PlayersStandings((GetPlayersScoreboardCommand)read(typeof(GetPlayersScoreboardCommand)));
 			_handlers[Routing.Leagues.GetDivisions] = (p, read) => _divisions;
 			_handlers[Routing.Leagues.GetCurrentDivisionScoreboard] = (p, read) => CurrentDivision();
@@ -78,6 +90,42 @@ namespace GameServer
 				});
 			}
 			return board;
+		}
+
+		private LeagueRewardsResponse Rewards()
+		{
+			if (DateTime.UtcNow >= _seasonEnd)
+			{
+				_seasonReward = new Transaction { Payload = "season-end:" + _seasonEnd.Ticks + ":soft=" + SeasonRewardSoft, Signature = Guid.NewGuid().ToString("N") };
+				_seasonEnd = DateTime.UtcNow.AddDays(7);
+			}
+			return new LeagueRewardsResponse
+			{
+				PersonalEndSeasonReward = _seasonReward == null ? null : new LeagueRewardsResponseEntry { RewardTransaction = _seasonReward },
+				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),
+				ClanChangeDivisionReward = new List<LeagueRewardsResponseEntry>(),
+				CurrentSeasonEndAt = _seasonEnd
+			};
+		}
+
+		/// <summary>
+		/// Pays out the season reward the server signed, once; any other receipt is refused.
+		/// </summary>
+		private object Register(RegisterPurchaseMessage message)
+		{
+			if (_seasonReward == null || message == null || message.receipt != _seasonReward.Payload || message.signature != _seasonReward.Signature)
+				return new ErrorMessage(ResponseError.SIGNATURE_MISMATCH) { error = "No such transaction" };
+			_seasonReward = null;
+			Data.Player.softMoney += SeasonRewardSoft;
+			return new VerifyPurchaseResponse
+			{
+				softCount = Data.Player.softMoney,
+				hardCount = Data.Player.hardMoney,
+				rpCount = Data.Player.rpMoney,
+				influenceCount = Data.Player.influence,
+				ModuleCharge = Data.Player.ModuleCharges,
+				deltaSoft = SeasonRewardSoft
+			};
 		}
 	}
 }

@@ -55,12 +55,6 @@ namespace GameServer
 			AddLeagueRoutes();
 			AddSaleRoutes();
 			AddWorkshopRoutes();
-			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
-			{
-				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),
-				ClanChangeDivisionReward = new List<LeagueRewardsResponseEntry>(),
-				CurrentSeasonEndAt = DateTime.UtcNow.AddDays(7)
-			};
 		}
 
 		public PlayerData Data { get; private set; }

@@ -62,6 +62,12 @@ namespace GameServer
 		public static long MatchingEstimateMillis = 20000;
 
 		/// <summary>
+		/// How long the league season lasts from a server's start (a week); 0: it has just ended
+		/// when the game starts, so the player's season reward waits to be claimed.
+		/// </summary>
+		public static long SeasonMillis = 7L * 24 * 3600 * 1000;
+
+		/// <summary>
 		/// The game mode the player is queued for, or null when not queued.
 		/// </summary>
 		public BattleMechs.Client.Api.V1.Matchmaking2.GameMode? QueuedFor

@@ -1,38 +1,48 @@
-using BattleMechs.Client.Api.V1;
-using BattleMechs.Client.Api.V1.Leagues;
-using Tests.Social;
+using System;
+using Game.Core;
+using Tests.Offers;
 using UnityEngine;
+using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
 {
 	/// <summary>
-	/// The end-of-season reward is claimed from the hangar (leagues/GetEndSeasonTransaction).
+	/// A league season ended before the start, as example/ starts the game on the game server
+	/// stand-in: the league manager offers its reward, and the player's OK claims it (the server's
+	/// signed transaction registered, the money paid once).
 	/// </summary>
 	[Collection("Network")]
-	public class SeasonRewardTests : System.IDisposable
+	public class SeasonRewardTests : IDisposable
 	{
-		private readonly HangarRoutes _hangar = new HangarRoutes();
+		private readonly long _seasonMillis = GameServer.Server.SeasonMillis;
+		private readonly MenuStart _start;
+
+		public SeasonRewardTests()
+		{
+			GameServer.Server.SeasonMillis = 0;
+			_start = new MenuStart();
+		}
 
 		public void Dispose()
 		{
-			_hangar.Dispose();
+			_start.Dispose();
+			GameServer.Server.SeasonMillis = _seasonMillis;
 		}
-
-#pragma warning disable 618
-		private const string Route = Routing.Leagues.GetEndSeasonTransaction;
-#pragma warning restore 618
 
 		[Fact]
 		public void SeasonEndRewardIsClaimed()
 		{
-			_hangar.Answers[Route] = new EndSeasonTransaction();
-			SeasonRewardRequest claimed = null;
-			new SeasonRewardRequest(r => claimed = r).Start();
-			EngineLoop.RunUntil(() => claimed != null, 300);
+			long soft = _start.Host.Server.Player.softMoney;
+			var ok = new GameObject("Step").AddComponent<ButtonClick>();
+			ok.testPathKey = "UniversalPopup.Ok";
+			ok.startDelay = -1f;
+			_start.WaitFor(() => ok.TestAction());
+			_start.WaitFor(() => MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT) > soft);
 
-			Assert.NotNull(claimed.Response);
-			Assert.Equal(1, _hangar.Count(Route));
+			Assert.Equal(soft + 500, MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT));
+			Assert.Equal(soft + 500, _start.Host.Server.Player.softMoney);
+			Assert.False(MenuContext.LeagueManager.HasEndSeasonReward(LeagueManager.LeagueType.Personal));
 		}
 	}
 }
