@@ -61,12 +61,6 @@ namespace GameServer
 			AddSaleRoutes();
 			AddWorkshopRoutes();
 			AddBenchmarkRoutes();
-			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
-			{
-				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),
-				ClanChangeDivisionReward = new List<LeagueRewardsResponseEntry>(),
-				CurrentSeasonEndAt = DateTime.UtcNow.AddDays(7)
-			};
 		}
 
 		public PlayerData Data { get; private set; }

@@ -1,0 +1,82 @@
+using System;
+using System.Linq;
+using BattleMechs.Client.Api.V1.Clans;
+using Game.Core;
+using GameUI;
+using Tests.Offers;
+using UnityEngine;
+using UnityEngine.UI;
+using UTests.Actions;
+using Xunit;
+
+namespace Tests.Clans
+{
+	/// <summary>
+	/// The league jobs after the start's login, as example/ starts the game, on the game server
+	/// stand-in: the league screen, opened as the menu's league button opens it, shows the
+	/// player's league and division; its friends tab lists the friends' leagues (the clanmates').
+	/// </summary>
+	[Collection("Network")]
+	public class LeagueJobsTests : IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public LeagueJobsTests()
+		{
+			// The hangar's room joined: the league requests go out through it.
+			RunFramesUntil(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined);
+		}
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		private void RunFramesUntil(Func<bool> done)
+		{
+			_start.WaitFor(done);
+			Assert.True(done());
+		}
+
+		private static Transform Find(string path)
+		{
+			GameObject found = GameObject.Find(path);
+			return found != null ? found.transform : null;
+		}
+
+		[Fact]
+		public void LeagueScreenShowsTheLeagueAndDivisionFromTheServer()
+		{
+			new LeaguesInternalTransition().OnClick();
+			RunFramesUntil(() => Find("League/Part/My/Main/List") != null && Find("League/Part/My/Main/List").childCount == 3);
+
+			Transform main = Find("League/Part/My/Main");
+			string bronze = LeagueLocUtils.GetDivisionName(MenuContext.LeagueManager.Leagues[LeagueManager.LeagueType.Personal][0], LeagueManager.LeagueType.Personal);
+			Assert.Equal(bronze, main.Find("Header/Name").GetComponent<Text>().text);
+			Assert.Equal(_start.Host.Server.Player.leagueScores.ToString(), main.Find("Header/Score").GetComponent<Text>().text);
+			Assert.True(main.Find("List").GetChild(1).Find("Mine").gameObject.activeSelf);
+			Assert.False(main.parent.parent.Find("Top").gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void FriendsTabListsTheFriendsLeagues()
+		{
+			bool created = false;
+			MenuContext.ZenjectContainer.Resolve<ClanService>().CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IRN", CountryFlag = "FR" }, () => created = true, null);
+			RunFramesUntil(() => created);
+			new LeaguesInternalTransition().OnClick();
+			RunFramesUntil(() => Find("League/Part/Tabs/TabFriends(Clone)") != null && Find("League/Part/Tabs/TabFriends(Clone)").GetComponent<Button>().interactable);
+
+			var tab = new GameObject("Step").AddComponent<ButtonClick>();
+			tab.testPathKey = "League.FriendsTab";
+			tab.startDelay = -1f;
+			Assert.True(tab.TestAction());
+			RunFramesUntil(() => Find("League/Part/Friends/Main/List") != null && Find("League/Part/Friends/Main/List").childCount == 2);
+
+			Transform list = Find("League/Part/Friends/Main/List");
+			Assert.Equal(new[] { "Hawk", "Vega" }, new[] { list.GetChild(0), list.GetChild(1) }.Select(row => row.Find("Name").GetComponent<Text>().text));
+			Assert.Equal(new[] { "SILVER", "GOLD" }, new[] { list.GetChild(0), list.GetChild(1) }.Select(row => row.Find("Icon").GetComponent<Image>().sprite.name));
+			Assert.False(Find("League/Part/My") != null);
+		}
+	}
+}
