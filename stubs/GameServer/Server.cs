@@ -18,7 +18,7 @@ namespace GameServer
 	/// {Url}/{folder}/{command} (XML, or MessagePack when the request accepts it) and through
 	/// PhotonCloud.OperationHandler (protobuf), both by the same routes (Routes).
 	/// </summary>
-	public sealed class Server : IDisposable
+	public sealed partial class Server : IDisposable
 	{
 		private readonly Routes _routes;
 		private readonly ProtoSerializer _serializer = new ProtoSerializer();
@@ -32,6 +32,7 @@ namespace GameServer
 		public Server(string dataFolder)
 		{
 			_routes = new Routes(new PlayerData(dataFolder));
+			_routes.Push = Push;
 		}
 
 		/// <summary>

@@ -1,0 +1,279 @@
+// Stands in for the game server's squad handlers (squads-v2/*), the matchmaking session they need, the player lookups, and the pushes the server sends through the hangar's Photon connection.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using BattleMechs.Client;
+using BattleMechs.Client.Api;
+using BattleMechs.Client.Api.V1;
+using BattleMechs.Client.Api.V1.Clans;
+using BattleMechs.Client.Api.V1.MatchMaking;
+using BattleMechs.Client.Api.V1.Notifications;
+using BattleMechs.Client.Api.V1.Players;
+using BattleMechs.Client.Api.V1.Squads2;
+using BattleMechs.Client.Message;
+using ExitGames.Client.Photon;
+using Game.Network;
+using ApiPlayer = BattleMechs.Client.Api.V1.Players.Player;
+using NotificationType = BattleMechs.Client.Api.V1.NotificationType;
+
+namespace GameServer
+{
+	/// <summary>
+	/// The squads: the player's squad (its first slot is the leader), the squads that invite the
+	/// player, and the other players the server knows, who take an invitation after a moment.
+	/// </summary>
+	internal sealed partial class Routes
+	{
+		/// <summary>
+		/// The other players by id, with their names.
+		/// </summary>
+		public static readonly Dictionary<string, string> OtherPlayers = new Dictionary<string, string>
+		{
+			{ "p2", "Rook" },
+			{ "p3", "Vex" },
+			{ "p4", "Mara" }
+		};
+
+		private const int MaxSquadSize = 4;
+
+		/// <summary>
+		/// Raises a notification to the player (set by Server).
+		/// </summary>
+		internal Action<NotificationType, object> Push;
+
+		/// <summary>
+		/// How long an invited player takes to join, in milliseconds.
+		/// </summary>
+		internal int InviteAcceptMillis = 1000;
+
+		private readonly Dictionary<string, Squad> _squads = new Dictionary<string, Squad>();
+		private int _squadIds;
+
+		private void AddSquadRoutes()
+		{
+			_handlers["matchmaking/login"] = (p, read) => new LoginMatchMakingResponse { MatchMakingSessionId = 7 };
+			_handlers[Routing.Player.GetPlayerInfo] = (p, read) => Profiles((GetPlayerInfoRequest)read(typeof(GetPlayerInfoRequest)));
+			_handlers[Routing.Squads.Create] = (p, read) => CreateSquad();
+			_handlers[Routing.Squads.Get] = (p, read) => new GetSquadResponse { State = SquadOfPlayer(((GetSquadRequest)read(typeof(GetSquadRequest))).SquadId) };
+			_handlers[Routing.Squads.Invite] = (p, read) => InviteToSquad((InviteSquadMemberRequest)read(typeof(InviteSquadMemberRequest)));
+			_handlers[Routing.Squads.AcceptInvite] = (p, read) => AcceptSquadInvite(((AcceptSquadInviteRequest)read(typeof(AcceptSquadInviteRequest))).SquadId);
+			_handlers[Routing.Squads.RejectInvite] = (p, read) => RejectSquadInvite(((RejectSquadInviteRequest)read(typeof(RejectSquadInviteRequest))).SquadId);
+			_handlers[Routing.Squads.ChangeLeader] = (p, read) => ChangeSquadLeader((ChangeSquadLeaderRequest)read(typeof(ChangeSquadLeaderRequest)));
+			_handlers[Routing.Squads.Leave] = (p, read) => LeaveSquad(((LeaveSquadRequest)read(typeof(LeaveSquadRequest))).SquadId);
+			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => SquadOfPlayer(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId) != null
+				? null : Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");
+		}
+
+		/// <summary>
+		/// The squad the player is in (online), or null.
+		/// </summary>
+		public string PlayersSquadId
+		{
+			get
+			{
+				foreach (var squad in _squads)
+					if (squad.Value.Slots.Exists(s => s is Squad.OnlineMember && s.PlayerId == Data.Player.id))
+						return squad.Key;
+				return null;
+			}
+		}
+
+		public Squad SquadById(string squadId)
+		{
+			Squad squad;
+			return squadId != null && _squads.TryGetValue(squadId, out squad) ? squad : null;
+		}
+
+		/// <summary>
+		/// Another player's squad invites the player: the invitation is pushed (SquadInviteReceived).
+		/// </summary>
+		public string InvitePlayer(string fromPlayerId)
+		{
+			string squadId = "squad-" + ++_squadIds;
+			_squads[squadId] = new Squad { Slots = new List<Squad.Slot> { new Squad.OnlineMember { PlayerId = fromPlayerId }, new Squad.PendingInvite { PlayerId = Data.Player.id } } };
+			if (Push != null)
+				Push(NotificationType.SquadInviteReceived, new SquadInviteReceived
+				{
+					SquadId = squadId,
+					InviteId = "invite-" + squadId,
+					ResponsibleId = fromPlayerId,
+					ActualTo = DateTime.UtcNow.AddMinutes(1)
+				});
+			return squadId;
+		}
+
+		private GetPlayersResponse Profiles(GetPlayerInfoRequest request)
+		{
+			var profiles = new List<PlayerProfile>();
+			foreach (var id in request != null && request.PlayerIds != null ? request.PlayerIds : new List<string>())
+			{
+				string name;
+				if (id == Data.Player.id)
+					profiles.Add(new PlayerProfile { Player = new ApiPlayer { Id = id, Name = Data.Player.name, Level = Data.Player.level } });
+				else if (OtherPlayers.TryGetValue(id, out name))
+					profiles.Add(new PlayerProfile { Player = new ApiPlayer { Id = id, Name = name, Level = 5 } });
+			}
+			return new GetPlayersResponse { Players = profiles };
+		}
+
+		/// <summary>
+		/// The squad, as a member or an invitee of it sees it; null for anyone else.
+		/// </summary>
+		private Squad SquadOfPlayer(string squadId)
+		{
+			Squad squad = SquadById(squadId);
+			return squad != null && squad.Slots.Exists(s => s.PlayerId == Data.Player.id) ? squad : null;
+		}
+
+		/// <summary>
+		/// A new squad led by the player, who leaves the one he was in.
+		/// </summary>
+		private object CreateSquad()
+		{
+			LeaveSquad(PlayersSquadId);
+			string squadId = "squad-" + ++_squadIds;
+			_squads[squadId] = new Squad { Slots = new List<Squad.Slot> { new Squad.OnlineMember { PlayerId = Data.Player.id } } };
+			return new CreateSquadResponse { SquadId = squadId, State = _squads[squadId] };
+		}
+
+		/// <summary>
+		/// Only the leader invites, a known player not yet in the squad, while a slot is free; the
+		/// invited player joins a moment later.
+		/// </summary>
+		private object InviteToSquad(InviteSquadMemberRequest request)
+		{
+			Squad squad = SquadOfPlayer(request.SquadId);
+			if (squad == null)
+				return Refused(ResponseError.SQUAD_NOT_EXISTS, "No squad " + request.SquadId);
+			if (squad.Slots[0].PlayerId != Data.Player.id)
+				return Refused(ResponseError.PLAYER_IS_NOT_SQUAD_LEADER, "Only the leader invites");
+			if (request.PlayerId == null || !OtherPlayers.ContainsKey(request.PlayerId))
+				return Refused(ResponseError.NOT_FOUND, "No player " + request.PlayerId);
+			if (squad.Slots.Exists(s => s.PlayerId == request.PlayerId && !(s is Squad.RejectedInvite || s is Squad.ExpiredInvite)))
+				return Refused(ResponseError.DUPLICATE_ENTRY, "Already invited");
+			squad.Slots.RemoveAll(s => s.PlayerId == request.PlayerId);
+			if (squad.Slots.Count >= MaxSquadSize)
+				return Refused(ResponseError.SQUAD_HAS_NOT_FREE_SLOTS, "The squad is full");
+			var invite = new Squad.PendingInvite { PlayerId = request.PlayerId };
+			squad.Slots.Add(invite);
+			string squadId = request.SquadId;
+			Task.Delay(InviteAcceptMillis).ContinueWith(t =>
+			{
+				lock (this)
+				{
+					int index = squad.Slots.IndexOf(invite);
+					if (index < 0)
+						return;
+					squad.Slots[index] = new Squad.OnlineMember { PlayerId = invite.PlayerId };
+				}
+				SquadChanged(squadId);
+			});
+			return null;
+		}
+
+		private object AcceptSquadInvite(string squadId)
+		{
+			Squad squad = SquadById(squadId);
+			int index = squad != null ? squad.Slots.FindIndex(s => s is Squad.PendingInvite && s.PlayerId == Data.Player.id) : -1;
+			if (index < 0)
+				return Refused(ResponseError.PLAYER_HAS_NOT_INVITE_TO_SQUAD, "No invitation to " + squadId);
+			LeaveSquad(PlayersSquadId);
+			squad.Slots[index] = new Squad.OnlineMember { PlayerId = Data.Player.id };
+			return new JoinSquadResponse { State = squad };
+		}
+
+		private object RejectSquadInvite(string squadId)
+		{
+			Squad squad = SquadById(squadId);
+			int index = squad != null ? squad.Slots.FindIndex(s => s is Squad.PendingInvite && s.PlayerId == Data.Player.id) : -1;
+			if (index < 0)
+				return Refused(ResponseError.PLAYER_HAS_NOT_INVITE_TO_SQUAD, "No invitation to " + squadId);
+			squad.Slots[index] = new Squad.RejectedInvite { PlayerId = Data.Player.id };
+			return null;
+		}
+
+		/// <summary>
+		/// The leader hands the lead to another online member: that member's slot goes first.
+		/// </summary>
+		private object ChangeSquadLeader(ChangeSquadLeaderRequest request)
+		{
+			Squad squad = SquadOfPlayer(request.SquadId);
+			if (squad == null)
+				return Refused(ResponseError.SQUAD_NOT_EXISTS, "No squad " + request.SquadId);
+			if (squad.Slots[0].PlayerId != Data.Player.id)
+				return Refused(ResponseError.PLAYER_IS_NOT_SQUAD_LEADER, "Only the leader hands the lead on");
+			Squad.Slot member = squad.Slots.Find(s => s is Squad.OnlineMember && s.PlayerId == request.PlayerId);
+			if (member == null)
+				return Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "No member " + request.PlayerId);
+			squad.Slots.Remove(member);
+			squad.Slots.Insert(0, member);
+			SquadChanged(request.SquadId);
+			return null;
+		}
+
+		/// <summary>
+		/// The player's slot goes; a squad with no member left goes too.
+		/// </summary>
+		private object LeaveSquad(string squadId)
+		{
+			Squad squad = SquadOfPlayer(squadId);
+			if (squad == null)
+				return null;
+			squad.Slots.RemoveAll(s => s.PlayerId == Data.Player.id);
+			if (!squad.Slots.Exists(s => s is Squad.OnlineMember || s is Squad.OfflineMember))
+				_squads.Remove(squadId);
+			return null;
+		}
+
+		private void SquadChanged(string squadId)
+		{
+			if (Push != null)
+				Push(NotificationType.SquadChanged, new BattleMechs.Client.Api.V1.Squads2.SquadChanged { SquadId = squadId });
+		}
+	}
+
+	public sealed partial class Server
+	{
+		/// <summary>
+		/// Pushes a notification to the player through the hangar's Photon connection, as
+		/// PhotonEventsDispatcher reads it (the type in the sender's place, the protobuf body);
+		/// nothing before the hangar has connected.
+		/// </summary>
+		public void Push(NotificationType type, object notification)
+		{
+			PhotonPeer peer = _hangarPeer;
+			if (peer == null || _listener == null)
+				return;
+			var data = new EventData { Code = OperationCode.PUSH_NOTIFICATION };
+			using (var stream = new MemoryStream())
+			{
+				_serializer.Serialize(stream, notification);
+				data[NetworkingPeer.DataKey] = stream.ToArray();
+			}
+			data[NetworkingPeer.ActorNrKey] = (int)type;
+			PhotonCloud.SendEvent(peer, data);
+		}
+
+		/// <summary>
+		/// Another player's squad invites the player (pushed); its id.
+		/// </summary>
+		public string InviteToSquad(string fromPlayerId)
+		{
+			lock (_routes)
+				return _routes.InvitePlayer(fromPlayerId);
+		}
+
+		/// <summary>
+		/// The squad the player is in, as the server holds it, or null.
+		/// </summary>
+		public Squad PlayersSquad
+		{
+			get
+			{
+				lock (_routes)
+					return _routes.SquadById(_routes.PlayersSquadId);
+			}
+		}
+	}
+}

@@ -1,0 +1,65 @@
+using System;
+using BattleMechs.Client.Api.V1.Squads2;
+using Game.Core;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Squads
+{
+	/// <summary>
+	/// The squad jobs from the start, against the game server stand-in: the player's squad manager
+	/// (PlayerContext.SquadManagerV2) creates a squad and invites a player, who joins; the server's
+	/// pushes reach the squad.
+	/// </summary>
+	[Collection("Network")]
+	public class SquadJobTests : IDisposable
+	{
+		// The game started as example/ starts it, up to the Menu with the stand-in's player.
+		private readonly MenuStart _start = new MenuStart();
+
+		public SquadJobTests()
+		{
+			// The hangar's requests go through its Photon room.
+			RunFramesUntil(() => ApplicationContext.HangarClient.Connected);
+		}
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		private void RunFramesUntil(Func<bool> done)
+		{
+			_start.WaitFor(done);
+			Assert.True(done());
+		}
+
+		private SquadManagerV2 Manager
+		{
+			get { return PlayerContext.SquadManagerV2; }
+		}
+
+		private void CreateSquad()
+		{
+			var created = false;
+			Manager.Create(() => created = true, null);
+			RunFramesUntil(() => created && Manager.Squad.SquadSlots != null);
+		}
+
+		[Fact]
+		public void SquadIsCreatedAndAPlayerInvited()
+		{
+			CreateSquad();
+			var invited = false;
+
+			Manager.Invite("p2", Relation.Friend, () => invited = true, null);
+			RunFramesUntil(() => invited && Manager.Squad.SquadPotentialPlayersCount == 2);
+
+			Assert.True(Manager.Squad.IsLeader(Player.id));
+			Assert.Equal(1, Manager.Squad.SquadActivePlayersCount);
+			// The invited player takes the invitation: the server's push refreshes the squad.
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
+			Assert.Equal("Rook", Manager.Squad.SquadSlots[1].PlayerProfile.Player.Name);
+		}
+	}
+}
