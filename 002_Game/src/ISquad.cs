@@ -40,7 +40,7 @@ public interface ISquad
 
 	SquadSlot GetSlot(string playerID);
 
-	Holder Refresh(Action onRefreshSuccess, ErrorCallback OnSquadGetFailed);
+	Holder Refresh(Action onRefreshSuccess = null, ErrorCallback OnSquadGetFailed = null);
 
 	Holder ChangeLeader(string newLeader, Action onChangeSuccess, ErrorCallback onChangeFailed);
 

@@ -1,30 +1,42 @@
 using System;
-using System.Collections.Generic;
+using BattleMechs.Client;
+using BattleMechs.Client.Api.V1.Squads2;
+using Game.Core;
+using Game.Team;
 
 /// <summary>
-/// The squad being gathered in the menu (SquadController.SquadManager): its players, the invites
-/// out, and starting or stopping it. The hangar's squads (SquadManagerAdapter over
-/// ISquadManagerV2) and the server-based ones (SquadSetupController) implement it.
+/// The player's squad on the hangar server (PlayerContext.SquadManager): its events, the squad
+/// itself and the requests that make, join, invite to, leave and rejoin it.
 /// </summary>
 public interface ISquadManager
 {
-	event Action onSquadPlayersListChanged;
+	event Action OnSquadUpdated;
 
-	event Action onLeave;
+	event Action OnReceiveKick;
 
-	event Action onInvitedPlayersCountChanged;
+	event Action<bool> OnSquadIdChanged;
 
-	event Action OnLeaderLeftTheSquad;
+	event Action OnSquadLeaderEndMatching;
 
-	int InvitedPlayersCount { get; }
+	event Action OnSquadLeaderStartMatching;
 
-	Dictionary<string, SquadPlayer> SquadPlayers { get; }
+	event Action<bool> OnPlayerLeadershipStatusChanged;
 
-	void Init();
+	ISquad Squad { get; }
 
-	void StopSquadCreation();
+	string ReasonOfDisband { get; }
 
-	bool StartMatchmaking();
+	Holder Create(Action onSuccess, ErrorCallback onCreateFailed);
 
-	void KickPlayer(string playerId);
+	Holder Join(string squadId, Action onJoinSuccess, ErrorCallback onJoinFailed);
+
+	Holder Invite(string playerID, Relation relation, Action onSuccess, ErrorCallback onInviteFailed);
+
+	Holder RejectInvite(string squadID, Action onSuccess, ErrorCallback onCancelInviteFailed, InviteRejectionReason reason = null);
+
+	Holder Leave(Action onSuccess, Action onFail);
+
+	Holder RejoinAfterBattle(Action onRejoinSuccess, ErrorCallback onRejoinFailed);
+
+	void SetSquadMembershipState(ISquadMember squadMember, PhotonPlayer player);
 }

@@ -69,7 +69,7 @@ public class MatchMakingController
 	/// <summary>
 	/// The level the player is matched by (Player.UpdatePlayerMatchmakingLevel finds it).
 	/// </summary>
-	public int GetPlayerLevel()
+	public static int GetPlayerLevel()
 	{
 		return Player.matchmakingLevel;
 	}

@@ -17,6 +17,7 @@ using Scripts.Logic.Renderer.Scene_objects;
 using Scripts.Utils;
 using Scripts.Utils.ExitGames.Client.Photon.Extended;
 using UnityEngine;
+using Hashtable = ExitGames.Client.Photon.Hashtable;
 
 /// <summary>
 /// Holds the current squad and mirrors its id into the Photon player property "squadId" and into
@@ -25,7 +26,7 @@ using UnityEngine;
 public class SquadManager : Service, ISquadManager, ISquadEventsListener, IMailSubscriber<SquadLeaveMessage>
 {
     private Holder _holder;
-    private SquadResources _squadAPI;
+    private SquadResourcesV2 _squadAPI;
     private ISquad _squad;
     private string _reasonOfDisband;
 
@@ -122,7 +123,7 @@ public class SquadManager : Service, ISquadManager, ISquadEventsListener, IMailS
 
     public override void Begin()
     {
-        _squadAPI = new SquadResources();
+        _squadAPI = new SquadResourcesV2();
         MailMessenger.Subscribe(this);
     }
 
@@ -276,7 +277,7 @@ public class SquadManager : Service, ISquadManager, ISquadEventsListener, IMailS
 
     private void JoinSquadSuccess(Squad squadInstance, string squadID)
     {
-        Squad = new MySquad(squadID, squadInstance, _squadAPI, this);
+        Squad = new SquadV2(squadID, squadInstance, _squadAPI, this);
     }
 
     private void TryGoToMatch()

@@ -283,7 +283,7 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 		{
 			// A null state means the squad no longer exists for this player, so the manager drops
 			// it locally.
-			PlayerContext.SquadManagerV2.Leave(null, null);
+			PlayerContext.SquadManager.Leave(null, null);
 			return;
 		}
 

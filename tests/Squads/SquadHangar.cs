@@ -59,9 +59,9 @@ namespace Tests.Squads
 			app.BeginContext("PlayerContext");
 		}
 
-		public SquadManagerV2 Manager
+		public SquadManager Manager
 		{
-			get { return PlayerContext.SquadManagerV2; }
+			get { return PlayerContext.SquadManager; }
 		}
 
 		public void Dispose()

@@ -8,17 +8,21 @@ namespace Tests.Squads
 {
 	/// <summary>
 	/// The squad jobs from the start, against the game server stand-in: the player's squad manager
-	/// (PlayerContext.SquadManagerV2) creates a squad and invites a player, who joins; the server's
+	/// (PlayerContext.SquadManager) creates a squad and invites a player, who joins; the server's
 	/// pushes reach the squad.
 	/// </summary>
 	[Collection("Network")]
 	public class SquadJobTests : IDisposable
 	{
-		// The game started as example/ starts it, up to the Menu with the stand-in's player.
-		private readonly MenuStart _start = new MenuStart();
+		private readonly MenuStart _start;
 
 		public SquadJobTests()
 		{
+			// Hangar clients of earlier tests' apps stay on NetworkManager's static reply event
+			// (HangarClient leaves it only when finalized) and would take this start's replies.
+			typeof(Game.Network.NetworkManager).GetField("OnOperationResponseEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			// The game started as example/ starts it, up to the Menu with the stand-in's player.
+			_start = new MenuStart();
 			// The hangar's requests go through its Photon room.
 			RunFramesUntil(() => ApplicationContext.HangarClient.Connected);
 		}
@@ -34,9 +38,9 @@ namespace Tests.Squads
 			Assert.True(done());
 		}
 
-		private SquadManagerV2 Manager
+		private SquadManager Manager
 		{
-			get { return PlayerContext.SquadManagerV2; }
+			get { return PlayerContext.SquadManager; }
 		}
 
 		private void CreateSquad()

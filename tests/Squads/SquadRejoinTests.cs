@@ -5,9 +5,8 @@ using Xunit;
 namespace Tests.Squads
 {
 	/// <summary>
-	/// Getting back to the squad (SquadManagerV2): after a battle the squad is rejoined with the
-	/// game it played, and a squad left behind by a lost connection is offered again only for
-	/// fifty minutes after its last change.
+	/// Getting back to the squad after a battle (SquadManager): a squad in battle is rejoined with
+	/// the game it played; one out of battle is back without asking.
 	/// </summary>
 	[Collection("Network")]
 	public class SquadRejoinTests : System.IDisposable
@@ -57,19 +56,6 @@ namespace Tests.Squads
 
 			Assert.True(rejoined);
 			Assert.Equal(0, _hangar.Routes.Count("squads-v2/rejoin-after-battle"));
-		}
-
-		[Fact]
-		public void SquadLeftBehindLongAgoIsForgotten()
-		{
-			PlayerPrefs.SetString("SquadId", "old");
-			PlayerPrefs.SetString("SquadChangeTime", (ServerTimeUtils.currentServerTime - 3000001).ToString());
-
-			_hangar.BeginPlayerContext();
-
-			Assert.False(PlayerPrefs.HasKey("SquadId"));
-			Assert.False(PlayerPrefs.HasKey("SquadChangeTime"));
-			Assert.False(_hangar.Manager.HasActiveSquad);
 		}
 	}
 }

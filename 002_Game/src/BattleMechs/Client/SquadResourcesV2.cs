@@ -39,7 +39,7 @@ namespace BattleMechs.Client
             return ApplicationContext.HangarClient.Request("squads-v2/accept-invite", request, onSuccess, onError, true);
         }
 
-        public Holder Leave(string squadID, Action onSuccess, ErrorCallback onError)
+        public Holder Leave(string squadID, Action onSuccess = null, ErrorCallback onError = null)
         {
             LeaveSquadRequest request = new LeaveSquadRequest
             {

@@ -9,7 +9,7 @@ namespace Game.Core
 		public static ModulePrototypeService ModulePrototypeService;
 
 		[WRInject]
-		public static SquadManagerV2 SquadManagerV2;
+		public static SquadManager SquadManager;
 
 		[WRInject]
 		public static AdsService AdsService;
@@ -18,6 +18,6 @@ namespace Game.Core
 		public static ShardsService ShardsService;
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): SquadManager SquadManager.
+		// field when its service comes into the build): none.
 	}
 }

@@ -11,6 +11,7 @@ namespace Game.Network
 	public class MasterServerManager : Service
 	{
 		private int _currentIndex = -1;
+		private bool _locked;
 
 		/// <summary>
 		/// Answers the chosen server's host and port, or fails when the NetworkManager has no master
@@ -45,10 +46,26 @@ namespace Game.Network
 		}
 
 		/// <summary>
-		/// The chosen server failed: the next search takes the next server in the list.
+		/// Keeps the chosen server (SquadManager, while the player is in a squad: its members meet
+		/// on one server): a failure no longer moves on to the next one.
+		/// </summary>
+		public void LockCurrentServer()
+		{
+			_locked = true;
+		}
+
+		public void UnlockCurrentServer()
+		{
+			_locked = false;
+		}
+
+		/// <summary>
+		/// The chosen server failed (unless locked): the next search takes the next server in the list.
 		/// </summary>
 		public void SetDirty()
 		{
+			if (_locked)
+				return;
 			var network = NetworkManager.instance;
 			int count = network != null && network.masterServers != null ? network.masterServers.Length : 0;
 			_currentIndex = count > 0 && _currentIndex >= 0 ? (_currentIndex + 1) % count : -1;

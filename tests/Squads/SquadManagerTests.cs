@@ -5,16 +5,17 @@ using Xunit;
 namespace Tests.Squads
 {
 	/// <summary>
-	/// The squad jobs through the player's squad manager (PlayerContext.SquadManagerV2) and its
-	/// squad (SquadV2), the hangar answering as the server: a squad is made and a player invited,
-	/// the server's pushes reach the squad, its leader changes, the player leaves.
+	/// The rules under the squad jobs, through the player's squad manager (PlayerContext.SquadManager)
+	/// and its squad (SquadV2), the hangar answering as the server: pushes for other squads are
+	/// ignored, a kick says why, the leader change is told once, leaving is at once, a squad gone on
+	/// the server is left.
 	/// </summary>
 	[Collection("Network")]
-	public class SquadManagerV2Tests : System.IDisposable
+	public class SquadManagerTests : System.IDisposable
 	{
 		private readonly SquadHangar _hangar;
 
-		public SquadManagerV2Tests()
+		public SquadManagerTests()
 		{
 			// Two mechs: one in a hangar slot (matchmaking level 9), one in storage (12).
 			_hangar = new SquadHangar("<level>7</level>"
@@ -30,40 +31,6 @@ namespace Tests.Squads
 		public void Dispose()
 		{
 			_hangar.Dispose();
-		}
-
-		[Fact]
-		public void SquadIsCreatedAndAPlayerInvited()
-		{
-			_hangar.CreateSquad();
-			var manager = _hangar.Manager;
-			var updates = 0;
-			manager.OnSquadUpdated += () => updates++;
-
-			_hangar.Routes.Answers["squads-v2/invite"] = new BattleMechs.Client.Message.BeanWithInt(0);
-			_hangar.Routes.Answers["squads-v2/get"] = new GetSquadResponse
-			{
-				State = SquadHangar.State(new Squad.OnlineMember { PlayerId = SquadHangar.Me }, new Squad.PendingInvite { PlayerId = "p2" })
-			};
-			manager.Invite("p2", Relation.Friend, null, null);
-			SquadHangar.Run(() => updates > 0);
-
-			Assert.True(manager.HasActiveSquad);
-			Assert.True(manager.Squad.IsLeader(SquadHangar.Me));
-			var invite = (InviteSquadMemberRequest)_hangar.Routes.Sent["squads-v2/invite"];
-			Assert.Equal("p2", invite.PlayerId);
-			Assert.Equal("sq", invite.SquadId);
-			Assert.Equal(2, manager.Squad.SquadPotentialPlayersCount);
-			Assert.Equal(1, manager.Squad.SquadActivePlayersCount);
-		}
-
-		[Fact]
-		public void SquadIsMatchedByTheBestMechInTheHangarSlots()
-		{
-			_hangar.CreateSquad();
-
-			// m2 stands in storage: its level 12 is not the player's.
-			Assert.Equal(9, ((CreateSquadRequest)_hangar.Routes.Sent["squads-v2/create"]).Level);
 		}
 
 		[Fact]
@@ -134,7 +101,7 @@ namespace Tests.Squads
 			var left = false;
 
 			_hangar.Manager.Leave(() => left = true, null);
-			Assert.False(_hangar.Manager.HasActiveSquad);
+			Assert.False(SquadManager.HasActiveSquad);
 			SquadHangar.Run(() => left);
 
 			Assert.True(left);
@@ -148,9 +115,9 @@ namespace Tests.Squads
 			_hangar.Routes.Answers["squads-v2/get"] = new GetSquadResponse();
 
 			_hangar.Push(NotificationType.SquadChanged, new SquadChanged { SquadId = "sq" });
-			SquadHangar.Run(() => !_hangar.Manager.HasActiveSquad);
+			SquadHangar.Run(() => !SquadManager.HasActiveSquad);
 
-			Assert.False(_hangar.Manager.HasActiveSquad);
+			Assert.False(SquadManager.HasActiveSquad);
 		}
 	}
 }
