@@ -9,7 +9,7 @@ namespace Tests.Squads
 	/// <summary>
 	/// The squad jobs from the start, against the game server stand-in: the player's squad manager
 	/// (PlayerContext.SquadManager) creates a squad and invites a player, who joins; the server's
-	/// pushes reach the squad.
+	/// pushes reach the squad; the lead is handed on and the player leaves.
 	/// </summary>
 	[Collection("Network")]
 	public class SquadJobTests : IDisposable
@@ -64,6 +64,25 @@ namespace Tests.Squads
 			// The invited player takes the invitation: the server's push refreshes the squad.
 			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
 			Assert.Equal("Rook", Manager.Squad.SquadSlots[1].PlayerProfile.Player.Name);
+		}
+
+		[Fact]
+		public void LeaderIsChangedAndThePlayerLeaves()
+		{
+			CreateSquad();
+			Manager.Invite("p2", Relation.Friend, null, null);
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
+			var changed = false;
+
+			((SquadV2)Manager.Squad).ChangeLeader("p2", () => changed = true, null);
+			RunFramesUntil(() => changed && !Manager.Squad.IsLeader(Player.id));
+			Assert.Equal("p2", _start.Host.Server.PlayersSquad.Slots[0].PlayerId);
+
+			var left = false;
+			Manager.Leave(() => left = true, null);
+			Assert.False(SquadManager.HasActiveSquad);
+			RunFramesUntil(() => left);
+			Assert.Null(_start.Host.Server.PlayersSquad);
 		}
 	}
 }
