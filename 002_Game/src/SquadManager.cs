@@ -176,7 +176,7 @@ public class SquadManager : Service, ISquadManager, ISquadEventsListener, IMailS
         return _squadAPI.Invite(playerID, _squad.SquadID, relation, onSuccess, onInviteFailed);
     }
 
-    public Holder RejectInvite(string squadID, Action onSuccess, ErrorCallback onCancelInviteFailed, InviteRejectionReason reason)
+    public Holder RejectInvite(string squadID, Action onSuccess = null, ErrorCallback onCancelInviteFailed = null, InviteRejectionReason reason = null)
     {
         return _squadAPI.RejectInvite(squadID, onSuccess, onCancelInviteFailed, reason);
     }

@@ -86,9 +86,10 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Another player's squad invites the player: the invitation is pushed (SquadInviteReceived).
+		/// Another player's squad invites the player: the invitation is pushed (SquadInviteReceived)
+		/// with the version and store of the inviter's client.
 		/// </summary>
-		public string InvitePlayer(string fromPlayerId)
+		public string InvitePlayer(string fromPlayerId, string clientVersion, string store)
 		{
 			string squadId = "squad-" + ++_squadIds;
 			_squads[squadId] = new Squad { Slots = new List<Squad.Slot> { new Squad.OnlineMember { PlayerId = fromPlayerId }, new Squad.PendingInvite { PlayerId = Data.Player.id } } };
@@ -98,7 +99,9 @@ namespace GameServer
 					SquadId = squadId,
 					InviteId = "invite-" + squadId,
 					ResponsibleId = fromPlayerId,
-					ActualTo = DateTime.UtcNow.AddMinutes(1)
+					ActualTo = DateTime.UtcNow.AddMinutes(1),
+					ClientVersion = clientVersion,
+					Store = store
 				});
 			return squadId;
 		}
@@ -256,12 +259,25 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Another player's squad invites the player (pushed); its id.
+		/// Another player's squad invites the player (pushed, valid for a minute), from a client of
+		/// that version and store; its id.
 		/// </summary>
-		public string InviteToSquad(string fromPlayerId)
+		public string InviteToSquad(string fromPlayerId, string clientVersion, string store)
 		{
 			lock (_routes)
-				return _routes.InvitePlayer(fromPlayerId);
+				return _routes.InvitePlayer(fromPlayerId, clientVersion, store);
+		}
+
+		/// <summary>
+		/// The player's slot in the squad (a member, an invite ...), or null.
+		/// </summary>
+		public Squad.Slot SquadSlot(string squadId, string playerId)
+		{
+			lock (_routes)
+			{
+				Squad squad = _routes.SquadById(squadId);
+				return squad != null ? squad.Slots.Find(s => s.PlayerId == playerId) : null;
+			}
 		}
 
 		/// <summary>

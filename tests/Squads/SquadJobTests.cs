@@ -1,6 +1,7 @@
 using System;
 using BattleMechs.Client.Api.V1.Squads2;
 using Game.Core;
+using Game.Network;
 using Tests.Offers;
 using Xunit;
 
@@ -29,12 +30,16 @@ namespace Tests.Squads
 
 		public void Dispose()
 		{
+			// The player's context outlives the start: its squad would meet the next start's.
+			if (Manager != null)
+				Manager.Squad = null;
 			_start.Dispose();
 		}
 
 		private void RunFramesUntil(Func<bool> done)
 		{
-			_start.WaitFor(done);
+			for (int i = 0; i < 1000 && !done(); i++)
+				_start.Host.RunFrame();
 			Assert.True(done());
 		}
 
@@ -83,6 +88,50 @@ namespace Tests.Squads
 			Assert.False(SquadManager.HasActiveSquad);
 			RunFramesUntil(() => left);
 			Assert.Null(_start.Host.Server.PlayersSquad);
+		}
+
+		/// <summary>
+		/// The stand-in's player p3 (Vex) invites the player from a client like his own.
+		/// </summary>
+		private string InviteFromVex()
+		{
+			return _start.Host.Server.InviteToSquad("p3", NetworkManager.instance.gameVersion, NetworkManager.instance.platform);
+		}
+
+		[Fact]
+		public void InvitationPushedByTheServerShowsAndIsAccepted()
+		{
+			string squadId = InviteFromVex();
+			RunFramesUntil(() => _start.Host.Screen().Contains("Vex"));
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadInvitePopup.Join"));
+			RunFramesUntil(() => SquadManager.HasActiveSquad && Manager.Squad.SquadSlots != null);
+
+			Assert.Equal(squadId, Manager.Squad.SquadID);
+			Assert.True(Manager.Squad.IsLeader("p3"));
+			Assert.Equal(2, Manager.Squad.SquadActivePlayersCount);
+		}
+
+		[Fact]
+		public void InvitationPushedByTheServerIsRejected()
+		{
+			string squadId = InviteFromVex();
+			RunFramesUntil(() => _start.Host.Screen().Contains("Vex"));
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadInvitePopup.Decline"));
+			RunFramesUntil(() => _start.Host.Server.SquadSlot(squadId, Player.id) is Squad.RejectedInvite);
+
+			Assert.False(SquadManager.HasActiveSquad);
+			Assert.DoesNotContain("Vex", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void InvitationFromAnotherVersionIsRejectedUnseen()
+		{
+			string squadId = _start.Host.Server.InviteToSquad("p3", "0.0.1", NetworkManager.instance.platform);
+
+			RunFramesUntil(() => _start.Host.Server.SquadSlot(squadId, Player.id) is Squad.RejectedInvite);
+			Assert.DoesNotContain("Vex", _start.Host.Screen());
 		}
 	}
 }

@@ -252,7 +252,7 @@ namespace GameUI
                 HidePopup();
                 return;
             }
-            if (code == ResponseError.None)
+            if (code == ResponseError.UNKNOWN)
             {
                 // With no error code, 403 leaves the popup open with its close button unlocked,
                 // and 408 shows a loading error over it. Every other case falls through to the

@@ -130,6 +130,9 @@ namespace Game.Core
 			return ZenjectContainer != null ? ZenjectContainer.Resolve<T>() : null;
 		}
 
+		[WRInject]
+		public static SquadInvitationController SquadInvitationController;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): UpgradeController UpgradeController; SquadController
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService

@@ -12,6 +12,9 @@ namespace Game.Core
 		public static SquadManager SquadManager;
 
 		[WRInject]
+		public static DuelManager DuelManager;
+
+		[WRInject]
 		public static AdsService AdsService;
 
 		[WRInject]

@@ -46,6 +46,27 @@ namespace Game.Network
 		}
 
 		/// <summary>
+		/// Chooses the listed server at that host and port (the one a squad invite names); an
+		/// address not listed leaves the choice as it is.
+		/// </summary>
+		public void SetCurrentServer(string address, int port)
+		{
+			var network = NetworkManager.instance;
+			if (network == null || network.masterServers == null || string.IsNullOrEmpty(address))
+				return;
+			for (int i = 0; i < network.masterServers.Length; i++)
+			{
+				string host;
+				int serverPort;
+				if (NetworkManager.TryParseAddress(network.masterServers[i], out host, out serverPort) && host == address && serverPort == port)
+				{
+					_currentIndex = i;
+					return;
+				}
+			}
+		}
+
+		/// <summary>
 		/// Keeps the chosen server (SquadManager, while the player is in a squad: its members meet
 		/// on one server): a failure no longer moves on to the next one.
 		/// </summary>
