@@ -87,9 +87,9 @@ namespace GameServer
 
 		/// <summary>
 		/// Another player's squad invites the player: the invitation is pushed (SquadInviteReceived)
-		/// with the version and store of the inviter's client.
+		/// with the version and store of the inviter's client and the time it runs out.
 		/// </summary>
-		public string InvitePlayer(string fromPlayerId, string clientVersion, string store)
+		public string InvitePlayer(string fromPlayerId, string clientVersion, string store, DateTime actualTo)
 		{
 			string squadId = "squad-" + ++_squadIds;
 			_squads[squadId] = new Squad { Slots = new List<Squad.Slot> { new Squad.OnlineMember { PlayerId = fromPlayerId }, new Squad.PendingInvite { PlayerId = Data.Player.id } } };
@@ -99,7 +99,7 @@ namespace GameServer
 					SquadId = squadId,
 					InviteId = "invite-" + squadId,
 					ResponsibleId = fromPlayerId,
-					ActualTo = DateTime.UtcNow.AddMinutes(1),
+					ActualTo = actualTo,
 					ClientVersion = clientVersion,
 					Store = store
 				});
@@ -259,13 +259,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Another player's squad invites the player (pushed, valid for a minute), from a client of
-		/// that version and store; its id.
+		/// Another player's squad invites the player (pushed), from a client of that version and
+		/// store, until the given time (UTC); its id.
 		/// </summary>
-		public string InviteToSquad(string fromPlayerId, string clientVersion, string store)
+		public string InviteToSquad(string fromPlayerId, string clientVersion, string store, DateTime actualTo)
 		{
 			lock (_routes)
-				return _routes.InvitePlayer(fromPlayerId, clientVersion, store);
+				return _routes.InvitePlayer(fromPlayerId, clientVersion, store, actualTo);
 		}
 
 		/// <summary>

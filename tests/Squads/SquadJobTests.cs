@@ -91,11 +91,13 @@ namespace Tests.Squads
 		}
 
 		/// <summary>
-		/// The stand-in's player p3 (Vex) invites the player from a client like his own.
+		/// The stand-in's player p3 (Vex) invites the player from a client of that version, for a
+		/// minute of the game's server clock (the engine stand-in's frames move it).
 		/// </summary>
-		private string InviteFromVex()
+		private string InviteFromVex(string clientVersion = null)
 		{
-			return _start.Host.Server.InviteToSquad("p3", NetworkManager.instance.gameVersion, NetworkManager.instance.platform);
+			return _start.Host.Server.InviteToSquad("p3", clientVersion ?? NetworkManager.instance.gameVersion, NetworkManager.instance.platform,
+				ServerTimeUtils.LocalTimeFromServerTime().ToUniversalTime().AddMinutes(1));
 		}
 
 		[Fact]
@@ -128,7 +130,7 @@ namespace Tests.Squads
 		[Fact]
 		public void InvitationFromAnotherVersionIsRejectedUnseen()
 		{
-			string squadId = _start.Host.Server.InviteToSquad("p3", "0.0.1", NetworkManager.instance.platform);
+			string squadId = InviteFromVex("0.0.1");
 
 			RunFramesUntil(() => _start.Host.Server.SquadSlot(squadId, Player.id) is Squad.RejectedInvite);
 			Assert.DoesNotContain("Vex", _start.Host.Screen());
