@@ -135,5 +135,25 @@ namespace Tests.Squads
 			RunFramesUntil(() => _start.Host.Server.SquadSlot(squadId, Player.id) is Squad.RejectedInvite);
 			Assert.DoesNotContain("Vex", _start.Host.Screen());
 		}
+
+		[Fact]
+		public void SquadIsRejoinedAfterALostConnection()
+		{
+			CreateSquad();
+			Manager.Invite("p2", Relation.Friend, null, null);
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
+			Manager.Invite("p4", Relation.Friend, null, null);
+			RunFramesUntil(() => Manager.Squad.SquadPotentialPlayersCount == 3);
+
+			// The connection drops; p4 joins meanwhile, and the push of it is lost.
+			PhotonNetwork.Disconnect();
+			RunFramesUntil(() => _start.Host.Screen().Contains("Back to your squad?"));
+			System.Threading.Thread.Sleep(1200);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadReconnectPopup.Rejoin"));
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 3 && !_start.Host.Screen().Contains("Back to your squad?"));
+			Assert.True(SquadManager.HasActiveSquad);
+			Assert.True(ApplicationContext.HangarClient.Connected);
+		}
 	}
 }

@@ -61,6 +61,11 @@ namespace MVCS
 			Container.Bind<WorkshopBadgeUpdate>().AsSingle();
 			Container.BindInterfacesAndSelfTo<WorkshopService>().AsSingle();
 
+			// Squads: the player's squad for the menu, and its offer to refresh the squad when the
+			// hangar connection drops.
+			Container.Bind<MVCS.Services.Player.ISquadService>().To<MVCS.Services.Player.SquadService>().AsSingle();
+			Container.BindInterfacesAndSelfTo<SquadReconnectService>().AsSingle();
+
 			// The buff shop opens on the battle buffs, all of them.
 			Container.Bind<BuffShopMode>().WithId(GameConstants.BuffShopModeId).FromInstance(BuffShopMode.Battle);
 			Container.Bind<BuffShopFilter>().WithId(GameConstants.BuffShopFilterId).FromInstance(BuffShopFilter.All);
@@ -82,6 +87,8 @@ namespace MVCS
 			_commandBinder.Bind<ShowSaleConfirmationPopupSignal, ShowSaleConfirmationCommand>();
 			_commandBinder.Bind<PruduceWorkshopSlot, WorkshopProductionCommand>();
 			_commandBinder.Bind<SkipWorkshopSlot, WorkshopSkipCommand>();
+			// Squads
+			_commandBinder.Bind<ShowSquadErrorSignal, ShowSquadErrorCommand>();
 		}
 
 		private void BindView()

@@ -30,6 +30,14 @@ namespace BattleMechs.Client
 		}
 
 		/// <summary>
+		/// The room is the one the hangar client joins.
+		/// </summary>
+		public bool IsHangarRoom(string roomName)
+		{
+			return !string.IsNullOrEmpty(roomName) && roomName == _roomName;
+		}
+
+		/// <summary>
 		/// Joins the hangar room anew on the server the client is on (the preferred one before any).
 		/// With needWaitForAnswer, requests already sent get their answers (or time out) first.
 		/// </summary>

@@ -96,6 +96,16 @@ namespace Game.Core
 			get { return FromZenject<ChangeEquipmentSignal>(); }
 		}
 
+		public static ISquadService SquadService
+		{
+			get { return FromZenject<ISquadService>(); }
+		}
+
+		public static ShowSquadErrorSignal ShowSquadErrorSignal
+		{
+			get { return FromZenject<ShowSquadErrorSignal>(); }
+		}
+
 		public static IHappeningService Happenings
 		{
 			get { return FromZenject<IHappeningService>(); }
@@ -136,7 +146,7 @@ namespace Game.Core
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): UpgradeController UpgradeController; SquadController
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
-		// InternalButtonService. Properties read from Zenject that wait the same way (each a
-		// FromZenject<T>() getter): SquadService SquadService.
+		// InternalButtonService. Properties read from Zenject wait the same way (each a
+		// FromZenject<T>() getter).
 	}
 }

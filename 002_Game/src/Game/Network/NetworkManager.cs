@@ -260,10 +260,15 @@ namespace Game.Network
 			}
 			Action onDisconnected = _onDisconnected;
 			_onDisconnected = null;
+			// A drop nobody asked for, out of the hangar client's room: its connection is lost.
+			bool hangarLost = state == State.Idle && onDisconnected == null && Game.Core.ApplicationContext.HangarClient != null
+				&& Game.Core.ApplicationContext.HangarClient.IsHangarRoom(_roomName);
 			FailJoin();
 			state = State.Idle;
 			if (onDisconnected != null)
 				onDisconnected();
+			if (hangarLost)
+				Game.Mail.MailMessenger.AddMessageToInbox(new Game.Core.HangarClientConnectionLost());
 		}
 
 		/// <summary>
