@@ -37,6 +37,11 @@ public class ClanController : Service
 	/// </summary>
 	public MyClan MyClanInstance { get; private set; }
 
+	/// <summary>
+	/// When the player's clan was taken as his (server time): ChatManager's clan chat starts there.
+	/// </summary>
+	public long ClanEntryTime { get; private set; }
+
 	public bool IsClanMember
 	{
 		get { return MyClanInstance != null; }
@@ -110,7 +115,10 @@ public class ClanController : Service
 	/// </summary>
 	public void ApplyMyClan(ClanWithParticipants details, string myPlayerId)
 	{
+		long? previousClanId = MyClanInstance != null ? MyClanInstance.Id : (long?)null;
 		MyClanInstance = details == null ? null : new MyClan(details, myPlayerId);
+		if (MyClanInstance != null && previousClanId != MyClanInstance.Id)
+			ClanEntryTime = ServerTimeUtils.currentServerTime;
 		IsInited = true;
 		if (OnMyClanUpdated != null)
 		{

@@ -1,4 +1,4 @@
-// Stands in for the game server's squad handlers (squads-v2/*), the matchmaking session they need, the player lookups, and the pushes the server sends through the hangar's Photon connection.
+// Stands in for the game server's squad handlers (squads-v2/*, the squad's chat), the matchmaking session they need, the player lookups, and the pushes the server sends through the hangar's Photon connection.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,6 +7,7 @@ using BattleMechs.Client;
 using BattleMechs.Client.Api;
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Clans;
+using BattleMechs.Client.Api.V1.Communication;
 using BattleMechs.Client.Api.V1.MatchMaking;
 using BattleMechs.Client.Api.V1.Notifications;
 using BattleMechs.Client.Api.V1.Players;
@@ -49,6 +50,7 @@ namespace GameServer
 
 		private readonly Dictionary<string, Squad> _squads = new Dictionary<string, Squad>();
 		private int _squadIds;
+		private int _chatMessageIds;
 
 		private void AddSquadRoutes()
 		{
@@ -61,6 +63,8 @@ namespace GameServer
 			_handlers[Routing.Squads.RejectInvite] = (p, read) => RejectSquadInvite(((RejectSquadInviteRequest)read(typeof(RejectSquadInviteRequest))).SquadId);
 			_handlers[Routing.Squads.ChangeLeader] = (p, read) => ChangeSquadLeader((ChangeSquadLeaderRequest)read(typeof(ChangeSquadLeaderRequest)));
 			_handlers[Routing.Squads.Leave] = (p, read) => LeaveSquad(((LeaveSquadRequest)read(typeof(LeaveSquadRequest))).SquadId);
+			// Chat texts to the player's squad or duel; the clan's go on to the clan's chat.
+			_handlers[Routing.PublishChatMessage] = (p, read) => PublishChat((PublishChatMessageCommand)read(typeof(PublishChatMessageCommand)));
 			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => SquadOfPlayer(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId) != null
 				? null : Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");
 		}
@@ -227,6 +231,23 @@ namespace GameServer
 			if (!squad.Slots.Exists(s => s is Squad.OnlineMember || s is Squad.OfflineMember))
 				_squads.Remove(squadId);
 			return null;
+		}
+
+		/// <summary>
+		/// A text to the player's squad is published with an id of its own; one to a squad the
+		/// player isn't in is refused. Clan texts go to the clan's chat.
+		/// </summary>
+		private object PublishChat(PublishChatMessageCommand command)
+		{
+			var squadChannel = command != null ? command.Channel as SquadChannel : null;
+			if (squadChannel == null)
+				return Publish(command);
+			Squad squad = SquadById(squadChannel.SquadId);
+			if (squad == null || !squad.Slots.Exists(s => s is Squad.OnlineMember && s.PlayerId == Data.Player.id))
+				return Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad " + squadChannel.SquadId);
+			if (string.IsNullOrEmpty(command.Text))
+				return Refused(ResponseError.WRONG_ARGUMENT, "No text");
+			return new TextMessage { Id = squadChannel.SquadId + "-m" + ++_chatMessageIds, Text = command.Text };
 		}
 
 		private void SquadChanged(string squadId)

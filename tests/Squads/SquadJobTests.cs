@@ -155,5 +155,19 @@ namespace Tests.Squads
 			Assert.True(SquadManager.HasActiveSquad);
 			Assert.True(ApplicationContext.HangarClient.Connected);
 		}
+
+		[Fact]
+		public void SquadChatMessageIsSentAndListed()
+		{
+			CreateSquad();
+			RunFramesUntil(() => MenuContext.ChatManager.SquadChat != null);
+			IChat chat = MenuContext.ChatManager.SquadChat;
+
+			chat.Send("Meet at the bridge");
+			RunFramesUntil(() => chat.Messages.Count == 1);
+
+			Assert.Equal(ChatType.Squad, chat.GetChatType);
+			Assert.Equal("Meet at the bridge", chat.Messages[0].Message.Text);
+		}
 	}
 }

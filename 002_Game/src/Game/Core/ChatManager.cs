@@ -425,7 +425,7 @@ namespace Game.Core
 			// Any state but ENTERED, or missing clan data, counts as leaving and removes the clan
 			// chat.
 			long clanID = Undefined;
-			if (myClanState == global::Game.Mail.MyClanState.ENTERED &&
+			if (myClanState == global::Game.Mail.MyClanState.GotClan &&
 				MenuContext.ClanController != null && 
 				MenuContext.ClanController.MyClanInstance != null)
 			{

@@ -143,6 +143,9 @@ namespace Game.Core
 		[WRInject]
 		public static SquadInvitationController SquadInvitationController;
 
+		[WRInject]
+		public static ChatManager ChatManager;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): UpgradeController UpgradeController; SquadController
 		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
