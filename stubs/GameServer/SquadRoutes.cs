@@ -1,4 +1,4 @@
-// Stands in for the game server's squad handlers (squads-v2/*, the squad's chat), the matchmaking session they need, the player lookups, and the pushes the server sends through the hangar's Photon connection.
+// Stands in for the game server's squad and duel handlers (squads-v2/*, duels/*, the squad's chat), the matchmaking session they need, the player lookups, and the pushes the server sends through the hangar's Photon connection.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +8,7 @@ using BattleMechs.Client.Api;
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Api.V1.Communication;
+using BattleMechs.Client.Api.V1.Duels;
 using BattleMechs.Client.Api.V1.MatchMaking;
 using BattleMechs.Client.Api.V1.Notifications;
 using BattleMechs.Client.Api.V1.Players;
@@ -51,6 +52,8 @@ namespace GameServer
 		private readonly Dictionary<string, Squad> _squads = new Dictionary<string, Squad>();
 		private int _squadIds;
 		private int _chatMessageIds;
+		private readonly Dictionary<string, Duel> _duels = new Dictionary<string, Duel>();
+		private int _duelIds;
 
 		private void AddSquadRoutes()
 		{
@@ -65,6 +68,13 @@ namespace GameServer
 			_handlers[Routing.Squads.Leave] = (p, read) => LeaveSquad(((LeaveSquadRequest)read(typeof(LeaveSquadRequest))).SquadId);
 			// Chat texts to the player's squad or duel; the clan's go on to the clan's chat.
 			_handlers[Routing.PublishChatMessage] = (p, read) => PublishChat((PublishChatMessageCommand)read(typeof(PublishChatMessageCommand)));
+			_handlers["duels/create"] = (p, read) => CreateDuel();
+			_handlers["duels/get"] = (p, read) => new GetDuelResponse { State = DuelOfPlayer(((GetDuelRequest)read(typeof(GetDuelRequest))).DuelId) };
+			_handlers["duels/invite-opponent"] = (p, read) => InviteToDuel((InviteDuelOpponentRequest)read(typeof(InviteDuelOpponentRequest)));
+			_handlers["duels/invite-mate"] = (p, read) => InviteToDuel((InviteDuelMateRequest)read(typeof(InviteDuelMateRequest)));
+			_handlers["duels/set-preferences"] = (p, read) => SetDuelPreferences((SetDuelPreferencesRequest)read(typeof(SetDuelPreferencesRequest)));
+			_handlers["duels/change-team-leader"] = (p, read) => ChangeDuelTeamLeader((ChangeDuelTeamLeaderRequest)read(typeof(ChangeDuelTeamLeaderRequest)));
+			_handlers["duels/leave"] = (p, read) => LeaveDuel(((LeaveDuelRequest)read(typeof(LeaveDuelRequest))).DuelId);
 			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => SquadOfPlayer(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId) != null
 				? null : Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");
 		}
@@ -248,6 +258,127 @@ namespace GameServer
 			if (string.IsNullOrEmpty(command.Text))
 				return Refused(ResponseError.WRONG_ARGUMENT, "No text");
 			return new TextMessage { Id = squadChannel.SquadId + "-m" + ++_chatMessageIds, Text = command.Text };
+		}
+
+		/// <summary>
+		/// A duel made by the player: his team leads it (he is its duel master), the other team
+		/// waits for an opponent; King of the Hill on any of its maps.
+		/// </summary>
+		private object CreateDuel()
+		{
+			string duelId = "duel-" + ++_duelIds;
+			_duels[duelId] = new Duel
+			{
+				DuelPreferences = new DuelPreferences(),
+				LocationConfig = new Duel.DuelLocationConfig
+				{
+					GameModeLocations = new List<Duel.DuelGameModeLocations>
+					{
+						new Duel.DuelGameModeLocations { GameMode = BattleMechs.Client.Api.V1.Matchmaking2.GameMode.KingOfTheHill, Location = new List<string> { "Springfield" } }
+					}
+				},
+				Team1 = new DuelTeam { Slots = new List<DuelTeam.Slot> { new DuelTeam.OnlineMember { PlayerId = Data.Player.id } } },
+				Team2 = new DuelTeam { Slots = new List<DuelTeam.Slot>() }
+			};
+			return new CreateDuelResponse { DuelId = duelId, State = _duels[duelId] };
+		}
+
+		/// <summary>
+		/// The duel, as a member of it sees it; null for anyone else.
+		/// </summary>
+		private Duel DuelOfPlayer(string duelId)
+		{
+			Duel duel;
+			return duelId != null && _duels.TryGetValue(duelId, out duel) && DuelTeamOf(duel, Data.Player.id) != null ? duel : null;
+		}
+
+		private static DuelTeam DuelTeamOf(Duel duel, string playerId)
+		{
+			if (duel.Team1.Slots.Exists(s => s.PlayerId == playerId))
+				return duel.Team1;
+			return duel.Team2.Slots.Exists(s => s.PlayerId == playerId) ? duel.Team2 : null;
+		}
+
+		/// <summary>
+		/// A known player, in neither team, is invited: as the other team's leader (an opponent,
+		/// while that team is empty) or into the player's team (a mate); he takes it a moment later.
+		/// </summary>
+		private object InviteToDuel(object request)
+		{
+			var opponent = request as InviteDuelOpponentRequest;
+			var mate = request as InviteDuelMateRequest;
+			string duelId = opponent != null ? opponent.DuelId : mate.DuelId;
+			string playerId = opponent != null ? opponent.PlayerId : mate.PlayerId;
+			Duel duel = DuelOfPlayer(duelId);
+			if (duel == null)
+				return Refused(ResponseError.NOT_FOUND, "No duel " + duelId);
+			if (playerId == null || !OtherPlayers.ContainsKey(playerId))
+				return Refused(ResponseError.NOT_FOUND, "No player " + playerId);
+			if (DuelTeamOf(duel, playerId) != null)
+				return Refused(ResponseError.DUPLICATE_ENTRY, "Already in the duel");
+			DuelTeam team = opponent != null ? duel.Team2 : DuelTeamOf(duel, Data.Player.id);
+			if (opponent != null && team.Slots.Count > 0)
+				return Refused(ResponseError.WRONG_STATE, "The duel has its opponent");
+			var invite = new DuelTeam.PendingInvite { PlayerId = playerId };
+			team.Slots.Add(invite);
+			Task.Delay(InviteAcceptMillis).ContinueWith(t =>
+			{
+				lock (this)
+				{
+					int index = team.Slots.IndexOf(invite);
+					if (index < 0)
+						return;
+					team.Slots[index] = new DuelTeam.OnlineMember { PlayerId = playerId };
+				}
+				if (Push != null)
+					Push(NotificationType.DuelChanged, new DuelChanged { DuelId = duelId });
+			});
+			return null;
+		}
+
+		/// <summary>
+		/// Only the duel master (the first team's leader) sets the map and mode, one the duel allows.
+		/// </summary>
+		private object SetDuelPreferences(SetDuelPreferencesRequest request)
+		{
+			Duel duel = DuelOfPlayer(request.DuelId);
+			if (duel == null)
+				return Refused(ResponseError.NOT_FOUND, "No duel " + request.DuelId);
+			if (duel.Team1.Slots[0].PlayerId != Data.Player.id)
+				return Refused(ResponseError.FORBIDDEN, "Only the duel master sets the preferences");
+			DuelPreferences wanted = request.DuelPreferences ?? new DuelPreferences();
+			if (wanted.GameMode != null && !duel.LocationConfig.GameModeLocations.Exists(m => m.GameMode == wanted.GameMode
+				&& (wanted.Location == null || m.Location.Contains(wanted.Location))))
+				return Refused(ResponseError.WRONG_ARGUMENT, "No such map and mode");
+			duel.DuelPreferences = wanted;
+			return null;
+		}
+
+		/// <summary>
+		/// A team's leader hands its lead to an online member of it: that member's place goes first.
+		/// </summary>
+		private object ChangeDuelTeamLeader(ChangeDuelTeamLeaderRequest request)
+		{
+			Duel duel = DuelOfPlayer(request.DuelId);
+			if (duel == null)
+				return Refused(ResponseError.NOT_FOUND, "No duel " + request.DuelId);
+			DuelTeam team = DuelTeamOf(duel, Data.Player.id);
+			if (team.Slots[0].PlayerId != Data.Player.id)
+				return Refused(ResponseError.FORBIDDEN, "Only the team's leader hands the lead on");
+			DuelTeam.Slot member = team.Slots.Find(s => s is DuelTeam.OnlineMember && s.PlayerId == request.PlayerId);
+			if (member == null)
+				return Refused(ResponseError.NOT_FOUND, "No member " + request.PlayerId);
+			team.Slots.Remove(member);
+			team.Slots.Insert(0, member);
+			return null;
+		}
+
+		private object LeaveDuel(string duelId)
+		{
+			Duel duel = DuelOfPlayer(duelId);
+			if (duel != null)
+				DuelTeamOf(duel, Data.Player.id).Slots.RemoveAll(s => s.PlayerId == Data.Player.id);
+			return null;
 		}
 
 		private void SquadChanged(string squadId)

@@ -4,7 +4,8 @@ using ProtoBuf;
 namespace BattleMechs.Client.Api.V1.Duels
 {
 	/// <summary>
-	/// A duel as the server holds it: the chosen preferences and the maps each mode allows.
+	/// A duel as the server holds it: the chosen preferences, the maps each mode allows and its two
+	/// teams.
 	/// </summary>
 	[ProtoContract]
 	public class Duel
@@ -14,6 +15,18 @@ namespace BattleMechs.Client.Api.V1.Duels
 
 		[ProtoMember(2)]
 		public DuelLocationConfig LocationConfig { get; set; }
+
+		/// <summary>
+		/// The team of the duel's maker; its leader is the duel master.
+		/// </summary>
+		[ProtoMember(3)]
+		public DuelTeam Team1 { get; set; }
+
+		/// <summary>
+		/// The opposing team, led by the invited opponent.
+		/// </summary>
+		[ProtoMember(4)]
+		public DuelTeam Team2 { get; set; }
 
 		/// <summary>
 		/// The maps a duel may be played on in one game mode.

@@ -1,0 +1,80 @@
+using System;
+using BattleMechs.Client.Api.V1.Matchmaking2;
+using BattleMechs.Client.Message;
+using Game.Core;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Squads
+{
+	/// <summary>
+	/// The duel job from the start, against the game server stand-in: the player's duel manager
+	/// (PlayerContext.DuelManager) makes a duel, invites an opponent by id (an unknown id is
+	/// refused), sets the map and mode, and hands his team's lead to a mate.
+	/// </summary>
+	[Collection("Network")]
+	public class DuelJobTests : IDisposable
+	{
+		private readonly MenuStart _start;
+
+		public DuelJobTests()
+		{
+			// Hangar clients of earlier tests' apps stay on NetworkManager's static reply event.
+			typeof(Game.Network.NetworkManager).GetField("OnOperationResponseEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			_start = new MenuStart();
+			RunFramesUntil(() => ApplicationContext.HangarClient.Connected);
+		}
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		private void RunFramesUntil(Func<bool> done)
+		{
+			for (int i = 0; i < 1000 && !done(); i++)
+				_start.Host.RunFrame();
+			Assert.True(done());
+		}
+
+		private static DuelManager Duels
+		{
+			get { return PlayerContext.DuelManager; }
+		}
+
+		[Fact]
+		public void DuelInvitationByIdPreferencesAndTeamLeader()
+		{
+			var done = false;
+			Duels.Create(() => done = true, null);
+			RunFramesUntil(() => done);
+			Assert.True(DuelManager.HasValidDuel);
+			Assert.Equal(DuelInfo.Role.DuelMaster, Duels.Duel.MyRole);
+
+			ResponseError? refused = null;
+			Duels.InviteOpponent("nobody", null, (status, code, message) => refused = code);
+			RunFramesUntil(() => refused != null);
+			Assert.Equal(ResponseError.NOT_FOUND, refused);
+
+			done = false;
+			Duels.InviteOpponent("p2", () => done = true, null);
+			RunFramesUntil(() => done);
+			Assert.Equal("p2", Duels.Duel.Team2.LeaderId);
+
+			done = false;
+			Duels.SetLocation("Springfield", GameMode.KingOfTheHill, () => done = true, null);
+			RunFramesUntil(() => done);
+			Assert.Equal("Springfield", Duels.Duel.State.DuelPreferences.Location);
+
+			// A mate takes the invitation a moment later; the lead goes to him.
+			Duels.InviteMate("p3", null, null);
+			RunFramesUntil(() => Duels.Duel.MyTeam.Slots.Count == 2);
+			System.Threading.Thread.Sleep(1200);
+			done = false;
+			Duels.ChangeLeader("p3", () => done = true, null);
+			RunFramesUntil(() => done);
+			Assert.Equal("p3", Duels.Duel.Team1.LeaderId);
+			Assert.Equal(DuelInfo.Role.Member, Duels.Duel.MyRole);
+		}
+	}
+}
