@@ -60,7 +60,7 @@ namespace GameServer
 			AddLeagueRoutes();
 			AddSaleRoutes();
 			AddWorkshopRoutes();
-			AddBenchmarkRoutes();
+			AddSquadRoutes();
 		}
 
 		public PlayerData Data { get; private set; }

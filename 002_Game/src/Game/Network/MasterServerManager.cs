@@ -11,6 +11,7 @@ namespace Game.Network
 	public class MasterServerManager : Service
 	{
 		private int _currentIndex = -1;
+		private bool _locked;
 
 		/// <summary>
 		/// Answers the chosen server's host and port, or fails when the NetworkManager has no master
@@ -45,10 +46,47 @@ namespace Game.Network
 		}
 
 		/// <summary>
-		/// The chosen server failed: the next search takes the next server in the list.
+		/// Chooses the listed server at that host and port (the one a squad invite names); an
+		/// address not listed leaves the choice as it is.
+		/// </summary>
+		public void SetCurrentServer(string address, int port)
+		{
+			var network = NetworkManager.instance;
+			if (network == null || network.masterServers == null || string.IsNullOrEmpty(address))
+				return;
+			for (int i = 0; i < network.masterServers.Length; i++)
+			{
+				string host;
+				int serverPort;
+				if (NetworkManager.TryParseAddress(network.masterServers[i], out host, out serverPort) && host == address && serverPort == port)
+				{
+					_currentIndex = i;
+					return;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Keeps the chosen server (SquadManager, while the player is in a squad: its members meet
+		/// on one server): a failure no longer moves on to the next one.
+		/// </summary>
+		public void LockCurrentServer()
+		{
+			_locked = true;
+		}
+
+		public void UnlockCurrentServer()
+		{
+			_locked = false;
+		}
+
+		/// <summary>
+		/// The chosen server failed (unless locked): the next search takes the next server in the list.
 		/// </summary>
 		public void SetDirty()
 		{
+			if (_locked)
+				return;
 			var network = NetworkManager.instance;
 			int count = network != null && network.masterServers != null ? network.masterServers.Length : 0;
 			_currentIndex = count > 0 && _currentIndex >= 0 ? (_currentIndex + 1) % count : -1;

@@ -1,0 +1,173 @@
+using System;
+using BattleMechs.Client.Api.V1.Squads2;
+using Game.Core;
+using Game.Network;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Squads
+{
+	/// <summary>
+	/// The squad jobs from the start, against the game server stand-in: the player's squad manager
+	/// (PlayerContext.SquadManager) creates a squad and invites a player, who joins; the server's
+	/// pushes reach the squad; the lead is handed on and the player leaves.
+	/// </summary>
+	[Collection("Network")]
+	public class SquadJobTests : IDisposable
+	{
+		private readonly MenuStart _start;
+
+		public SquadJobTests()
+		{
+			// Hangar clients of earlier tests' apps stay on NetworkManager's static reply event
+			// (HangarClient leaves it only when finalized) and would take this start's replies.
+			typeof(Game.Network.NetworkManager).GetField("OnOperationResponseEvent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			// The game started as example/ starts it, up to the Menu with the stand-in's player.
+			_start = new MenuStart();
+			// The hangar's requests go through its Photon room.
+			RunFramesUntil(() => ApplicationContext.HangarClient.Connected);
+		}
+
+		public void Dispose()
+		{
+			// The player's context outlives the start: its squad would meet the next start's.
+			if (Manager != null)
+				Manager.Squad = null;
+			_start.Dispose();
+		}
+
+		private void RunFramesUntil(Func<bool> done)
+		{
+			for (int i = 0; i < 1000 && !done(); i++)
+				_start.Host.RunFrame();
+			Assert.True(done());
+		}
+
+		private SquadManager Manager
+		{
+			get { return PlayerContext.SquadManager; }
+		}
+
+		private void CreateSquad()
+		{
+			var created = false;
+			Manager.Create(() => created = true, null);
+			RunFramesUntil(() => created && Manager.Squad.SquadSlots != null);
+		}
+
+		[Fact]
+		public void SquadIsCreatedAndAPlayerInvited()
+		{
+			CreateSquad();
+			var invited = false;
+
+			Manager.Invite("p2", Relation.Friend, () => invited = true, null);
+			RunFramesUntil(() => invited && Manager.Squad.SquadPotentialPlayersCount == 2);
+
+			Assert.True(Manager.Squad.IsLeader(Player.id));
+			Assert.Equal(1, Manager.Squad.SquadActivePlayersCount);
+			// The invited player takes the invitation: the server's push refreshes the squad.
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
+			Assert.Equal("Rook", Manager.Squad.SquadSlots[1].PlayerProfile.Player.Name);
+		}
+
+		[Fact]
+		public void LeaderIsChangedAndThePlayerLeaves()
+		{
+			CreateSquad();
+			Manager.Invite("p2", Relation.Friend, null, null);
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
+			var changed = false;
+
+			((SquadV2)Manager.Squad).ChangeLeader("p2", () => changed = true, null);
+			RunFramesUntil(() => changed && !Manager.Squad.IsLeader(Player.id));
+			Assert.Equal("p2", _start.Host.Server.PlayersSquad.Slots[0].PlayerId);
+
+			var left = false;
+			Manager.Leave(() => left = true, null);
+			Assert.False(SquadManager.HasActiveSquad);
+			RunFramesUntil(() => left);
+			Assert.Null(_start.Host.Server.PlayersSquad);
+		}
+
+		/// <summary>
+		/// The stand-in's player p3 (Vex) invites the player from a client of that version, for a
+		/// minute of the game's server clock (the engine stand-in's frames move it).
+		/// </summary>
+		private string InviteFromVex(string clientVersion = null)
+		{
+			return _start.Host.Server.InviteToSquad("p3", clientVersion ?? NetworkManager.instance.gameVersion, NetworkManager.instance.platform,
+				ServerTimeUtils.LocalTimeFromServerTime().ToUniversalTime().AddMinutes(1));
+		}
+
+		[Fact]
+		public void InvitationPushedByTheServerShowsAndIsAccepted()
+		{
+			string squadId = InviteFromVex();
+			RunFramesUntil(() => _start.Host.Screen().Contains("Vex"));
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadInvitePopup.Join"));
+			RunFramesUntil(() => SquadManager.HasActiveSquad && Manager.Squad.SquadSlots != null);
+
+			Assert.Equal(squadId, Manager.Squad.SquadID);
+			Assert.True(Manager.Squad.IsLeader("p3"));
+			Assert.Equal(2, Manager.Squad.SquadActivePlayersCount);
+		}
+
+		[Fact]
+		public void InvitationPushedByTheServerIsRejected()
+		{
+			string squadId = InviteFromVex();
+			RunFramesUntil(() => _start.Host.Screen().Contains("Vex"));
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadInvitePopup.Decline"));
+			RunFramesUntil(() => _start.Host.Server.SquadSlot(squadId, Player.id) is Squad.RejectedInvite);
+
+			Assert.False(SquadManager.HasActiveSquad);
+			Assert.DoesNotContain("Vex", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void InvitationFromAnotherVersionIsRejectedUnseen()
+		{
+			string squadId = InviteFromVex("0.0.1");
+
+			RunFramesUntil(() => _start.Host.Server.SquadSlot(squadId, Player.id) is Squad.RejectedInvite);
+			Assert.DoesNotContain("Vex", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void SquadIsRejoinedAfterALostConnection()
+		{
+			CreateSquad();
+			Manager.Invite("p2", Relation.Friend, null, null);
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
+			Manager.Invite("p4", Relation.Friend, null, null);
+			RunFramesUntil(() => Manager.Squad.SquadPotentialPlayersCount == 3);
+
+			// The connection drops; p4 joins meanwhile, and the push of it is lost.
+			PhotonNetwork.Disconnect();
+			RunFramesUntil(() => _start.Host.Screen().Contains("Back to your squad?"));
+			System.Threading.Thread.Sleep(1200);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadReconnectPopup.Rejoin"));
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 3 && !_start.Host.Screen().Contains("Back to your squad?"));
+			Assert.True(SquadManager.HasActiveSquad);
+			Assert.True(ApplicationContext.HangarClient.Connected);
+		}
+
+		[Fact]
+		public void SquadChatMessageIsSentAndListed()
+		{
+			CreateSquad();
+			RunFramesUntil(() => MenuContext.ChatManager.SquadChat != null);
+			IChat chat = MenuContext.ChatManager.SquadChat;
+
+			chat.Send("Meet at the bridge");
+			RunFramesUntil(() => chat.Messages.Count == 1);
+
+			Assert.Equal(ChatType.Squad, chat.GetChatType);
+			Assert.Equal("Meet at the bridge", chat.Messages[0].Message.Text);
+		}
+	}
+}
