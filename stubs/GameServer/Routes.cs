@@ -55,6 +55,7 @@ namespace GameServer
 			AddLeagueRoutes();
 			AddSaleRoutes();
 			AddWorkshopRoutes();
+			AddFestivalRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),

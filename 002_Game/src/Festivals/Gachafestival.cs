@@ -19,16 +19,8 @@ namespace Festivals
         public override void Apply(FestivalParamsMessage serverFestivalInfo)
         {
             base.Apply(serverFestivalInfo);
-            try
-            {
-                // Enum.Parse is case-sensitive and throws on null or unknown names; any such
-                // failure maps to UNDEFINED.
-                _currencyType = (CurrencyType)System.Enum.Parse(typeof (CurrencyType), serverFestivalInfo.currencyId);
-            }
-            catch (System.Exception)
-            {
-                _currencyType = CurrencyType.UNDEFINED;
-            }
+            // The server's currency id names the currency (CurrencyType is no enum); none maps to UNDEFINED.
+            _currencyType = string.IsNullOrEmpty(serverFestivalInfo.currencyId) ? CurrencyType.UNDEFINED : CurrencyType.Generic(serverFestivalInfo.currencyId);
 
             _entryPointHighlighting = serverFestivalInfo.highlightEntryPoint;
         }
