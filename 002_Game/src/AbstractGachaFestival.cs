@@ -49,14 +49,15 @@ public abstract class AbstractGachaFestival : AbstractFestival, IMailSubscriber<
     public override void Deactivate()
     {
         // Everything subscribed or started in Activate is undone here; a missed unsubscribe would
-        // keep this instance alive through the static events.
-        StopCoroutines();
+        // keep this instance alive through the static events. The timers stop last: at the end
+        // of the game the application context (its coroutine runner) may have ended first.
         Player.playerLevelUpEvent -= OnPlayerLevelUp;
         Player.playerLoadedEvent -= OnPlayerLoaded;
         StopUpdateRareWinnerCoroutine();
         Holder.SafeRelease(ref _winnersLogHolder);
         MailMessenger.Unsubscribe<HangarClientConnectionLost>(this);
         MailMessenger.Unsubscribe<HangarClientStateChanged>(this);
+        StopCoroutines();
     }
 
     public override void Apply(FestivalParamsMessage serverFestivalInfo)

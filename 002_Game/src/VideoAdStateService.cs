@@ -11,6 +11,15 @@ public class VideoAdStateService : Service
 	public VideoAdStateMessage State { get; private set; }
 
 	/// <summary>
+	/// Whether a video button of the place is shown: the server's last state lets a video be
+	/// watched now (the same state serves every place).
+	/// </summary>
+	public bool IsVisible(VideoAdInGame place)
+	{
+		return State != null && State.Available;
+	}
+
+	/// <summary>
 	/// Keeps the workshop answer's video state and tells the video buttons to look again; an answer
 	/// without one leaves the state as it was.
 	/// </summary>

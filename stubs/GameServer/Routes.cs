@@ -56,6 +56,7 @@ namespace GameServer
 			AddSaleRoutes();
 			AddWorkshopRoutes();
 			AddFestivalRoutes();
+			AddQuestRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),

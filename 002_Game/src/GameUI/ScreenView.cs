@@ -19,6 +19,14 @@ namespace GameUI
 
 		private bool _isAdded;
 
+		private bool _isShown;
+
+		/// <summary>
+		/// Dispatched each time the screen has been shown; a mediator added after the screen was
+		/// first shown hears it when it is added.
+		/// </summary>
+		public readonly strange.extensions.signal.impl.Signal OnShown = new strange.extensions.signal.impl.Signal();
+
 		/// <summary>
 		/// The screen's marked children.
 		/// </summary>
@@ -54,6 +62,8 @@ namespace GameUI
 				return;
 			_mediationBinder.OnAdded(this);
 			_isAdded = true;
+			if (_isShown)
+				OnShown.Dispatch();
 		}
 
 		protected override void OnDestroy()
@@ -66,6 +76,14 @@ namespace GameUI
 			OnRemove();
 			this.DisposeBy();
 			base.OnDestroy();
+		}
+
+		public override void OnScreenShowed()
+		{
+			base.OnScreenShowed();
+			_isShown = true;
+			if (_isAdded)
+				OnShown.Dispatch();
 		}
 
 		protected virtual void OnRegister()

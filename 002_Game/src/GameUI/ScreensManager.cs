@@ -34,6 +34,7 @@ namespace GameUI
 			Offers,
 			PermanentGacha,
 			Profile,
+			Quests,
 			ShardsConversion,
 			Squad,
 			SquadV2,

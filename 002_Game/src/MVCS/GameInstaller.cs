@@ -12,6 +12,7 @@ using MVCS.Services.ScratchCards;
 using MVCS.View.Buffs;
 using MVCS.View.Gacha.List;
 using MVCS.View.MechEquip;
+using MVCS.View.Quests;
 using MVCS.View.ScratchCards.ScratchCardsPopup;
 using RestClient;
 using Solvovel.App.MVCS.Installer;
@@ -64,6 +65,9 @@ namespace MVCS
 			// The buff shop opens on the battle buffs, all of them.
 			Container.Bind<BuffShopMode>().WithId(GameConstants.BuffShopModeId).FromInstance(BuffShopMode.Battle);
 			Container.Bind<BuffShopFilter>().WithId(GameConstants.BuffShopFilterId).FromInstance(BuffShopFilter.All);
+
+			// Festivals, quests, workshop: the quests screen's model, one for each screen.
+			Container.Bind<QuestsViewModel>().AsTransient();
 		}
 
 		private void BindController()
@@ -82,6 +86,10 @@ namespace MVCS
 			_commandBinder.Bind<ShowSaleConfirmationPopupSignal, ShowSaleConfirmationCommand>();
 			_commandBinder.Bind<PruduceWorkshopSlot, WorkshopProductionCommand>();
 			_commandBinder.Bind<SkipWorkshopSlot, WorkshopSkipCommand>();
+
+			// Festivals, quests, workshop: the quests screen and its reward info.
+			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
+			_commandBinder.Bind<ShowQuestsScreenSignal, ShowQuestsScreenCommand>();
 		}
 
 		private void BindView()
@@ -98,6 +106,9 @@ namespace MVCS
 			_mediatorBinder.Bind<CreateClanPopup, CreateClanPopupMediator>();
 			_mediatorBinder.Bind<SalePopupView, SalePopupMediator>();
 			_mediatorBinder.Bind<SaleConfirmationPopupView, SaleConfirmationPopupMediator>();
+
+			// Festivals, quests, workshop.
+			_mediatorBinder.Bind<QuestsScreenView, QuestsScreenMediator>();
 		}
 	}
 }

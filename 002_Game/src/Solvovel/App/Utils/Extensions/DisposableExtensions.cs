@@ -6,11 +6,13 @@ namespace Solvovel.App.Utils.Extensions
 	public static class DisposableExtensions
 	{
 		/// <summary>
-		/// Ties the disposable to the owner: the owner's DisposeBy disposes it.
+		/// Ties the disposable to the owner: the owner's DisposeBy disposes it. Returns the
+		/// disposable.
 		/// </summary>
-		public static void DisposeWith(this IDisposable disposable, object owner)
+		public static T DisposeWith<T>(this T disposable, object owner) where T : IDisposable
 		{
 			DisposableOwners.Add(owner, disposable);
+			return disposable;
 		}
 	}
 }

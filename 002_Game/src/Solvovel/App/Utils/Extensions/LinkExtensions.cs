@@ -14,13 +14,26 @@ namespace Solvovel.App.Utils.Extensions
 		/// </summary>
 		public static T RequireLinks<T>(this GameObject gameObject, string reference) where T : LinkNode, new()
 		{
+			return LinksOf(gameObject).RequireLinks<T>(reference);
+		}
+
+		/// <summary>
+		/// The component of the object's child marked with the reference, or null.
+		/// </summary>
+		public static T GetComponent<T>(this GameObject gameObject, string reference) where T : Component
+		{
+			return LinksOf(gameObject).GetComponent<T>(reference);
+		}
+
+		private static LinkNode LinksOf(GameObject gameObject)
+		{
 			LinkNode links;
 			if (!_links.TryGetValue(gameObject, out links))
 			{
 				links = new LinkNode().SetRoot(gameObject.transform);
 				_links.Add(gameObject, links);
 			}
-			return links.RequireLinks<T>(reference);
+			return links;
 		}
 
 		public static T RequireLinks<T>(this Component component, string reference) where T : LinkNode, new()

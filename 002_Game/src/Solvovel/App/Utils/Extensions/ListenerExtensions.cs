@@ -1,4 +1,5 @@
 using System;
+using Solvovel.App.MVCS.Mediation;
 using Solvovel.App.Utils.DisposableManagement;
 using strange.extensions.signal.impl;
 using UnityEngine.Events;
@@ -32,6 +33,19 @@ namespace Solvovel.App.Utils.Extensions
 		{
 			signal.AddListener(listener);
 			return new DeferredDisposable(() => signal.RemoveListener(listener));
+		}
+
+		/// <summary>
+		/// The view's signal: what removes the listener is to be tied to the view (DisposeWith).
+		/// </summary>
+		public static IDisposable MapListener(this IView view, Signal signal, Action listener)
+		{
+			return signal.MapListener(listener);
+		}
+
+		public static IDisposable MapListener<T>(this IView view, Signal<T> signal, Action<T> listener)
+		{
+			return signal.MapListener(listener);
 		}
 
 		public static IDisposable MapListener<T, U>(this Signal<T, U> signal, Action<T, U> listener)

@@ -28,7 +28,7 @@ namespace Solvovel.App.Components.Links.DataGroup
 		public List<TItem> Items => _items;
 
 		/// <summary>
-		/// Where new items are put: the parent of the item template.
+		/// Where new items are put: the parent of the item template, else the group's own node.
 		/// </summary>
 		public Transform ContentRoot { get; protected set; }
 
@@ -46,6 +46,7 @@ namespace Solvovel.App.Components.Links.DataGroup
 		protected override void OnInitialize()
 		{
 			base.OnInitialize();
+			ContentRoot = Root;
 			InitializeItemViewBase();
 		}
 

@@ -1,0 +1,72 @@
+// Stands in for the game server's quest handlers: the player's quests, their progress and the rewards of finished ones.
+using System;
+using System.Collections.Generic;
+using BattleMechs.Client.Message;
+using BattleMechs.Client.Message.Gacha.Reward;
+
+namespace GameServer
+{
+	internal sealed partial class Routes
+	{
+		/// <summary>
+		/// The player's daily quests: "win_battles" finished (3 of 3), "destroy_mechs" under way (4 of
+		/// 10); each pays its soft reward once claimed.
+		/// </summary>
+		public readonly List<QuestInfo> Quests = new List<QuestInfo>
+		{
+			DailyQuest("win_battles", 3, 3, 500),
+			DailyQuest("destroy_mechs", 4, 10, 800)
+		};
+
+		private void AddQuestRoutes()
+		{
+			_handlers["quest/list"] = (p, read) => QuestListMessage(new QuestList());
+			_handlers["quest/finish"] = (p, read) => FinishQuest((BeanWithId)read(typeof(BeanWithId)));
+		}
+
+		private static QuestInfo DailyQuest(string id, int current, int target, long soft)
+		{
+			long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			return new QuestInfo
+			{
+				id = id, name = id, tab = "DAILY", current = current, target = target, createTime = now, modificationMillis = now,
+				labels = new Collection<string>(),
+				Rewards = new List<ContentItemInfo> { new ContentItemInfo { Type = "CURRENCY", Id = "SOFT", Value = soft } }
+			};
+		}
+
+		private T QuestListMessage<T>(T list) where T : QuestList
+		{
+			list.freeSkips = 1;
+			list.skipPrice = 10;
+			list.quests = new Collection<QuestInfo>();
+			list.quests.AddRange(Quests);
+			return list;
+		}
+
+		/// <summary>
+		/// Pays a finished quest's soft reward and takes the quest away; an unfinished one is refused.
+		/// </summary>
+		private object FinishQuest(BeanWithId bean)
+		{
+			var quest = Quests.Find(q => bean != null && q.id == bean.id);
+			if (quest == null)
+				return new ErrorMessage(ResponseError.NOT_FOUND) { error = "No quest " + (bean == null ? null : bean.id) };
+			if (quest.current < quest.target)
+				return new ErrorMessage(ResponseError.WRONG_STATE) { error = "Quest " + quest.id + " is not finished" };
+			Quests.Remove(quest);
+			var player = Data.Player;
+			foreach (var reward in quest.Rewards)
+			{
+				if (reward.Id == "SOFT")
+					player.softMoney += reward.Value;
+			}
+			var result = QuestListMessage(new QuestEndResult());
+			result.softMoney = player.softMoney;
+			result.hardMoney = player.hardMoney;
+			result.rpMoney = player.researchPoints;
+			result.premiumUntil = player.premiumUntil;
+			return result;
+		}
+	}
+}
