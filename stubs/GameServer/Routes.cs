@@ -57,6 +57,7 @@ namespace GameServer
 			AddWorkshopRoutes();
 			AddFestivalRoutes();
 			AddQuestRoutes();
+			AddLabRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{
 				ClanEndSeasonReward = new List<LeagueRewardsResponseEntry>(),

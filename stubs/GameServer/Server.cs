@@ -89,6 +89,15 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// How long a laboratory research started from now on takes, in milliseconds.
+		/// </summary>
+		public long LabResearchMillis
+		{
+			get { return _routes.LabResearchMillis; }
+			set { _routes.LabResearchMillis = value; }
+		}
+
+		/// <summary>
 		/// Refuses each login as for a suspended account (LoginErrorMessage, ACCOUNT_SUSPENDED).
 		/// </summary>
 		public bool RefuseLogin
