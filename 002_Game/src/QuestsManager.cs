@@ -16,6 +16,11 @@ public class QuestsManager : Service
 	private readonly List<QuestInfo> _cachedQuests = new List<QuestInfo>();
 
 	/// <summary>
+	/// The quests read on their tab, by id, with the change read, while others are still unseen.
+	/// </summary>
+	private readonly Dictionary<string, long> _readOnTab = new Dictionary<string, long>();
+
+	/// <summary>
 	/// The newest quest change the player has seen; the badge request sends it.
 	/// </summary>
 	public long LastModificationViewed
@@ -100,21 +105,28 @@ public class QuestsManager : Service
 	}
 
 	/// <summary>
-	/// A quest changed since the player last looked at the quests.
+	/// A quest changed since the player last looked at it: after Quests' viewed mark and not read
+	/// on its tab since.
 	/// </summary>
 	public bool IsModified(QuestInfo quest)
 	{
-		return !Quests.isViewed(quest);
+		long read;
+		return !Quests.isViewed(quest) && !(_readOnTab.TryGetValue(quest.id, out read) && read >= quest.modificationMillis);
 	}
 
 	/// <summary>
-	/// The tab shown has been read. The viewed mark is Quests' one stamp for all quests: it moves
-	/// up to the newest change when the shown tab holds a change not seen before.
+	/// The tab shown has been read: its quests count as seen. Once no quest of the list is left
+	/// unseen, Quests' viewed mark (the one stamp the badge request sends) moves up to the newest
+	/// change.
 	/// </summary>
 	public void MarkAsViewed(List<QuestInfo> shown, List<QuestInfo> all)
 	{
-		if (shown.Exists(IsModified))
-			Quests.markAsViewed();
+		foreach (var quest in shown)
+			_readOnTab[quest.id] = quest.modificationMillis;
+		if (all.Exists(IsModified))
+			return;
+		Quests.markAsViewed();
+		_readOnTab.Clear();
 	}
 
 	private void KeepClanPart(AbstractMessage response)

@@ -9,27 +9,29 @@ namespace GameServer
 	internal sealed partial class Routes
 	{
 		/// <summary>
-		/// The player's daily quests: "win_battles" finished (3 of 3), "destroy_mechs" under way (4 of
-		/// 10); each pays its soft reward once claimed.
+		/// The player's quests: the daily "win_battles" finished (3 of 3) and "destroy_mechs" under
+		/// way (4 of 10), the bonus "join_clan" (0 of 1); each pays its soft reward once claimed.
 		/// </summary>
 		public readonly List<QuestInfo> Quests = new List<QuestInfo>
 		{
-			DailyQuest("win_battles", 3, 3, 500),
-			DailyQuest("destroy_mechs", 4, 10, 800)
+			Quest("DAILY", "win_battles", 3, 3, 500),
+			Quest("DAILY", "destroy_mechs", 4, 10, 800),
+			Quest("BONUS", "join_clan", 0, 1, 300)
 		};
 
 		private void AddQuestRoutes()
 		{
 			_handlers["quest/list"] = (p, read) => QuestListMessage(new QuestList());
 			_handlers["quest/finish"] = (p, read) => FinishQuest((BeanWithId)read(typeof(BeanWithId)));
+			_handlers["common/badge"] = (p, read) => Badges((BadgeRequestMessage)read(typeof(BadgeRequestMessage)));
 		}
 
-		private static QuestInfo DailyQuest(string id, int current, int target, long soft)
+		private static QuestInfo Quest(string tab, string id, int current, int target, long soft)
 		{
 			long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 			return new QuestInfo
 			{
-				id = id, name = id, tab = "DAILY", current = current, target = target, createTime = now, modificationMillis = now,
+				id = id, name = id, tab = tab, current = current, target = target, createTime = now, modificationMillis = now,
 				labels = new Collection<string>(),
 				Rewards = new List<ContentItemInfo> { new ContentItemInfo { Type = "CURRENCY", Id = "SOFT", Value = soft } }
 			};
@@ -42,6 +44,22 @@ namespace GameServer
 			list.quests = new Collection<QuestInfo>();
 			list.quests.AddRange(Quests);
 			return list;
+		}
+
+		/// <summary>
+		/// The unseen counts: the quests changed after the player's viewed mark, and the newest change.
+		/// </summary>
+		private BadgeResponseMessage Badges(BadgeRequestMessage request)
+		{
+			long viewed = request != null ? request.questLastModificationViewed : 0;
+			var answer = new BadgeResponseMessage();
+			foreach (var quest in Quests)
+			{
+				if (quest.modificationMillis > viewed)
+					answer.questBadge++;
+				answer.lastQuestModificationTime = Math.Max(answer.lastQuestModificationTime, quest.modificationMillis);
+			}
+			return answer;
 		}
 
 		/// <summary>

@@ -38,5 +38,31 @@ namespace Tests.Festivals
 			Assert.Equal(25000 + 500, Player.softMoney);
 			Assert.Equal(25000 + 500, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 				}
+
+		[Fact]
+		public void TheTabsShowTheUnseenCountsOfTheBadgeAnswerAndReadingClearsThem()
+		{
+			MenuContext.BadgesUpdateService.Update();
+			_start.WaitFor(() => MenuContext.BadgesUpdateService.questBadge == 3);
+			var viewed = Quests.LastModificationViewed;
+			new QuestInternalTransition("DAILY").OnClick();
+			_start.WaitFor(() => _start.Host.Screen().Contains("destroy_mechs"));
+
+			// The daily tab is read as it shows; the bonus tab counts its unseen quest, which keeps the
+			// viewed mark the badge request sends where it was.
+			Assert.Contains("#label \"QUESTS/TAB/BONUS\"\n          #modified-widget \"1\"", _start.Host.Screen());
+			Assert.Equal(viewed, Quests.LastModificationViewed);
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.BonusTab"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("join_clan"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.DailyTab"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("destroy_mechs"));
+			Assert.DoesNotContain("#modified-widget", _start.Host.Screen());
+
+			// The next badge answer counts from the quests read.
+			MenuContext.BadgesUpdateService.Update();
+			_start.WaitFor(() => MenuContext.BadgesUpdateService.questBadge == 0);
+			Assert.Equal(0, MenuContext.BadgesUpdateService.questBadge);
+		}
 	}
 }
