@@ -71,6 +71,7 @@ namespace Core.State.States { }
 namespace Core.Tutorial { }
 namespace DailyGifts { }
 namespace Data { }
+namespace Extensions { }
 namespace Fps.Data.GameModes { }
 namespace FromSvod { }
 namespace GCManager.Messages { }
