@@ -61,6 +61,9 @@ namespace GameServer
 			AddSaleRoutes();
 			AddWorkshopRoutes();
 			AddSquadRoutes();
+			AddFestivalRoutes();
+			AddQuestRoutes();
+			AddLabRoutes();
 		}
 
 		public PlayerData Data { get; private set; }
