@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Game.Core;
 using Scripts.Utils;
+using BattleMechs.Client;
 using BattleMechs.Client.Message;
 
 /// <summary>
@@ -95,5 +96,33 @@ public class EquipmentAdapter
 		var info = new EquipmentFullInfo(equipment);
 		info.SetUpgrade(PlayerGarage.FindUpgrade(id));
 		return info;
+	}
+
+	/// <summary>
+	/// Reads the item again from the server into the player's equipment and tells of the change
+	/// (ItemUpdatedMessage); onSuccess then gets the fresh item.
+	/// </summary>
+	public Holder UpdateItemInfo(string equipmentId, Action<EquipmentFullInfo> onSuccess, ErrorCallback onFail = null)
+	{
+		return RestApiClient.EquipmentResource.Info(equipmentId, equipment =>
+		{
+			var player = Player.ServerPlayerData;
+			if (player.equipment == null)
+			{
+				player.equipment = new Collection<Equipment>();
+			}
+			var index = player.equipment.FindIndex(e => e.id == equipment.id);
+			if (index != -1)
+			{
+				player.equipment[index] = equipment;
+			}
+			else
+			{
+				player.equipment.Add(equipment);
+			}
+			var info = GetEquipmentById(equipment.id);
+			Game.Mail.ItemUpdatedMessage.Send(info);
+			onSuccess.SafeInvoke(info);
+		}, onFail);
 	}
 }

@@ -21,4 +21,15 @@ public class VideoAdStateService : Service
 		State = workshop.VideoAd;
 		MailMessenger.AddMessageToInbox(new VideoAdSettingsChangedMailMessage());
 	}
+
+	/// <summary>
+	/// The same for an upgrade's answer (or the upgrade being watched; none leaves the state).
+	/// </summary>
+	public void Apply(UpgradeResponse upgrade)
+	{
+		if (upgrade == null || upgrade.VideoAd == null)
+			return;
+		State = upgrade.VideoAd;
+		MailMessenger.AddMessageToInbox(new VideoAdSettingsChangedMailMessage());
+	}
 }

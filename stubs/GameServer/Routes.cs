@@ -54,6 +54,7 @@ namespace GameServer
 			AddClanRoutes();
 			AddLeagueRoutes();
 			AddSaleRoutes();
+			AddUpgradeRoutes();
 			AddWorkshopRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{

@@ -1,6 +1,7 @@
 using BattleMechs.Client;
 using BattleMechs.Client.Flow;
 using BattleMechs.Client.Message;
+using Game.Core;
 using Game.Localization;
 using Game.Utils;
 using UnityEngine;
@@ -72,7 +73,7 @@ namespace GameUI
         {
             // Every upgrade type other than mech is treated as equipment, and UpdateEquipInfo
             // casts to EquipmentFullInfo.
-            if (_selectedItem.GetUpgradeType() == UpgradeType.MECH_UPGRADE_TYPE)
+            if (_selectedItem.GetUpgradeType() == UpgradeType.MECH)
             {
                 UpdateMechInfo();
             }
@@ -236,7 +237,7 @@ namespace GameUI
             {
                 // Insufficient funds shows no popup here; every other code shows the generic
                 // skip-upgrade error.
-                case ResponseError.INSUFFICIENT_FUNDS:
+                case ResponseError.NOT_ENOUGH_MONEY:
                     break;
                 default:
                     ErrorPopup.Create(Localization.GetText(KeySkipUpgradeError), null);

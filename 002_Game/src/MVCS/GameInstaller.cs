@@ -64,6 +64,9 @@ namespace MVCS
 			// The buff shop opens on the battle buffs, all of them.
 			Container.Bind<BuffShopMode>().WithId(GameConstants.BuffShopModeId).FromInstance(BuffShopMode.Battle);
 			Container.Bind<BuffShopFilter>().WithId(GameConstants.BuffShopFilterId).FromInstance(BuffShopFilter.All);
+
+			// Hangar: upgrades (over MenuContext.UpgradeController).
+			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
 		}
 
 		private void BindController()

@@ -19,5 +19,30 @@ namespace BattleMechs.Client
 		{
 			return DoGet("info", mechId, onSuccess, onError);
 		}
+
+		/// <summary>
+		/// Starts the mech's paid upgrade to the level ("mech/upgrade/{level}"); the server takes
+		/// the soft price and answers the running upgrade.
+		/// </summary>
+		public Holder Upgrade(string mechId, string typeId, int level, string sourceUI, Action<UpgradeResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("upgrade/" + level, new BeanWithId { id = mechId }, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Ends the mech's running upgrade at once for hard currency ("mech/skipupgrade/{level}").
+		/// </summary>
+		public Holder SkipUpgrade(string mechId, string typeId, int level, string sourceUI, Action<UpgradeEndResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("skipupgrade/" + level, new BeanWithId { id = mechId }, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Upgrades the mech at once for its fast-upgrade price ("mech/fastupgrade/{level}").
+		/// </summary>
+		public Holder FastUpgrade(string mechId, string typeId, int level, string sourceUI, Action<UpgradeEndResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("fastupgrade/" + level, new BeanWithId { id = mechId }, onSuccess, onError);
+		}
 	}
 }

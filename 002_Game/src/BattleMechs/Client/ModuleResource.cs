@@ -1,4 +1,6 @@
+using System;
 using BattleMechs.Client.Message;
+using Game.Core;
 using RestClient;
 using RSG;
 
@@ -41,6 +43,30 @@ namespace BattleMechs.Client
 		public IPromise<MechMessage> UnEquip(BeanWithId message)
 		{
 			return DoPost<MechMessage>("unequip", message);
+		}
+
+		/// <summary>
+		/// Starts the module's paid upgrade ("module/upgrade").
+		/// </summary>
+		public Holder Upgrade(string moduleId, Action<UpgradeResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("upgrade", new BeanWithId { id = moduleId }, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Ends the module's running upgrade at once for hard currency ("module/skipupgrade").
+		/// </summary>
+		public Holder SkipUpgrade(string moduleId, Action<UpgradeEndResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("skipupgrade", new BeanWithId { id = moduleId }, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Upgrades the module at once for its fast-upgrade price ("module/fastupgrade").
+		/// </summary>
+		public Holder FastUpgrade(string moduleId, Action<UpgradeEndResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("fastupgrade", new BeanWithId { id = moduleId }, onSuccess, onError);
 		}
 	}
 }

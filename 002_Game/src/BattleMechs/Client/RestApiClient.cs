@@ -20,6 +20,8 @@ namespace BattleMechs.Client
 		private static PlayerResource _playerResource;
 		private static ServerBalanceResource _serverBalanceResource;
 		private static MechResource _mechResource;
+		private static EquipmentResource _equipmentResource;
+		private static ModuleResource _moduleResource;
 		private static ClanResource _clanResource;
 		private static ProposalResource _proposalResource;
 		private static LeagueResource _leagueResource;
@@ -46,6 +48,8 @@ namespace BattleMechs.Client
 				_playerResource = null;
 				_serverBalanceResource = null;
 				_mechResource = null;
+				_equipmentResource = null;
+				_moduleResource = null;
 				_clanResource = null;
 				_proposalResource = null;
 				_leagueResource = null;
@@ -137,6 +141,16 @@ namespace BattleMechs.Client
 		public static MechResource MechResource
 		{
 			get { return _mechResource ?? (_mechResource = new MechResource()); }
+		}
+
+		public static EquipmentResource EquipmentResource
+		{
+			get { return _equipmentResource ?? (_equipmentResource = new EquipmentResource()); }
+		}
+
+		public static ModuleResource ModuleResource
+		{
+			get { return _moduleResource ?? (_moduleResource = new ModuleResource()); }
 		}
 
 		public static ClanResource ClanResource

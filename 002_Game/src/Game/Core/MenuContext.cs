@@ -66,6 +66,9 @@ namespace Game.Core
 		[WRInject]
 		public static LaboratoryService LaboratoryService;
 
+		[WRInject]
+		public static UpgradeController UpgradeController;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
@@ -131,8 +134,7 @@ namespace Game.Core
 		}
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): UpgradeController UpgradeController; SquadController
-		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
+		// field when its service comes into the build): SquadController SquadController; DreamSquadService DreamSquadService; InternalButtonService
 		// InternalButtonService. Properties read from Zenject that wait the same way (each a
 		// FromZenject<T>() getter): SquadService SquadService.
 	}

@@ -775,6 +775,13 @@ namespace BattleMechs.Client.Message
         InvalidCdnConfiguration = 128,
 
         /// <summary>
+        /// The upgrade controller's own failures: an item of no kind it upgrades, and a purchase
+        /// the wallet didn't make (numbers of this client's own).
+        /// </summary>
+        WRONG_REQUEST = 129,
+        CLIENT_ERROR = 130,
+
+        /// <summary>
         /// The duel service's answers that the duel error popup explains (numbers of this client's own).
         /// </summary>
         SESSION_INVALID = 160,

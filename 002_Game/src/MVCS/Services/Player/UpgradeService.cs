@@ -62,7 +62,7 @@ namespace MVCS.Services.Player {
                                                            onResult(null);
                                                            MenuContext.CoreGameUI.HideLoadingSplash();
 
-                                                           if (code == BattleMechs.Client.Message.ResponseError.NOT_ENOUGH_CURRENCY)
+                                                           if (code == BattleMechs.Client.Message.ResponseError.NOT_ENOUGH_MONEY)
                                                            {
                                                                return;
                                                            }
@@ -90,7 +90,7 @@ namespace MVCS.Services.Player {
                                                           onResult(null);
                                                           MenuContext.CoreGameUI.HideLoadingSplash();
 
-                                                          if (code == BattleMechs.Client.Message.ResponseError.NOT_ENOUGH_CURRENCY)
+                                                          if (code == BattleMechs.Client.Message.ResponseError.NOT_ENOUGH_MONEY)
                                                           {
                                                               return;
                                                           }

@@ -11,7 +11,6 @@ using Solvovel.App.Utils.DisposableManagement;
 using Solvovel.App.Utils.Extensions;
 using UnityEngine.Events;
 using Zenject;
-using UISounds = global::UISounds;
 
 namespace MVCS.View.Upgrade {
     /// <summary>

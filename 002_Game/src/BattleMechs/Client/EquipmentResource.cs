@@ -1,0 +1,47 @@
+using System;
+using BattleMechs.Client.Message;
+using Game.Core;
+
+namespace BattleMechs.Client
+{
+	/// <summary>
+	/// Client for the "equipment" endpoints: the player's items. Each call returns the Holder for
+	/// the request.
+	/// </summary>
+	public class EquipmentResource : AbstractResource
+	{
+		public EquipmentResource() : base("equipment") {}
+
+		/// <summary>
+		/// One of the player's items as the server has it now ("equipment/info/{id}").
+		/// </summary>
+		public Holder Info(string equipmentId, Action<Equipment> onSuccess, ErrorCallback onError)
+		{
+			return DoGet("info", equipmentId, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Starts the item's paid upgrade to the level ("equipment/upgrade/{level}").
+		/// </summary>
+		public Holder Upgrade(string equipmentId, string typeId, int level, string sourceUI, Action<UpgradeResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("upgrade/" + level, new BeanWithId { id = equipmentId }, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Ends the item's running upgrade at once for hard currency ("equipment/skipupgrade/{level}").
+		/// </summary>
+		public Holder SkipUpgrade(string equipmentId, string typeId, int level, string sourceUI, Action<UpgradeEndResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("skipupgrade/" + level, new BeanWithId { id = equipmentId }, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Upgrades the item at once for its fast-upgrade price ("equipment/fastupgrade/{level}").
+		/// </summary>
+		public Holder FastUpgrade(string equipmentId, string typeId, int level, string sourceUI, Action<UpgradeEndResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("fastupgrade/" + level, new BeanWithId { id = equipmentId }, onSuccess, onError);
+		}
+	}
+}
