@@ -101,6 +101,9 @@ namespace MVCS
 			_mediatorBinder.Bind<CreateClanPopup, CreateClanPopupMediator>();
 			_mediatorBinder.Bind<SalePopupView, SalePopupMediator>();
 			_mediatorBinder.Bind<SaleConfirmationPopupView, SaleConfirmationPopupMediator>();
+
+			// Hangar: the upgrade popup.
+			_mediatorBinder.Bind<MVCS.View.Upgrade.UpgradePopup, MVCS.View.Upgrade.UpgradePopupMediator>();
 		}
 	}
 }

@@ -43,5 +43,14 @@ namespace BattleMechs.Client
 		{
 			return DoPost("fastupgrade/" + level, new BeanWithId { id = equipmentId }, onSuccess, onError);
 		}
+
+		/// <summary>
+		/// Takes a rewarded video watched at the place off the item's running upgrade
+		/// ("equipment/upgradebyvideo/{place}"); the answer is the upgrade with the time left.
+		/// </summary>
+		public Holder UpgradeByVideo(string itemId, VideoAdInGame placement, Action<UpgradeResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("upgradebyvideo/" + placement, new BeanWithId { id = itemId }, onSuccess, onError);
+		}
 	}
 }

@@ -44,5 +44,14 @@ namespace BattleMechs.Client
 		{
 			return DoPost("fastupgrade/" + level, new BeanWithId { id = mechId }, onSuccess, onError);
 		}
+
+		/// <summary>
+		/// Takes a rewarded video watched at the place off the mech's running upgrade
+		/// ("mech/upgradebyvideo/{place}"); the answer is the upgrade with the time left.
+		/// </summary>
+		public Holder UpgradeByVideo(string itemId, VideoAdInGame placement, Action<UpgradeResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("upgradebyvideo/" + placement, new BeanWithId { id = itemId }, onSuccess, onError);
+		}
 	}
 }

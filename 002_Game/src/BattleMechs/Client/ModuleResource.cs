@@ -68,5 +68,14 @@ namespace BattleMechs.Client
 		{
 			return DoPost("fastupgrade", new BeanWithId { id = moduleId }, onSuccess, onError);
 		}
+
+		/// <summary>
+		/// Takes a rewarded video watched at the place off the module's running upgrade
+		/// ("module/upgradebyvideo/{place}"); the answer is the upgrade with the time left.
+		/// </summary>
+		public Holder UpgradeByVideo(string itemId, VideoAdInGame placement, Action<UpgradeResponse> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("upgradebyvideo/" + placement, new BeanWithId { id = itemId }, onSuccess, onError);
+		}
 	}
 }

@@ -1,0 +1,50 @@
+using System;
+using BattleMechs.Client.Message;
+using Game.Core;
+using Game.Localization;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Hangar
+{
+	/// <summary>
+	/// The upgrade popup (MVCS UpgradePopup with its mediator) on the shipped view, opened by
+	/// MenuContext.UpgradeController after the start as example/ does it against the game server
+	/// stand-in (MenuStart), for a spare gun.
+	/// </summary>
+	[Collection("Network")]
+	public class UpgradePopupTests : IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public UpgradePopupTests()
+		{
+			// A spare gun on the server's side since the start: the game's full reload brings it.
+			_start.Host.Server.Player.equipment = new Collection<Equipment>
+			{
+				new Equipment { id = "gun-1", itemId = "Gun", level = 1, rank = 1, slotNumber = -1, softUpgradeCost = 1500, upgradeTime = 600 }
+			};
+			Player.Reload();
+			_start.WaitFor(() => Player.isLoaded && Player.equipment.GetEquipmentById("gun-1") != null);
+		}
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		[Fact]
+		public void TheUpgradeButtonStartsTheUpgradeAndTheVideoButtonSaysNoVideoIsThere()
+		{
+			MenuContext.UpgradeController.Upgrade(Player.equipment.GetEquipmentById("gun-1"), "hangar");
+			_start.WaitFor(() => _start.Host.Screen().Contains("UpgradePopup"));
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=UpgradePopup.Buy"));
+			_start.WaitFor(() => Player.softMoney != 25000 && _start.Host.Screen().Contains("Skip"));
+
+			Assert.Equal(25000 - 1500, Player.softMoney);
+			Assert.Contains("Skip [button, not interactable]", _start.Host.Screen());
+			Assert.Contains("\"" + Localization.GetText("video_ad/not_available") + "\"", _start.Host.Screen());
+		}
+	}
+}
