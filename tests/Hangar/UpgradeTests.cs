@@ -55,5 +55,23 @@ namespace Tests.Hangar
 			Assert.Equal(4, Player.garage.GetMechInfoById("mech-1").Level);
 			Assert.False(MenuContext.UpgradeController.IsUpgrading(skipped));
 		}
+
+		[Fact]
+		public void AnUpgradeTheServerFindsUnpaidIsDroppedWithoutAnErrorPopup()
+		{
+			// Spent on another device since the start: the wallet still shows 25 000.
+			_start.Host.Server.Player.softMoney = 1000;
+			IUpgradableItem result = Player.garage.GetMechInfoById("mech-1");
+			var answered = false;
+
+			MenuContext.UpgradeService.StartUpgrade(result, "hangar", r => { result = r; answered = true; });
+			_start.WaitFor(() => answered);
+			_start.WaitFor(() => _start.Host.Screen().Contains("popup:"));
+
+			Assert.Null(result);
+			Assert.Equal(1000, _start.Host.Server.Player.softMoney);
+			Assert.Empty(_start.Host.Server.Player.upgrades);
+			Assert.DoesNotContain("popup:", _start.Host.Screen());
+		}
 	}
 }
