@@ -67,6 +67,14 @@ public static class Player
 		get { return serverCustomParamsData; }
 	}
 
+	/// <summary>
+	/// Whether modules may be switched on for hard currency, as the server's switch says.
+	/// </summary>
+	public static bool ModulesActivateForHardEnabled
+	{
+		get { return serverCustomParamsData != null && serverCustomParamsData.ModulesActivateForHardEnabled; }
+	}
+
 	private static bool? _isTutorialNeeded;
 
 	/// <summary>
