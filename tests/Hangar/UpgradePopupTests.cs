@@ -46,5 +46,27 @@ namespace Tests.Hangar
 			Assert.Contains("Skip [button, not interactable]", _start.Host.Screen());
 			Assert.Contains("\"" + Localization.GetText("video_ad/not_available") + "\"", _start.Host.Screen());
 		}
+
+		[Fact]
+		public void AnUpgradeWhileAnotherRunsOffersToSkipTheRunningOneFirst()
+		{
+			var mechUpgraded = false;
+			MenuContext.UpgradeService.StartUpgrade(Player.garage.GetMechInfoById("mech-1"), "hangar", r => mechUpgraded = r != null);
+			_start.WaitFor(() => mechUpgraded);
+			MenuContext.UpgradeController.Upgrade(Player.equipment.GetEquipmentById("gun-1"), "hangar");
+			_start.WaitFor(() => _start.Host.Screen().Contains("UpgradePopup"));
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=UpgradePopup.Buy"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("UniversalPopup"));
+			Assert.DoesNotContain("UpgradePopup", _start.Host.Screen());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=UniversalPopup.Ok"));
+			_start.WaitFor(() => Player.hardMoney != 150 && _start.Host.Screen().Contains("UpgradePopup"));
+
+			// The mech's hour was skipped for the table's 40 hard; the gun's upgrade is offered again.
+			Assert.Equal(150 - 40, Player.hardMoney);
+			Assert.Equal(4, Player.garage.GetMechInfoById("mech-1").Level);
+			Assert.Contains("UpgradePopup", _start.Host.Screen());
+			Assert.Equal(25000 - 4000, Player.softMoney);
+		}
 	}
 }

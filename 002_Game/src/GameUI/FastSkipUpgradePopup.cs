@@ -23,7 +23,7 @@ namespace GameUI
 			}
 			var cost = current.GetUpgradeSkipCost();
 			return UniversalPopup.CreateConfirmation(Localization.GetText(CaptionKey),
-				Localization.GetFormattedText(TextKey, current.Name, cost.ToString()),
+				Localization.GetFormattedText(TextKey, current.Name, cost.Get(Price.CurrencyType.HARD)),
 				() => MenuContext.UpgradeController.SkipUpgrade(current, Source,
 					item => MenuContext.UpgradeController.Upgrade(candidate, Source),
 					(status, code, message) => ErrorPopup.Create(Localization.GetText("error/skip_upgrade"))));
