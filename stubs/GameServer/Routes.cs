@@ -55,6 +55,7 @@ namespace GameServer
 			AddLeagueRoutes();
 			AddSaleRoutes();
 			AddUpgradeRoutes();
+			AddModuleRoutes();
 			AddWorkshopRoutes();
 			_handlers[Routing.Leagues.GetRewards] = (p, read) => new LeagueRewardsResponse
 			{

@@ -1,0 +1,64 @@
+using System;
+using BattleMechs.Client.Message;
+using Game.Core;
+using RSG;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Hangar
+{
+	/// <summary>
+	/// Buying a module for soft currency through the menu's ModulesService, after the start as
+	/// example/ does it against the game server stand-in (MenuStart): the wallet pays, the server
+	/// adds the module; a price the wallet can't cover asks the server nothing.
+	/// </summary>
+	[Collection("Network")]
+	public class ModuleShopTests : IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		private static IPromise Buy()
+		{
+			return MenuContext.ZenjectContainer.Resolve<ModulesService>().Buy(null, "Shield", -1);
+		}
+
+		[Fact]
+		public void AModuleBoughtForSoftCurrencyIsPaidFromTheWalletAndAdded()
+		{
+			var bought = false;
+			Buy().Then(() => bought = true);
+			_start.WaitFor(() => bought && Player.softMoney != 25000);
+
+			var module = Assert.Single(_start.Host.Server.Player.Modules);
+			Assert.Equal("Shield", module.itemId);
+			Assert.Contains(Player.serverPlayerData.Modules, m => m.id == module.id);
+			Assert.Equal(25000 - 3000, Player.softMoney);
+			Assert.Equal(25000 - 3000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+		}
+
+		[Fact]
+		public void AModuleTheWalletCannotCoverAsksTheServerNothing()
+		{
+			_start.Host.Server.Player.softMoney = 1000;
+			Player.Reload();
+			_start.WaitFor(() => Player.softMoney == 1000);
+			// Paid in on another device since: the server would sell now, the wallet still says 1000.
+			_start.Host.Server.Player.softMoney = 25000;
+
+			var bought = false;
+			Buy().Then(() => bought = true);
+			_start.WaitFor(() => bought || _start.Host.Server.Player.Modules.Count > 0);
+
+			Assert.False(bought);
+
+			Assert.Empty(_start.Host.Server.Player.Modules);
+			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
+			Assert.Equal(1000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+		}
+	}
+}
