@@ -9,8 +9,8 @@ namespace GameServer
 	{
 		private void AddUpgradeRoutes()
 		{
-			_handlers["mech/info"] = (p, read) => (object)FindMech(p) ?? new ErrorMessage(ResponseError.MECH_NOT_FOUND) { error = "No mech " + p };
-			_handlers["equipment/info"] = (p, read) => (object)FindEquipment(p) ?? new ErrorMessage(ResponseError.EQUIP_NOT_FOUND) { error = "No item " + p };
+			_handlers["mech/info"] = (p, read) => (object)FinishDueUpgrades().FindMech(p) ?? new ErrorMessage(ResponseError.MECH_NOT_FOUND) { error = "No mech " + p };
+			_handlers["equipment/info"] = (p, read) => (object)FinishDueUpgrades().FindEquipment(p) ?? new ErrorMessage(ResponseError.EQUIP_NOT_FOUND) { error = "No item " + p };
 			_handlers["mech/upgrade"] = (p, read) => StartUpgrade(UpgradeType.MECH, (BeanWithId)read(typeof(BeanWithId)));
 			_handlers["equipment/upgrade"] = (p, read) => StartUpgrade(UpgradeType.EQUIPMENT, (BeanWithId)read(typeof(BeanWithId)));
 			_handlers["mech/skipupgrade"] = (p, read) => SkipUpgrade((BeanWithId)read(typeof(BeanWithId)));
@@ -28,6 +28,19 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// Each upgrade whose time is up ends: its item reaches the next level.
+		/// </summary>
+		private Routes FinishDueUpgrades()
+		{
+			long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			if (Data.Player.upgrades == null)
+				return this;
+			foreach (var upgrade in Data.Player.upgrades.FindAll(u => RestSeconds(u, now) <= 0))
+				EndUpgrade(upgrade);
+			return this;
+		}
+
+		/// <summary>
 		/// Starts the item's upgrade for its soft price (one upgrade runs at a time); the answer is
 		/// the running upgrade with its skip price now.
 		/// </summary>
@@ -37,6 +50,7 @@ namespace GameServer
 			if (bean == null)
 				return new ErrorMessage(ResponseError.NOT_FOUND) { error = "No " + type + " " + item.id };
 			long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			FinishDueUpgrades();
 			if (Data.Player.upgrades != null && Data.Player.upgrades.Exists(u => RestSeconds(u, now) > 0))
 				return new ErrorMessage(ResponseError.UPGRADES_COUNT_EXCEEDED) { error = "Another upgrade runs" };
 			if (Data.Player.softMoney < bean.softUpgradeCost)
@@ -73,16 +87,24 @@ namespace GameServer
 			if (Data.Player.hardMoney < cost)
 				return new ErrorMessage(ResponseError.NOT_ENOUGH_MONEY) { error = "Not enough hard money" };
 			Data.Player.hardMoney -= cost;
+			return EndUpgrade(upgrade);
+		}
+
+		/// <summary>
+		/// The upgrade's item reaches its next level and the upgrade is gone.
+		/// </summary>
+		private UpgradeEndResponse EndUpgrade(UpgradeResponse upgrade)
+		{
 			Data.Player.upgrades.Remove(upgrade);
-			var end = new UpgradeEndResponse { id = item.id, currentLevel = upgrade.nextLevel, displayLevel = upgrade.displayLevel, rank = 1 };
-			var mech = FindMech(item.id);
+			var end = new UpgradeEndResponse { id = upgrade.itemId, currentLevel = upgrade.nextLevel, displayLevel = upgrade.displayLevel, rank = 1 };
+			var mech = FindMech(upgrade.itemId);
 			if (mech != null)
 			{
 				mech.level = upgrade.nextLevel;
 				mech.displayLevel = upgrade.displayLevel;
 				end.rank = mech.rank;
 			}
-			var equipment = FindEquipment(item.id);
+			var equipment = FindEquipment(upgrade.itemId);
 			if (equipment != null)
 			{
 				equipment.level = upgrade.nextLevel;

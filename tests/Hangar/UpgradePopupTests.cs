@@ -68,5 +68,23 @@ namespace Tests.Hangar
 			Assert.Contains("UpgradePopup", _start.Host.Screen());
 			Assert.Equal(25000 - 4000, Player.softMoney);
 		}
+
+		[Fact]
+		public void AnUpgradeWhoseTimeRunsOutIsFetchedAndShownFinished()
+		{
+			// A one-second upgrade.
+			_start.Host.Server.Player.equipment[0].upgradeTime = 1;
+			IUpgradableItem upgrading = null;
+			MenuContext.UpgradeService.StartUpgrade(Player.equipment.GetEquipmentById("gun-1"), "hangar", r => upgrading = r);
+			_start.WaitFor(() => upgrading != null);
+			Assert.DoesNotContain("UpgradePopup", _start.Host.Screen());
+
+			System.Threading.Thread.Sleep(1200);
+			_start.WaitFor(() => _start.Host.Screen().Contains("UpgradePopup"));
+
+			Assert.Contains("UpgradePopup", _start.Host.Screen());
+			Assert.Equal(2, Player.equipment.GetEquipmentById("gun-1").Level);
+			Assert.Null(MenuContext.UpgradeController.CurrentUpgrade);
+		}
 	}
 }
