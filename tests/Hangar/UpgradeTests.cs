@@ -1,5 +1,6 @@
 using System;
 using BattleMechs.Client;
+using BattleMechs.Client.Message;
 using Game.Core;
 using Tests.Offers;
 using Xunit;
@@ -72,6 +73,38 @@ namespace Tests.Hangar
 			Assert.Equal(1000, _start.Host.Server.Player.softMoney);
 			Assert.Empty(_start.Host.Server.Player.upgrades);
 			Assert.DoesNotContain("popup:", _start.Host.Screen());
+		}
+	}
+
+	/// <summary>
+	/// The menu's upgrade controller takes the upgrades the player had when the menu opens.
+	/// </summary>
+	[Collection("Network")]
+	public class UpgradeOnMenuStartTests : IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart(host =>
+		{
+			// Started on another device a minute ago.
+			host.Server.Player.upgrades = new Collection<UpgradeResponse>
+			{
+				new UpgradeResponse { type = UpgradeType.MECH, itemId = "mech-1", nextLevel = 4, displayLevel = 4, upgradeTime = 3600,
+					startTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 60000 }
+			};
+		});
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		[Fact]
+		public void AnUpgradeRunningWhenTheMenuOpensIsWatched()
+		{
+			var mech = Player.garage.GetMechInfoById("mech-1");
+
+			Assert.True(MenuContext.UpgradeController.IsUpgrading(mech));
+			Assert.Equal("mech-1", MenuContext.UpgradeController.CurrentUpgrade.Id);
+			Assert.True(MenuContext.UpgradeController.HasOtherUpgrade(Player.garage.GetMechInfoById("mech-2")));
 		}
 	}
 }

@@ -19,13 +19,16 @@ namespace Tests.Offers
 	{
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "menu-start-" + Guid.NewGuid().ToString("N"));
 
-		public MenuStart()
+		/// <param name="beforeStart">Sets the server stand-in's data before the game starts.</param>
+		public MenuStart(Action<Host> beforeStart = null)
 		{
 			EngineLoop.Reset();
 			Tests.Core.GameApp.Running();
 			AbstractResource.PlayerId = null;
 			AbstractResource.SessionId = null;
 			Host = new Host(_folder, 0, null);
+			if (beforeStart != null)
+				beforeStart(Host);
 			Host.Start();
 			WaitFor(() => MenuContext.OfferManager != null && MenuContext.OfferManager.State == OfferManagerState.Running
 				&& MoneyController.ProductBySku("offer.store_pack") != null);

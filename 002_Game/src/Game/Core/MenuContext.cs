@@ -120,6 +120,19 @@ namespace Game.Core
 		}
 
 		/// <summary>
+		/// The menu's upgrade controller takes the loaded player's upgrades, the running ones and
+		/// those the server reports done, as it takes a garage's.
+		/// </summary>
+		public override void Begin()
+		{
+			base.Begin();
+			if (UpgradeController != null && global::Player.isLoaded)
+			{
+				UpgradeController.Apply(new BattleMechs.Client.Message.GarageMessage { fullPlayer = global::Player.serverPlayerData });
+			}
+		}
+
+		/// <summary>
 		/// The menu scene is going: its container goes with it.
 		/// </summary>
 		public override void End()
