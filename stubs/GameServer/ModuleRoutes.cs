@@ -9,7 +9,30 @@ namespace GameServer
 		private void AddModuleRoutes()
 		{
 			_handlers["module/add"] = (p, read) => AddModule((AddAndEquipMessage)read(typeof(AddAndEquipMessage)));
+			_handlers["module/equip"] = (p, read) => EquipModule((EquipEquipmentMessage)read(typeof(EquipEquipmentMessage)));
 			_handlers["module/all"] = (p, read) => new ModulesInfoMessage { Modules = Data.Player.Modules ?? new Collection<PlayerModuleMessage>() };
+		}
+
+		/// <summary>
+		/// Puts the player's module on the mech's slot, taking off the one there; the answer is the mech.
+		/// </summary>
+		private object EquipModule(EquipEquipmentMessage message)
+		{
+			var modules = Data.Player.Modules ?? new Collection<PlayerModuleMessage>();
+			var module = modules.Find(m => m.id == message.equipmentId);
+			if (module == null)
+				return new ErrorMessage(ResponseError.NOT_FOUND) { error = "No module " + message.equipmentId };
+			var mech = FindMech(message.mechId);
+			if (mech == null)
+				return new ErrorMessage(ResponseError.MECH_NOT_FOUND) { error = "No mech " + message.mechId };
+			foreach (var other in modules.FindAll(m => m.mechId == mech.id && m.slotNumber == message.slotNumber))
+			{
+				other.mechId = null;
+				other.slotNumber = -1;
+			}
+			module.mechId = mech.id;
+			module.slotNumber = message.slotNumber;
+			return mech;
 		}
 
 		/// <summary>

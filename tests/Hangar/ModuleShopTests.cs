@@ -60,5 +60,24 @@ namespace Tests.Hangar
 			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
 			Assert.Equal(1000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 		}
+
+		[Fact]
+		public void AModulePutOnAMechSlotShowsThereAfterTheServersAnswer()
+		{
+			var service = MenuContext.ZenjectContainer.Resolve<ModulesService>();
+			var bought = false;
+			Buy().Then(() => bought = true);
+			_start.WaitFor(() => bought);
+			var id = _start.Host.Server.Player.Modules[0].id;
+
+			var equipped = false;
+			service.Equip(id, "mech-1", 0).Then(() => equipped = true);
+			Assert.Null(service.GetModuleById(id).mechId);
+			_start.WaitFor(() => equipped);
+
+			Assert.Equal("mech-1", service.GetModuleById(id).mechId);
+			Assert.Equal(0, service.GetModuleById(id).slotNumber);
+			Assert.Equal("mech-1", _start.Host.Server.Player.Modules[0].mechId);
+		}
 	}
 }
