@@ -57,12 +57,16 @@ namespace GameServer
 				return new ErrorMessage(ResponseError.NOT_ENOUGH_MONEY) { error = "Not enough soft money" };
 			Data.Player.softMoney -= bean.softUpgradeCost;
 			var level = bean is MechMessage ? ((MechMessage)bean).level : ((Equipment)bean).level;
+			var rank = bean is MechMessage ? ((MechMessage)bean).rank : ((Equipment)bean).rank;
+			var displayLevel = bean is MechMessage ? ((MechMessage)bean).displayLevel : ((Equipment)bean).displayLevel;
+			// At a rank's end the upgrade is a promotion: level 1 of the next rank.
 			var upgrade = new UpgradeResponse
 			{
 				type = type,
 				itemId = bean.id,
-				nextLevel = level + 1,
-				displayLevel = level + 1,
+				nextLevel = bean.nextUpgradeRank ? 1 : level + 1,
+				nextRank = bean.nextUpgradeRank ? rank + 1 : rank,
+				displayLevel = displayLevel + 1,
 				upgradeTime = bean.upgradeTime,
 				startTime = now,
 				skipHardCost = SkipCost(bean.upgradeTime)
@@ -102,6 +106,7 @@ namespace GameServer
 			{
 				mech.level = upgrade.nextLevel;
 				mech.displayLevel = upgrade.displayLevel;
+				mech.rank = Math.Max(mech.rank, upgrade.nextRank);
 				end.rank = mech.rank;
 			}
 			var equipment = FindEquipment(upgrade.itemId);
@@ -109,6 +114,8 @@ namespace GameServer
 			{
 				equipment.level = upgrade.nextLevel;
 				equipment.displayLevel = upgrade.displayLevel;
+				equipment.rank = Math.Max(equipment.rank, upgrade.nextRank);
+				equipment.nextUpgradeRank = false;
 				end.rank = equipment.rank;
 			}
 			return end;

@@ -72,10 +72,12 @@ namespace Tests.Hangar
 		[Fact]
 		public void AnUpgradeWhoseTimeRunsOutIsFetchedAndShownFinished()
 		{
-			// A one-second upgrade.
-			_start.Host.Server.Player.equipment[0].upgradeTime = 1;
+			// A cannon's one-second upgrade (its level 2 is no rank's end).
+			_start.Host.Server.Player.equipment.Add(new Equipment { id = "cannon-1", itemId = "Cannon", level = 1, rank = 1, slotNumber = -1, upgradeTime = 1 });
+			Player.Reload();
+			_start.WaitFor(() => Player.isLoaded && Player.equipment.GetEquipmentById("cannon-1") != null);
 			IUpgradableItem upgrading = null;
-			MenuContext.UpgradeService.StartUpgrade(Player.equipment.GetEquipmentById("gun-1"), "hangar", r => upgrading = r);
+			MenuContext.UpgradeService.StartUpgrade(Player.equipment.GetEquipmentById("cannon-1"), "hangar", r => upgrading = r);
 			_start.WaitFor(() => upgrading != null);
 			Assert.DoesNotContain("UpgradePopup", _start.Host.Screen());
 
@@ -83,8 +85,30 @@ namespace Tests.Hangar
 			_start.WaitFor(() => _start.Host.Screen().Contains("UpgradePopup"));
 
 			Assert.Contains("UpgradePopup", _start.Host.Screen());
-			Assert.Equal(2, Player.equipment.GetEquipmentById("gun-1").Level);
+			Assert.Equal(2, Player.equipment.GetEquipmentById("cannon-1").Level);
 			Assert.Null(MenuContext.UpgradeController.CurrentUpgrade);
+		}
+
+		[Fact]
+		public void AnItemAtItsRanksEndIsPromotedThroughThePromotionPopup()
+		{
+			// A second gun at the top level of its rank.
+			_start.Host.Server.Player.equipment.Add(new Equipment { id = "gun-2", itemId = "Gun", level = 2, rank = 1, displayLevel = 2, slotNumber = -1,
+				softUpgradeCost = 2500, upgradeTime = 900, nextUpgradeRank = true });
+			Player.Reload();
+			_start.WaitFor(() => Player.isLoaded && Player.equipment.GetEquipmentById("gun-2") != null);
+
+			MenuContext.UpgradeController.Upgrade(Player.equipment.GetEquipmentById("gun-2"), "hangar");
+			_start.WaitFor(() => _start.Host.Screen().Contains("PromotionPopup"));
+			Assert.DoesNotContain("UpgradePopup", _start.Host.Screen());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=PromotionPopup.Promote"));
+			_start.WaitFor(() => Player.softMoney != 25000 && !_start.Host.Screen().Contains("PromotionPopup"));
+
+			Assert.Equal(25000 - 2500, Player.softMoney);
+			Assert.DoesNotContain("PromotionPopup", _start.Host.Screen());
+			var upgrade = Assert.Single(_start.Host.Server.Player.upgrades);
+			Assert.Equal(2, upgrade.nextRank);
+			Assert.Equal(1, upgrade.nextLevel);
 		}
 	}
 }
