@@ -8,6 +8,16 @@ public class TutorialTarget : MonoBehaviour
 	public string Id;
 
 	/// <summary>
+	/// The target the running tutorial step points at; null while no tutorial runs.
+	/// </summary>
+	public static string ActiveId;
+
+	/// <summary>
+	/// Shown while the tutorial's arrow points here; optional.
+	/// </summary>
+	public GameObject Arrow;
+
+	/// <summary>
 	/// The sides of the target the tutorial's arrows point from.
 	/// </summary>
 	public bool up;
@@ -16,15 +26,28 @@ public class TutorialTarget : MonoBehaviour
 	public bool right;
 
 	/// <summary>
-	/// Shows the arrow objects of the target (children named Up, Down, Left, Right, where the view
-	/// has them) by the sides set.
+	/// Whether the running tutorial step points its arrow at this target.
+	/// </summary>
+	public bool NeedAndAllowShowArrow()
+	{
+		return !string.IsNullOrEmpty(Id) && Id == ActiveId;
+	}
+
+	/// <summary>
+	/// Shows the arrow objects of the target (Arrow, and children named Up, Down, Left, Right, where
+	/// the view has them, by the sides set) while the tutorial points here, else hides them.
 	/// </summary>
 	public void SyncState()
 	{
-		SetArrow("Up", up);
-		SetArrow("Down", down);
-		SetArrow("Left", left);
-		SetArrow("Right", right);
+		bool show = NeedAndAllowShowArrow();
+		if (Arrow != null)
+		{
+			Arrow.SetActive(show);
+		}
+		SetArrow("Up", show && up);
+		SetArrow("Down", show && down);
+		SetArrow("Left", show && left);
+		SetArrow("Right", show && right);
 	}
 
 	private void SetArrow(string side, bool on)

@@ -59,6 +59,8 @@ namespace GameServer
 			AddClanRoutes();
 			AddLeagueRoutes();
 			AddSaleRoutes();
+			AddUpgradeRoutes();
+			AddModuleRoutes();
 			AddWorkshopRoutes();
 			AddSquadRoutes();
 			AddFestivalRoutes();

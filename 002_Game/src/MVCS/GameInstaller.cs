@@ -73,6 +73,8 @@ namespace MVCS
 
 			// Festivals, quests, workshop: the quests screen's model, one for each screen.
 			Container.Bind<QuestsViewModel>().AsTransient();
+			// Hangar: upgrades (over MenuContext.UpgradeController).
+			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
 		}
 
 		private void BindController()
@@ -116,6 +118,8 @@ namespace MVCS
 
 			// Festivals, quests, workshop.
 			_mediatorBinder.Bind<QuestsScreenView, QuestsScreenMediator>();
+			// Hangar: the upgrade popup.
+			_mediatorBinder.Bind<MVCS.View.Upgrade.UpgradePopup, MVCS.View.Upgrade.UpgradePopupMediator>();
 		}
 	}
 }

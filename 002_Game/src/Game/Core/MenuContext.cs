@@ -69,6 +69,9 @@ namespace Game.Core
 		[WRInject]
 		public static LaboratoryService LaboratoryService;
 
+		[WRInject]
+		public static UpgradeController UpgradeController;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
@@ -130,6 +133,19 @@ namespace Game.Core
 		}
 
 		/// <summary>
+		/// The menu's upgrade controller takes the loaded player's upgrades, the running ones and
+		/// those the server reports done, as it takes a garage's.
+		/// </summary>
+		public override void Begin()
+		{
+			base.Begin();
+			if (UpgradeController != null && global::Player.isLoaded)
+			{
+				UpgradeController.Apply(new BattleMechs.Client.Message.GarageMessage { fullPlayer = global::Player.serverPlayerData });
+			}
+		}
+
+		/// <summary>
 		/// The menu scene is going: its container goes with it.
 		/// </summary>
 		public override void End()
@@ -150,9 +166,8 @@ namespace Game.Core
 		public static ChatManager ChatManager;
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
-		// field when its service comes into the build): UpgradeController UpgradeController; SquadController
-		// SquadController; DreamSquadService DreamSquadService; InternalButtonService
-		// InternalButtonService. Properties read from Zenject wait the same way (each a
-		// FromZenject<T>() getter).
+		// field when its service comes into the build): SquadController SquadController; DreamSquadService
+		// DreamSquadService; InternalButtonService InternalButtonService. Properties read from Zenject that
+		// wait the same way (each a FromZenject<T>() getter): SquadService SquadService.
 	}
 }
