@@ -66,6 +66,7 @@ namespace GameServer
 			AddFestivalRoutes();
 			AddQuestRoutes();
 			AddLabRoutes();
+			AddBenchmarkRoutes();
 		}
 
 		public PlayerData Data { get; private set; }
