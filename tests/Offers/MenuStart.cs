@@ -51,6 +51,9 @@ namespace Tests.Offers
 			// A join left in flight would refuse the next test's client.
 			PhotonNetwork.Disconnect();
 			EngineLoop.RunFrames(2);
+			// The menu ends before the reset destroys the application's objects: its services stop
+			// their coroutines on the application's runner as they end (else they stay subscribed).
+			App.Instance.EndContext("MenuContext");
 			EngineLoop.Reset();
 			SceneManager.ScenePopulator = null;
 			RestApiClient.API_URL = null;
