@@ -77,8 +77,11 @@ namespace Tests.Battle
 		}
 
 		[Fact]
-		public void TheAbilityFiresTheMechsRocketsAtABotWhoseHealthAndHealthBarFallUntilItDies()
+		public void TheAbilityFiresTheMechsRocketsAtBotsWhoseHealthAndHealthBarsFallUntilTheyDieForKills()
 		{
+			// The player's choice: health bars on (the tests' app, begun once, may hold another test's).
+			Game.Core.ApplicationContext.GameSettingsManager.ActorMarkerHealthBarSettings =
+				new Game.Core.ActorMarkerHealthBarSettings(Game.Core.ActorMarkerHealthBarSettings.ShowSettings.On);
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
 			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
 			var match = (KOHBotMatch)Match.instance;
@@ -105,6 +108,16 @@ namespace Tests.Battle
 			Assert.Same(mech, ((Game.Weapon.Weapon)killing.causer).actor);
 			Assert.Null(target.Team);
 			Assert.Contains(match.bots, bot => bot.actorState == Game.Actor.ActorState.Active);
+
+			// The other bot, once the ability is ready again: two kills in the window make a double kill.
+			short streak = 0;
+			Game.Core.MatchContext.MultiKillService.OnMultiKillHappened += (killer, size, tokens) => streak = killer == mech ? size : (short)-1;
+			var ability = mech.GetComponentInChildren<Game.Abilities.NetworkAbilityCustomizable>();
+			_start.WaitFor(() => ability.CurrentState.Id == "Ready");
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Battle.Ability"));
+			_start.WaitFor(() => streak != 0);
+			Assert.All(match.bots, bot => Assert.Equal(Game.Actor.ActorState.Destructed, bot.actorState));
+			Assert.Equal(2, streak);
 		}
 
 		[Fact]

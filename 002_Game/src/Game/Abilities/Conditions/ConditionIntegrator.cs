@@ -57,9 +57,17 @@ namespace Game.Abilities.Conditions
 			OnConditionChanged(false);
 		}
 
+		/// <summary>
+		/// Listeners hear the combined state again when it holds: one switched off since
+		/// (ContinuousShootComponent stops its shots) starts over with it.
+		/// </summary>
 		public void Activate()
 		{
 			ForEach(c => c.Activate());
+			if (State)
+			{
+				StateChanged.SafeInvoke(true);
+			}
 		}
 
 		public void Deactivate()
