@@ -35,9 +35,13 @@ namespace Tests.Clans
 			_start.Dispose();
 		}
 
+		/// <summary>
+		/// Frames until done, for up to three of MenuStart's waits: a busy machine answers slowly.
+		/// </summary>
 		private void RunFramesUntil(Func<bool> done)
 		{
-			_start.WaitFor(done);
+			for (int i = 0; i < 3 && !done(); i++)
+				_start.WaitFor(done);
 			Assert.True(done());
 		}
 

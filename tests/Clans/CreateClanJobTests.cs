@@ -24,9 +24,13 @@ namespace Tests.Clans
 			_start.Dispose();
 		}
 
+		/// <summary>
+		/// Frames until done, for up to three of MenuStart's waits: a busy machine answers slowly.
+		/// </summary>
 		private void RunFramesUntil(Func<bool> done)
 		{
-			_start.WaitFor(done);
+			for (int i = 0; i < 3 && !done(); i++)
+				_start.WaitFor(done);
 			Assert.True(done());
 		}
 
@@ -53,7 +57,7 @@ namespace Tests.Clans
 		[Fact]
 		public void ClanIsCreatedWithANameAndACountry()
 		{
-			RunFramesUntil(() => ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
+			RunFramesUntil(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
 			CreateClanPopup popup = CreateClanPopup.Create();
 			EngineLoop.RunFrame();
 

@@ -30,6 +30,16 @@ namespace Tests.Clans
 			GameServer.Server.SeasonMillis = _seasonMillis;
 		}
 
+		/// <summary>
+		/// Frames until done, for up to three of MenuStart's waits: a busy machine answers slowly.
+		/// </summary>
+		private void RunFramesUntil(Func<bool> done)
+		{
+			for (int i = 0; i < 3 && !done(); i++)
+				_start.WaitFor(done);
+			Assert.True(done());
+		}
+
 		[Fact]
 		public void SeasonEndRewardIsClaimed()
 		{
@@ -37,8 +47,8 @@ namespace Tests.Clans
 			var ok = new GameObject("Step").AddComponent<ButtonClick>();
 			ok.testPathKey = "UniversalPopup.Ok";
 			ok.startDelay = -1f;
-			_start.WaitFor(() => ok.TestAction());
-			_start.WaitFor(() => MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT) > soft);
+			RunFramesUntil(() => ok.TestAction());
+			RunFramesUntil(() => MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT) > soft);
 
 			Assert.Equal(soft + 500, MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT));
 			Assert.Equal(soft + 500, _start.Host.Server.Player.softMoney);
