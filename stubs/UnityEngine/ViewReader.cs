@@ -20,6 +20,8 @@ namespace UnityEngine
 		private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		private static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
 		private static readonly Dictionary<string, Type> Types = new Dictionary<string, Type>();
+		private static readonly Dictionary<Object, List<Object>> References = new Dictionary<Object, List<Object>>();
+		private static List<Object> _references;
 		private static GameObject _holder;
 		private static List<Type> _classes;
 		private static int _assemblyCount;
@@ -28,7 +30,7 @@ namespace UnityEngine
 		public static Object Load(string folder, string path)
 		{
 			Object asset;
-			if (Assets.TryGetValue(folder + "|" + path, out asset) && asset)
+			if (Assets.TryGetValue(folder + "|" + path, out asset) && asset && !HasDeadReference(asset))
 				return asset;
 			var file = Path.Combine(folder, path + ".json");
 			if (!File.Exists(file))
@@ -102,11 +104,30 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// <summary>
+		/// True when a data asset names another asset that is gone (a prefab template destroyed with
+		/// the scenes): it is read again, as Unity would still hold that asset.
+		/// </summary>
+		private static bool HasDeadReference(Object asset)
+		{
+			List<Object> references;
+			return References.TryGetValue(asset, out references) && references.Any(x => !x);
+		}
+
 		private static ScriptableObject BuildData(JsonElement root, string path)
 		{
 			var asset = (ScriptableObject)Cloner.Create(FindType(root.GetProperty("type").GetString(), typeof(ScriptableObject)));
 			asset.name = Path.GetFileName(path);
-			SetFields(asset, root, null);
+			var outer = _references;
+			_references = References[asset] = new List<Object>();
+			try
+			{
+				SetFields(asset, root, null);
+			}
+			finally
+			{
+				_references = outer;
+			}
 			asset.Enable();
 			return asset;
 		}
@@ -165,7 +186,12 @@ namespace UnityEngine
 		private static Object Reference(string path, Type type, GameObject prefab)
 		{
 			if (path.StartsWith("@"))
-				return Resources.Load(path.Substring(1), type);
+			{
+				var loaded = Resources.Load(path.Substring(1), type);
+				if (loaded && _references != null)
+					_references.Add(loaded);
+				return loaded;
+			}
 			var colon = path.LastIndexOf(':');
 			var componentType = colon >= 0 ? FindType(path.Substring(colon + 1), typeof(Component)) : type;
 			if (colon >= 0)
