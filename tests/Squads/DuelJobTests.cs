@@ -66,12 +66,17 @@ namespace Tests.Squads
 			RunFramesUntil(() => done);
 			Assert.Equal("Springfield", Duels.Duel.State.DuelPreferences.Location);
 
-			// A mate takes the invitation a moment later; the lead goes to him.
+			// A mate takes the invitation a moment later; the lead goes to him through the team leader
+			// popup (the duel screen's), whose first row is the mate.
 			Duels.InviteMate("p3", null, null);
 			RunFramesUntil(() => Duels.Duel.MyTeam.Slots.Count == 2);
 			System.Threading.Thread.Sleep(1200);
 			done = false;
-			Duels.ChangeLeader("p3", () => done = true, null);
+			Duels.Refresh(() => done = true);
+			RunFramesUntil(() => done);
+			done = false;
+			GameUI.DuelChangeTeamLeaderPopup.Create(false, () => done = true, null);
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelTeamLeaderPopup.Change"));
 			RunFramesUntil(() => done);
 			Assert.Equal("p3", Duels.Duel.Team1.LeaderId);
 			Assert.Equal(DuelInfo.Role.Member, Duels.Duel.MyRole);
