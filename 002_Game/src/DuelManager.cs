@@ -82,6 +82,14 @@ public class DuelManager : Service
 	}
 
 	/// <summary>
+	/// Back into the duel after its battle, with its state anew.
+	/// </summary>
+	public Holder RejoinAfterBattle(Action onSuccess, ErrorCallback onFail)
+	{
+		return _api.RejoinAfterBattle(Duel.Id, () => Refresh(onSuccess, onFail), onFail);
+	}
+
+	/// <summary>
 	/// The duel's state anew; a duel the server no longer has for the player is left here.
 	/// </summary>
 	public Holder Refresh(Action onSuccess = null, ErrorCallback onFail = null)

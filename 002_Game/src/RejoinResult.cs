@@ -1,5 +1,5 @@
 /// <summary>
-/// How a rejoin of the squad after a restart or a battle ended.
+/// How a rejoin of the squad after a restart or a battle ended (or that the player declined it).
 /// </summary>
 public enum RejoinResult
 {
@@ -7,4 +7,8 @@ public enum RejoinResult
 	Failed,
 	Kicked,
 	InBattle,
+	/// <summary>
+	/// The player declined to rejoin.
+	/// </summary>
+	Cancel,
 }

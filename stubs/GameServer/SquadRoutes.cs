@@ -74,6 +74,8 @@ namespace GameServer
 			_handlers["duels/invite-mate"] = (p, read) => InviteToDuel((InviteDuelMateRequest)read(typeof(InviteDuelMateRequest)));
 			_handlers["duels/set-preferences"] = (p, read) => SetDuelPreferences((SetDuelPreferencesRequest)read(typeof(SetDuelPreferencesRequest)));
 			_handlers["duels/change-team-leader"] = (p, read) => ChangeDuelTeamLeader((ChangeDuelTeamLeaderRequest)read(typeof(ChangeDuelTeamLeaderRequest)));
+			_handlers["duels/rejoin-after-battle"] = (p, read) => DuelOfPlayer(((RejoinDuelAfterBattleRequest)read(typeof(RejoinDuelAfterBattleRequest))).DuelId) != null
+				? null : Refused(ResponseError.NOT_FOUND, "Not in the duel");
 			_handlers["duels/leave"] = (p, read) => LeaveDuel(((LeaveDuelRequest)read(typeof(LeaveDuelRequest))).DuelId);
 			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => SquadOfPlayer(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId) != null
 				? null : Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");

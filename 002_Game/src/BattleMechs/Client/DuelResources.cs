@@ -40,6 +40,11 @@ namespace BattleMechs.Client
 			return ApplicationContext.HangarClient.Request("duels/change-team-leader", new ChangeDuelTeamLeaderRequest { DuelId = duelId, PlayerId = playerId }, onSuccess, onError, false);
 		}
 
+		public Holder RejoinAfterBattle(string duelId, Action onSuccess, ErrorCallback onError)
+		{
+			return ApplicationContext.HangarClient.Request("duels/rejoin-after-battle", new RejoinDuelAfterBattleRequest { DuelId = duelId }, onSuccess, onError, true);
+		}
+
 		public Holder Leave(string duelId, Action onSuccess, ErrorCallback onError)
 		{
 			return ApplicationContext.HangarClient.Request("duels/leave", new LeaveDuelRequest { DuelId = duelId }, onSuccess, onError, false);
