@@ -79,7 +79,9 @@ namespace Tests.Squads
 			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
 			var changed = false;
 
-			((SquadV2)Manager.Squad).ChangeLeader("p2", () => changed = true, null);
+			// The squad screen's leadership popup lists the members but the leader; the first is chosen.
+			GameUI.ChangeSquadLeadershipPopup.Create(false, () => changed = true);
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadLeadershipPopup.Transfer"));
 			RunFramesUntil(() => changed && !Manager.Squad.IsLeader(Player.id));
 			Assert.Equal("p2", _start.Host.Server.PlayersSquad.Slots[0].PlayerId);
 

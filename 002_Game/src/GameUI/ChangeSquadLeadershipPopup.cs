@@ -133,7 +133,7 @@ namespace GameUI
         {
             // Only PlayerNotInSquad shows an error and rebuilds the list. Other codes leave the
             // popup as it is.
-            if (error == ResponseError.PlayerNotInSquad)
+            if (error == ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER)
             {
                 ErrorPopup.Create(Localization.GetText("squad/player_is_not_squad_member", false), ReinitElements, string.Empty);
             }

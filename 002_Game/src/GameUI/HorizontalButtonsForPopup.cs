@@ -41,6 +41,26 @@ namespace GameUI
 			}
 		}
 
+		/// <summary>
+		/// Puts the first button at the row's left edge and the last at its right edge (the
+		/// others keep their places).
+		/// </summary>
+		public void SetButtonsBySides()
+		{
+			List<ButtonForPopup> buttons = ButtonList;
+			for (var i = 0; i < buttons.Count; i++)
+			{
+				var rect = buttons[i].GetComponent<UnityEngine.RectTransform>();
+				if (rect == null || (i > 0 && i < buttons.Count - 1))
+					continue;
+				float side = i == 0 ? 0f : 1f;
+				rect.anchorMin = new UnityEngine.Vector2(side, rect.anchorMin.y);
+				rect.anchorMax = new UnityEngine.Vector2(side, rect.anchorMax.y);
+				rect.pivot = new UnityEngine.Vector2(side, rect.pivot.y);
+				rect.anchoredPosition = new UnityEngine.Vector2(0f, rect.anchoredPosition.y);
+			}
+		}
+
 		public void SetSpacing(float spacing)
 		{
 			Spacing = spacing;
