@@ -246,11 +246,19 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A text to the player's squad is published with an id of its own; one to a squad the
-		/// player isn't in is refused. Clan texts go to the clan's chat.
+		/// A text to the player's squad or duel is published with an id of its own; one to a squad
+		/// or duel the player isn't in is refused. Clan texts go to the clan's chat.
 		/// </summary>
 		private object PublishChat(PublishChatMessageCommand command)
 		{
+			var duelChannel = command != null ? command.Channel as DuelChannel : null;
+			if (duelChannel != null)
+			{
+				if (DuelOfPlayer(duelChannel.DuelId) == null)
+					return Refused(ResponseError.NOT_FOUND, "Not in the duel " + duelChannel.DuelId);
+				return string.IsNullOrEmpty(command.Text) ? Refused(ResponseError.WRONG_ARGUMENT, "No text")
+					: (object)new TextMessage { Id = duelChannel.DuelId + "-m" + ++_chatMessageIds, Text = command.Text };
+			}
 			var squadChannel = command != null ? command.Channel as SquadChannel : null;
 			if (squadChannel == null)
 				return Publish(command);
