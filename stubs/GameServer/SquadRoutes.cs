@@ -59,6 +59,7 @@ namespace GameServer
 		{
 			_handlers["matchmaking/login"] = (p, read) => new LoginMatchMakingResponse { MatchMakingSessionId = 7 };
 			_handlers[Routing.Player.GetPlayerInfo] = (p, read) => Profiles((GetPlayerInfoRequest)read(typeof(GetPlayerInfoRequest)));
+			_handlers[Routing.Clans.FindPlayers] = (p, read) => FindPlayers((GetPlayersByNameQuery)read(typeof(GetPlayersByNameQuery)));
 			_handlers[Routing.Squads.Create] = (p, read) => CreateSquad();
 			_handlers[Routing.Squads.Get] = (p, read) => new GetSquadResponse { State = SquadOfPlayer(((GetSquadRequest)read(typeof(GetSquadRequest))).SquadId) };
 			_handlers[Routing.Squads.Invite] = (p, read) => InviteToSquad((InviteSquadMemberRequest)read(typeof(InviteSquadMemberRequest)));
@@ -134,6 +135,22 @@ namespace GameServer
 					profiles.Add(new PlayerProfile { Player = new ApiPlayer { Id = id, Name = name, Level = 5 } });
 			}
 			return new GetPlayersResponse { Players = profiles };
+		}
+
+		/// <summary>
+		/// The other players whose name (their battle tag here) is the one asked, ignoring case, a
+		/// page of them; none found is refused as not found.
+		/// </summary>
+		private object FindPlayers(GetPlayersByNameQuery query)
+		{
+			var found = new List<string>();
+			foreach (var player in OtherPlayers)
+				if (query != null && string.Equals(player.Value, query.Name, StringComparison.OrdinalIgnoreCase))
+					found.Add(player.Key);
+			if (found.Count == 0)
+				return Refused(ResponseError.NOT_FOUND, "No player " + (query != null ? query.Name : null));
+			var page = found.GetRange(Math.Min(query.Offset, found.Count), Math.Max(0, Math.Min(query.Limit > 0 ? query.Limit : found.Count, found.Count - query.Offset)));
+			return Profiles(new GetPlayerInfoRequest { PlayerIds = page });
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using BattleMechs.Client.Api.V1.Matchmaking2;
-using BattleMechs.Client.Message;
 using Game.Core;
 using Tests.Offers;
 using Xunit;
@@ -9,8 +8,8 @@ namespace Tests.Squads
 {
 	/// <summary>
 	/// The duel job from the start, against the game server stand-in: the player's duel manager
-	/// (PlayerContext.DuelManager) makes a duel, invites an opponent by id (an unknown id is
-	/// refused), sets the map and mode, and hands his team's lead to a mate.
+	/// (PlayerContext.DuelManager) makes a duel, invites an opponent found by his tag (an unknown
+	/// tag is refused), sets the map and mode, and hands his team's lead to a mate.
 	/// </summary>
 	[Collection("Network")]
 	public class DuelJobTests : IDisposable
@@ -51,15 +50,18 @@ namespace Tests.Squads
 			Assert.True(DuelManager.HasValidDuel);
 			Assert.Equal(DuelInfo.Role.DuelMaster, Duels.Duel.MyRole);
 
-			ResponseError? refused = null;
-			Duels.InviteOpponent("nobody", null, (status, code, message) => refused = code);
-			RunFramesUntil(() => refused != null);
-			Assert.Equal(ResponseError.NOT_FOUND, refused);
-
+			// The duel screen's invite-by-id popup finds the pilot by tag and hands his id on; an
+			// unknown tag is refused and said so.
 			done = false;
-			Duels.InviteOpponent("p2", () => done = true, null);
+			GameUI.DuelInviteByIdPopup.Create(id => Duels.InviteOpponent(id, () => done = true, null));
+			Assert.EndsWith("passed", _start.Host.RunStep("AddTextToInputField testPathKey=DuelInviteByIdPopup.Tag inputValue=Nobody"));
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelInviteByIdPopup.Invite"));
+			RunFramesUntil(() => _start.Host.Screen().Contains("No pilot with this tag"));
+			Assert.EndsWith("passed", _start.Host.RunStep("AddTextToInputField testPathKey=DuelInviteByIdPopup.Tag inputValue=Rook"));
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelInviteByIdPopup.Invite"));
 			RunFramesUntil(() => done);
 			Assert.Equal("p2", Duels.Duel.Team2.LeaderId);
+			Assert.DoesNotContain("No pilot with this tag", _start.Host.Screen());
 
 			done = false;
 			Duels.SetLocation("Springfield", GameMode.KingOfTheHill, () => done = true, null);

@@ -65,6 +65,15 @@ namespace BattleMechs.Client
 		}
 
 		/// <summary>
+		/// A page of the players found by name or battle tag: count players from page * count.
+		/// </summary>
+		public Holder SearchPlayers(int page, int count, string name, Action<GetPlayersResponse> onSuccess, ErrorCallback onError)
+		{
+			var query = new GetPlayersByNameQuery {Name = name, Offset = page * count, Limit = count};
+			return ApplicationContext.HangarClient.Request(Routing.Clans.FindPlayers, query, onSuccess, onError);
+		}
+
+		/// <summary>
 		/// Posts a text to a chat channel; the server answers with the message as it was published.
 		/// </summary>
 		public Holder PublishMessage(Channel channel, string text, Action<TextMessage> onSuccess, ErrorCallback onError)
