@@ -41,6 +41,14 @@ namespace Tests.Squads
 			get { return PlayerContext.DuelManager; }
 		}
 
+		/// <summary>
+		/// Switches on the toggle of the row the player taps (no UI test step taps a toggle).
+		/// </summary>
+		private static void Choose<T>(T[] rows, Predicate<T> tapped) where T : UnityEngine.Component
+		{
+			System.Array.Find(rows, tapped).GetComponentInChildren<UnityEngine.UI.Toggle>().isOn = true;
+		}
+
 		[Fact]
 		public void DuelInvitationByIdPreferencesAndTeamLeader()
 		{
@@ -63,10 +71,16 @@ namespace Tests.Squads
 			Assert.Equal("p2", Duels.Duel.Team2.LeaderId);
 			Assert.DoesNotContain("No pilot with this tag", _start.Host.Screen());
 
-			done = false;
-			Duels.SetLocation("Springfield", GameMode.KingOfTheHill, () => done = true, null);
-			RunFramesUntil(() => done);
-			Assert.Equal("Springfield", Duels.Duel.State.DuelPreferences.Location);
+			// The preferences popup: the mode chosen lists its maps (after its animation), a map is
+			// chosen, Select sets them.
+			var preferences = GameUI.DuelChangePreferencesPopup.Create();
+			RunFramesUntil(() => _start.Host.Screen().Contains("DuelChangePreferencesPopup(Clone)Dialog"));
+			Choose(preferences.GetComponentsInChildren<GameUI.DuelModeListElement>(), e => e.Mode == GameMode.KingOfTheHill);
+			RunFramesUntil(() => System.Array.Exists(preferences.GetComponentsInChildren<GameUI.DuelMapListElement>(), e => e.Map == "Springfield"));
+			Choose(preferences.GetComponentsInChildren<GameUI.DuelMapListElement>(), e => e.Map == "Springfield");
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelPreferencesPopup.Select"));
+			RunFramesUntil(() => Duels.Duel.State.DuelPreferences.Location == "Springfield");
+			Assert.Equal(GameMode.KingOfTheHill, Duels.Duel.State.DuelPreferences.GameMode);
 
 			// A mate takes the invitation a moment later; the lead goes to him through the team leader
 			// popup (the duel screen's), whose first row is the mate.
