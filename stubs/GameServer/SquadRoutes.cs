@@ -59,6 +59,7 @@ namespace GameServer
 		{
 			_handlers["matchmaking/login"] = (p, read) => new LoginMatchMakingResponse { MatchMakingSessionId = 7 };
 			_handlers[Routing.Player.GetPlayerInfo] = (p, read) => Profiles((GetPlayerInfoRequest)read(typeof(GetPlayerInfoRequest)));
+			_handlers[Routing.Clans.FindPlayers] = (p, read) => FindPlayers((GetPlayersByNameQuery)read(typeof(GetPlayersByNameQuery)));
 			_handlers[Routing.Squads.Create] = (p, read) => CreateSquad();
 			_handlers[Routing.Squads.Get] = (p, read) => new GetSquadResponse { State = SquadOfPlayer(((GetSquadRequest)read(typeof(GetSquadRequest))).SquadId) };
 			_handlers[Routing.Squads.Invite] = (p, read) => InviteToSquad((InviteSquadMemberRequest)read(typeof(InviteSquadMemberRequest)));
@@ -74,6 +75,8 @@ namespace GameServer
 			_handlers["duels/invite-mate"] = (p, read) => InviteToDuel((InviteDuelMateRequest)read(typeof(InviteDuelMateRequest)));
 			_handlers["duels/set-preferences"] = (p, read) => SetDuelPreferences((SetDuelPreferencesRequest)read(typeof(SetDuelPreferencesRequest)));
 			_handlers["duels/change-team-leader"] = (p, read) => ChangeDuelTeamLeader((ChangeDuelTeamLeaderRequest)read(typeof(ChangeDuelTeamLeaderRequest)));
+			_handlers["duels/rejoin-after-battle"] = (p, read) => DuelOfPlayer(((RejoinDuelAfterBattleRequest)read(typeof(RejoinDuelAfterBattleRequest))).DuelId) != null
+				? null : Refused(ResponseError.NOT_FOUND, "Not in the duel");
 			_handlers["duels/leave"] = (p, read) => LeaveDuel(((LeaveDuelRequest)read(typeof(LeaveDuelRequest))).DuelId);
 			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => SquadOfPlayer(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId) != null
 				? null : Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");
@@ -132,6 +135,22 @@ namespace GameServer
 					profiles.Add(new PlayerProfile { Player = new ApiPlayer { Id = id, Name = name, Level = 5 } });
 			}
 			return new GetPlayersResponse { Players = profiles };
+		}
+
+		/// <summary>
+		/// The other players whose name (their battle tag here) is the one asked, ignoring case, a
+		/// page of them; none found is refused as not found.
+		/// </summary>
+		private object FindPlayers(GetPlayersByNameQuery query)
+		{
+			var found = new List<string>();
+			foreach (var player in OtherPlayers)
+				if (query != null && string.Equals(player.Value, query.Name, StringComparison.OrdinalIgnoreCase))
+					found.Add(player.Key);
+			if (found.Count == 0)
+				return Refused(ResponseError.NOT_FOUND, "No player " + (query != null ? query.Name : null));
+			var page = found.GetRange(Math.Min(query.Offset, found.Count), Math.Max(0, Math.Min(query.Limit > 0 ? query.Limit : found.Count, found.Count - query.Offset)));
+			return Profiles(new GetPlayerInfoRequest { PlayerIds = page });
 		}
 
 		/// <summary>
@@ -244,11 +263,19 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A text to the player's squad is published with an id of its own; one to a squad the
-		/// player isn't in is refused. Clan texts go to the clan's chat.
+		/// A text to the player's squad or duel is published with an id of its own; one to a squad
+		/// or duel the player isn't in is refused. Clan texts go to the clan's chat.
 		/// </summary>
 		private object PublishChat(PublishChatMessageCommand command)
 		{
+			var duelChannel = command != null ? command.Channel as DuelChannel : null;
+			if (duelChannel != null)
+			{
+				if (DuelOfPlayer(duelChannel.DuelId) == null)
+					return Refused(ResponseError.NOT_FOUND, "Not in the duel " + duelChannel.DuelId);
+				return string.IsNullOrEmpty(command.Text) ? Refused(ResponseError.WRONG_ARGUMENT, "No text")
+					: (object)new TextMessage { Id = duelChannel.DuelId + "-m" + ++_chatMessageIds, Text = command.Text };
+			}
 			var squadChannel = command != null ? command.Channel as SquadChannel : null;
 			if (squadChannel == null)
 				return Publish(command);
