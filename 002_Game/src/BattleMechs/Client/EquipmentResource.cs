@@ -21,6 +21,23 @@ namespace BattleMechs.Client
 		}
 
 		/// <summary>
+		/// Puts the player's item into the mech's slot ("equipment/equip"); the answer is the mech.
+		/// </summary>
+		public Holder Equip(EquipEquipmentMessage message, Action<MechMessage> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("equip", message, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// Buys an item of the type (the message's id), into the mech's slot when one is named
+		/// ("equipment/buy"); the server takes its price and answers the new item.
+		/// </summary>
+		public Holder Buy(AddAndEquipMessage message, Action<Equipment> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("buy", message, onSuccess, onError);
+		}
+
+		/// <summary>
 		/// Starts the item's paid upgrade to the level ("equipment/upgrade/{level}").
 		/// </summary>
 		public Holder Upgrade(string equipmentId, string typeId, int level, string sourceUI, Action<UpgradeResponse> onSuccess, ErrorCallback onError)

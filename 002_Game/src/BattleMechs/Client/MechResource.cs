@@ -21,6 +21,15 @@ namespace BattleMechs.Client
 		}
 
 		/// <summary>
+		/// Buys a mech of the type (the message's id) into the hangar slot ("mech/buy"); the server
+		/// takes its price and answers the new mech.
+		/// </summary>
+		public Holder Buy(AddAndEquipMessage message, Action<MechBuyMessage> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("buy", message, onSuccess, onError);
+		}
+
+		/// <summary>
 		/// Starts the mech's paid upgrade to the level ("mech/upgrade/{level}"); the server takes
 		/// the soft price and answers the running upgrade.
 		/// </summary>

@@ -1,6 +1,7 @@
 using System;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
+using Scripts.Utils;
 using UnityEngine;
 
 namespace Game.Core
@@ -22,6 +23,38 @@ namespace Game.Core
 			}
 
 			Player.garage.UpdateMechInfo(mechId, onSuccess, OnUpdateFailed);
+		}
+
+		/// <summary>
+		/// The mech that has just come into a hangar slot.
+		/// </summary>
+		public event Action<MechFullInfo> onMechSwitched;
+
+		/// <summary>
+		/// Buys the shop mech into the hangar slot when the wallet covers its price (mech/buy); the
+		/// garage takes the new mech and the wallet the server's balance. A price the wallet can't
+		/// cover asks the server nothing. onDone and onFinally run once the purchase ends either way.
+		/// </summary>
+		public void BuyMech(MechFullInfo mech, int slot, string source, Action onDone, Action onFinally)
+		{
+			Action end = () =>
+			{
+				onDone.SafeInvoke();
+				onFinally.SafeInvoke();
+			};
+			MenuContext.Wallet.TryBuy(mech.Cost, "buy/mech", source, () =>
+			{
+				RestApiClient.MechResource.Buy(new AddAndEquipMessage(mech.TypeId, null, slot), answer =>
+				{
+					Player.garage.UpdateMechInfo(answer.mechMessage);
+					Player.LoadLightInfo(end, (status, code, message) => end());
+					onMechSwitched.SafeInvoke(Player.garage.GetMechInfoById(answer.mechMessage.id));
+				}, (status, code, message) =>
+				{
+					Debug.LogWarning("[MechsController] mech not bought: " + code);
+					end();
+				});
+			}, null, end);
 		}
 
 		private void OnUpdateFailed(int status, ResponseError code, ErrorMessage message)

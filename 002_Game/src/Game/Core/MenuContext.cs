@@ -34,6 +34,9 @@ namespace Game.Core
 		public static MechsController Mechs;
 
 		[WRInject]
+		public static EquipmentsController Equipments;
+
+		[WRInject]
 		public static PromoController PromoController;
 
 		[WRInject]

@@ -1,0 +1,45 @@
+using System;
+using BattleMechs.Client;
+using BattleMechs.Client.Message;
+using Scripts.Utils;
+using UnityEngine;
+
+namespace Game.Core
+{
+	/// <summary>
+	/// The menu's items (MenuContext.Equipments): puts the player's items into a mech's slots and
+	/// buys new ones, keeping the garage in step with the server's answers.
+	/// </summary>
+	public class EquipmentsController : Service
+	{
+		/// <summary>
+		/// The mech, the slot and the item that now stands in it, once the server has answered.
+		/// </summary>
+		public event Action<string, int, EquipmentFullInfo> onSlotItemChanged;
+
+		/// <summary>
+		/// Asks the server to put the item into the mech's slot (equipment/equip); the garage takes
+		/// the mech it answers, and the item and the one it replaced are read again before
+		/// onSlotItemChanged tells of the change.
+		/// </summary>
+		public void EquipItemInSlot(string mechId, int slot, EquipmentFullInfo item)
+		{
+			var mech = Player.garage.GetMechInfoById(mechId);
+			var previous = mech == null ? null : mech.GetEquipmentInSlot(slot);
+			RestApiClient.EquipmentResource.Equip(new EquipEquipmentMessage(item.Id, mechId, slot), answer =>
+			{
+				Player.garage.UpdateMechInfo(answer);
+				if (previous != null && previous.Id != item.Id)
+				{
+					Player.equipment.UpdateItemInfo(previous.Id, null);
+				}
+				Player.equipment.UpdateItemInfo(item.Id, fresh => onSlotItemChanged.SafeInvoke(mechId, slot, fresh));
+			}, OnFailed);
+		}
+
+		private void OnFailed(int status, ResponseError code, ErrorMessage message)
+		{
+			Debug.LogWarning("[EquipmentsController] item not changed: " + status + " " + code);
+		}
+	}
+}
