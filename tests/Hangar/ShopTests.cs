@@ -42,6 +42,21 @@ namespace Tests.Hangar
 		}
 
 		[Fact]
+		public void AnItemBoughtForSoftCurrencyIntoASlotIsPaidFromTheWalletAsTheServerAnswers()
+		{
+			var changed = -1;
+			var ended = false;
+			MenuContext.Equipments.onSlotItemChanged += (mechId, slot, item) => changed = slot;
+			MenuContext.Equipments.BuyItem("mech-2", 0, EquipmentAdapter.GetStartEquipment("Gun", 1), "weapon_equip_screen", null, () => ended = true);
+			_start.WaitFor(() => ended && changed == 0);
+
+			var bought = Assert.Single(_start.Host.Server.Player.equipment);
+			Assert.Equal(bought.id, Player.garage.GetMechInfoById("mech-2").GetEquipmentInSlot(0).Id);
+			Assert.Equal(25000 - 2000, _start.Host.Server.Player.softMoney);
+			Assert.Equal(25000 - 2000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+		}
+
+		[Fact]
 		public void AMechTheWalletCannotCoverAsksTheServerNothing()
 		{
 			_start.Host.Server.Player.softMoney = 5000;

@@ -37,6 +37,39 @@ namespace Game.Core
 			}, OnFailed);
 		}
 
+		/// <summary>
+		/// Buys an item of the type into the mech's slot when the wallet covers its price
+		/// (equipment/buy); the player's items take the new one, the mech and the wallet the server's
+		/// state. A price the wallet can't cover asks the server nothing. onDone and onFinally run
+		/// once the purchase ends either way.
+		/// </summary>
+		public void BuyItem(string mechId, int slot, IUpgradableItem item, string source, Action onDone, Action onFinally)
+		{
+			Action end = () =>
+			{
+				onDone.SafeInvoke();
+				onFinally.SafeInvoke();
+			};
+			MenuContext.Wallet.TryBuy(item.Cost, "buy/equipment", source, () =>
+			{
+				RestApiClient.EquipmentResource.Buy(new AddAndEquipMessage(item.TypeId, mechId, slot), answer =>
+				{
+					Player.equipment.UpdateItemInfo(answer.id, fresh =>
+					{
+						if (!string.IsNullOrEmpty(mechId))
+						{
+							Player.garage.UpdateMechInfo(mechId, mech => onSlotItemChanged.SafeInvoke(mechId, slot, fresh), OnFailed);
+						}
+					});
+					Player.LoadLightInfo(end, (status, code, message) => end());
+				}, (status, code, message) =>
+				{
+					OnFailed(status, code, message);
+					end();
+				});
+			}, null, end);
+		}
+
 		private void OnFailed(int status, ResponseError code, ErrorMessage message)
 		{
 			Debug.LogWarning("[EquipmentsController] item not changed: " + status + " " + code);
