@@ -15,7 +15,7 @@ public static class LeagueLocUtils
     private const string LeagueLocTag = "league/league_{0}";
     private const string ClanLeagueLocTag = "clan/league/{0}";
 
-    public static string GetDivisionName(DivisionInfo division, LeagueManager.LeagueType leagueType)
+    public static string GetDivisionName(this DivisionInfo division, LeagueManager.LeagueType leagueType)
     {
         // Any league type other than Personal is treated as a clan league.
         return leagueType == LeagueManager.LeagueType.Personal ?

@@ -186,6 +186,7 @@ namespace Scripts.Client { }
 namespace Scripts.Controller { }
 namespace Scripts.Core { }
 namespace Scripts.GameUI { }
+namespace Scripts.GameUI.Matchmaking { }
 namespace Scripts.Helpers { }
 namespace Scripts.Localization { }
 namespace Scripts.Logic.Renderer.Scene_objects { }

@@ -120,6 +120,8 @@ namespace MVCS
 			_mediatorBinder.Bind<QuestsScreenView, QuestsScreenMediator>();
 			// Hangar: the upgrade popup.
 			_mediatorBinder.Bind<MVCS.View.Upgrade.UpgradePopup, MVCS.View.Upgrade.UpgradePopupMediator>();
+			// Clan screen: the clan list's league filter.
+			_mediatorBinder.Bind<SelectLeaguePopup, SelectLeaguePopupMediator>();
 		}
 	}
 }
