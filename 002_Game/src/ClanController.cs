@@ -157,6 +157,20 @@ public class ClanController : Service
 	}
 
 	/// <summary>
+	/// The clan league's top of a country and a league (empty: any); null when the server sends none.
+	/// </summary>
+	public Holder GetTopFiltered(string countryFlag, string league, Action<List<ClanPositionInTop>> onSuccess, ErrorCallback onError)
+	{
+		return RestApiClient.ClanResource.GetLeagueTop(countryFlag, league, response =>
+		{
+			if (onSuccess != null)
+			{
+				onSuccess(response != null ? response.Clans : null);
+			}
+		}, onError);
+	}
+
+	/// <summary>
 	/// Fetches the player's requests to clans and invites from clans, and replaces
 	/// MyInvitesAndRequests once both have come. A failed fetch calls its own error callback and
 	/// leaves the list as it was. Releasing the returned holder drops the answers.

@@ -32,6 +32,16 @@ public class ClanListElementData : BaseListElementData
 	public int FriendsInClan;
 
 	/// <summary>
+	/// The clan's rating place in the list, if it has one.
+	/// </summary>
+	public int? PlaceInList;
+
+	/// <summary>
+	/// A gap in rating lies between this row and the one before it.
+	/// </summary>
+	public bool IsSeparated;
+
+	/// <summary>
 	/// Odd rows (1, 3, ...) are drawn apart from even ones.
 	/// </summary>
 	public bool IsOdd

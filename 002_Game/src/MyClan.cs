@@ -24,6 +24,7 @@ public class MyClan : Clan
 		Place = details.Place;
 		CountryFlag = details.CountryFlag;
 		CandidateMinimalRating = details.CandidateMinimalRating;
+		ClanLeaguePosition = details.LeaguePosition;
 		Participants = details.Participants ?? new List<ClanParticipant>();
 		ParticipantsCount = Participants.Count;
 		ClanParticipant owner = Participants.Find(x => x.RoleId == ClanRoleUtils.OwnerRoleId);
@@ -31,6 +32,11 @@ public class MyClan : Clan
 	}
 
 	public List<ClanParticipant> Participants { get; private set; }
+
+	/// <summary>
+	/// The clan's standing in the clan league, as its details came; null outside the league.
+	/// </summary>
+	public BattleMechs.Client.Api.V1.Leagues.ClanLeaguePosition ClanLeaguePosition { get; private set; }
 
 	/// <summary>
 	/// None while the current player is not on the roster.

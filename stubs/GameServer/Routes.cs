@@ -57,6 +57,7 @@ namespace GameServer
 			_handlers["product/list"] = (p, read) => Data.Products;
 			_handlers["proposal/active"] = (p, read) => new AllProposalsMessage { proposals = new List<ProposalMessage>() };
 			AddClanRoutes();
+			AddClanScreenRoutes();
 			AddLeagueRoutes();
 			AddSaleRoutes();
 			AddUpgradeRoutes();

@@ -11,6 +11,17 @@ namespace GameUI
 			CandidateMinimalRating = candidateMinimalRating;
 		}
 
+		/// <summary>
+		/// The player as a candidate of the clan.
+		/// </summary>
+		public ClanCandidateWrapper(BattleMechs.Client.Api.V1.Clans.Clan clan, BattleMechs.Client.Api.V1.Players.Player candidate)
+		{
+			Clan = clan;
+			Candidate = candidate;
+		}
+
+		public BattleMechs.Client.Api.V1.Clans.Clan Clan { get; private set; }
+
 		public BattleMechs.Client.Api.V1.Players.Player Candidate { get; private set; }
 
 		public int CandidateMinimalRating { get; private set; }

@@ -149,5 +149,14 @@ namespace BattleMechs.Client
 			var query = new GetClansByNameQuery {Window = new Window(start, end), Name = name, CountryFlag = countryFlag};
 			return ApplicationContext.HangarClient.Request(Routing.Clans.Lookup, query, onSuccess, onError);
 		}
+
+		/// <summary>
+		/// The clan league's top, of a country and a league (empty: any).
+		/// </summary>
+		public Holder GetLeagueTop(string countryFlag, string league, Action<GetClanLeagueTopResponse> onSuccess, ErrorCallback onError)
+		{
+			var query = new GetClanLeagueTopQuery {CountryFlag = countryFlag, League = league};
+			return ApplicationContext.HangarClient.Request(Routing.Clans.GetLeagueTop, query, onSuccess, onError);
+		}
 	}
 }

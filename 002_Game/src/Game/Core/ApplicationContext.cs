@@ -65,6 +65,11 @@ namespace Game.Core
 		public static IMatchLoaderService MatchLoaderService = new MatchLoaderService();
 
 		/// <summary>
+		/// Player profiles by id for the clan lists (over PlayerProfileStorageService).
+		/// </summary>
+		public static ProfileManager ProfileManager = new ProfileManager();
+
+		/// <summary>
 		/// The queue that the REST requests run on (the same service as Manager).
 		/// </summary>
 		public static Tasks.Manager TasksManager

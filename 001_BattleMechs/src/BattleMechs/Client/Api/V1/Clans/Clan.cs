@@ -34,5 +34,11 @@ namespace BattleMechs.Client.Api.V1.Clans
 
 		[ProtoMember(9)]
 		public Players.Player Owner { get; set; }
+
+		/// <summary>
+		/// The clan's rating in the clan league; null for a clan outside it.
+		/// </summary>
+		[ProtoMember(10)]
+		public ClanPositionInTop LeaguePosition { get; set; }
 	}
 }

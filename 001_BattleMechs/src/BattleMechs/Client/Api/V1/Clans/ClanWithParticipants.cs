@@ -38,5 +38,8 @@ namespace BattleMechs.Client.Api.V1.Clans
 		/// </summary>
 		[ProtoMember(9)]
 		public int CandidateMinimalRating { get; set; }
+
+		[ProtoMember(10)]
+		public Leagues.ClanLeaguePosition LeaguePosition { get; set; }
 	}
 }
