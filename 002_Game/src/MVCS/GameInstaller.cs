@@ -75,6 +75,8 @@ namespace MVCS
 			Container.Bind<QuestsViewModel>().AsTransient();
 			// Hangar: upgrades (over MenuContext.UpgradeController).
 			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
+			// Clan screen: the leagues for the clan list's league filter.
+			Container.Bind<ILeagueService>().To<LeagueService>().AsSingle();
 		}
 
 		private void BindController()
