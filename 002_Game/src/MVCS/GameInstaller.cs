@@ -75,6 +75,8 @@ namespace MVCS
 			Container.Bind<QuestsViewModel>().AsTransient();
 			// Hangar: upgrades (over MenuContext.UpgradeController).
 			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
+			// Clan screen: the leagues for the clan list's league filter.
+			Container.Bind<ILeagueService>().To<LeagueService>().AsSingle();
 		}
 
 		private void BindController()
@@ -120,6 +122,8 @@ namespace MVCS
 			_mediatorBinder.Bind<QuestsScreenView, QuestsScreenMediator>();
 			// Hangar: the upgrade popup.
 			_mediatorBinder.Bind<MVCS.View.Upgrade.UpgradePopup, MVCS.View.Upgrade.UpgradePopupMediator>();
+			// Clan screen: the clan list's league filter.
+			_mediatorBinder.Bind<SelectLeaguePopup, SelectLeaguePopupMediator>();
 		}
 	}
 }
