@@ -18,4 +18,17 @@ public class ShardsService : Service
 		var info = shards != null ? shards.FirstOrDefault(x => x.Id == shardId) : null;
 		return info != null ? new Price(info.SellPriceSoft, info.SellPriceHard) : Price.InvalidPrice;
 	}
+
+	/// <summary>
+	/// The name of what the shard builds: its locale key localized (the shard id when the custom
+	/// params don't name the shard), upper-cased unless asked otherwise.
+	/// </summary>
+	public string GetShardEntityName(string shardId, bool upperCase = true)
+	{
+		var customParams = Player.CustomParamsData;
+		var shards = customParams != null && customParams.ShardsInfoMessage != null ? customParams.ShardsInfoMessage.List : null;
+		var info = shards != null ? shards.FirstOrDefault(x => x.Id == shardId) : null;
+		var name = info != null && !string.IsNullOrEmpty(info.LocaleKey) ? Game.Localization.Localization.Localize(info.LocaleKey) : shardId;
+		return upperCase ? name.ToUpper() : name;
+	}
 }

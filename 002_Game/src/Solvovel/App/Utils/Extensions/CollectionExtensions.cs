@@ -6,6 +6,15 @@ namespace Solvovel.App.Utils.Extensions
 	public static class CollectionExtensions
 	{
 		/// <summary>
+		/// Calls the action on each element in order.
+		/// </summary>
+		public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+		{
+			foreach (var item in source)
+				action(item);
+		}
+
+		/// <summary>
 		/// The element at the index, or the default when the list is null or the index is outside it.
 		/// </summary>
 		public static T GetSafe<T>(this IList<T> list, int index)

@@ -6,9 +6,14 @@ namespace Solvovel.App.Components.Links.Common
 	/// </summary>
 	public class CurrencyItemRenderer : TextLinks, IItemRenderer<CurrencyCount>
 	{
+		/// <summary>
+		/// Turns the count into its text; unset, the count is printed as it is.
+		/// </summary>
+		public System.Func<long, string> Format;
+
 		public void SetData(CurrencyCount data)
 		{
-			Value.TrySetText(data.Count.ToString());
+			Value.TrySetText(Format != null ? Format(data.Count) : data.Count.ToString());
 			ChangeIconById.Change(data.CurrencyType.TypeId, GetGameObject("#icon"));
 		}
 
