@@ -9,7 +9,7 @@ using BattleMechs.Client.Message.Workshop;
 namespace GameServer
 {
 	/// <summary>
-	/// The player's workshop: two shards with a contract each, two production slots. A contract is
+	/// The player's workshop: two shards with a contract each, two production slots (the scout contract their last order). A contract is
 	/// paid when it starts; its shards are the player's when the slot is collected after its time,
 	/// or at once when the slot is skipped for its hard price (a hard a started minute). One
 	/// conversion slot turns shards of one tier into another's by the constants' rates.
@@ -35,8 +35,8 @@ namespace GameServer
 
 		private readonly List<WorkshopSlotStatusMessage> _workshopSlots = new List<WorkshopSlotStatusMessage>
 		{
-			new WorkshopSlotStatusMessage { SlotId = 0, AvailableFromLevel = 1 },
-			new WorkshopSlotStatusMessage { SlotId = 1, AvailableFromLevel = 1 }
+			new WorkshopSlotStatusMessage { SlotId = 0, AvailableFromLevel = 1, LastOrderedItemId = "pack_scout" },
+			new WorkshopSlotStatusMessage { SlotId = 1, AvailableFromLevel = 1, LastOrderedItemId = "pack_scout" }
 		};
 
 		private readonly List<WorkshopSlotStatusMessage> _conversionSlots = new List<WorkshopSlotStatusMessage>
@@ -99,6 +99,7 @@ namespace GameServer
 						ItemId = packId,
 						Amount = amount,
 						Available = true,
+						Duration = 60000,
 						Price = new List<IdWithLong> { new IdWithLong { id = "SOFT", value = softPrice } },
 						BuyPrice = new List<IdWithLong> { new IdWithLong { id = "HARD", value = amount * 2 } }
 					}

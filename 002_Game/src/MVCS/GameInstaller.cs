@@ -75,6 +75,9 @@ namespace MVCS
 			Container.Bind<QuestsViewModel>().AsTransient();
 			// Hangar: upgrades (over MenuContext.UpgradeController).
 			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
+			// Workshop screen: the shard selection screen's strategy for each selection mode.
+			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Workshop).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorWorkshopStrategy>().AsTransient();
+			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Conversion).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorConversionStrategy>().AsTransient();
 		}
 
 		private void BindController()
@@ -99,6 +102,9 @@ namespace MVCS
 			// Festivals, quests, workshop: the quests screen and its reward info.
 			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
 			_commandBinder.Bind<ShowQuestsScreenSignal, ShowQuestsScreenCommand>();
+			// Workshop screen: its slots' collect and the reward bubbles.
+			Container.Bind<CollectWorkshopSlot>().AsSingle();
+			Container.Bind<ShowBubbledWorkshopReward>().AsSingle();
 		}
 
 		private void BindView()
@@ -120,6 +126,10 @@ namespace MVCS
 			_mediatorBinder.Bind<QuestsScreenView, QuestsScreenMediator>();
 			// Hangar: the upgrade popup.
 			_mediatorBinder.Bind<MVCS.View.Upgrade.UpgradePopup, MVCS.View.Upgrade.UpgradePopupMediator>();
+			// Workshop screen, its skip popup and the shard selection screen.
+			_mediatorBinder.Bind<MVCS.View.Workshop.WorkshopScreenView, MVCS.View.Workshop.WorkshopScreenMediator>();
+			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.WorkshopSpeedUpPopup, MVCS.View.Workshop.Popups.WorkshopSpeedUpPopupMediator>();
+			_mediatorBinder.Bind<MVCS.View.Workshop.WorkshopShardSelectionScreenView, MVCS.View.Workshop.WorkshopShardSelectionScreenMediator>();
 		}
 	}
 }

@@ -25,6 +25,14 @@ namespace Solvovel.App.Utils.Extensions
 			return LinksOf(gameObject).GetComponent<T>(reference);
 		}
 
+		/// <summary>
+		/// The object's child marked with the reference, or null.
+		/// </summary>
+		public static GameObject GetGameObject(this GameObject gameObject, string reference)
+		{
+			return LinksOf(gameObject).GetGameObject(reference);
+		}
+
 		private static LinkNode LinksOf(GameObject gameObject)
 		{
 			LinkNode links;

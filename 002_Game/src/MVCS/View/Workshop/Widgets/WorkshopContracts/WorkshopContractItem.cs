@@ -4,6 +4,7 @@ using Solvovel.App.Components;
 using Solvovel.App.Components.Links;
 using Solvovel.App.Components.Links.Common;
 using Solvovel.App.Utils;
+using Solvovel.App.Utils.DisposableManagement;
 using Solvovel.App.Utils.Extensions;
 using BattleMechs.Client.Message.Gacha.Reward;
 using Common.Links;

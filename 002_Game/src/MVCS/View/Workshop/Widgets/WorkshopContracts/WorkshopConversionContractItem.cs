@@ -1,8 +1,11 @@
 using System;
+using Game.Core;
 using MVCS.Model;
 using Solvovel.App.Components;
 using Solvovel.App.Components.Links;
+using Solvovel.App.Components.Links.Common;
 using Solvovel.App.Utils;
+using Solvovel.App.Utils.DisposableManagement;
 using Solvovel.App.Utils.Extensions;
 using BattleMechs.Client.Message.Gacha.Reward;
 using GameUI.UI_3._0.CommonLinks;

@@ -1,0 +1,55 @@
+using Game.Core;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Workshop
+{
+	/// <summary>
+	/// The workshop screen (WorkshopScreenView and its mediator) on the shipped views, after the start
+	/// as example/ does it against the game server stand-in (MenuStart), opened as the hangar's
+	/// workshop button does (WorkshopInternalTransition).
+	/// </summary>
+	[Collection("Network")]
+	public class WorkshopScreenTests : System.IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		[Fact]
+		public void AContractStartedFromTheScreenEndsByItsTimerOrByAPaidSkip()
+		{
+			new WorkshopInternalTransition().OnClick();
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+			long soft = _start.Host.Server.Player.softMoney;
+			long hard = _start.Host.Server.Player.hardMoney;
+
+			// The slots offer their last contract again: started, the first runs its short timer out.
+			_start.Host.Server.WorkshopContractMillis = 2000;
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Produce"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#running-state"));
+			Assert.Contains("#timer\n              #time \"", _start.Host.Screen());
+			Assert.Equal(soft - 100, _start.Host.Server.Player.softMoney);
+			_start.WaitFor(() => _start.Host.Screen().Contains("#ready-state"));
+			Assert.Contains("#item0\n          #ready-state\n", _start.Host.Screen());
+
+			// The second runs a minute, and is skipped for a hard from its popup.
+			_start.Host.Server.WorkshopContractMillis = 60000;
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.ProduceSecond"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#speedup-button"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.SpeedUpSecond"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("WorkshopSpeedUpPopup"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=WorkshopSpeedUpPopup.Skip"));
+			_start.WaitFor(() => _start.Host.Server.Player.hardMoney < hard);
+			_start.WaitFor(() => !_start.Host.Screen().Contains("WorkshopSpeedUpPopup"));
+			Assert.Equal(hard - 1, _start.Host.Server.Player.hardMoney);
+			// The skipped slot's shards are the player's; it offers its contract again.
+			_start.WaitFor(() => _start.Host.Screen().Contains("#available-amount \"10\""));
+			Assert.Contains("#item1\n          #order-state\n", _start.Host.Screen());
+			Assert.Contains("#available-amount \"10\"", _start.Host.Screen());
+		}
+	}
+}
