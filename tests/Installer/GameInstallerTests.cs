@@ -87,6 +87,11 @@ namespace Tests.Installer
 				return typeof(IView).IsAssignableFrom(member) || id != null
 					|| member == typeof(MVCS.Services.Happenings.Containers.LuckyHappening);
 			}
+			// The shard selection screen's mediator binds its view and request for the strategy it builds.
+			if (typeof(MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy).IsAssignableFrom(owner))
+			{
+				return typeof(IView).IsAssignableFrom(member) || id != null;
+			}
 			return typeof(ICommand).IsAssignableFrom(owner) && id == null;
 		}
 

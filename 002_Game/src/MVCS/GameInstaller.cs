@@ -75,7 +75,9 @@ namespace MVCS
 			Container.Bind<QuestsViewModel>().AsTransient();
 			// Hangar: upgrades (over MenuContext.UpgradeController).
 			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
-			// Workshop screen: the shard selection screen's strategy for each selection mode.
+			// Workshop screen: the shard selection screen's mode (the workshop screen rebinds it before
+			// opening it) and its strategy for each mode.
+			Container.Bind<MVCS.View.Workshop.ShardSelectionMode>().FromInstance(MVCS.View.Workshop.ShardSelectionMode.Workshop);
 			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Workshop).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorWorkshopStrategy>().AsTransient();
 			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Conversion).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorConversionStrategy>().AsTransient();
 		}

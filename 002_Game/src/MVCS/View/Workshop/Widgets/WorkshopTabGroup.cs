@@ -68,7 +68,7 @@ namespace MVCS.View.Workshop.Widgets
         {
             // One key for all three states, so the label text does not change with selection.
             _settings.DisabledTextKey = _settings.SelectedTextKey = _settings.UnselectedTextKey = data.LocalizationKey;
-            TabWidget.Setup(_settings);
+            TabWidget.Setup(_settings, true);
             // TabId is the shard type; Select matches on it.
             TabId = data.ShardType;
         }
