@@ -22,6 +22,9 @@ namespace Tests.Workshop
 		[Fact]
 		public void AContractStartedFromTheScreenEndsByItsTimerOrByAPaidSkip()
 		{
+			// The slots' timers read the client's clock, which the stand-in's login doesn't set: set
+			// here to the server's.
+			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 			new WorkshopInternalTransition().OnClick();
 			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
 			long soft = _start.Host.Server.Player.softMoney;
