@@ -14,6 +14,11 @@ namespace Tests.Workshop
 	{
 		private readonly MenuStart _start = new MenuStart();
 
+		private static long Shards
+		{
+			get { return MenuContext.Wallet.GetCurrencyCount(Price.CurrencyType.Generic("shard_mech_scout")); }
+		}
+
 		public void Dispose()
 		{
 			_start.Dispose();
@@ -38,6 +43,11 @@ namespace Tests.Workshop
 			Assert.Equal(soft - 100, _start.Host.Server.Player.softMoney);
 			_start.WaitFor(() => _start.Host.Screen().Contains("#ready-state"));
 			Assert.Contains("#item0\n          #ready-state\n", _start.Host.Screen());
+			// Collected, its shards are the player's and show in a bubble.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Collect"));
+			_start.WaitFor(() => Shards == 10);
+			Assert.Equal(10, Shards);
+			Assert.Contains("#value \"+ 10\"", _start.Host.Screen());
 
 			// The second runs a minute, and is skipped for a hard from its popup.
 			_start.Host.Server.WorkshopContractMillis = 60000;
@@ -50,9 +60,9 @@ namespace Tests.Workshop
 			_start.WaitFor(() => !_start.Host.Screen().Contains("WorkshopSpeedUpPopup"));
 			Assert.Equal(hard - 1, _start.Host.Server.Player.hardMoney);
 			// The skipped slot's shards are the player's; it offers its contract again.
-			_start.WaitFor(() => _start.Host.Screen().Contains("#available-amount \"10\""));
+			_start.WaitFor(() => Shards == 20);
+			Assert.Equal(20, Shards);
 			Assert.Contains("#item1\n          #order-state\n", _start.Host.Screen());
-			Assert.Contains("#available-amount \"10\"", _start.Host.Screen());
 		}
 	}
 }

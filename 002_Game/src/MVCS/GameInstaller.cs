@@ -105,7 +105,7 @@ namespace MVCS
 			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
 			_commandBinder.Bind<ShowQuestsScreenSignal, ShowQuestsScreenCommand>();
 			// Workshop screen: its slots' collect and the reward bubbles.
-			Container.Bind<CollectWorkshopSlot>().AsSingle();
+			_commandBinder.Bind<CollectWorkshopSlot, WorkshopCollectCommand>();
 			Container.Bind<ShowBubbledWorkshopReward>().AsSingle();
 		}
 
