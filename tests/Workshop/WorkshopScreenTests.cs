@@ -54,7 +54,10 @@ namespace Tests.Workshop
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.ProduceSecond"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#speedup-button"));
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.SpeedUpSecond"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("WorkshopSpeedUpPopup"));
+			// The popup asks the hard for the time left (the custom params' workshop skip table).
+			const string price = "#speedup-button [button]\n          #price\n            #value \"1\"";
+			_start.WaitFor(() => _start.Host.Screen().Contains(price));
+			Assert.Contains(price, _start.Host.Screen());
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=WorkshopSpeedUpPopup.Skip"));
 			_start.WaitFor(() => _start.Host.Server.Player.hardMoney < hard);
 			_start.WaitFor(() => !_start.Host.Screen().Contains("WorkshopSpeedUpPopup"));
