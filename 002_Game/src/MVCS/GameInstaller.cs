@@ -77,6 +77,11 @@ namespace MVCS
 			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
 			// Clan screen: the leagues for the clan list's league filter.
 			Container.Bind<ILeagueService>().To<LeagueService>().AsSingle();
+			// Workshop screen: the shard selection screen's mode (the workshop screen rebinds it before
+			// opening it) and its strategy for each mode.
+			Container.Bind<MVCS.View.Workshop.ShardSelectionMode>().FromInstance(MVCS.View.Workshop.ShardSelectionMode.Workshop);
+			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Workshop).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorWorkshopStrategy>().AsTransient();
+			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Conversion).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorConversionStrategy>().AsTransient();
 		}
 
 		private void BindController()
@@ -101,6 +106,9 @@ namespace MVCS
 			// Festivals, quests, workshop: the quests screen and its reward info.
 			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
 			_commandBinder.Bind<ShowQuestsScreenSignal, ShowQuestsScreenCommand>();
+			// Workshop screen: its slots' collect and the reward bubbles.
+			_commandBinder.Bind<CollectWorkshopSlot, WorkshopCollectCommand>();
+			Container.Bind<ShowBubbledWorkshopReward>().AsSingle();
 		}
 
 		private void BindView()
@@ -124,6 +132,10 @@ namespace MVCS
 			_mediatorBinder.Bind<MVCS.View.Upgrade.UpgradePopup, MVCS.View.Upgrade.UpgradePopupMediator>();
 			// Clan screen: the clan list's league filter.
 			_mediatorBinder.Bind<SelectLeaguePopup, SelectLeaguePopupMediator>();
+			// Workshop screen, its skip popup and the shard selection screen.
+			_mediatorBinder.Bind<MVCS.View.Workshop.WorkshopScreenView, MVCS.View.Workshop.WorkshopScreenMediator>();
+			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.WorkshopSpeedUpPopup, MVCS.View.Workshop.Popups.WorkshopSpeedUpPopupMediator>();
+			_mediatorBinder.Bind<MVCS.View.Workshop.WorkshopShardSelectionScreenView, MVCS.View.Workshop.WorkshopShardSelectionScreenMediator>();
 		}
 	}
 }
