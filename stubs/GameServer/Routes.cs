@@ -67,6 +67,7 @@ namespace GameServer
 			AddQuestRoutes();
 			AddLabRoutes();
 			AddBenchmarkRoutes();
+			AddInboxRoutes();
 		}
 
 		public PlayerData Data { get; private set; }

@@ -30,5 +30,11 @@ namespace BattleMechs.Client
 			var command = new MarkAsFavoriteCommand {MessagesIds = ids};
 			return ApplicationContext.HangarClient.Request(Routing.Inbox.MarkAsFavorite, command, onSuccess, onError);
 		}
+
+		public Holder MarkMessagesAsReaded(List<string> ids, Action onSuccess, ErrorCallback onError)
+		{
+			var command = new MarkAsReadedCommand {MessagesIds = ids};
+			return ApplicationContext.HangarClient.Request(Routing.Inbox.MarkAsReaded, command, onSuccess, onError);
+		}
 	}
 }

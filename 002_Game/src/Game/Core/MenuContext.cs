@@ -72,6 +72,9 @@ namespace Game.Core
 		[WRInject]
 		public static UpgradeController UpgradeController;
 
+		[WRInject]
+		public static Game.Inbox.PlayerInboxService PlayerInboxService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
