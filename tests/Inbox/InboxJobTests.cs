@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using BattleMechs.Client.Message;
+using BattleMechs.Client.Message.Gacha.Reward;
 using Game.Core;
 using Game.Inbox;
 using Tests.Offers;
+using UI_2._0.Popups.Compensation;
+using UnityEngine;
+using UTests.Actions;
 using Xunit;
 
 namespace Tests.Inbox
@@ -11,7 +15,8 @@ namespace Tests.Inbox
 	/// <summary>
 	/// The player's inbox (MenuContext.PlayerInboxService, running once the menu begins) after the
 	/// start as example/ does it against the game server stand-in (MenuStart): it fetches its
-	/// messages a page at a time, and the server keeps one marked read and one marked favourite.
+	/// messages a page at a time; the compensation popup of a message marks it read as it closes
+	/// (MenuContext.CompensationNotificationService), and the server keeps a favourite.
 	/// </summary>
 	[Collection("Network")]
 	public class InboxJobTests : IDisposable
@@ -42,13 +47,30 @@ namespace Tests.Inbox
 			FetchPage(inbox);
 			Assert.Equal(new[] { "inbox-1", "inbox-2", "inbox-3" }, Ids(inbox));
 
-			var marked = 0;
-			new MarkMessagesAsReaded(new List<string> { "inbox-2" }, r => marked++, null, 1, null).Start();
-			new MarkMessagesAsFavorite(new List<string> { "inbox-3" }, r => marked++, null, 1, null).Start();
-			_start.WaitFor(() => marked == 2);
+			// A compensation told of by inbox-2: closing its popup marks the message read.
+			GenericCompensationPopup.Create(new CompensationPopupData
+			{
+				CompensatedItems = new List<ContentItemInfo>(),
+				Rewards = new List<ContentItemInfo>(),
+				Title = "compensation_title",
+				Description = "compensation_description",
+				InboxId = "inbox-2"
+			});
+			_start.WaitFor(() => Press("GenericCompensationPopup.Close"));
+			var favourite = false;
+			new MarkMessagesAsFavorite(new List<string> { "inbox-3" }, r => favourite = true, null, 1, null).Start();
+			_start.WaitFor(() => favourite && _start.Host.Server.InboxRead.Count > 0);
 
 			Assert.Equal(new[] { "inbox-2" }, _start.Host.Server.InboxRead);
 			Assert.Equal(new[] { "inbox-3" }, _start.Host.Server.InboxFavorites);
+		}
+
+		private static bool Press(string key)
+		{
+			var step = new GameObject("Step").AddComponent<ButtonClick>();
+			step.testPathKey = key;
+			step.startDelay = -1f;
+			return step.TestAction();
 		}
 
 		private static List<string> Ids(InboxService inbox)

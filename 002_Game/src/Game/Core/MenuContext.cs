@@ -75,6 +75,9 @@ namespace Game.Core
 		[WRInject]
 		public static Game.Inbox.PlayerInboxService PlayerInboxService;
 
+		[WRInject]
+		public static CompensationNotificationService CompensationNotificationService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
