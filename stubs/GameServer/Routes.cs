@@ -68,6 +68,7 @@ namespace GameServer
 			AddLabRoutes();
 			AddBenchmarkRoutes();
 			AddInboxRoutes();
+			AddBuffRoutes();
 		}
 
 		public PlayerData Data { get; private set; }

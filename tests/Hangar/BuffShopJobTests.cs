@@ -1,0 +1,47 @@
+using System;
+using Game.Core;
+using GameUI;
+using Tests.Offers;
+using UnityEngine;
+using UTests.Actions;
+using Xunit;
+
+namespace Tests.Hangar
+{
+	/// <summary>
+	/// The buff shop (the BuffShop screen, served by its mediator over MenuContext.BuffShopService)
+	/// after the start as example/ does it against the game server stand-in (MenuStart): its Battle
+	/// tab lists the server's battle buffs.
+	/// </summary>
+	[Collection("Network")]
+	public class BuffShopJobTests : IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		private static bool Press(string key)
+		{
+			var step = new GameObject("Step").AddComponent<ButtonClick>();
+			step.testPathKey = key;
+			step.startDelay = -1f;
+			return step.TestAction();
+		}
+
+		[Fact]
+		public void TheBuffShopListsTheServersBuffs()
+		{
+			_start.WaitFor(() => MenuContext.BuffShopService.IsAvailable);
+			UIScreen.Show(ScreensManager.Screens.BuffShop);
+			// The tab answers once the screen's mediator serves it.
+			_start.WaitFor(() => Press("BuffShop.Battle") && _start.Host.Screen().Contains("+50%"));
+
+			var screen = _start.Host.Screen();
+			Assert.Contains("\"+20%\"", screen);
+			Assert.Contains("\"+50%\"", screen);
+		}
+	}
+}
