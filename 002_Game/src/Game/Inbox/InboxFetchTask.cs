@@ -6,7 +6,8 @@ namespace Game.Inbox
 {
 	/// <summary>
 	/// Fetches the next page of the player's inbox: at most a page of messages after the last
-	/// record the inbox holds; each new message comes in as an added record.
+	/// record the inbox holds; each new message comes in as an added record. A failed fetch
+	/// finishes with no changes.
 	/// </summary>
 	public class InboxFetchTask : IFetchTask
 	{
@@ -21,8 +22,6 @@ namespace Game.Inbox
 		}
 
 		public Diff Diff { get; private set; }
-
-		public FetchStatus Status { get; private set; }
 
 		public void Launch()
 		{
@@ -55,14 +54,12 @@ namespace Game.Inbox
 				}
 			}
 			Diff = diff;
-			Status = FetchStatus.Success;
 			_inbox.CompleteFetch();
 		}
 
 		private void OnFailed(GetInboxMessages sender)
 		{
 			_request = null;
-			Status = FetchStatus.Failure;
 			_inbox.CompleteFetch();
 		}
 	}
