@@ -69,6 +69,8 @@ namespace GameServer
 			AddLabRoutes();
 			AddBenchmarkRoutes();
 			AddShopRoutes();
+			AddInboxRoutes();
+			AddBuffRoutes();
 		}
 
 		public PlayerData Data { get; private set; }

@@ -75,6 +75,12 @@ namespace Game.Core
 		[WRInject]
 		public static UpgradeController UpgradeController;
 
+		[WRInject]
+		public static Game.Inbox.PlayerInboxService PlayerInboxService;
+
+		[WRInject]
+		public static CompensationNotificationService CompensationNotificationService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
