@@ -9,7 +9,6 @@ using GameUI;
 using Tests.Offers;
 using UI_2._0.Specials.Clan;
 using UnityEngine;
-using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
@@ -27,7 +26,7 @@ namespace Tests.Clans
 		public ClanJobsTests()
 		{
 			// The hangar's room joined: the clan requests go out through it.
-			RunFramesUntil(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null);
+			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null);
 		}
 
 		public void Dispose()
@@ -35,21 +34,11 @@ namespace Tests.Clans
 			_start.Dispose();
 		}
 
-		/// <summary>
-		/// Frames until done, for up to three of MenuStart's waits: a busy machine answers slowly.
-		/// </summary>
-		private void RunFramesUntil(Func<bool> done)
-		{
-			for (int i = 0; i < 3 && !done(); i++)
-				_start.WaitFor(done);
-			Assert.True(done());
-		}
-
 		private MyClan FoundClan()
 		{
 			bool created = false;
 			MenuContext.ZenjectContainer.Resolve<ClanService>().CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IRN", CountryFlag = "FR" }, () => created = true, null);
-			RunFramesUntil(() => created);
+			_start.Until(() => created);
 			return MenuContext.ClanController.MyClanInstance;
 		}
 
@@ -57,7 +46,7 @@ namespace Tests.Clans
 		{
 			bool reloaded = false;
 			MenuContext.ClanController.UpdateMyClanDetails(() => reloaded = true);
-			RunFramesUntil(() => reloaded);
+			_start.Until(() => reloaded);
 			return MenuContext.ClanController.MyClanInstance;
 		}
 
@@ -66,11 +55,11 @@ namespace Tests.Clans
 		{
 			List<Clan> found = null;
 			MenuContext.ClanController.GetClanList(0, 99, "iron", null, clans => found = clans, null);
-			RunFramesUntil(() => found != null);
+			_start.Until(() => found != null);
 			Assert.Equal(new[] { "Iron Wolves" }, found.ConvertAll(c => c.Name));
 
 			new ClanInfo(found[0]).SendJoinRequest("SearchResult", null);
-			RunFramesUntil(() => MenuContext.ClanController.MyInvitesAndRequests != null && MenuContext.ClanController.MyInvitesAndRequests.Count == 1);
+			_start.Until(() => MenuContext.ClanController.MyInvitesAndRequests != null && MenuContext.ClanController.MyInvitesAndRequests.Count == 1);
 			Assert.Equal(found[0].Id, MenuContext.ClanController.MyInvitesAndRequests[0].ClanTarget.Id);
 			Assert.Equal(InviteRequestType.Request, MenuContext.ClanController.MyInvitesAndRequests[0].Type);
 		}
@@ -84,7 +73,7 @@ namespace Tests.Clans
 			bool promoted = false;
 			clan.UpdateClanMemberRole("pilot-2", ClanRole.Officer, () => promoted = true, null);
 			clan.KickFromClan("pilot-3", null);
-			RunFramesUntil(() => promoted && !clan.IsPlayerClanMember("pilot-3"));
+			_start.Until(() => promoted && !clan.IsPlayerClanMember("pilot-3"));
 
 			clan = Reloaded();
 			Assert.Equal(ClanRole.Officer, clan.GetClanMemberById("pilot-2").Role);
@@ -100,7 +89,7 @@ namespace Tests.Clans
 			bool renamed = false;
 			var rename = new ChangeClanPropertiesCommand { NewName = StringProperty.With("Steel") };
 			clan.ChangeClanProperties(rename, () => renamed = true, null, true);
-			RunFramesUntil(() => renamed);
+			_start.Until(() => renamed);
 			Assert.Equal(hard - ClanController.ClanSettings.ChangeNamePrice.Hard, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 
 			// The country, in the game's own country popup.
@@ -108,11 +97,8 @@ namespace Tests.Clans
 			EngineLoop.RunFrame();
 			var popup = UnityEngine.Object.FindObjectOfType<ChangeClanCountryPopup>();
 			popup.OnCountrySelected(Resources.Load<FlagIconCollection>("UI/Clans/FlagIcons").GetIconInfo("DE"));
-			var change = new GameObject("Step").AddComponent<ButtonClick>();
-			change.testPathKey = "ChangeClanCountryPopup.Change";
-			change.startDelay = -1f;
-			Assert.True(change.TestAction());
-			RunFramesUntil(() => popup == null);
+			Assert.True(MenuStart.Press("ChangeClanCountryPopup.Change"));
+			_start.Until(() => popup == null);
 
 			Assert.Equal(0, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 			clan = Reloaded();
@@ -126,11 +112,11 @@ namespace Tests.Clans
 			MyClan clan = FoundClan();
 			PublishMessageRequest published = null;
 			new PublishMessageRequest(new ClanChannel(clan.Id), "hello", r => published = r, null, 3).Start();
-			RunFramesUntil(() => published != null);
+			_start.Until(() => published != null);
 
 			GetClanChatMessagesRequest history = null;
 			new GetClanChatMessagesRequest(clan.Id, 20, null, r => history = r).Start();
-			RunFramesUntil(() => history != null);
+			_start.Until(() => history != null);
 			Assert.Equal(new[] { "hello" }, history.Result.ConvertAll(m => m.Text));
 		}
 	}

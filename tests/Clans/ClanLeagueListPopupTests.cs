@@ -8,7 +8,6 @@ using Tests.Social;
 using UI_2._0.Specials.Clan.ClanLeagues;
 using UnityEngine;
 using UnityEngine.UI;
-using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
@@ -53,10 +52,7 @@ namespace Tests.Clans
 			Assert.Equal(new[] { "clan/league/silver2", "clan/league/gold1" }.Select(k => Game.Localization.Localization.GetText(k, true)),
 				rows.Select(row => row.GetComponentInChildren<Text>().text));
 
-			var close = new GameObject("Step").AddComponent<ButtonClick>();
-			close.testPathKey = "ClanLeagueListPopup.Close";
-			close.startDelay = -1f;
-			Assert.True(close.TestAction());
+			Assert.True(Tests.Offers.MenuStart.Press("ClanLeagueListPopup.Close"));
 			EngineLoop.RunFrames(3);
 			Assert.True(popup == null);
 		}

@@ -25,16 +25,6 @@ namespace Tests.Clans
 		}
 
 		/// <summary>
-		/// Frames until done, for up to three of MenuStart's waits: a busy machine answers slowly.
-		/// </summary>
-		private void RunFramesUntil(Func<bool> done)
-		{
-			for (int i = 0; i < 3 && !done(); i++)
-				_start.WaitFor(done);
-			Assert.True(done());
-		}
-
-		/// <summary>
 		/// One of the UI test steps that example/ reads: typing into the input field of the key.
 		/// </summary>
 		private static void Type(string key, string text)
@@ -46,35 +36,27 @@ namespace Tests.Clans
 			Assert.True(step.TestAction());
 		}
 
-		private static bool Press(string key)
-		{
-			var step = new GameObject("Step").AddComponent<ButtonClick>();
-			step.testPathKey = key;
-			step.startDelay = -1f;
-			return step.TestAction();
-		}
-
 		[Fact]
 		public void ClanIsCreatedWithANameAndACountry()
 		{
-			RunFramesUntil(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
+			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
 			CreateClanPopup popup = CreateClanPopup.Create();
 			EngineLoop.RunFrame();
 
 			Type("CreateClanPopup.Tag", "IRN");
 			Type("CreateClanPopup.Name", " ");
 			popup.SelectCountry.SetCountry("DE");
-			RunFramesUntil(() => popup.ClanAbbrField.State == ClanPropsFieldState.Valid);
+			_start.Until(() => popup.ClanAbbrField.State == ClanPropsFieldState.Valid);
 			Assert.Equal(ClanPropsFieldState.Invalid, popup.ClanNameField.State);
-			Assert.False(Press("CreateClanPopup.Create"));
+			Assert.False(MenuStart.Press("CreateClanPopup.Create"));
 			popup.OnOKButtonClick();
 			EngineLoop.RunFrames(10);
 			Assert.False(MenuContext.ClanController.IsClanMember);
 
 			Type("CreateClanPopup.Name", "Iron");
-			RunFramesUntil(() => popup.ClanNameField.State == ClanPropsFieldState.Valid);
-			Assert.True(Press("CreateClanPopup.Create"));
-			RunFramesUntil(() => popup == null);
+			_start.Until(() => popup.ClanNameField.State == ClanPropsFieldState.Valid);
+			Assert.True(MenuStart.Press("CreateClanPopup.Create"));
+			_start.Until(() => popup == null);
 
 			MyClan clan = MenuContext.ClanController.MyClanInstance;
 			Assert.Equal("Iron", clan.Name);

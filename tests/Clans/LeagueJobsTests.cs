@@ -6,7 +6,6 @@ using GameUI;
 using Tests.Offers;
 using UnityEngine;
 using UnityEngine.UI;
-using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
@@ -24,22 +23,12 @@ namespace Tests.Clans
 		public LeagueJobsTests()
 		{
 			// The hangar's room joined: the league requests go out through it.
-			RunFramesUntil(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined);
+			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined);
 		}
 
 		public void Dispose()
 		{
 			_start.Dispose();
-		}
-
-		/// <summary>
-		/// Frames until done, for up to three of MenuStart's waits: a busy machine answers slowly.
-		/// </summary>
-		private void RunFramesUntil(Func<bool> done)
-		{
-			for (int i = 0; i < 3 && !done(); i++)
-				_start.WaitFor(done);
-			Assert.True(done());
 		}
 
 		private static Transform Find(string path)
@@ -52,7 +41,7 @@ namespace Tests.Clans
 		public void LeagueScreenShowsTheLeagueAndDivisionFromTheServer()
 		{
 			new LeaguesInternalTransition().OnClick();
-			RunFramesUntil(() => Find("League/Part/My/Main/List") != null && Find("League/Part/My/Main/List").childCount == 3);
+			_start.Until(() => Find("League/Part/My/Main/List") != null && Find("League/Part/My/Main/List").childCount == 3);
 
 			Transform main = Find("League/Part/My/Main");
 			string bronze = LeagueLocUtils.GetDivisionName(MenuContext.LeagueManager.Leagues[LeagueManager.LeagueType.Personal][0], LeagueManager.LeagueType.Personal);
@@ -67,15 +56,12 @@ namespace Tests.Clans
 		{
 			bool created = false;
 			MenuContext.ZenjectContainer.Resolve<ClanService>().CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IRN", CountryFlag = "FR" }, () => created = true, null);
-			RunFramesUntil(() => created);
+			_start.Until(() => created);
 			new LeaguesInternalTransition().OnClick();
-			RunFramesUntil(() => Find("League/Part/Tabs/TabFriends(Clone)") != null && Find("League/Part/Tabs/TabFriends(Clone)").GetComponent<Button>().interactable);
+			_start.Until(() => Find("League/Part/Tabs/TabFriends(Clone)") != null && Find("League/Part/Tabs/TabFriends(Clone)").GetComponent<Button>().interactable);
 
-			var tab = new GameObject("Step").AddComponent<ButtonClick>();
-			tab.testPathKey = "League.FriendsTab";
-			tab.startDelay = -1f;
-			Assert.True(tab.TestAction());
-			RunFramesUntil(() => Find("League/Part/Friends/Main/List") != null && Find("League/Part/Friends/Main/List").childCount == 2);
+			Assert.True(MenuStart.Press("League.FriendsTab"));
+			_start.Until(() => Find("League/Part/Friends/Main/List") != null && Find("League/Part/Friends/Main/List").childCount == 2);
 
 			Transform list = Find("League/Part/Friends/Main/List");
 			Assert.Equal(new[] { "Hawk", "Vega" }, new[] { list.GetChild(0), list.GetChild(1) }.Select(row => row.Find("Name").GetComponent<Text>().text));

@@ -1,8 +1,6 @@
 using System;
 using Game.Core;
 using Tests.Offers;
-using UnityEngine;
-using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
@@ -30,25 +28,12 @@ namespace Tests.Clans
 			GameServer.Server.SeasonMillis = _seasonMillis;
 		}
 
-		/// <summary>
-		/// Frames until done, for up to three of MenuStart's waits: a busy machine answers slowly.
-		/// </summary>
-		private void RunFramesUntil(Func<bool> done)
-		{
-			for (int i = 0; i < 3 && !done(); i++)
-				_start.WaitFor(done);
-			Assert.True(done());
-		}
-
 		[Fact]
 		public void SeasonEndRewardIsClaimed()
 		{
 			long soft = _start.Host.Server.Player.softMoney;
-			var ok = new GameObject("Step").AddComponent<ButtonClick>();
-			ok.testPathKey = "UniversalPopup.Ok";
-			ok.startDelay = -1f;
-			RunFramesUntil(() => ok.TestAction());
-			RunFramesUntil(() => MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT) > soft);
+			_start.Until(() => MenuStart.Press("UniversalPopup.Ok"));
+			_start.Until(() => MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT) > soft);
 
 			Assert.Equal(soft + 500, MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT));
 			Assert.Equal(soft + 500, _start.Host.Server.Player.softMoney);

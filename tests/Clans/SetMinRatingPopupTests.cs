@@ -7,7 +7,6 @@ using Tests.Core;
 using Tests.Social;
 using UnityEngine;
 using UnityEngine.UI;
-using UTests.Actions;
 using Xunit;
 
 namespace Tests.Clans
@@ -59,10 +58,7 @@ namespace Tests.Clans
 			Assert.Equal("0", input.text);
 			Type(input, "0250");
 			Assert.Equal("250", input.text);
-			var ok = new GameObject("Step").AddComponent<ButtonClick>();
-			ok.testPathKey = "SetMinRatingPopup.Ok";
-			ok.startDelay = -1f;
-			Assert.True(ok.TestAction());
+			Assert.True(Tests.Offers.MenuStart.Press("SetMinRatingPopup.Ok"));
 			EngineLoop.RunUntil(() => popup == null, 300);
 
 			Assert.True(popup == null);

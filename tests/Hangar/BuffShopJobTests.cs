@@ -2,8 +2,6 @@ using System;
 using Game.Core;
 using GameUI;
 using Tests.Offers;
-using UnityEngine;
-using UTests.Actions;
 using Xunit;
 
 namespace Tests.Hangar
@@ -23,21 +21,13 @@ namespace Tests.Hangar
 			_start.Dispose();
 		}
 
-		private static bool Press(string key)
-		{
-			var step = new GameObject("Step").AddComponent<ButtonClick>();
-			step.testPathKey = key;
-			step.startDelay = -1f;
-			return step.TestAction();
-		}
-
 		[Fact]
 		public void TheBuffShopListsTheServersBuffs()
 		{
 			_start.WaitFor(() => MenuContext.BuffShopService.IsAvailable);
 			UIScreen.Show(ScreensManager.Screens.BuffShop);
 			// The tab answers once the screen's mediator serves it.
-			_start.WaitFor(() => Press("BuffShop.Battle") && _start.Host.Screen().Contains("+50%"));
+			_start.WaitFor(() => MenuStart.Press("BuffShop.Battle") && _start.Host.Screen().Contains("+50%"));
 
 			var screen = _start.Host.Screen();
 			Assert.Contains("\"+20%\"", screen);

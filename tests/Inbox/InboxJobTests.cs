@@ -6,8 +6,6 @@ using Game.Core;
 using Game.Inbox;
 using Tests.Offers;
 using UI_2._0.Popups.Compensation;
-using UnityEngine;
-using UTests.Actions;
 using Xunit;
 
 namespace Tests.Inbox
@@ -56,21 +54,13 @@ namespace Tests.Inbox
 				Description = "compensation_description",
 				InboxId = "inbox-2"
 			});
-			_start.WaitFor(() => Press("GenericCompensationPopup.Close"));
+			_start.WaitFor(() => MenuStart.Press("GenericCompensationPopup.Close"));
 			var favourite = false;
 			new MarkMessagesAsFavorite(new List<string> { "inbox-3" }, r => favourite = true, null, 1, null).Start();
 			_start.WaitFor(() => favourite && _start.Host.Server.InboxRead.Count > 0);
 
 			Assert.Equal(new[] { "inbox-2" }, _start.Host.Server.InboxRead);
 			Assert.Equal(new[] { "inbox-3" }, _start.Host.Server.InboxFavorites);
-		}
-
-		private static bool Press(string key)
-		{
-			var step = new GameObject("Step").AddComponent<ButtonClick>();
-			step.testPathKey = key;
-			step.startDelay = -1f;
-			return step.TestAction();
 		}
 
 		private static List<string> Ids(InboxService inbox)

@@ -42,6 +42,27 @@ namespace Tests.Offers
 				Host.RunFrame();
 		}
 
+		/// <summary>
+		/// Frames until done, for up to three waits (a busy machine answers slowly); fails if it never came.
+		/// </summary>
+		public void Until(Func<bool> done)
+		{
+			for (int i = 0; i < 3 && !done(); i++)
+				WaitFor(done);
+			Xunit.Assert.True(done());
+		}
+
+		/// <summary>
+		/// One try of the UI test step that example/ reads as "ButtonClick testPathKey=key".
+		/// </summary>
+		public static bool Press(string key)
+		{
+			var step = new GameObject("Step").AddComponent<UTests.Actions.ButtonClick>();
+			step.testPathKey = key;
+			step.startDelay = -1f;
+			return step.TestAction();
+		}
+
 		public void Dispose()
 		{
 			// The matchmaker (static) holds this start's search, server and notifications.
