@@ -47,6 +47,14 @@ public class ChangeIconById : MonoBehaviour
 	}
 
 	/// <summary>
+	/// Shows this object's sprite of the id, or of the fallback id when the id has none.
+	/// </summary>
+	public bool Change(string id, string fallbackId)
+	{
+		return Change(id, gameObject) || Change(fallbackId, gameObject);
+	}
+
+	/// <summary>
 	/// As Change; the image is enabled when its sprite changed and disabled when it did not.
 	/// </summary>
 	public static bool ChangeOrDisable(string id, GameObject target)

@@ -292,4 +292,21 @@ public static class UIUtils
 		var festival = festivals != null ? festivals.GetFestival<Festivals.GachaFestival>() : null;
 		return (festival != null ? festival.CurrencyId : Price.CurrencyType.UNDEFINED).TypeId;
 	}
+
+	/// <summary>
+	/// The icon id of a currency: its server id.
+	/// </summary>
+	public static string GetCurrencyIconId(Price.CurrencyType currency)
+	{
+		return currency.TypeId;
+	}
+
+	/// <summary>
+	/// Shows the currency's icon on the icon holder.
+	/// </summary>
+	public static void SetCurrencyIcon(Price.CurrencyType currency, ChangeIconById icon)
+	{
+		if (icon != null)
+			icon.Change(GetCurrencyIconId(currency), currency.ToString());
+	}
 }

@@ -25,6 +25,7 @@ namespace MVCS.Services.Player
         void Apply(PlayerWalletState messagePlayerWalletState);
         void Apply(WorkshopMessage workshop, bool fireUpdateEvent);
         void Apply(VerifyPurchaseResponse vpr);
+        void Apply(PlayerRewardMessage reward);
 
         Wallet.SharedBuyItemState SharedBuyState { get; }
     }

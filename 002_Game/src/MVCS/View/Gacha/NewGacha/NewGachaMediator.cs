@@ -175,7 +175,7 @@ namespace MVCS.View.Gacha.NewGacha
                 RewardsInfoPopup.CreateRewardInfo(rewards, title, null, toolTip, null, _view.ResetAnimation);
             }
             else
-                GenericRewardPopup.Create(_receivedReward.Rewards[0], closeAction: _view.ResetAnimation);
+                GenericRewardPopup.GenericRewardPopup.Create(_receivedReward.Rewards[0], closeAction: _view.ResetAnimation);
         }
 
         /// <summary>

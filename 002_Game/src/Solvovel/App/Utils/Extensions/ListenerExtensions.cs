@@ -36,6 +36,14 @@ namespace Solvovel.App.Utils.Extensions
 		}
 
 		/// <summary>
+		/// The trigger an inspector-wired event (a button's click) dispatches.
+		/// </summary>
+		public static IDisposable MapListener(this Game.SignalTrigger trigger, Action listener)
+		{
+			return trigger.OnDispatch.MapListener(listener);
+		}
+
+		/// <summary>
 		/// The view's signal: what removes the listener is to be tied to the view (DisposeWith).
 		/// </summary>
 		public static IDisposable MapListener(this IView view, Signal signal, Action listener)

@@ -15,6 +15,17 @@ namespace Solvovel.App.Components.Links.Common
 		}
 
 		/// <summary>
+		/// Sets the label's text and shows it; an empty text hides the label instead.
+		/// </summary>
+		public static void TrySetTextOrDisable(this Text label, string text)
+		{
+			if (label == null)
+				return;
+			label.text = text;
+			label.gameObject.SetActive(!string.IsNullOrEmpty(text));
+		}
+
+		/// <summary>
 		/// Sets the graphic's colour; a missing or destroyed graphic is left alone.
 		/// </summary>
 		public static void TrySetColor(this Graphic graphic, Color color)
