@@ -65,6 +65,7 @@ namespace GameServer
 			AddSquadRoutes();
 			AddFestivalRoutes();
 			AddQuestRoutes();
+			AddGachaRoutes();
 			AddLabRoutes();
 			AddBenchmarkRoutes();
 		}

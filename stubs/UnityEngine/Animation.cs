@@ -200,10 +200,17 @@ namespace UnityEngine
 	{
 		[SerializeField]
 		private List<AnimationClip> _clips = new List<AnimationClip>();
+		[SerializeField]
+		private AnimationClip _clip;
 		[NonSerialized]
 		private Dictionary<string, AnimationState> _states;
 
-		public AnimationClip clip { get; set; }
+		/// <summary>The default clip (serialized, as Unity's is).</summary>
+		public AnimationClip clip
+		{
+			get { return _clip; }
+			set { _clip = value; }
+		}
 
 		private Dictionary<string, AnimationState> States
 		{

@@ -27,6 +27,7 @@ namespace GameUI
 			Inventory,
 			Laboratory,
 			League,
+			Lottery,
 			Matchmaking,
 			MatchmakingDuel,
 			MatchmakingSquad,

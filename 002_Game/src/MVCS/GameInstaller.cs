@@ -75,6 +75,8 @@ namespace MVCS
 			Container.Bind<QuestsViewModel>().AsTransient();
 			// Hangar: upgrades (over MenuContext.UpgradeController).
 			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
+			// Gacha and lottery: the happenings, loaded once the menu is installed.
+			Container.BindInterfacesAndSelfTo<MVCS.Services.Happenings.HappeningService>().AsSingle();
 		}
 
 		private void BindController()
@@ -99,6 +101,9 @@ namespace MVCS
 			// Festivals, quests, workshop: the quests screen and its reward info.
 			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
 			_commandBinder.Bind<ShowQuestsScreenSignal, ShowQuestsScreenCommand>();
+			// Gacha and lottery: a lottery container's gacha screen, and the currency to open it.
+			_commandBinder.Bind<ShowLotteryGachaSignal, ShowLotteryGachaCommand>();
+			Container.Bind<BuyCurrencySignal>().AsSingle();
 		}
 
 		private void BindView()
@@ -120,6 +125,8 @@ namespace MVCS
 			_mediatorBinder.Bind<QuestsScreenView, QuestsScreenMediator>();
 			// Hangar: the upgrade popup.
 			_mediatorBinder.Bind<MVCS.View.Upgrade.UpgradePopup, MVCS.View.Upgrade.UpgradePopupMediator>();
+			// Gacha and lottery: the fixed-list gacha.
+			_mediatorBinder.Bind<MVCS.View.Gacha.NewGacha.NewGachaView, MVCS.View.Gacha.NewGacha.NewGachaMediator>();
 		}
 	}
 }

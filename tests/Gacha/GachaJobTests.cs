@@ -1,0 +1,49 @@
+using Game.Core;
+using MVCS.Controller;
+using MVCS.Services.Happenings;
+using MVCS.Services.Happenings.Containers;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Gacha
+{
+	/// <summary>
+	/// The lottery's fixed-list gacha (NewGachaView and its mediator) on the shipped views, after the
+	/// start as example/ does it against the game server stand-in (MenuStart), opened as the hangar's
+	/// lottery banner does (ShowLotteryGachaSignal).
+	/// </summary>
+	[Collection("Network")]
+	public class GachaJobTests : System.IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		[Fact]
+		public void ASpinSpendsItsCurrencyAndShowsTheRewardAndOneWithoutTheCurrencyIsRefused()
+		{
+			_start.WaitFor(() => MenuContext.Happenings.GetActiveHappeningByPreset<LuckyHappening>(HappeningPreset.Type.Lottery) != null);
+			var signal = (ShowLotteryGachaSignal)MenuContext.ZenjectContainer.Resolve(typeof(ShowLotteryGachaSignal));
+			signal.Dispatch(new LotteryContainerQualifiedId("lottery", "red_envelope"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Open10"));
+			long hard = MenuContext.Wallet.Get(Price.CurrencyType.HARD);
+
+			// Ten opens cost 100000 soft: the wallet refuses them before any request.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.Open10"));
+			_start.Host.Wait(0.5f);
+			Assert.Equal(25000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
+
+			// One open costs 10000 soft and gives the first reward of the list: 50 hard.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.Open"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("GenericRewardPopup"));
+			Assert.Contains("#value \"50\"", _start.Host.Screen());
+			Assert.Equal(15000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.Equal(hard + 50, MenuContext.Wallet.Get(Price.CurrencyType.HARD));
+			Assert.Equal(15000, _start.Host.Server.Player.softMoney);
+		}
+	}
+}
