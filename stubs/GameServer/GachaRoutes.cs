@@ -67,6 +67,7 @@ namespace GameServer
 			return new GachaContainerSettings
 			{
 				Id = FixedListGachaId,
+				Name = "Red envelope",
 				GachaViewType = GachaViewType.FIXED_LIST_GACHA,
 				ToTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 30L * 24 * 3600 * 1000,
 				OpenPrice = new IdWithLong { id = "SOFT", value = GachaOpenPrice },

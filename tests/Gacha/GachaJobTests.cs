@@ -1,7 +1,4 @@
 using Game.Core;
-using MVCS.Controller;
-using MVCS.Services.Happenings;
-using MVCS.Services.Happenings.Containers;
 using Tests.Offers;
 using Xunit;
 
@@ -9,8 +6,8 @@ namespace Tests.Gacha
 {
 	/// <summary>
 	/// The lottery's fixed-list gacha (NewGachaView and its mediator) on the shipped views, after the
-	/// start as example/ does it against the game server stand-in (MenuStart), opened as the hangar's
-	/// lottery banner does (ShowLotteryGachaSignal).
+	/// start as example/ does it against the game server stand-in (MenuStart), opened from the hangar's
+	/// lottery banner (EventGachaBanner).
 	/// </summary>
 	[Collection("Network")]
 	public class GachaJobTests : System.IDisposable
@@ -25,9 +22,8 @@ namespace Tests.Gacha
 		[Fact]
 		public void ASpinSpendsItsCurrencyAndShowsTheRewardAndOneWithoutTheCurrencyIsRefused()
 		{
-			_start.WaitFor(() => MenuContext.Happenings.GetActiveHappeningByPreset<LuckyHappening>(HappeningPreset.Type.Lottery) != null);
-			var signal = (ShowLotteryGachaSignal)MenuContext.ZenjectContainer.Resolve(typeof(ShowLotteryGachaSignal));
-			signal.Dispatch(new LotteryContainerQualifiedId("lottery", "red_envelope"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Label \"Red envelope\""));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.LotteryBanner"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("Open10"));
 			long hard = MenuContext.Wallet.Get(Price.CurrencyType.HARD);
 

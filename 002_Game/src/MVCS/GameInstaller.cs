@@ -75,8 +75,11 @@ namespace MVCS
 			Container.Bind<QuestsViewModel>().AsTransient();
 			// Hangar: upgrades (over MenuContext.UpgradeController).
 			Container.Bind<IUpgradeService>().To<UpgradeService>().AsSingle();
-			// Gacha and lottery: the happenings, loaded once the menu is installed.
+			// Gacha and lottery: the happenings, loaded once the menu is installed, and the hangar's
+			// buttons that show them.
+			Container.Bind<GachaContainersUpdated>().AsSingle();
 			Container.BindInterfacesAndSelfTo<MVCS.Services.Happenings.HappeningService>().AsSingle();
+			Container.BindInterfacesAndSelfTo<GameUI.Hangar.HangarButtonService>().AsSingle();
 		}
 
 		private void BindController()
@@ -125,8 +128,9 @@ namespace MVCS
 			_mediatorBinder.Bind<QuestsScreenView, QuestsScreenMediator>();
 			// Hangar: the upgrade popup.
 			_mediatorBinder.Bind<MVCS.View.Upgrade.UpgradePopup, MVCS.View.Upgrade.UpgradePopupMediator>();
-			// Gacha and lottery: the fixed-list gacha.
+			// Gacha and lottery: the fixed-list gacha and its hangar banner.
 			_mediatorBinder.Bind<MVCS.View.Gacha.NewGacha.NewGachaView, MVCS.View.Gacha.NewGacha.NewGachaMediator>();
+			_mediatorBinder.Bind<DefaultNamespace.EventGachaBanner, GameUI.Hangar.NewGachaButton.NewGachaButtonMediator>();
 		}
 	}
 }

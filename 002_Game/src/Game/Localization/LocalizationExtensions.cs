@@ -12,5 +12,13 @@ namespace Game.Localization
 		{
 			return Localization.GetText(key);
 		}
+
+		/// <summary>
+		/// The text for this key (see Localization.Localize).
+		/// </summary>
+		public static string Localize(this string key)
+		{
+			return Localization.Localize(key);
+		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using BattleMechs.Client.Message.Gacha;
+using MVCS.Controller;
 using MVCS.Services.Happenings.Containers;
 using RestClient;
 using UnityEngine;
@@ -15,6 +16,9 @@ namespace MVCS.Services.Happenings
 	/// </summary>
 	public class HappeningService : IHappeningService, IInitializable
 	{
+		[Inject]
+		private GachaContainersUpdated _containersUpdated;
+
 		private readonly GachaResource _resource = new GachaResource();
 		private readonly List<LuckyHappening> _happenings = new List<LuckyHappening>();
 
@@ -29,14 +33,16 @@ namespace MVCS.Services.Happenings
 				.Catch(e => Debug.LogError("HappeningService: the happenings did not load: " + e.Message));
 		}
 
+		/// <summary>
+		/// Keeps the badge's happening and loads its containers; GachaContainersUpdated tells the
+		/// hangar's buttons once they are there.
+		/// </summary>
 		private void Load(GarageBadgeMessage badge)
 		{
-			_resource.GetContainers(badge.GachaPresetType)
-				.Then(settings =>
-				{
-					var containers = settings.Gachas != null ? settings.Gachas.ToList() : null;
-					_happenings.Add(new LuckyHappening(new HappeningSettings(badge), containers, _resource));
-				})
+			var happening = new LuckyHappening(new HappeningSettings(badge), null, _resource);
+			_happenings.Add(happening);
+			happening.LoadGachaContainers()
+				.Then(() => _containersUpdated.Dispatch(happening.Settings.Id))
 				.Catch(e => Debug.LogError("HappeningService: the containers of " + badge.Id + " did not load: " + e.Message));
 		}
 

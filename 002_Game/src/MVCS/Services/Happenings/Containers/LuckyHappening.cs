@@ -31,6 +31,18 @@ namespace MVCS.Services.Happenings.Containers
 		}
 
 		/// <summary>
+		/// Asks the server for the containers of the happening's preset; they replace the ones held.
+		/// </summary>
+		public IPromise LoadGachaContainers()
+		{
+			return _resource.GetContainers(Settings.OriginPresetType).Then(settings =>
+			{
+				GachaContainers = settings.Gachas != null ? new List<GachaContainerSettings>(settings.Gachas) : new List<GachaContainerSettings>();
+				return Promise.Resolved();
+			});
+		}
+
+		/// <summary>
 		/// Opens the container count times (without the excluded items); the container the server
 		/// answers with replaces the opened one.
 		/// </summary>
