@@ -19,17 +19,40 @@ namespace Tests.Gacha
 			_start.Dispose();
 		}
 
-		[Fact]
-		public void ASpinSpendsItsCurrencyAndShowsTheRewardAndOneWithoutTheCurrencyIsRefused()
+		/// <summary>
+		/// Presses the hangar's lottery banner once it shows the gacha, and waits for the gacha screen.
+		/// </summary>
+		private void OpenTheGachaFromTheHangar()
 		{
 			_start.WaitFor(() => _start.Host.Screen().Contains("Label \"Red envelope\""));
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.LotteryBanner"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("Open10"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Value \"100 000\""));
+		}
+
+		[Fact]
+		public void AfterTheLoginTheFestivalSettingsLoadAndItsGachaOpensFromTheHangar()
+		{
+			_start.WaitFor(() => MenuContext.FestivalManager.IsReady);
+			Assert.True(MenuContext.FestivalManager.IsAvailable);
+			OpenTheGachaFromTheHangar();
+
+			// The container's price for one open and for ten, and the time it has left.
+			var screen = _start.Host.Screen();
+			Assert.Contains("Timer\n        Value \"30d 00h\"", screen);
+			Assert.Contains("Open1 [button]\n        Label \"EVENTS/HALLOWEEN/OPEN_ALL\"\n        Value \"10 000\"", screen);
+		}
+
+		[Fact]
+		public void ASpinSpendsItsCurrencyAndShowsTheRewardAndOneWithoutTheCurrencyIsRefused()
+		{
+			OpenTheGachaFromTheHangar();
 			long hard = MenuContext.Wallet.Get(Price.CurrencyType.HARD);
 
-			// Ten opens cost 100000 soft: the wallet refuses them before any request.
+			// Ten opens cost 100000 soft: the wallet refuses them before any request (the server's
+			// refusal would show the loading error popup).
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.Open10"));
 			_start.Host.Wait(0.5f);
+			Assert.DoesNotContain("UniversalPopup", _start.Host.Screen());
 			Assert.Equal(25000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
 
