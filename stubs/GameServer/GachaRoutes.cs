@@ -44,7 +44,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The lottery, from a day ago for thirty days.
+		/// The lottery, from a day ago for thirty days; its gacha ends half an hour after it.
 		/// </summary>
 		private static GarageBadgeMessage LotteryBadge()
 		{
@@ -69,7 +69,7 @@ namespace GameServer
 				Id = FixedListGachaId,
 				Name = "Red envelope",
 				GachaViewType = GachaViewType.FIXED_LIST_GACHA,
-				ToTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 30L * 24 * 3600 * 1000,
+				ToTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 30L * 24 * 3600 * 1000 + 1800 * 1000,
 				OpenPrice = new IdWithLong { id = "SOFT", value = GachaOpenPrice },
 				Rewards = rewards
 			};

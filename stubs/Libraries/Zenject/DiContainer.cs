@@ -205,7 +205,8 @@ namespace Zenject
 
 		/// <summary>
 		/// Disposes each bound IDisposable single instance already made, once, in reverse binding
-		/// order; nothing is made for it.
+		/// order; nothing is made for it. One that throws is logged, as Unity logs an error of a
+		/// destroyed object, and the others are still disposed.
 		/// </summary>
 		internal void Dispose()
 		{
@@ -217,7 +218,14 @@ namespace Zenject
 				.ToList();
 			foreach (var disposable in disposables)
 			{
-				disposable.Dispose();
+				try
+				{
+					disposable.Dispose();
+				}
+				catch (Exception e)
+				{
+					UnityEngine.Debug.LogException(e);
+				}
 			}
 		}
 
