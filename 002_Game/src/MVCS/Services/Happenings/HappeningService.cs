@@ -12,9 +12,10 @@ namespace MVCS.Services.Happenings
 	/// <summary>
 	/// The menu's happenings: once the menu is installed it asks the server for the garage's
 	/// happening badges and, for each, the containers of its preset (the permanent gacha, the
-	/// lottery), and keeps one LuckyHappening per badge.
+	/// lottery), and keeps one LuckyHappening per badge; disposed with the menu, it cancels the
+	/// requests still under way.
 	/// </summary>
-	public class HappeningService : IHappeningService, IInitializable
+	public class HappeningService : IHappeningService, IInitializable, System.IDisposable
 	{
 		[Inject]
 		private GachaContainersUpdated _containersUpdated;
@@ -44,6 +45,11 @@ namespace MVCS.Services.Happenings
 			happening.LoadGachaContainers()
 				.Then(() => _containersUpdated.Dispatch(happening.Settings.Id))
 				.Catch(e => Debug.LogError("HappeningService: the containers of " + badge.Id + " did not load: " + e.Message));
+		}
+
+		public void Dispose()
+		{
+			_resource.Dispose();
 		}
 
 		public T GetHappeningByPreset<T>(HappeningPreset.Type preset) where T : class, IHappening
