@@ -6,8 +6,8 @@ namespace Tests.Gacha
 {
 	/// <summary>
 	/// The lottery's fixed-list gacha (NewGachaView and its mediator) on the shipped views, after the
-	/// start as example/ does it against the game server stand-in (MenuStart), opened as the hangar's
-	/// lottery banner opens it (its view is not shipped: see the README).
+	/// start as example/ does it against the game server stand-in (MenuStart), opened from the hangar's
+	/// lottery banner (EventGachaBanner).
 	/// </summary>
 	[Collection("Network")]
 	public class GachaJobTests : System.IDisposable
@@ -20,16 +20,12 @@ namespace Tests.Gacha
 		}
 
 		/// <summary>
-		/// Once the hangar's buttons know the festival's gacha, opens it as the hangar's lottery banner
-		/// does (NewGachaButtonMediator), and waits for the gacha screen.
+		/// Presses the hangar's lottery banner once it shows the gacha, and waits for the gacha screen.
 		/// </summary>
 		private void OpenTheGachaFromTheHangar()
 		{
-			var hangar = MenuContext.ZenjectContainer.Resolve<GameUI.Hangar.HangarButtonService>();
-			_start.WaitFor(() => hangar.IsNewGachaEnabled);
-			Assert.True(hangar.IsNewGachaEnabled);
-			MenuContext.ZenjectContainer.Resolve<MVCS.Controller.ShowLotteryGachaSignal>()
-				.Dispatch(new MVCS.Controller.LotteryContainerQualifiedId("lottery", "red_envelope"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Label \"Red envelope\""));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.LotteryBanner"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("Value \"100 000\""));
 		}
 
