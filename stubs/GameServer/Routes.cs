@@ -66,6 +66,7 @@ namespace GameServer
 			AddSquadRoutes();
 			AddFestivalRoutes();
 			AddQuestRoutes();
+			AddGachaRoutes();
 			AddLabRoutes();
 			AddBenchmarkRoutes();
 			AddShopRoutes();

@@ -82,6 +82,11 @@ namespace MVCS
 			Container.Bind<MVCS.View.Workshop.ShardSelectionMode>().FromInstance(MVCS.View.Workshop.ShardSelectionMode.Workshop);
 			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Workshop).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorWorkshopStrategy>().AsTransient();
 			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Conversion).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorConversionStrategy>().AsTransient();
+			// Gacha and lottery: the happenings, loaded once the menu is installed, and the hangar's
+			// buttons that show them.
+			Container.Bind<GachaContainersUpdated>().AsSingle();
+			Container.BindInterfacesAndSelfTo<MVCS.Services.Happenings.HappeningService>().AsSingle();
+			Container.BindInterfacesAndSelfTo<GameUI.Hangar.HangarButtonService>().AsSingle();
 		}
 
 		private void BindController()
@@ -109,6 +114,9 @@ namespace MVCS
 			// Workshop screen: its slots' collect and the reward bubbles.
 			_commandBinder.Bind<CollectWorkshopSlot, WorkshopCollectCommand>();
 			Container.Bind<ShowBubbledWorkshopReward>().AsSingle();
+			// Gacha and lottery: a lottery container's gacha screen, and the currency to open it.
+			_commandBinder.Bind<ShowLotteryGachaSignal, ShowLotteryGachaCommand>();
+			Container.Bind<BuyCurrencySignal>().AsSingle();
 		}
 
 		private void BindView()
@@ -136,6 +144,9 @@ namespace MVCS
 			_mediatorBinder.Bind<MVCS.View.Workshop.WorkshopScreenView, MVCS.View.Workshop.WorkshopScreenMediator>();
 			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.WorkshopSpeedUpPopup, MVCS.View.Workshop.Popups.WorkshopSpeedUpPopupMediator>();
 			_mediatorBinder.Bind<MVCS.View.Workshop.WorkshopShardSelectionScreenView, MVCS.View.Workshop.WorkshopShardSelectionScreenMediator>();
+			// Gacha and lottery: the fixed-list gacha and its hangar banner.
+			_mediatorBinder.Bind<MVCS.View.Gacha.NewGacha.NewGachaView, MVCS.View.Gacha.NewGacha.NewGachaMediator>();
+			_mediatorBinder.Bind<DefaultNamespace.EventGachaBanner, GameUI.Hangar.NewGachaButton.NewGachaButtonMediator>();
 		}
 	}
 }

@@ -1,0 +1,68 @@
+using Game.Core;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Gacha
+{
+	/// <summary>
+	/// The lottery's fixed-list gacha (NewGachaView and its mediator) on the shipped views, after the
+	/// start as example/ does it against the game server stand-in (MenuStart), opened from the hangar's
+	/// lottery banner (EventGachaBanner).
+	/// </summary>
+	[Collection("Network")]
+	public class GachaJobTests : System.IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		/// <summary>
+		/// Presses the hangar's lottery banner once it shows the gacha, and waits for the gacha screen.
+		/// </summary>
+		private void OpenTheGachaFromTheHangar()
+		{
+			_start.WaitFor(() => _start.Host.Screen().Contains("Label \"Red envelope\""));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.LotteryBanner"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Value \"100 000\""));
+		}
+
+		[Fact]
+		public void AfterTheLoginTheFestivalSettingsLoadAndItsGachaOpensFromTheHangar()
+		{
+			_start.WaitFor(() => MenuContext.FestivalManager.IsReady);
+			Assert.True(MenuContext.FestivalManager.IsAvailable);
+			OpenTheGachaFromTheHangar();
+
+			// The container's price for one open and for ten, and the time it has left.
+			var screen = _start.Host.Screen();
+			Assert.Contains("Timer\n        Value \"30d 00h\"", screen);
+			Assert.Contains("Open1 [button]\n        Label \"EVENTS/HALLOWEEN/OPEN_ALL\"\n        Value \"10 000\"", screen);
+		}
+
+		[Fact]
+		public void ASpinSpendsItsCurrencyAndShowsTheRewardAndOneWithoutTheCurrencyIsRefused()
+		{
+			OpenTheGachaFromTheHangar();
+			long hard = MenuContext.Wallet.Get(Price.CurrencyType.HARD);
+
+			// Ten opens cost 100000 soft: the wallet refuses them before any request (the server's
+			// refusal would show the loading error popup).
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.Open10"));
+			_start.Host.Wait(0.5f);
+			Assert.DoesNotContain("UniversalPopup", _start.Host.Screen());
+			Assert.Equal(25000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
+
+			// One open costs 10000 soft and gives the first reward of the list: 50 hard.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.Open"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("GenericRewardPopup"));
+			Assert.Contains("#value \"50\"", _start.Host.Screen());
+			Assert.Equal(15000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.Equal(hard + 50, MenuContext.Wallet.Get(Price.CurrencyType.HARD));
+			Assert.Equal(15000, _start.Host.Server.Player.softMoney);
+		}
+	}
+}
