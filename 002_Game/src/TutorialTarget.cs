@@ -13,11 +13,6 @@ public class TutorialTarget : MonoBehaviour
 	public static string ActiveId;
 
 	/// <summary>
-	/// Shown while the tutorial's arrow points here; optional.
-	/// </summary>
-	public GameObject Arrow;
-
-	/// <summary>
 	/// The sides of the target the tutorial's arrows point from.
 	/// </summary>
 	public bool up;
@@ -34,16 +29,12 @@ public class TutorialTarget : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the arrow objects of the target (Arrow, and children named Up, Down, Left, Right, where
-	/// the view has them, by the sides set) while the tutorial points here, else hides them.
+	/// Shows the arrow objects of the target (children named Up, Down, Left, Right, where the view
+	/// has them) by the sides set while the tutorial points here, else hides them.
 	/// </summary>
 	public void SyncState()
 	{
 		bool show = NeedAndAllowShowArrow();
-		if (Arrow != null)
-		{
-			Arrow.SetActive(show);
-		}
 		SetArrow("Up", show && up);
 		SetArrow("Down", show && down);
 		SetArrow("Left", show && left);

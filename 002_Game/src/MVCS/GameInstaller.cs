@@ -84,7 +84,6 @@ namespace MVCS
 			Container.Bind<MVCS.View.Workshop.ShardSelectionStrategies.AbstractWorkshopShardSelectionScreenMediatorStrategy>().WithId(MVCS.View.Workshop.ShardSelectionMode.Conversion).To<MVCS.View.Workshop.WorkshopShardSelectionScreenMediatorConversionStrategy>().AsTransient();
 			// Gacha and lottery: the happenings, loaded once the menu is installed, and the hangar's
 			// buttons that show them.
-			Container.Bind<GachaContainersUpdated>().AsSingle();
 			Container.BindInterfacesAndSelfTo<MVCS.Services.Happenings.HappeningService>().AsSingle();
 			Container.BindInterfacesAndSelfTo<GameUI.Hangar.HangarButtonService>().AsSingle();
 		}
@@ -99,6 +98,10 @@ namespace MVCS
 			Container.Bind<ShowQuestsScreenSignal>().AsSingle();
 			Container.Bind<ShowLotteryListSignal>().AsSingle();
 			Container.Bind<ShowWorkshopReward>().AsSingle();
+			Container.Bind<ShowBubbledWorkshopReward>().AsSingle();
+			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
+			Container.Bind<GachaContainersUpdated>().AsSingle();
+			Container.Bind<BuyCurrencySignal>().AsSingle();
 
 			_commandBinder.Bind<ShowFullInfoPopupSignal, ShowMechInfoCommand>();
 			_commandBinder.Bind<ShowSalePopupSignal, ShowSaleCommand>();
@@ -108,15 +111,12 @@ namespace MVCS
 			// Squads
 			_commandBinder.Bind<ShowSquadErrorSignal, ShowSquadErrorCommand>();
 
-			// Festivals, quests, workshop: the quests screen and its reward info.
-			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
+			// Festivals, quests, workshop: the quests screen.
 			_commandBinder.Bind<ShowQuestsScreenSignal, ShowQuestsScreenCommand>();
-			// Workshop screen: its slots' collect and the reward bubbles.
+			// Workshop screen: its slots' collect.
 			_commandBinder.Bind<CollectWorkshopSlot, WorkshopCollectCommand>();
-			Container.Bind<ShowBubbledWorkshopReward>().AsSingle();
-			// Gacha and lottery: a lottery container's gacha screen, and the currency to open it.
+			// Gacha and lottery: a lottery container's gacha screen.
 			_commandBinder.Bind<ShowLotteryGachaSignal, ShowLotteryGachaCommand>();
-			Container.Bind<BuyCurrencySignal>().AsSingle();
 		}
 
 		private void BindView()

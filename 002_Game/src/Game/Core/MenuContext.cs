@@ -81,6 +81,12 @@ namespace Game.Core
 		[WRInject]
 		public static CompensationNotificationService CompensationNotificationService;
 
+		[WRInject]
+		public static SquadInvitationController SquadInvitationController;
+
+		[WRInject]
+		public static ChatManager ChatManager;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
@@ -168,15 +174,8 @@ namespace Game.Core
 			return ZenjectContainer != null ? ZenjectContainer.Resolve<T>() : null;
 		}
 
-		[WRInject]
-		public static SquadInvitationController SquadInvitationController;
-
-		[WRInject]
-		public static ChatManager ChatManager;
-
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): SquadController SquadController; DreamSquadService
-		// DreamSquadService; InternalButtonService InternalButtonService. Properties read from Zenject that
-		// wait the same way (each a FromZenject<T>() getter): SquadService SquadService.
+		// DreamSquadService; InternalButtonService InternalButtonService.
 	}
 }
