@@ -67,5 +67,51 @@ namespace Tests.Workshop
 			Assert.Equal(20, Shards);
 			Assert.Contains("#item1\n          #order-state\n", _start.Host.Screen());
 		}
+
+		[Fact]
+		public void ShardsAreConvertedOnTheConversionScreen()
+		{
+			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+			new WorkshopInternalTransition().OnClick();
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+			// Ten scout shards from a contract.
+			_start.Host.Server.WorkshopContractMillis = 2000;
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Produce"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#ready-state"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Collect"));
+			_start.WaitFor(() => Shards == 10);
+			long soft = _start.Host.Server.Player.softMoney;
+
+			// The source and the target are chosen on the shard selection screen.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
+			Choose("Conversion.Source");
+			Choose("Conversion.Target");
+			// Four tier 1 shards give a tier 2 one: eight of the ten give two heavy shards, for the least price.
+			const string price = "#convert_button [button]\n        #price\n          #value \"10\"";
+			_start.WaitFor(() => _start.Host.Screen().Contains(price));
+			Assert.Contains(price, _start.Host.Screen());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Convert"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#collect_button [button]"));
+			Assert.Equal(soft - 10, _start.Host.Server.Player.softMoney);
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Collect"));
+			_start.WaitFor(() => HeavyShards == 2);
+			Assert.Equal(2, HeavyShards);
+			Assert.Equal(2, Shards);
+		}
+
+		private static long HeavyShards
+		{
+			get { return MenuContext.Wallet.GetCurrencyCount(Price.CurrencyType.Generic("shard_mech_heavy")); }
+		}
+
+		private void Choose(string slotKey)
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=" + slotKey));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#conversionItems\n"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=ShardSelection.First"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=ShardSelection.Choose"));
+			_start.WaitFor(() => !_start.Host.Screen().Contains("#conversionItems"));
+		}
 	}
 }

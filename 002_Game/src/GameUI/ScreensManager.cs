@@ -153,8 +153,27 @@ namespace GameUI
 			prev.Hide(() =>
 			{
 				prev.Deactivate();
+				if (prev.LoadAnew)
+					Renew(prev);
 				Open(next, parameters);
 			});
+		}
+
+		/// <summary>
+		/// Puts a fresh copy of a left screen in its place (and in the history), the old one
+		/// destroyed.
+		/// </summary>
+		private void Renew(UIScreen screen)
+		{
+			var fresh = Load(screen.ScreenType);
+			if (fresh == null)
+				return;
+			var index = _history.IndexOf(screen);
+			if (index >= 0)
+				_history[index] = fresh;
+			// Taken out at once, so that it isn't found again before it is gone.
+			screen.transform.SetParent(null);
+			Destroy(screen.gameObject);
 		}
 
 		private void Open(UIScreen next, Dictionary<string, string> parameters)
@@ -190,6 +209,11 @@ namespace GameUI
 			foreach (var child in GetComponentsInChildren<UIScreen>(true))
 				if (child.ScreenType == screen)
 					return child;
+			return Load(screen);
+		}
+
+		private UIScreen Load(Screens screen)
+		{
 			var prefab = Resources.Load<GameObject>(ScreensPath + screen);
 			if (prefab == null)
 				return null;

@@ -13,8 +13,20 @@ namespace GameUI
 		[SerializeField]
 		private ScreensManager.Screens _screenType;
 
+		/// <summary>
+		/// A screen whose mediator reads its data once, when it is made: left, it is loaded anew,
+		/// so it shows what changed meanwhile.
+		/// </summary>
+		[SerializeField]
+		private bool _loadAnew;
+
 		private readonly List<BaseUIScreenPart> _childParts = new List<BaseUIScreenPart>();
 		private Dictionary<string, string> _payload;
+
+		public bool LoadAnew
+		{
+			get { return _loadAnew; }
+		}
 
 		public ScreensManager.Screens ScreenType
 		{

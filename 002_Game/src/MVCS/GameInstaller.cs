@@ -117,6 +117,8 @@ namespace MVCS
 			_commandBinder.Bind<CollectWorkshopSlot, WorkshopCollectCommand>();
 			// Gacha and lottery: a lottery container's gacha screen.
 			_commandBinder.Bind<ShowLotteryGachaSignal, ShowLotteryGachaCommand>();
+			// Festivals, workshop: the conversion slot's skip.
+			_commandBinder.Bind<SkipConversionSlot, ConversionSkipCommand>();
 		}
 
 		private void BindView()
@@ -147,6 +149,9 @@ namespace MVCS
 			// Gacha and lottery: the fixed-list gacha and its hangar banner.
 			_mediatorBinder.Bind<MVCS.View.Gacha.NewGacha.NewGachaView, MVCS.View.Gacha.NewGacha.NewGachaMediator>();
 			_mediatorBinder.Bind<DefaultNamespace.EventGachaBanner, GameUI.Hangar.NewGachaButton.NewGachaButtonMediator>();
+			// Festivals, workshop: the conversion screen and its skip popup.
+			_mediatorBinder.Bind<MVCS.View.Workshop.ConversionScreenView, MVCS.View.Workshop.ConversionScreenMediator>();
+			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.ConversionSpeedUpPopup, MVCS.View.Workshop.Popups.ConversionSpeedUpPopupMediator>();
 		}
 	}
 }

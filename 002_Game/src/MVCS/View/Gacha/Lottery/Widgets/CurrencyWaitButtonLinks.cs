@@ -1,4 +1,6 @@
-namespace Solvovel.App.Components.Links.Common
+using Solvovel.App.Components.Links.Common;
+
+namespace MVCS.View.Gacha.Lottery.Widgets
 {
 	/// <summary>
 	/// A wait button with a price on it ("#price").
