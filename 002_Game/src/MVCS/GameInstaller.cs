@@ -152,6 +152,7 @@ namespace MVCS
 			// Festivals, workshop: the conversion screen and its skip popup.
 			_mediatorBinder.Bind<MVCS.View.Workshop.ConversionScreenView, MVCS.View.Workshop.ConversionScreenMediator>();
 			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.ConversionSpeedUpPopup, MVCS.View.Workshop.Popups.ConversionSpeedUpPopupMediator>();
+			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.ParallelPurchase.WorkshopParallelPurchasePopup, MVCS.View.Workshop.Popups.ParallelPurchase.WorkshopParallelPurchasePopupMediator>();
 		}
 	}
 }

@@ -32,6 +32,7 @@ namespace MVCS.Model
         void ClearSlot(int slotId);
         void UseWorkshopLevelup();
         WorkshopSlotData GetClosestConversionSlot();
+        WorkshopSlotData GetClosestSlot();
         int CanBeAssembledCount { get; }
         List<WorkshopConversionData> ConversionSlotsData { get; }
 

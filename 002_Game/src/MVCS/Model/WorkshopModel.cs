@@ -310,6 +310,23 @@ namespace MVCS.Model
     /// <summary>
     /// Для кнопки "проверить грузовик" - выбираем самый первый активный слот
     /// </summary>
+    /// <summary>
+    /// The production slot that finishes first, as GetClosestConversionSlot; null when none runs.
+    /// </summary>
+    public WorkshopSlotData GetClosestSlot()
+    {
+      WorkshopSlotData closest = null;
+      foreach (WorkshopSlotData slot in _slots)
+      {
+        if (slot.AvailableFromLevel > slot.WorkshopLevel || slot.ReadyTime == 0) continue;
+        if (closest == null || closest.ReadyTime > slot.ReadyTime)
+        {
+          closest = slot;
+        }
+      }
+      return closest;
+    }
+
     public WorkshopSlotData GetClosestConversionSlot()
     {
       WorkshopSlotData slotDataToCheck = null;
