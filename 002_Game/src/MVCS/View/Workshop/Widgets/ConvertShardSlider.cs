@@ -69,7 +69,7 @@ namespace MVCS.View.Workshop.Widgets
 
 		/// <summary>
 		/// Counts down to the ready time (server time, milliseconds) and then calls onDone; the
-		/// owner's disposal stops it.
+		/// owner's disposal stops it (Setup ties the slider to it).
 		/// </summary>
 		public void SetupTimer(long startTime, long readyTime, Action onDone, object owner)
 		{
@@ -80,7 +80,6 @@ namespace MVCS.View.Workshop.Widgets
 				_timerRoutine = null;
 				onDone();
 			});
-			this.DisposeWith(owner);
 		}
 
 		public void Disable()
