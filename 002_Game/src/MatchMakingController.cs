@@ -61,6 +61,12 @@ public class MatchMakingController
 	public MatchMakingType CurrentType { get; set; }
 
 	/// <summary>
+	/// The modes the next search is for (a mode queue's); the first is searched. None set: King of
+	/// the Hill.
+	/// </summary>
+	public System.Collections.Generic.List<BattleMechs.Client.Api.V1.Matchmaking2.GameMode> GameModes { get; set; }
+
+	/// <summary>
 	/// The match prefab a battle scene gets (MatchMakingSettings.MatchPrefab) and the matchmaker's
 	/// other settings.
 	/// </summary>

@@ -72,6 +72,7 @@ namespace GameServer
 			AddShopRoutes();
 			AddInboxRoutes();
 			AddBuffRoutes();
+			AddNavRoutes();
 		}
 
 		public PlayerData Data { get; private set; }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Game.Core;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,7 +9,8 @@ namespace GameUI
 	/// The hangar's view of the player's mechs ("UI/ScreenParts/HangarViewAndButtons"): the active
 	/// preset's mechs in their hangar slots, the selected one named with its level, and the buttons
 	/// that switch to the next and previous mech. The selected mech is the garage's
-	/// (CoreGameUI.GarageSelectedMech), so the other screens open on it.
+	/// (CoreGameUI.GarageSelectedMech), so the other screens open on it. Its transition buttons are
+	/// the server's: each is named after the button settings it shows (InternalButtonService).
 	/// </summary>
 	public class HangarViewUIScreenPart : MechsListViewUIScreenPart
 	{
@@ -27,6 +29,11 @@ namespace GameUI
 		[SerializeField]
 		private Button _prevMechButton;
 
+		[SerializeField]
+		private List<InternalTransitionButton> _transitionButtons = new List<InternalTransitionButton>();
+
+		private Hangar.HangarButtonService _hangarButtons;
+
 		protected override void Awake()
 		{
 			base.Awake();
@@ -40,6 +47,8 @@ namespace GameUI
 
 		protected override void OnDestroy()
 		{
+			if (_hangarButtons != null)
+				_hangarButtons.ButtonChanged -= SetupTransitionButtons;
 			DetachMechList();
 			base.OnDestroy();
 		}
@@ -55,6 +64,26 @@ namespace GameUI
 			if (_selectedMech == null)
 				FillMechInfo(null);
 			MakeSelectedMechVisible(true);
+			// The hangar's buttons change as the player, the happenings and the buffs load.
+			if (_hangarButtons == null && MenuContext.ZenjectContainer != null)
+			{
+				_hangarButtons = MenuContext.ZenjectContainer.Resolve<Hangar.HangarButtonService>();
+				_hangarButtons.ButtonChanged += SetupTransitionButtons;
+			}
+			SetupTransitionButtons();
+		}
+
+		/// <summary>
+		/// Each transition button shows the server's settings of its name, hidden while its place
+		/// isn't open.
+		/// </summary>
+		private void SetupTransitionButtons()
+		{
+			foreach (var button in _transitionButtons)
+			{
+				if (button != null)
+					button.SetupData(button.name);
+			}
 		}
 
 		public void OnNextMechClick()

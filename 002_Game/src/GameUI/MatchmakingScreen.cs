@@ -15,7 +15,9 @@ namespace GameUI
 		public override void OnScreenShowed()
 		{
 			base.OnScreenShowed();
-			MatchMakingController.Matchmaker.StartMatchmaking(GameMode.KingOfTheHill, Back);
+			var modes = MatchMakingController.Instance.GameModes;
+			var mode = modes != null && modes.Count > 0 ? modes[0] : GameMode.KingOfTheHill;
+			MatchMakingController.Matchmaker.StartMatchmaking(mode, Back);
 			_popup = MatchmakingPopup.Create(Back);
 			_popup.Bind(null, null, null, Back);
 		}

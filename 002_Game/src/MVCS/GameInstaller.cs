@@ -86,6 +86,8 @@ namespace MVCS
 			// buttons that show them.
 			Container.BindInterfacesAndSelfTo<MVCS.Services.Happenings.HappeningService>().AsSingle();
 			Container.BindInterfacesAndSelfTo<GameUI.Hangar.HangarButtonService>().AsSingle();
+			// Nav: the mode queues that the hangar's battle transition goes by.
+			Container.Bind<MVCS.Services.Modes.IModesQueueService>().To<MVCS.Services.Modes.ModesQueueService>().AsSingle();
 		}
 
 		private void BindController()
@@ -102,6 +104,8 @@ namespace MVCS
 			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
 			Container.Bind<GachaContainersUpdated>().AsSingle();
 			Container.Bind<BuyCurrencySignal>().AsSingle();
+			// Nav: the choose-mode popup's signal (the popup, ChooseModePopup, is not in the tree).
+			Container.Bind<ShowChooseModePopupSignal>().AsSingle();
 
 			_commandBinder.Bind<ShowFullInfoPopupSignal, ShowMechInfoCommand>();
 			_commandBinder.Bind<ShowSalePopupSignal, ShowSaleCommand>();

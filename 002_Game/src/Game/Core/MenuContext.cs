@@ -87,6 +87,9 @@ namespace Game.Core
 		[WRInject]
 		public static ChatManager ChatManager;
 
+		[WRInject]
+		public static InternalButtonService InternalButtonService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>
@@ -142,6 +145,25 @@ namespace Game.Core
 			get { return FromZenject<ShowLotteryListSignal>(); }
 		}
 
+		public static MVCS.Services.Modes.IModesQueueService ModesQueueService
+		{
+			get { return FromZenject<MVCS.Services.Modes.IModesQueueService>(); }
+		}
+
+		public static ShowChooseModePopupSignal ShowChooseModePopupSignal
+		{
+			get { return FromZenject<ShowChooseModePopupSignal>(); }
+		}
+
+		/// <summary>
+		/// The client's matchmaking (MatchMakingController.Instance): the modes the matchmaking
+		/// screen searches.
+		/// </summary>
+		public static MatchMakingController MatchmakingController
+		{
+			get { return MatchMakingController.Instance; }
+		}
+
 		public static WorkshopService Workshop
 		{
 			get { return FromZenject<WorkshopService>(); }
@@ -176,6 +198,6 @@ namespace Game.Core
 
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): SquadController SquadController; DreamSquadService
-		// DreamSquadService; InternalButtonService InternalButtonService.
+		// DreamSquadService.
 	}
 }

@@ -1,0 +1,42 @@
+using System;
+using Game.Core;
+using GameUI;
+using Tests.Offers;
+using Xunit;
+
+namespace Tests.Nav
+{
+	/// <summary>
+	/// The hangar's transition buttons (InternalTransitionButton over InternalButtonService), named
+	/// after the server stand-in's button settings, from the start as example/ runs it.
+	/// </summary>
+	[Collection("Network")]
+	public class HangarNavTests : IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		[Fact]
+		public void TheQuestsButtonOpensTheQuestsScreenOnItsLink()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Quests"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Progress \"4/10\""));
+			Assert.Contains("\n    Quests\n", _start.Host.Screen());
+			Assert.Contains("Progress \"4/10\"", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void TheBattleButtonSearchesTheServersOnlyModeQueueWithoutAChoice()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.BattleTransition"));
+			_start.WaitFor(() => MatchMakingController.Matchmaker.State == MatchmakerState.Joined);
+			Assert.Equal(MatchmakerState.Joined, MatchMakingController.Matchmaker.State);
+			Assert.Equal(BattleMechs.Client.Api.V1.Matchmaking2.GameMode.KingOfTheHill, _start.Host.Server.QueuedFor);
+			Assert.Equal("NewsSlide", ApplicationContext.RuntimeStorageService.MatchMakingAnalyticsSource);
+		}
+	}
+}
