@@ -38,4 +38,15 @@ namespace GameServer
 			return new ButtonSettingsMessage { Name = name, InternalLink = link, IconId = link, TermKey = "button_" + link };
 		}
 	}
+
+	public sealed partial class Server
+	{
+		/// <summary>
+		/// The mode queues the garage's custom params carry (changed before the player loads).
+		/// </summary>
+		public List<GameModeQueueParams> ModeQueues
+		{
+			get { lock (_routes) return _routes.Data.Garage.customParamsMessage.GameModeQueues.Queues; }
+		}
+	}
 }

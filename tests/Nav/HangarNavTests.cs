@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using BattleMechs.Client.Message.GameMode;
 using Game.Core;
 using GameUI;
 using Tests.Offers;
@@ -13,11 +15,26 @@ namespace Tests.Nav
 	[Collection("Network")]
 	public class HangarNavTests : IDisposable
 	{
-		private readonly MenuStart _start = new MenuStart();
+		private MenuStart _start = new MenuStart();
 
 		public void Dispose()
 		{
 			_start.Dispose();
+		}
+
+		[Fact]
+		public void WithASkirmishQueueTooTheBattleButtonAsksForTheChoiceInsteadOfSearching()
+		{
+			_start.Dispose();
+			_start = new MenuStart(host => host.Server.ModeQueues.Add(new GameModeQueueParams { GameType = "GAME_TYPE_SKIRMISH", Modes = new List<string> { "FREE_FOR_ALL" } }));
+			string asked = null;
+			MenuContext.ShowChooseModePopupSignal.AddListener((squad, source) => asked = source);
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.BattleTransition"));
+			_start.Host.Wait(1f);
+			Assert.Equal("NewsSlide", asked);
+			Assert.Null(_start.Host.Server.QueuedFor);
+			Assert.Contains("\n    Garage\n", _start.Host.Screen());
 		}
 
 		[Fact]
