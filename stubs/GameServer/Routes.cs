@@ -289,7 +289,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Buys an offer priced in soft or hard currency: the price is taken, the currency items are
+		/// Buys an offer priced in soft or hard currency: the price is taken, the currency and buff items are
 		/// given and the player's totals answered. An offer priced in real money needs the store's
 		/// receipt, so it is refused as unpaid; a sold-out offer is forbidden.
 		/// </summary>
@@ -310,8 +310,11 @@ namespace GameServer
 				return new ErrorMessage(ResponseError.NOT_ENOUGH_MONEY) { error = "Not enough " + price.currency };
 			if (offer.Items != null)
 				foreach (var item in offer.Items)
+				{
 					if (item.currency != null)
 						Pay(item.currency.currency, item.currency.count, answer);
+					StoreBuffs(item.buffs);
+				}
 			offer.BuyCount++;
 			answer.softCount = player.softMoney;
 			answer.hardCount = player.hardMoney;

@@ -1,4 +1,5 @@
 using System;
+using BattleMechs.Client.Message.Offer;
 using Game.Core;
 using GameUI;
 using Tests.Offers;
@@ -9,7 +10,7 @@ namespace Tests.Hangar
 	/// <summary>
 	/// The buff shop (the BuffShop screen, served by its mediator over MenuContext.BuffShopService)
 	/// after the start as example/ does it against the game server stand-in (MenuStart): its Battle
-	/// tab lists the server's battle buffs.
+	/// tab lists the server's battle buffs, and a buff bought through its offer shows there as held.
 	/// </summary>
 	[Collection("Network")]
 	public class BuffShopJobTests : IDisposable
@@ -22,16 +23,26 @@ namespace Tests.Hangar
 		}
 
 		[Fact]
-		public void TheBuffShopListsTheServersBuffs()
+		public void TheBuffShopListsTheServersBuffsAndABoughtOneIsHeld()
 		{
 			_start.WaitFor(() => MenuContext.BuffShopService.IsAvailable);
 			UIScreen.Show(ScreensManager.Screens.BuffShop);
 			// The tab answers once the screen's mediator serves it.
 			_start.WaitFor(() => MenuStart.Press("BuffShop.Battle") && _start.Host.Screen().Contains("+50%"));
+			var listed = _start.Host.Screen();
+			long soft = MenuContext.Wallet.Get(Price.CurrencyType.SOFT);
 
-			var screen = _start.Host.Screen();
-			Assert.Contains("\"+20%\"", screen);
-			Assert.Contains("\"+50%\"", screen);
+			// A buff is sold as an offer's item (BuffsOfferItem); the offers screen is out, so the
+			// purchase starts as its buy button's SpecialOfferPopup.Buy starts it.
+			var offer = MenuContext.OfferManager.FindOffer("buff-pack");
+			MenuContext.OfferManager.PurchaseOffer(offer, new OfferAnalytics { source = "test" });
+			_start.Until(() => _start.Host.Screen().Contains("Stored"));
+
+			Assert.Contains("\"+20%\"", listed);
+			Assert.Contains("\"+50%\"", listed);
+			Assert.DoesNotContain("Stored", listed);
+			Assert.Equal(soft - 1000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.Equal(1, MenuContext.BuffShopService.Stored.Find(b => b.id == "buff-exp-1d").Amount);
 		}
 	}
 }

@@ -74,6 +74,8 @@ namespace Tests.Offers
 
 		private static ScriptedBuffResource Shop()
 		{
+			// The service takes mail, which runs on the application's coroutine runner.
+			Tests.Core.GameApp.Running();
 			var now = ServerTimeUtils.currentServerTime;
 			return new ScriptedBuffResource
 			{

@@ -61,7 +61,7 @@ namespace Tests.Offers
 			IPurchase purchase;
 			var result = Buy("store-pack", out purchase);
 
-			Assert.Equal(new List<string> { "hard-pack", "store-pack" }, shown);
+			Assert.Equal(new List<string> { "hard-pack", "store-pack", "buff-pack" }, shown);
 			// The popup read over XML names its offer.
 			Assert.Equal("store-pack", manager.Popups[0].Offers[0].Id);
 			Assert.Equal(PurchaseResult.Canceled, result);

@@ -74,6 +74,7 @@ namespace Tests.Views
 		public BuffShopTests()
 		{
 			EngineLoop.Reset();
+			Tests.Core.GameApp.Running();
 			var shop = new BuffShopService(new BuffResource());
 			shop.Initialize();
 

@@ -2,15 +2,18 @@ using System;
 using System.Collections.Generic;
 using BattleMechs.Client;
 using BattleMechs.Client.Message.Buff;
+using Game.Mail;
+using Game.Offers;
 using Zenject;
 
 namespace MVCS
 {
     /// <summary>
     /// Keeps the shop's buffs and the player's buff state as the server last sent them; every
-    /// answer raises OnStatusUpdated, every failure OnStatusFailed.
+    /// answer raises OnStatusUpdated, every failure OnStatusFailed. An offer bought with a buff in
+    /// it brings the player's buffs again.
     /// </summary>
-    public class BuffShopService : IBuffShopService, IInitializable
+    public class BuffShopService : IBuffShopService, IInitializable, IDisposable, IMailSubscriber<OfferPurchaseFinished>
     {
         public event Action OnStatusUpdated;
         public event Action OnStatusFailed;
@@ -59,6 +62,29 @@ namespace MVCS
                 }
                 Apply(message.PlayerBuffs);
             }).Catch(Failed);
+            MailMessenger.Subscribe<OfferPurchaseFinished>(this);
+        }
+
+        public void Dispose()
+        {
+            MailMessenger.Unsubscribe<OfferPurchaseFinished>(this);
+        }
+
+        public void MailReceived(OfferPurchaseFinished message)
+        {
+            IOfferPurchase purchase = message.Purchase as IOfferPurchase;
+            if (purchase == null)
+            {
+                return;
+            }
+            foreach (IOfferItem item in purchase.Offer.Items)
+            {
+                if (item.ItemType == OfferItemType.Buffs)
+                {
+                    _resource.Status().Then(Apply).Catch(Failed);
+                    return;
+                }
+            }
         }
 
         public BuffInfo Find(Predicate<BuffInfo> match)
