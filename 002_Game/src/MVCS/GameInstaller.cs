@@ -117,6 +117,8 @@ namespace MVCS
 			_commandBinder.Bind<CollectWorkshopSlot, WorkshopCollectCommand>();
 			// Gacha and lottery: a lottery container's gacha screen.
 			_commandBinder.Bind<ShowLotteryGachaSignal, ShowLotteryGachaCommand>();
+			// Offers: an offer's buff shows its info popup.
+			_commandBinder.Bind<ShowBuffInfoSignal, ShowBuffInfoCommand>();
 		}
 
 		private void BindView()

@@ -112,6 +112,11 @@ namespace Game.Core
 			get { return FromZenject<ShowSalePopupSignal>(); }
 		}
 
+		public static ShowBuffInfoSignal ShowBuffInfoSignal
+		{
+			get { return FromZenject<ShowBuffInfoSignal>(); }
+		}
+
 		public static ChangeEquipmentSignal ChangeEquipmentSignal
 		{
 			get { return FromZenject<ChangeEquipmentSignal>(); }
