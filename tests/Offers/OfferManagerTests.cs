@@ -6,6 +6,7 @@ using Example;
 using Game;
 using Game.Core;
 using Game.Offers;
+using Game.Offers.UI;
 using Xunit;
 
 namespace Tests.Offers
@@ -58,13 +59,19 @@ namespace Tests.Offers
 			var shown = manager.FindOffersToShow().ConvertAll(o => o.Id);
 			long hard = MenuContext.Wallet.Get(Price.CurrencyType.HARD);
 
-			IPurchase purchase;
-			var result = Buy("store-pack", out purchase);
+			// The offer's popup (read over XML), opened as the game opens a popup model; its buy
+			// button goes to the store stand-in, which takes no payment.
+			SpecialOfferPopup.Create(manager.Popups[0]);
+			_start.Until(() => _host.Screen().Contains("StorePackPopup"));
+			var popup = _host.Screen();
+			var report = _host.RunStep("ButtonClick testPathKey=SpecialOfferPopup.Buy");
+			_start.WaitFor(() => _host.Screen().Contains("Buy [button]"));
 
 			Assert.Equal(new List<string> { "hard-pack", "store-pack", "buff-pack" }, shown);
-			// The popup read over XML names its offer.
-			Assert.Equal("store-pack", manager.Popups[0].Offers[0].Id);
-			Assert.Equal(PurchaseResult.Canceled, result);
+			Assert.Contains("\"4.99\"", popup);
+			Assert.EndsWith(": passed", report);
+			Assert.Contains("Buy [button]", _host.Screen());
+			Assert.DoesNotContain("Buying", _host.Screen());
 			Assert.Equal(hard, MenuContext.Wallet.Get(Price.CurrencyType.HARD));
 			Assert.Equal(0, ((Offer)manager.FindOffer("store-pack")).PurchaseCount);
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Offer;
@@ -84,9 +85,16 @@ namespace Game.Offers
 			money.PurchaseProduct(_product, _offer.Id, _analytics != null ? _analytics.source : null);
 			if (State == PurchaseState.Running && !money.IsSupported())
 			{
-				// The store took no payment: nothing is bought.
-				Finish(PurchaseResult.Canceled, null);
+				// The store took no payment: nothing is bought. Its answer comes on a later frame,
+				// as a store's does, once the buyer has subscribed to Finished.
+				App.Instance.FindController<GameUI.CoroutineRunner>().Start(CancelUnpaid());
 			}
+		}
+
+		private IEnumerator CancelUnpaid()
+		{
+			yield return null;
+			Cancel();
 		}
 
 		private void OnProductBought(MoneyController.Product product, VerifyPurchaseResponse response)
