@@ -74,6 +74,7 @@ namespace Tests.Views
 			{
 				new ActiveBuff { id = "armor", ActiveTill = ServerTimeUtils.currentServerTime + 120000 }
 			};
+			Tests.Core.GameApp.Running();
 			var shop = new BuffShopService(_resource);
 			shop.Initialize();
 
