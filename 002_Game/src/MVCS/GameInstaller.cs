@@ -123,6 +123,8 @@ namespace MVCS
 			_commandBinder.Bind<ShowLotteryGachaSignal, ShowLotteryGachaCommand>();
 			// Festivals, workshop: the conversion slot's skip.
 			_commandBinder.Bind<SkipConversionSlot, ConversionSkipCommand>();
+			// Offers: an offer's buff shows its info popup.
+			_commandBinder.Bind<ShowBuffInfoSignal, ShowBuffInfoCommand>();
 		}
 
 		private void BindView()
