@@ -126,6 +126,8 @@ namespace Game.Match
 		protected virtual void MatchStarted()
 		{
 			matchState = MatchState.InProgress;
+			var network = this as INetworkMatch;
+			Logger.MatchLogger.StartMatch(network != null ? network.MatchId : null, matchType, team != null ? team.index : 0);
 			if (MatchStartedEvent != null)
 			{
 				MatchStartedEvent();
@@ -139,6 +141,14 @@ namespace Game.Match
 			if (MatchFinishedEvent != null)
 			{
 				MatchFinishedEvent(finishState, previousState);
+			}
+
+			// A match ended with a result goes to the server, and the player to the menu, where
+			// the post-combat screen waits for the server's result.
+			if (finishState == MatchState.Victory || finishState == MatchState.Defeat || finishState == MatchState.Draw)
+			{
+				Logger.MatchLogger.SubmitResult(finishState);
+				LeaveMatch("Menu", -1, LeaveMatchReason.match_finished);
 			}
 		}
 
