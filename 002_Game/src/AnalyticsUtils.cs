@@ -69,4 +69,12 @@ public static class AnalyticsUtils
 	{
 		AppsFlyer.trackEvent("video_ad_show_result", string.Join(";", adsMode, placement.ToString(), result.ToString()));
 	}
+
+	/// <summary>
+	/// The post-combat screen found no score line of the player in the battle's result.
+	/// </summary>
+	public static void DiagnosticPostCombatNoPlayerScoreInMatchResults(string battleId)
+	{
+		AppsFlyer.trackEvent("postcombat_no_player_score", battleId ?? string.Empty);
+	}
 }

@@ -9,4 +9,15 @@ public class ClanPlayerProfileWrapper : ClanMember
 		: base(playerProfile)
 	{
 	}
+
+	/// <summary>
+	/// The profile of a player seen on a store (the player's platform).
+	/// </summary>
+	public ClanPlayerProfileWrapper(string store, PlayerProfile playerProfile)
+		: this(playerProfile)
+	{
+		Store = store;
+	}
+
+	public string Store { get; set; }
 }

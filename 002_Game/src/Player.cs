@@ -238,6 +238,14 @@ public static class Player
 		}
 	}
 
+	/// <summary>
+	/// Whether the game may share (the server's disableShare off).
+	/// </summary>
+	public static bool ShareIsEnabled
+	{
+		get { return serverCustomParamsData != null && !serverCustomParamsData.disableShare; }
+	}
+
 	public static bool isPremium
 	{
 		get { return premiumRestTime > 0; }

@@ -309,4 +309,66 @@ public static class UIUtils
 		if (icon != null)
 			icon.Change(GetCurrencyIconId(currency), currency.ToString());
 	}
+
+	/// <summary>
+	/// The post-combat order of a team's score lines: more capture scores first, then more kills,
+	/// then more damage.
+	/// </summary>
+	public static int BattleResultSortRules(BattleMechs.Client.Message.Battle.ScoreLineMessage a, BattleMechs.Client.Message.Battle.ScoreLineMessage b)
+	{
+		int result = b.capturedPoints.CompareTo(a.capturedPoints);
+		if (result == 0)
+			result = b.kills.CompareTo(a.kills);
+		return result != 0 ? result : b.damage.CompareTo(a.damage);
+	}
+
+	/// <summary>
+	/// The score lines of the last battle's result (MatchLogger), or an empty list.
+	/// </summary>
+	private static System.Collections.Generic.IList<BattleMechs.Client.Message.Battle.ScoreLineMessage> LastBattleScoreLines()
+	{
+		var info = Game.Logger.MatchLogger.info;
+		if (info == null || info.matchResult == null || info.matchResult.scores == null)
+			return new BattleMechs.Client.Message.Battle.ScoreLineMessage[0];
+		return info.matchResult.scores;
+	}
+
+	/// <summary>
+	/// The player's own score line in the last battle's result; null without one.
+	/// </summary>
+	public static BattleMechs.Client.Message.Battle.ScoreLineMessage PlayerScoreLine()
+	{
+		foreach (var line in LastBattleScoreLines())
+			if (line.playerId == Player.id)
+				return line;
+		return null;
+	}
+
+	/// <summary>
+	/// The last battle's score lines by team id.
+	/// </summary>
+	public static System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<BattleMechs.Client.Message.Battle.ScoreLineMessage>> GetTeamMemberScoreLines()
+	{
+		var teams = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<BattleMechs.Client.Message.Battle.ScoreLineMessage>>();
+		foreach (var line in LastBattleScoreLines())
+		{
+			var teamId = line.teamId ?? string.Empty;
+			if (!teams.ContainsKey(teamId))
+				teams[teamId] = new System.Collections.Generic.List<BattleMechs.Client.Message.Battle.ScoreLineMessage>();
+			teams[teamId].Add(line);
+		}
+		return teams;
+	}
+
+	/// <summary>
+	/// The ids of the other players (not bots, whose ids hold "_BOT") of the last battle.
+	/// </summary>
+	public static System.Collections.Generic.List<string> GetLastBattlePlayerIds()
+	{
+		var ids = new System.Collections.Generic.List<string>();
+		foreach (var line in LastBattleScoreLines())
+			if (!string.IsNullOrEmpty(line.playerId) && line.playerId != Player.id && line.playerId.IndexOf("_BOT") < 0)
+				ids.Add(line.playerId);
+		return ids;
+	}
 }

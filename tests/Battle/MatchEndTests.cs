@@ -71,7 +71,7 @@ namespace Tests.Battle
 			Assert.Equal(MatchmakerState.Idle, MatchMakingController.Matchmaker.State);
 			Assert.Equal(battleId, MatchLogger.info.battleId);
 			Assert.Equal(250, MatchLogger.info.matchResult.rewards[0].softAmount);
-			Assert.Equal(BattleResult.WIN, MatchLogger.info.battleResult.Result);
+			Assert.Equal(BattleResult.Victory, MatchLogger.info.battleResult.Result);
 		}
 	}
 }

@@ -104,6 +104,14 @@ namespace GameUI
             }
         }
 
+        public virtual void DisableAllTabs()
+        {
+            for (int i = 0; i < tabButtons.Length; i++)
+            {
+                DisableTab(i);
+            }
+        }
+
         public virtual void HideAllTabs()
         {
             for (int i = 0; i < tabButtons.Length; i++)

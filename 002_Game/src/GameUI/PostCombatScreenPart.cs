@@ -516,7 +516,7 @@ namespace GameUI
                 ()=>
                 {
                     var battleId = MatchLogger.info.battleId;
-                    _upgradeRewardHolder = BattleResource.UpgradeRewardByAd(battleId, placement, walletState =>
+                    _upgradeRewardHolder = RestApiClient.BattleResource.UpgradeRewardByAd(battleId, placement, walletState =>
                     {
                         // SafeCheck drops late responses whose holder was already released, for
                         // example on destroy.
@@ -541,7 +541,7 @@ namespace GameUI
                             ErrorPopup.Create(Localization.GetText("Loading error"), null);
                         });
                 }, 
-                result => { UniversalPopup.CreateSimple(Localization.GetText(VideoAdErrorTag, false), null); });
+                result => { UniversalPopup.CreateSimple(Localization.GetText(VideoAdErrorTag, false), (Action)null); });
         }
         
         public void MailReceived(ChatUIOpenedMessage message)
@@ -645,7 +645,7 @@ namespace GameUI
 
             // The hint needs leagues enabled plus both a current division change and a next
             // division.
-            if (!MenuContext.LeagueManager.IsLeagueAvailable() || !isNextLeagueActive || !isCurrentLeagueActive)
+            if (!MenuContext.LeagueManager.IsPersonalLeagueAvailable() || !isNextLeagueActive || !isCurrentLeagueActive)
             {
                 return;
             }
@@ -683,7 +683,7 @@ namespace GameUI
         private void CheckDivisionChangeAndShowPopup(BattleResultInfo battleResultInfo)
         {
             LeagueResultMessage leagueResult = battleResultInfo.leagueResult;
-            if (MenuContext.LeagueManager.IsLeagueAvailable() && MenuContext.LeagueManager.CheckTransitionToNewDivision(leagueResult))
+            if (MenuContext.LeagueManager.IsPersonalLeagueAvailable() && MenuContext.LeagueManager.CheckTransitionToNewDivision(leagueResult))
             {
                 LeagueRewardPopup.Create(leagueResult);
             }
@@ -813,7 +813,7 @@ namespace GameUI
                 // and its backoff reset.
                 if (playersIdsList.Count > 0)
                 {
-                    _getFriendsInfo = FriendResource.GetFriendsInfoMultiStore(playersIdsList, GetPlayersListSuccess, GetPlayersListError);
+                    _getFriendsInfo = RestApiClient.FriendResource.GetFriendsInfoMultiStore(playersIdsList, GetPlayersListSuccess, GetPlayersListError);
                 }
                 else
                 {
@@ -834,7 +834,7 @@ namespace GameUI
             personalStatsPanel.PlayNewAnimation();
             personalStatsPanel.VideoAdShowed = IsAdShowedInThisBattle;
             _videoAdButton.SetActive(_videoAdAvailable
-                && modeTabController.currentTabIndex == (int)ScreenMode.Player
+                && modeTabController.CurrentTabIndex == (int)ScreenMode.Player
                 && !IsAdShowedInThisBattle
                 && !SquadManager.HasActiveSquad);
             FillMedals();
@@ -966,7 +966,7 @@ namespace GameUI
         private IEnumerator GetPlayersListWithDelay(float delay)
         {
             yield return new WaitForSeconds(delay);
-            _getFriendsInfo = FriendResource.GetFriendsInfoMultiStore(UIUtils.GetLastBattlePlayerIds(), GetPlayersListSuccess, GetPlayersListError);
+            _getFriendsInfo = RestApiClient.FriendResource.GetFriendsInfoMultiStore(UIUtils.GetLastBattlePlayerIds(), GetPlayersListSuccess, GetPlayersListError);
         }
 
         private PlayerProfile GetPlayerInfo(string profileId)
@@ -1082,9 +1082,7 @@ namespace GameUI
                             i % 2 == 1,
                             Player.id.Equals(playerScore.playerId),
                             GetPlayerInfo(playerScore.playerId),
-                            squadLabelLocId,
-                            showInvitation: true,
-                            showMeasureIcons: true);
+                            squadLabelLocId);
                         _teamMemberLines.Add(element);
                     }
                 }

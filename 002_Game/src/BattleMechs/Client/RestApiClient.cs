@@ -30,6 +30,7 @@ namespace BattleMechs.Client
 		private static CommonResource _commonResource;
 		private static QuestResource _questResource;
 		private static ProductResource _productResource;
+		private static FriendResource _friendResource;
 
 		/// <summary>
 		/// The base URL of the REST API, a setting the host points at its server.
@@ -58,6 +59,7 @@ namespace BattleMechs.Client
 				_commonResource = null;
 				_questResource = null;
 				_productResource = null;
+				_friendResource = null;
 			}
 		}
 
@@ -116,6 +118,11 @@ namespace BattleMechs.Client
 		public static BattleResource BattleResource
 		{
 			get { return _battleResource ?? (_battleResource = new BattleResource()); }
+		}
+
+		public static FriendResource FriendResource
+		{
+			get { return _friendResource ?? (_friendResource = new FriendResource()); }
 		}
 
 		public static MatchMakingResource MatchMakingResource

@@ -48,6 +48,9 @@ namespace Game.Core
 		[WRInject]
 		public static ResourceReleaseService ResourceReleaseService;
 
+		[WRInject]
+		public static RuntimeStorageService RuntimeStorageService;
+
 		/// <summary>
 		/// Turns the server's pushes (Photon events) into mail: squad, matchmaking and clan notices.
 		/// </summary>

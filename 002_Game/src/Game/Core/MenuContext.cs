@@ -87,6 +87,9 @@ namespace Game.Core
 		[WRInject]
 		public static ChatManager ChatManager;
 
+		[WRInject]
+		public static ShareService ShareService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>

@@ -63,11 +63,11 @@ namespace Game.Logger
 			switch (finishState)
 			{
 				case MatchState.Victory:
-					return BattleResult.WIN;
+					return BattleResult.Victory;
 				case MatchState.Draw:
-					return BattleResult.DRAWN;
+					return BattleResult.Draw;
 				default:
-					return BattleResult.LOOSE;
+					return BattleResult.Defeat;
 			}
 		}
 

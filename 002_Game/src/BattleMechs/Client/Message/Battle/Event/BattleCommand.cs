@@ -10,7 +10,11 @@ namespace BattleMechs.Client.Message.Battle.Event
 	{
 		WIN,
 		DRAWN,
-		LOOSE
+		LOOSE,
+		// The client's names of the same results.
+		Victory = WIN,
+		Draw = DRAWN,
+		Defeat = LOOSE
 	}
 
 	[XmlRoot("finishType")]
