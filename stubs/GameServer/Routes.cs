@@ -268,7 +268,7 @@ namespace GameServer
 				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No battle log" };
 			if (_battleResults.ContainsKey(log.id))
 				return _battleResults[log.id];
-			var result = NextBattleResult ?? new BattleResultMessage { complete = true };
+			var result = NextBattleResult ?? DefaultBattleResult();
 			_battleResults[log.id] = result;
 			if (result.rewards != null)
 				foreach (var reward in result.rewards)

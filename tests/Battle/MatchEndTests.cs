@@ -8,6 +8,8 @@ using Game.Match;
 using GameUI;
 using Tests.Offers;
 using UnityEngine.SceneManagement;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Battle
@@ -15,8 +17,8 @@ namespace Tests.Battle
 	/// <summary>
 	/// The end of a bot match, from the start as example/ runs it: the player's ability destroys the
 	/// bot team, which after the server's botTeamDestructionTimeout ends the match as a victory; the
-	/// battle is submitted and the server's result kept (MatchLogger.info), and the player is back
-	/// in the menu's hangar with the matchmaker idle.
+	/// battle is submitted, the menu opens on the post-combat screen with the server's result, and
+	/// its button leads back to the hangar.
 	/// </summary>
 	[Collection("Network")]
 	public class MatchEndTests : IDisposable
@@ -30,9 +32,24 @@ namespace Tests.Battle
 			_start = new MenuStart(host => host.Server.NextBattleResult = new BattleResultMessage
 			{
 				complete = true,
-				rewards = new Collection<Reward> { new Reward { rewardType = "VICTORY", softAmount = 250 } },
+				scores = new Collection<ScoreLineMessage>
+				{
+					Line("0", host.Server.Player.id, 2, 900),
+					Line("1", "Ironclad_BOT", 0, 120),
+					Line("1", "Warden_BOT", 0, 0)
+				},
+				rewards = new Collection<Reward>
+				{
+					new Reward { rewardType = "TOTAL", softAmount = 250, expAmount = 40 },
+					new Reward { rewardType = "VICTORY" }
+				},
 				TeamScores = new[] { 0, 0 }
 			});
+		}
+
+		private static ScoreLineMessage Line(string team, string player, int kills, int damage)
+		{
+			return new ScoreLineMessage { teamId = team, playerId = player, kills = kills, damage = damage, money = new Collection<IdWithLong> { new IdWithLong { id = "soft" } } };
 		}
 
 		public void Dispose()
@@ -42,7 +59,7 @@ namespace Tests.Battle
 		}
 
 		[Fact]
-		public void TheBotTeamDestroyedEndsTheMatchWithTheServersResultAndLeadsBackToTheHangar()
+		public void TheBotTeamDestroyedEndsTheMatchOnThePostCombatScreenWhichLeadsBackToTheHangar()
 		{
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
 			_start.Until(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
@@ -67,11 +84,26 @@ namespace Tests.Battle
 			_start.Until(() => (screens = UnityEngine.Object.FindObjectOfType<ScreensManager>()) != null && screens.currentScreen != null && !screens.InTransition
 				&& MatchLogger.info.matchResult != null);
 			Assert.Equal("Menu", SceneManager.GetActiveScene().name);
-			Assert.Equal(ScreensManager.Screens.Garage, screens.currentScreen.ScreenType);
 			Assert.Equal(MatchmakerState.Idle, MatchMakingController.Matchmaker.State);
 			Assert.Equal(battleId, MatchLogger.info.battleId);
-			Assert.Equal(250, MatchLogger.info.matchResult.rewards[0].softAmount);
-			Assert.Equal(BattleResult.Victory, MatchLogger.info.battleResult.Result);
+
+			// The post-combat screen shows the server's result: the victory, the rewards counted up,
+			// the teams' lines and the medal.
+			Assert.Equal(ScreensManager.Screens.PostCombat, screens.currentScreen.ScreenType);
+			var ui = GameObject.Find("PostCombat/PostCombatUI").transform;
+			_start.Until(() => ui.Find("PlayerInfo/Soft").GetComponent<Text>().text == "250");
+			Assert.True(ui.Find("WinHeader").gameObject.activeSelf);
+			Assert.False(ui.Find("LoseHeader").gameObject.activeSelf);
+			Assert.Equal("40", ui.Find("PlayerInfo/Xp").GetComponent<Text>().text);
+			Assert.Equal(1, ui.Find("TeamInfo/Friendly").childCount);
+			Assert.Equal("900", ui.Find("TeamInfo/Friendly").GetChild(0).Find("Damage").GetComponent<Text>().text);
+			Assert.Equal(2, ui.Find("TeamInfo/Enemy").childCount);
+			Assert.Equal(1, ui.Find("RewardsInfo/Medals").childCount);
+
+			_start.Until(() => GameObject.Find("PostCombat/PostCombatUI/Bottom/HintPanelWithButton/ToHangar") != null);
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PostCombat.ToHangar"));
+			_start.Until(() => !screens.InTransition && screens.currentScreen.ScreenType == ScreensManager.Screens.Garage);
+			Assert.Null(MatchLogger.info);
 		}
 	}
 }

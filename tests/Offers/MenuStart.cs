@@ -26,6 +26,8 @@ namespace Tests.Offers
 			Tests.Core.GameApp.Running();
 			AbstractResource.PlayerId = null;
 			AbstractResource.SessionId = null;
+			// The match logger (static) may hold an earlier test's match, whose result the menu would open on.
+			Game.Logger.MatchLogger.Clear();
 			Host = new Host(_folder, 0, null);
 			if (beforeStart != null)
 				beforeStart(Host);

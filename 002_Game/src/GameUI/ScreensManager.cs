@@ -34,6 +34,7 @@ namespace GameUI
 			MechView,
 			Offers,
 			PermanentGacha,
+			PostCombat,
 			Profile,
 			Quests,
 			ShardsConversion,
@@ -47,7 +48,8 @@ namespace GameUI
 		private const string ScreensPath = "UI/Screens/";
 
 		/// <summary>
-		/// The screen the menu opens on, shown on Start unless a screen was asked for before.
+		/// The screen the menu opens on, shown on Start unless a screen was asked for before; after
+		/// a match that ended with a result (MatchLogger holds it), the post-combat screen.
 		/// </summary>
 		[SerializeField]
 		private Screens _startScreen = Screens.Garage;
@@ -168,7 +170,7 @@ namespace GameUI
 		private void Start()
 		{
 			if (currentScreen == null && !InTransition)
-				ShowScreen(_startScreen);
+				ShowScreen(Game.Logger.MatchLogger.info != null ? Screens.PostCombat : _startScreen);
 		}
 
 		private void Shown(UIScreen screen)

@@ -143,12 +143,17 @@ namespace Game.Match
 				MatchFinishedEvent(finishState, previousState);
 			}
 
-			// A match ended with a result goes to the server, and the player to the menu, where
-			// the post-combat screen waits for the server's result.
+			// A match ended with a result goes to the server, and the player to the menu, whose
+			// post-combat screen waits for the server's result.
 			if (finishState == MatchState.Victory || finishState == MatchState.Defeat || finishState == MatchState.Draw)
 			{
 				Logger.MatchLogger.SubmitResult(finishState);
 				LeaveMatch("Menu", -1, LeaveMatchReason.match_finished);
+			}
+			else
+			{
+				// A match aborted has no result to show.
+				Logger.MatchLogger.Clear();
 			}
 		}
 
