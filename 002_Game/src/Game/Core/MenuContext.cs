@@ -90,6 +90,9 @@ namespace Game.Core
 		[WRInject]
 		public static InternalButtonService InternalButtonService;
 
+		[WRInject]
+		public static ShareService ShareService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>

@@ -10,5 +10,10 @@ namespace Game.Core
 		/// Where the player's last way into matchmaking started ("NewsSlide", ...).
 		/// </summary>
 		public string MatchMakingAnalyticsSource { get; set; }
+
+		/// <summary>
+		/// The battle whose post-combat screen the player bought premium on.
+		/// </summary>
+		public string PremiumBoughtBattleId { get; set; }
 	}
 }
