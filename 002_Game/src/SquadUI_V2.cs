@@ -59,7 +59,7 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
     {
         base.OnShowActions();
 
-        if (PlayerContext.SquadManager.HasActiveSquad)
+        if (SquadManager.HasActiveSquad)
         {
             InstantiateTeamInfoPrefabs();
             Init();
@@ -146,7 +146,7 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
 
     private void Init()
     {
-        if (!PlayerContext.SquadManager.HasActiveSquad)
+        if (!SquadManager.HasActiveSquad)
         {
             _joinSquad = PlayerContext.SquadManager.Create(OnJoinedSquad, OnFailedJoinSquad);
         }
@@ -166,7 +166,7 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
 
         Subscribe();
 
-        if (PlayerContext.SquadManager.HasActiveSquad && PlayerContext.SquadManager.Squad.IsLeader(Player.id))
+        if (SquadManager.HasActiveSquad && PlayerContext.SquadManager.Squad.IsLeader(Player.id))
         {
             OnBecomeLeader(true);
         }
@@ -317,7 +317,7 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
 
         // The squad is gone, for example after leaving or a kick, so the lobby closes to the
         // garage.
-        if(!PlayerContext.SquadManager.HasActiveSquad)
+        if(!SquadManager.HasActiveSquad)
         {
             GotoPrevScreen();
             return;
@@ -437,7 +437,7 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
         }
 
         // Losing the squad while leaving on purpose must not be reported as a kick.
-        if (!PlayerContext.SquadManager.HasActiveSquad && !_isLeaving)
+        if (!SquadManager.HasActiveSquad && !_isLeaving)
         {
             HandleKick();
         }
@@ -457,7 +457,7 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
 
         GotoPrevScreen();
 
-        if (PlayerContext.SquadManager.HasActiveSquad)
+        if (SquadManager.HasActiveSquad)
         {
             PlayerContext.SquadManager.Leave(null, null);
         }
@@ -537,7 +537,7 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
                     break;
                 }
                 // Другие ошибки, которые просто выводятся в виде ошибки
-            case BattleMechs.Client.Message.ResponseError.NONE:
+            case BattleMechs.Client.Message.ResponseError.UNKNOWN:
                 {
                     var onClose = action;
                     // A 408 status (request timeout) offers the rejoin popup instead of leaving
@@ -629,6 +629,6 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
     private bool IsSquadLeader
     {
         // False when the manager is missing or there is no active squad.
-        get { return PlayerContext.SquadManager != null && PlayerContext.SquadManager.HasActiveSquad && PlayerContext.SquadManager.Squad.IsLeader(Player.id); }
+        get { return PlayerContext.SquadManager != null && SquadManager.HasActiveSquad && PlayerContext.SquadManager.Squad.IsLeader(Player.id); }
     }
 }

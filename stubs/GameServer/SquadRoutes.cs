@@ -28,13 +28,16 @@ namespace GameServer
 	internal sealed partial class Routes
 	{
 		/// <summary>
-		/// The other players by id, with their names.
+		/// The other players by id, with their names (the last two are the pilots who join the clan
+		/// the player founds, ClanRoutes).
 		/// </summary>
 		public static readonly Dictionary<string, string> OtherPlayers = new Dictionary<string, string>
 		{
 			{ "p2", "Rook" },
 			{ "p3", "Vex" },
-			{ "p4", "Mara" }
+			{ "p4", "Mara" },
+			{ "pilot-2", "Hawk" },
+			{ "pilot-3", "Vega" }
 		};
 
 		private const int MaxSquadSize = 4;
@@ -249,13 +252,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The player's slot goes; a squad with no member left goes too.
+		/// The player's slot goes (a leader with members hands the lead on first); a squad with no
+		/// member left goes too.
 		/// </summary>
 		private object LeaveSquad(string squadId)
 		{
 			Squad squad = SquadOfPlayer(squadId);
 			if (squad == null)
 				return null;
+			if (squad.Slots[0].PlayerId == Data.Player.id && squad.Slots.Exists(s => s.PlayerId != Data.Player.id && (s is Squad.OnlineMember || s is Squad.OfflineMember)))
+				return Refused(ResponseError.SQUAD_CANNOT_LEAVE_FROM_LEADER, "The leader hands the lead on first");
 			squad.Slots.RemoveAll(s => s.PlayerId == Data.Player.id);
 			if (!squad.Slots.Exists(s => s is Squad.OnlineMember || s is Squad.OfflineMember))
 				_squads.Remove(squadId);

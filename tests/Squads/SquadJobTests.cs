@@ -1,4 +1,5 @@
 using System;
+using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Api.V1.Squads2;
 using Game.Core;
 using Game.Network;
@@ -55,41 +56,56 @@ namespace Tests.Squads
 			RunFramesUntil(() => created && Manager.Squad.SquadSlots != null);
 		}
 
+		/// <summary>
+		/// The player founds a clan (as its popup does): the squad screen lists its two pilots.
+		/// </summary>
+		private void FoundClan()
+		{
+			var founded = false;
+			new ClanService().CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IRN" }, () => founded = true, null);
+			RunFramesUntil(() => founded);
+		}
+
+		/// <summary>
+		/// The squad made, its screen opens as SquadManager opens it (no hangar button opens it yet).
+		/// </summary>
+		private void OpenSquadScreen()
+		{
+			CreateSquad();
+			GameUI.UIScreen.Show(GameUI.ScreensManager.Screens.Squad);
+			RunFramesUntil(() => _start.Host.Screen().Contains("Hawk"));
+		}
+
 		[Fact]
 		public void SquadIsCreatedAndAPlayerInvited()
 		{
-			CreateSquad();
-			var invited = false;
+			FoundClan();
+			OpenSquadScreen();
 
-			Manager.Invite("p2", Relation.Friend, () => invited = true, null);
-			RunFramesUntil(() => invited && Manager.Squad.SquadPotentialPlayersCount == 2);
-
+			// The friends' list's first row (Hawk) is invited; he takes the invitation a moment later.
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadScreen.Invite"));
+			RunFramesUntil(() => Manager.Squad.SquadPotentialPlayersCount == 2);
 			Assert.True(Manager.Squad.IsLeader(Player.id));
 			Assert.Equal(1, Manager.Squad.SquadActivePlayersCount);
-			// The invited player takes the invitation: the server's push refreshes the squad.
 			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
-			Assert.Equal("Rook", Manager.Squad.SquadSlots[1].PlayerProfile.Player.Name);
+			Assert.Equal("Hawk", Manager.Squad.SquadSlots[1].PlayerProfile.Player.Name);
+			Assert.Contains("OnlineMember", _start.Host.Screen());
 		}
 
 		[Fact]
 		public void LeaderIsChangedAndThePlayerLeaves()
 		{
-			CreateSquad();
-			Manager.Invite("p2", Relation.Friend, null, null);
+			FoundClan();
+			OpenSquadScreen();
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadScreen.Invite"));
 			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
-			var changed = false;
 
-			// The squad screen's leadership popup lists the members but the leader; the first is chosen.
-			GameUI.ChangeSquadLeadershipPopup.Create(false, () => changed = true);
-			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadLeadershipPopup.Transfer"));
-			RunFramesUntil(() => changed && !Manager.Squad.IsLeader(Player.id));
-			Assert.Equal("p2", _start.Host.Server.PlayersSquad.Slots[0].PlayerId);
-
-			var left = false;
-			Manager.Leave(() => left = true, null);
-			Assert.False(SquadManager.HasActiveSquad);
-			RunFramesUntil(() => left);
-			Assert.Null(_start.Host.Server.PlayersSquad);
+			// The leader leaving a squad of two hands the lead on first (the leadership popup lists
+			// the members but him), then leaves for the hangar (the server refuses a leader's leave).
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadScreen.Leave"));
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadLeadershipPopup.TransferAndLeave"));
+			RunFramesUntil(() => !SquadManager.HasActiveSquad && _start.Host.Server.PlayersSquad == null);
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.Garage);
 		}
 
 		/// <summary>

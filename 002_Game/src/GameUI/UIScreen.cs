@@ -13,7 +13,7 @@ namespace GameUI
 		[SerializeField]
 		private ScreensManager.Screens _screenType;
 
-		private readonly List<BaseUIScreenPart> _childParts = new List<BaseUIScreenPart>();
+		protected readonly List<BaseUIScreenPart> _childParts = new List<BaseUIScreenPart>();
 		private Dictionary<string, string> _payload;
 
 		public ScreensManager.Screens ScreenType

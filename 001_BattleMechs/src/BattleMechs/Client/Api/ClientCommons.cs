@@ -627,7 +627,7 @@ namespace BattleMechs.Client.Message
 
     /// <summary>
     /// Every member has an explicit number, and existing numbers must not change or be reused. 42,
-    /// 63, 64, 69 and 71 are unused, and the highest server number is 107.
+    /// 63, 64 and 71 are unused, and the highest server number is 107.
     /// </summary>
     public enum ResponseError
     {
@@ -697,6 +697,11 @@ namespace BattleMechs.Client.Message
         PLAYER_IS_NOT_SQUAD_MEMBER = 66,
         SQUAD_IN_BATTLE = 67,
         SQUAD_NOT_EXISTS = 68,
+        /// <summary>
+        /// Named by the squad screen (SquadUI_V2); the server's faults carry the name, which
+        /// HangarClient parses, so it takes an unused number of the squads' range.
+        /// </summary>
+        SQUAD_CANNOT_LEAVE_FROM_LEADER = 69,
         /// <summary>
         /// The explicit number, not the position, is the value, which is why 106 can sit between 68
         /// and 70.
