@@ -34,11 +34,14 @@ public class DuelInfo
 				}
 			}
 			IsMine = Slots.Exists(slot => slot.PlayerId == myId);
+			Ready = team != null && team.Ready;
 		}
 
 		public List<DuelSlot> Slots { get; private set; }
 
 		public bool IsMine { get; private set; }
+
+		public bool Ready { get; private set; }
 
 		public string LeaderId
 		{
@@ -77,4 +80,9 @@ public class DuelInfo
 	}
 
 	public Role MyRole { get; private set; }
+
+	public bool IsMadeByAdmin
+	{
+		get { return State.IsMadeByAdmin; }
+	}
 }

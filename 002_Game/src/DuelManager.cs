@@ -92,6 +92,39 @@ public class DuelManager : Service
 	/// <summary>
 	/// The duel's state anew; a duel the server no longer has for the player is left here.
 	/// </summary>
+	/// <summary>
+	/// A leader (duel master or team leader) with mates hands the lead on before he leaves.
+	/// </summary>
+	public bool NeedChangeLeaderBeforeLeaving
+	{
+		get { return HasValidDuel && Duel.MyRole != DuelInfo.Role.Member && Duel.MyTeam != null && Duel.MyTeam.Slots.Count > 1; }
+	}
+
+	/// <summary>
+	/// A leader may set his team ready once the duel has its opponent and the team isn't yet.
+	/// </summary>
+	public bool CanSetReadyFlag
+	{
+		get { return HasValidDuel && Duel.MyRole != DuelInfo.Role.Member && Duel.MyTeam != null && !Duel.MyTeam.Ready && Duel.Team2.LeaderId != null; }
+	}
+
+	public Holder SetReadyFlag(Action onSuccess, ErrorCallback onFail)
+	{
+		return _api.SetReady(Duel.Id, () => Refresh(onSuccess), onFail);
+	}
+
+	/// <summary>
+	/// The player is out of the duel at once; the server is told after.
+	/// </summary>
+	public Holder LeaveDuel()
+	{
+		if (!HasValidDuel)
+			return null;
+		string duelId = Duel.Id;
+		SetDuel(null);
+		return _api.Leave(duelId, null, null);
+	}
+
 	public Holder Refresh(Action onSuccess = null, ErrorCallback onFail = null)
 	{
 		string duelId = Duel.Id;
@@ -112,5 +145,6 @@ public class DuelManager : Service
 			MailMessenger.AddMessageToInbox(new DuelInstanceChangedMessage());
 		else if (old.MyRole != duel.MyRole)
 			MailMessenger.AddMessageToInbox(new DuelMyRoleChangedMessage(duel.MyRole));
+		MailMessenger.AddMessageToInbox(new DuelChangedLocalMessage());
 	}
 }

@@ -80,6 +80,7 @@ namespace GameServer
 			_handlers["duels/change-team-leader"] = (p, read) => ChangeDuelTeamLeader((ChangeDuelTeamLeaderRequest)read(typeof(ChangeDuelTeamLeaderRequest)));
 			_handlers["duels/rejoin-after-battle"] = (p, read) => DuelOfPlayer(((RejoinDuelAfterBattleRequest)read(typeof(RejoinDuelAfterBattleRequest))).DuelId) != null
 				? null : Refused(ResponseError.NOT_FOUND, "Not in the duel");
+			_handlers["duels/set-team-ready"] = (p, read) => SetDuelTeamReady(((SetDuelTeamReadyRequest)read(typeof(SetDuelTeamReadyRequest))).DuelId);
 			_handlers["duels/leave"] = (p, read) => LeaveDuel(((LeaveDuelRequest)read(typeof(LeaveDuelRequest))).DuelId);
 			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => SquadOfPlayer(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId) != null
 				? null : Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");
@@ -403,6 +404,21 @@ namespace GameServer
 				return Refused(ResponseError.NOT_FOUND, "No member " + request.PlayerId);
 			team.Slots.Remove(member);
 			team.Slots.Insert(0, member);
+			return null;
+		}
+
+		/// <summary>
+		/// The player's team waits for the battle; not while a mate is only invited.
+		/// </summary>
+		private object SetDuelTeamReady(string duelId)
+		{
+			Duel duel = DuelOfPlayer(duelId);
+			if (duel == null)
+				return Refused(ResponseError.NOT_FOUND, "No duel " + duelId);
+			DuelTeam team = DuelTeamOf(duel, Data.Player.id);
+			if (team.Slots.Exists(s => s is DuelTeam.PendingInvite))
+				return Refused(ResponseError.MATCH_MAKING_2_DUEL_ALL_MEMBERS_NOT_READY, "A mate is only invited");
+			team.Ready = true;
 			return null;
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Api.V1.Matchmaking2;
 using Game.Core;
 using Tests.Offers;
@@ -8,8 +9,8 @@ namespace Tests.Squads
 {
 	/// <summary>
 	/// The duel job from the start, against the game server stand-in: the player's duel manager
-	/// (PlayerContext.DuelManager) makes a duel, invites an opponent found by his tag (an unknown
-	/// tag is refused), sets the map and mode, and hands his team's lead to a mate.
+	/// (PlayerContext.DuelManager) makes a duel, whose screen invites an opponent found by his tag
+	/// (an unknown tag is refused), sets the map and mode, and hands the team's lead to a mate.
 	/// </summary>
 	[Collection("Network")]
 	public class DuelJobTests : IDisposable
@@ -52,14 +53,21 @@ namespace Tests.Squads
 		[Fact]
 		public void DuelInvitationByIdPreferencesAndTeamLeader()
 		{
+			// The player's clan (founded as its popup does): the duel screen lists its pilots.
 			var done = false;
+			new ClanService().CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IRN" }, () => done = true, null);
+			RunFramesUntil(() => done);
+			done = false;
 			Duels.Create(() => done = true, null);
 			RunFramesUntil(() => done);
 			Assert.True(DuelManager.HasValidDuel);
 			Assert.Equal(DuelInfo.Role.DuelMaster, Duels.Duel.MyRole);
+			// The duel screen opens as the hangar's duel button would open it (no button does yet).
+			GameUI.UIScreen.Show(GameUI.ScreensManager.Screens.Duel);
+			RunFramesUntil(() => _start.Host.Screen().Contains("Hawk"));
 
-			// The duel screen's invite-by-id popup finds the pilot by tag and hands his id on; an
-			// unknown tag is refused and said so.
+			// The invite-by-id popup (nothing in the build opens it yet) finds the pilot by tag and
+			// hands his id on; an unknown tag is refused and said so.
 			done = false;
 			GameUI.DuelInviteByIdPopup.Create(id => Duels.InviteOpponent(id, () => done = true, null));
 			Assert.EndsWith("passed", _start.Host.RunStep("AddTextToInputField testPathKey=DuelInviteByIdPopup.Tag inputValue=Nobody"));
@@ -71,31 +79,31 @@ namespace Tests.Squads
 			Assert.Equal("p2", Duels.Duel.Team2.LeaderId);
 			Assert.DoesNotContain("No pilot with this tag", _start.Host.Screen());
 
-			// The preferences popup: the mode chosen lists its maps (after its animation), a map is
-			// chosen, Select sets them.
-			var preferences = GameUI.DuelChangePreferencesPopup.Create();
+			// The screen's map button opens the preferences: the mode chosen lists its maps (after
+			// its animation), a map is chosen, Select sets them and the screen names the map.
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelScreen.ChangeMap"));
 			RunFramesUntil(() => _start.Host.Screen().Contains("DuelChangePreferencesPopup(Clone)Dialog"));
+			var preferences = UnityEngine.Object.FindObjectOfType<GameUI.DuelChangePreferencesPopup>();
 			Choose(preferences.GetComponentsInChildren<GameUI.DuelModeListElement>(), e => e.Mode == GameMode.KingOfTheHill);
 			RunFramesUntil(() => System.Array.Exists(preferences.GetComponentsInChildren<GameUI.DuelMapListElement>(), e => e.Map == "Springfield"));
 			Choose(preferences.GetComponentsInChildren<GameUI.DuelMapListElement>(), e => e.Map == "Springfield");
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelPreferencesPopup.Select"));
 			RunFramesUntil(() => Duels.Duel.State.DuelPreferences.Location == "Springfield");
 			Assert.Equal(GameMode.KingOfTheHill, Duels.Duel.State.DuelPreferences.GameMode);
+			Assert.Contains("map/springfield_name", _start.Host.Screen());
 
-			// A mate takes the invitation a moment later; the lead goes to him through the team leader
-			// popup (the duel screen's), whose first row is the mate.
-			Duels.InviteMate("p3", null, null);
+			// The list's first clan pilot (Hawk) is invited as a mate and takes it a moment later;
+			// the lead goes to him through the screen's team leader button.
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelScreen.Invite"));
 			RunFramesUntil(() => Duels.Duel.MyTeam.Slots.Count == 2);
 			System.Threading.Thread.Sleep(1200);
 			done = false;
 			Duels.Refresh(() => done = true);
 			RunFramesUntil(() => done);
-			done = false;
-			GameUI.DuelChangeTeamLeaderPopup.Create(false, () => done = true, null);
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelScreen.ChangeLeader"));
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelTeamLeaderPopup.Change"));
-			RunFramesUntil(() => done);
-			Assert.Equal("p3", Duels.Duel.Team1.LeaderId);
-			Assert.Equal(DuelInfo.Role.Member, Duels.Duel.MyRole);
+			RunFramesUntil(() => Duels.Duel.MyRole == DuelInfo.Role.Member);
+			Assert.Equal("pilot-2", Duels.Duel.Team1.LeaderId);
 		}
 	}
 }

@@ -45,6 +45,11 @@ namespace BattleMechs.Client
 			return ApplicationContext.HangarClient.Request("duels/rejoin-after-battle", new RejoinDuelAfterBattleRequest { DuelId = duelId }, onSuccess, onError, true);
 		}
 
+		public Holder SetReady(string duelId, Action onSuccess, ErrorCallback onError)
+		{
+			return ApplicationContext.HangarClient.Request("duels/set-team-ready", new SetDuelTeamReadyRequest { DuelId = duelId }, onSuccess, onError, false);
+		}
+
 		public Holder Leave(string duelId, Action onSuccess, ErrorCallback onError)
 		{
 			return ApplicationContext.HangarClient.Request("duels/leave", new LeaveDuelRequest { DuelId = duelId }, onSuccess, onError, false);

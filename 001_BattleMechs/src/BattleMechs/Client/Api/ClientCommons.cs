@@ -627,7 +627,7 @@ namespace BattleMechs.Client.Message
 
     /// <summary>
     /// Every member has an explicit number, and existing numbers must not change or be reused. 42,
-    /// 63, 64 and 71 are unused, and the highest server number is 107.
+    /// 63 and 64 are unused, and the highest server number is 107.
     /// </summary>
     public enum ResponseError
     {
@@ -739,6 +739,11 @@ namespace BattleMechs.Client.Message
         DUEL_HAS_OPPONENT = 100,
         NOT_INVITED_TO_DUEL = 101,
         DUEL_NOT_BUILDING = 102,
+        /// <summary>
+        /// Named by the duel screen (DuelScreenPart): a team set ready while a mate is still only
+        /// invited. Sent by name as SQUAD_CANNOT_LEAVE_FROM_LEADER is; an unused number.
+        /// </summary>
+        MATCH_MAKING_2_DUEL_ALL_MEMBERS_NOT_READY = 71,
         IRRELEVANT_CLAN_CANDIDATE = 103,
         EULA_NOT_ACCEPTED = 104,
         EULA_NEW_VERSION = 105,

@@ -29,6 +29,13 @@ namespace BattleMechs.Client.Api.V1.Duels
 		public DuelTeam Team2 { get; set; }
 
 		/// <summary>
+		/// Made by the game's admins for two teams, not by a player (DuelScreenPart tells a
+		/// leader who loses the lead of such a duel).
+		/// </summary>
+		[ProtoMember(5)]
+		public bool IsMadeByAdmin { get; set; }
+
+		/// <summary>
 		/// The maps a duel may be played on in one game mode.
 		/// </summary>
 		[ProtoContract]

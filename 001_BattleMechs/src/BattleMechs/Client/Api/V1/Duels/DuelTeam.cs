@@ -12,6 +12,12 @@ namespace BattleMechs.Client.Api.V1.Duels
 		public System.Collections.Generic.List<Slot> Slots { get; set; }
 
 		/// <summary>
+		/// Set by the team's leader (SetDuelTeamReadyRequest): the team waits for the battle.
+		/// </summary>
+		[ProtoMember(2)]
+		public bool Ready { get; set; }
+
+		/// <summary>
 		/// A place in a duel team. The concrete type is the state of the place and travels
 		/// through the ProtoIncludes, numbered past PlayerId's 1 as the squad slots' are.
 		/// </summary>

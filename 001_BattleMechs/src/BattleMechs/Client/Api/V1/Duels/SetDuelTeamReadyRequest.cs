@@ -3,5 +3,9 @@ using ProtoBuf;
 namespace BattleMechs.Client.Api.V1.Duels
 {
 	[ProtoContract]
-	public class SetDuelTeamReadyRequest {}
+	public class SetDuelTeamReadyRequest
+	{
+		[ProtoMember(1)]
+		public string DuelId { get; set; }
+	}
 }
