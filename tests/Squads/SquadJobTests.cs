@@ -130,6 +130,9 @@ namespace Tests.Squads
 			Assert.Equal(squadId, Manager.Squad.SquadID);
 			Assert.True(Manager.Squad.IsLeader("p3"));
 			Assert.Equal(2, Manager.Squad.SquadActivePlayersCount);
+			// The squad screen opens on the squad joined.
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.Squad);
+			RunFramesUntil(() => _start.Host.Screen().Contains("Name \"Vex\""));
 		}
 
 		[Fact]
