@@ -85,6 +85,8 @@ namespace Tests.Squads
 			// The friends' list's first row (Hawk) is invited; he takes the invitation a moment later.
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadScreen.Invite"));
 			RunFramesUntil(() => Manager.Squad.SquadPotentialPlayersCount == 2);
+			// His row shows him invited: no invite button any more.
+			RunFramesUntil(() => !MenuStart.Press("SquadScreen.Invite"));
 			Assert.True(Manager.Squad.IsLeader(Player.id));
 			Assert.Equal(1, Manager.Squad.SquadActivePlayersCount);
 			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
