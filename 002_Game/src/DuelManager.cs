@@ -114,15 +114,13 @@ public class DuelManager : Service
 	}
 
 	/// <summary>
-	/// The player is out of the duel at once; the server is told after.
+	/// Tells the server; once it has answered, the player is out of the duel (a failed leave too).
 	/// </summary>
 	public Holder LeaveDuel()
 	{
 		if (!HasValidDuel)
 			return null;
-		string duelId = Duel.Id;
-		SetDuel(null);
-		return _api.Leave(duelId, null, null);
+		return _api.Leave(Duel.Id, () => SetDuel(null), (status, code, message) => SetDuel(null));
 	}
 
 	public Holder Refresh(Action onSuccess = null, ErrorCallback onFail = null)

@@ -105,5 +105,21 @@ namespace Tests.Squads
 			RunFramesUntil(() => Duels.Duel.MyRole == DuelInfo.Role.Member);
 			Assert.Equal("pilot-2", Duels.Duel.Team1.LeaderId);
 		}
+
+		[Fact]
+		public void DuelLeftFromItsScreenGoesBackToTheHangar()
+		{
+			var done = false;
+			Duels.Create(() => done = true, null);
+			RunFramesUntil(() => done);
+			GameUI.UIScreen.Show(GameUI.ScreensManager.Screens.Duel);
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.Duel && !MenuContext.CoreGameUI.UIRoot.ScreensManager.InTransition);
+
+			// Alone in his team, the master leaves at once: the hangar, and no duel-is-over notice.
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=DuelScreen.Leave"));
+			RunFramesUntil(() => !DuelManager.HasValidDuel);
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.Garage);
+			Assert.DoesNotContain("UniversalPopup", _start.Host.Screen());
+		}
 	}
 }
