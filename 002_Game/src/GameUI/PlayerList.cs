@@ -145,7 +145,7 @@ namespace GameUI
 		private bool IsInvited(string playerId)
 		{
 			if (_type == ListType.Duel)
-				return DuelManager.HasValidDuel && PlayerContext.DuelManager.Duel.MyTeam.Slots.Exists(s => s.PlayerId == playerId);
+				return DuelManager.HasValidDuel && PlayerContext.DuelManager.Duel.MyTeam != null && PlayerContext.DuelManager.Duel.MyTeam.Slots.Exists(s => s.PlayerId == playerId);
 			return SquadManager.HasActiveSquad && PlayerContext.SquadManager.Squad.InSquad(playerId);
 		}
 
