@@ -28,13 +28,16 @@ namespace GameServer
 	internal sealed partial class Routes
 	{
 		/// <summary>
-		/// The other players by id, with their names.
+		/// The other players by id, with their names (the last two are the pilots who join the clan
+		/// the player founds, ClanRoutes).
 		/// </summary>
 		public static readonly Dictionary<string, string> OtherPlayers = new Dictionary<string, string>
 		{
 			{ "p2", "Rook" },
 			{ "p3", "Vex" },
-			{ "p4", "Mara" }
+			{ "p4", "Mara" },
+			{ "pilot-2", "Hawk" },
+			{ "pilot-3", "Vega" }
 		};
 
 		private const int MaxSquadSize = 4;
@@ -77,6 +80,7 @@ namespace GameServer
 			_handlers["duels/change-team-leader"] = (p, read) => ChangeDuelTeamLeader((ChangeDuelTeamLeaderRequest)read(typeof(ChangeDuelTeamLeaderRequest)));
 			_handlers["duels/rejoin-after-battle"] = (p, read) => DuelOfPlayer(((RejoinDuelAfterBattleRequest)read(typeof(RejoinDuelAfterBattleRequest))).DuelId) != null
 				? null : Refused(ResponseError.NOT_FOUND, "Not in the duel");
+			_handlers["duels/set-team-ready"] = (p, read) => SetDuelTeamReady(((SetDuelTeamReadyRequest)read(typeof(SetDuelTeamReadyRequest))).DuelId);
 			_handlers["duels/leave"] = (p, read) => LeaveDuel(((LeaveDuelRequest)read(typeof(LeaveDuelRequest))).DuelId);
 			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => SquadOfPlayer(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId) != null
 				? null : Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");
@@ -249,13 +253,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The player's slot goes; a squad with no member left goes too.
+		/// The player's slot goes (a leader with members hands the lead on first); a squad with no
+		/// member left goes too.
 		/// </summary>
 		private object LeaveSquad(string squadId)
 		{
 			Squad squad = SquadOfPlayer(squadId);
 			if (squad == null)
 				return null;
+			if (squad.Slots[0].PlayerId == Data.Player.id && squad.Slots.Exists(s => s.PlayerId != Data.Player.id && (s is Squad.OnlineMember || s is Squad.OfflineMember)))
+				return Refused(ResponseError.SQUAD_CANNOT_LEAVE_FROM_LEADER, "The leader hands the lead on first");
 			squad.Slots.RemoveAll(s => s.PlayerId == Data.Player.id);
 			if (!squad.Slots.Exists(s => s is Squad.OnlineMember || s is Squad.OfflineMember))
 				_squads.Remove(squadId);
@@ -397,6 +404,21 @@ namespace GameServer
 				return Refused(ResponseError.NOT_FOUND, "No member " + request.PlayerId);
 			team.Slots.Remove(member);
 			team.Slots.Insert(0, member);
+			return null;
+		}
+
+		/// <summary>
+		/// The player's team waits for the battle; not while a mate is only invited.
+		/// </summary>
+		private object SetDuelTeamReady(string duelId)
+		{
+			Duel duel = DuelOfPlayer(duelId);
+			if (duel == null)
+				return Refused(ResponseError.NOT_FOUND, "No duel " + duelId);
+			DuelTeam team = DuelTeamOf(duel, Data.Player.id);
+			if (team.Slots.Exists(s => s is DuelTeam.PendingInvite))
+				return Refused(ResponseError.MATCH_MAKING_2_DUEL_ALL_MEMBERS_NOT_READY, "A mate is only invited");
+			team.Ready = true;
 			return null;
 		}
 

@@ -20,7 +20,7 @@ namespace GameUI
 		[SerializeField]
 		private bool _loadAnew;
 
-		private readonly List<BaseUIScreenPart> _childParts = new List<BaseUIScreenPart>();
+		protected readonly List<BaseUIScreenPart> _childParts = new List<BaseUIScreenPart>();
 		private Dictionary<string, string> _payload;
 
 		public bool LoadAnew
