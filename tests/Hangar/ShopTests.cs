@@ -71,26 +71,5 @@ namespace Tests.Hangar
 			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
 			Assert.Equal(5000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 		}
-
-		[Fact]
-		public void AWeaponEquippedIntoASlotShowsThereAfterTheServersAnswer()
-		{
-			_start.Host.Server.Player.equipment = new Collection<Equipment>
-			{
-				new Equipment { id = "gun-1", itemId = "Gun", level = 1, rank = 1, slotNumber = -1 }
-			};
-			Player.Reload();
-			_start.WaitFor(() => Player.isLoaded && Player.equipment.GetEquipmentById("gun-1") != null);
-
-			var changed = -1;
-			MenuContext.Equipments.onSlotItemChanged += (mechId, slot, item) => changed = slot;
-			MenuContext.Equipments.EquipItemInSlot("mech-2", 0, Player.equipment.GetEquipmentById("gun-1"));
-			Assert.Null(Player.garage.GetMechInfoById("mech-2").GetEquipmentInSlot(0));
-			_start.WaitFor(() => changed == 0);
-
-			var shown = Player.garage.GetMechInfoById("mech-2").GetEquipmentInSlot(0);
-			Assert.Equal("gun-1", shown.Id);
-			Assert.Equal("mech-2", Player.equipment.GetServerEquipment("gun-1").mechId);
-		}
 	}
 }

@@ -155,6 +155,11 @@ namespace GameUI
 		{
 			foreach (var slot in _slots)
 			{
+				// The slot's one child is its mech, kept for the next list.
+				if (slot.transform.childCount > 0)
+				{
+					MechsInstancesCache.instance.GiveBack(slot.transform.GetChild(0));
+				}
 				Destroy(slot);
 			}
 			_slots.Clear();
@@ -168,7 +173,7 @@ namespace GameUI
 			var slot = new GameObject("Slot" + index);
 			slot.transform.SetParent(SlotsRoot, false);
 			slot.transform.localPosition = new Vector3(index * _settings.SlotSpacing, 0f, 0f);
-			var mech = HangarMechFactory.SpawnMech(info, null) as Component;
+			var mech = MechsInstancesCache.instance.Take(info);
 			if (mech != null)
 			{
 				mech.transform.SetParent(slot.transform, false);

@@ -8,8 +8,8 @@ namespace GameUI
 {
 	/// <summary>
 	/// A screen part that mediators serve. Awake links the part's marked children (see LinkNode)
-	/// and runs OnRegister; on Start the part is added to the mediation binder its context
-	/// injected, which builds its mediator. OnDestroy removes the mediator, runs OnRemove and
+	/// and runs OnRegister; then (or on Start, if injected later) the part is added to the
+	/// mediation binder its context injected, which builds its mediator. OnDestroy removes the mediator, runs OnRemove and
 	/// disposes what was tied to the part with DisposeWith.
 	/// </summary>
 	public class ScreenPartView : BaseUIScreenPart, IView
@@ -34,12 +34,22 @@ namespace GameUI
 			base.Awake();
 			_.SetRoot(transform);
 			OnRegister();
+			AddToBinder();
 		}
 
 		protected override void Start()
 		{
 			base.Start();
-			if (_mediationBinder == null)
+			AddToBinder();
+		}
+
+		/// <summary>
+		/// Once injected (in Awake when its injecter came first, else by Start), so the mediator
+		/// listens before the screen first shows the part.
+		/// </summary>
+		private void AddToBinder()
+		{
+			if (_mediationBinder == null || _isAdded)
 				return;
 			_mediationBinder.OnAdded(this);
 			_isAdded = true;

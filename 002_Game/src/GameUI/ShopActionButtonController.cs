@@ -24,6 +24,7 @@ namespace GameUI
 		[SerializeField] private GameObject _priceIcon;
 		[SerializeField] private GameObject _timerGroup;
 		[SerializeField] private Text _timerText;
+		[SerializeField] private Image _baseIcon;
 
 		private bool _timerRunning;
 		private float _timerEnd;
@@ -71,6 +72,17 @@ namespace GameUI
 			ShowGroup(_lockedStateGroup);
 			_lockedText.TrySetText(text);
 			SetInteractable(false);
+		}
+
+		/// <summary>
+		/// The button's own icon, e.g. the promotion's.
+		/// </summary>
+		public void SetBaseIcon(Sprite icon)
+		{
+			if (_baseIcon != null)
+			{
+				_baseIcon.sprite = icon;
+			}
 		}
 
 		public void SetToPriceState(string text, int price, Price.CurrencyType currency)

@@ -50,6 +50,8 @@ namespace Loader
 
 		private void LoadPlayer()
 		{
+			// The server's balance is asked for once the player (whose parameters enable it) loads.
+			ApplicationContext.ServerBalanceService.ScheduleGetActualBalance();
 			_holder = Player.Load(OpenFirstScene, (status, code, error) => ShowError(RestClientUtils.GetFailInfo(status, code, error)));
 		}
 

@@ -117,6 +117,8 @@ namespace MVCS
 			_commandBinder.Bind<CollectWorkshopSlot, WorkshopCollectCommand>();
 			// Gacha and lottery: a lottery container's gacha screen.
 			_commandBinder.Bind<ShowLotteryGachaSignal, ShowLotteryGachaCommand>();
+			// Equip: the module slot's signal of the mech's equip screen.
+			Container.Bind<ChangeModuleSignal>().AsSingle();
 		}
 
 		private void BindView()
@@ -147,6 +149,8 @@ namespace MVCS
 			// Gacha and lottery: the fixed-list gacha and its hangar banner.
 			_mediatorBinder.Bind<MVCS.View.Gacha.NewGacha.NewGachaView, MVCS.View.Gacha.NewGacha.NewGachaMediator>();
 			_mediatorBinder.Bind<DefaultNamespace.EventGachaBanner, GameUI.Hangar.NewGachaButton.NewGachaButtonMediator>();
+			// Equip: the mech's equip screen (MechView).
+			_mediatorBinder.Bind<MechEquipView, MechEquipMediator>();
 		}
 	}
 }

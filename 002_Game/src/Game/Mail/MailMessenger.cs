@@ -318,7 +318,7 @@ namespace Game.Mail
         /// <summary>
         /// Disposing the result unsubscribes.
         /// </summary>
-        public static IDisposable SubscribeAsDisposable<T>(IMailSubscriber<T> subscriber) where T : MailMessage
+        public static IDisposable SubscribeAsDisposable<T>(this IMailSubscriber<T> subscriber) where T : MailMessage
         {
             Subscribe(subscriber);
             return new DeferredDisposable(() => Unsubscribe(subscriber));
