@@ -125,6 +125,8 @@ namespace MVCS
 			_commandBinder.Bind<SkipConversionSlot, ConversionSkipCommand>();
 			// Offers: an offer's buff shows its info popup.
 			_commandBinder.Bind<ShowBuffInfoSignal, ShowBuffInfoCommand>();
+			// Equip: the module slot's signal of the mech's equip screen.
+			Container.Bind<ChangeModuleSignal>().AsSingle();
 		}
 
 		private void BindView()
@@ -159,6 +161,8 @@ namespace MVCS
 			_mediatorBinder.Bind<MVCS.View.Workshop.ConversionScreenView, MVCS.View.Workshop.ConversionScreenMediator>();
 			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.ConversionSpeedUpPopup, MVCS.View.Workshop.Popups.ConversionSpeedUpPopupMediator>();
 			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.ParallelPurchase.WorkshopParallelPurchasePopup, MVCS.View.Workshop.Popups.ParallelPurchase.WorkshopParallelPurchasePopupMediator>();
+			// Equip: the mech's equip screen (MechView).
+			_mediatorBinder.Bind<MechEquipView, MechEquipMediator>();
 		}
 	}
 }
