@@ -12,7 +12,7 @@ namespace Tests.Clans
 {
 	/// <summary>
 	/// The league jobs after the start's login, as example/ starts the game, on the game server
-	/// stand-in: the league screen, opened as the menu's league button opens it, shows the
+	/// stand-in: the league screen, opened by the hangar's leagues button (Hangar.Leagues), shows the
 	/// player's league and division; its friends tab lists the friends' leagues (the clanmates').
 	/// </summary>
 	[Collection("Network")]
@@ -40,7 +40,7 @@ namespace Tests.Clans
 		[Fact]
 		public void LeagueScreenShowsTheLeagueAndDivisionFromTheServer()
 		{
-			new LeaguesInternalTransition().OnClick();
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Leagues"));
 			_start.Until(() => Find("League/Part/My/Main/List") != null && Find("League/Part/My/Main/List").childCount == 3);
 
 			Transform main = Find("League/Part/My/Main");
@@ -57,7 +57,7 @@ namespace Tests.Clans
 			bool created = false;
 			MenuContext.ZenjectContainer.Resolve<ClanService>().CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IRN", CountryFlag = "FR" }, () => created = true, null);
 			_start.Until(() => created);
-			new LeaguesInternalTransition().OnClick();
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Leagues"));
 			_start.Until(() => Find("League/Part/Tabs/TabFriends(Clone)") != null && Find("League/Part/Tabs/TabFriends(Clone)").GetComponent<Button>().interactable);
 
 			Assert.True(MenuStart.Press("League.FriendsTab"));

@@ -6,8 +6,8 @@ namespace Tests.Festivals
 {
 	/// <summary>
 	/// The quests screen (QuestsScreenView and its mediator) on the shipped views, after the start as
-	/// example/ does it against the game server stand-in (MenuStart), opened as the hangar's daily
-	/// quests button does (QuestInternalTransition).
+	/// example/ does it against the game server stand-in (MenuStart), opened by the hangar's quests
+	/// button (Hangar.Quests: QuestInternalTransition on the daily tab).
 	/// </summary>
 	[Collection("Network")]
 	public class QuestsScreenTests : System.IDisposable
@@ -22,7 +22,7 @@ namespace Tests.Festivals
 		[Fact]
 		public void TheQuestsListWithTheirProgressAndOnlyTheFinishedOneIsClaimed()
 		{
-			new QuestInternalTransition("DAILY").OnClick();
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Quests"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("item1"));
 
 			var screen = _start.Host.Screen();
@@ -45,7 +45,7 @@ namespace Tests.Festivals
 			MenuContext.BadgesUpdateService.Update();
 			_start.WaitFor(() => MenuContext.BadgesUpdateService.questBadge == 3);
 			var viewed = Quests.LastModificationViewed;
-			new QuestInternalTransition("DAILY").OnClick();
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Quests"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("destroy_mechs"));
 
 			// The daily tab is read as it shows; the bonus tab counts its unseen quest, which keeps the

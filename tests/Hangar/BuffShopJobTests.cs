@@ -1,7 +1,6 @@
 using System;
 using BattleMechs.Client.Message.Offer;
 using Game.Core;
-using GameUI;
 using Tests.Offers;
 using Xunit;
 
@@ -9,8 +8,9 @@ namespace Tests.Hangar
 {
 	/// <summary>
 	/// The buff shop (the BuffShop screen, served by its mediator over MenuContext.BuffShopService)
-	/// after the start as example/ does it against the game server stand-in (MenuStart): its Battle
-	/// tab lists the server's battle buffs, and a buff bought through its offer shows there as held.
+	/// after the start as example/ does it against the game server stand-in (MenuStart), opened by
+	/// the hangar's buffs button (Hangar.Buffs): its Battle tab lists the server's battle buffs, and a
+	/// buff bought through its offer shows there as held.
 	/// </summary>
 	[Collection("Network")]
 	public class BuffShopJobTests : IDisposable
@@ -25,8 +25,7 @@ namespace Tests.Hangar
 		[Fact]
 		public void TheBuffShopListsTheServersBuffsAndABoughtOneIsHeld()
 		{
-			_start.WaitFor(() => MenuContext.BuffShopService.IsAvailable);
-			UIScreen.Show(ScreensManager.Screens.BuffShop);
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Buffs"));
 			// The tab answers once the screen's mediator serves it.
 			_start.WaitFor(() => MenuStart.Press("BuffShop.Battle") && _start.Host.Screen().Contains("+50%"));
 			var listed = _start.Host.Screen();

@@ -38,15 +38,6 @@ namespace Tests.Nav
 		}
 
 		[Fact]
-		public void TheQuestsButtonOpensTheQuestsScreenOnItsLink()
-		{
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Quests"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("Progress \"4/10\""));
-			Assert.Contains("\n    Quests\n", _start.Host.Screen());
-			Assert.Contains("Progress \"4/10\"", _start.Host.Screen());
-		}
-
-		[Fact]
 		public void TheBattleButtonSearchesTheServersOnlyModeQueueWithoutAChoice()
 		{
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.BattleTransition"));

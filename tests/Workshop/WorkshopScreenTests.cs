@@ -6,8 +6,8 @@ namespace Tests.Workshop
 {
 	/// <summary>
 	/// The workshop screen (WorkshopScreenView and its mediator) on the shipped views, after the start
-	/// as example/ does it against the game server stand-in (MenuStart), opened as the hangar's
-	/// workshop button does (WorkshopInternalTransition).
+	/// as example/ does it against the game server stand-in (MenuStart), opened by the hangar's
+	/// workshop button (Hangar.Workshop: WorkshopInternalTransition).
 	/// </summary>
 	[Collection("Network")]
 	public class WorkshopScreenTests : System.IDisposable
@@ -30,7 +30,7 @@ namespace Tests.Workshop
 			// The slots' timers read the client's clock, which the stand-in's login doesn't set: set
 			// here to the server's.
 			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
-			new WorkshopInternalTransition().OnClick();
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
 			long soft = _start.Host.Server.Player.softMoney;
 			long hard = _start.Host.Server.Player.hardMoney;
@@ -72,7 +72,7 @@ namespace Tests.Workshop
 		public void ShardsAreConvertedOnTheConversionScreen()
 		{
 			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
-			new WorkshopInternalTransition().OnClick();
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
 			// Ten scout shards from a contract.
 			_start.Host.Server.WorkshopContractMillis = 2000;
