@@ -10,7 +10,7 @@ namespace Tests.Festivals
 	/// <summary>
 	/// The laboratory screen (LaboratoryResearchUIScreenPart and its research elements) on the shipped
 	/// views, after the start as example/ does it against the game server stand-in (MenuStart), opened
-	/// as the hangar's laboratory button does (UIScreen.Show).
+	/// as the top line's research points panel does (WPSubPanel.OnPlusClick, out: UIScreen.Show).
 	/// </summary>
 	[Collection("Network")]
 	public class LaboratoryScreenTests : System.IDisposable
