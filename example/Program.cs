@@ -10,7 +10,7 @@ namespace Example
 	/// <summary>
 	/// dotnet run --project example [data folder] [--port N] [--scene Benchmark]: starts the game (or the scene named) and reads the player's
 	/// touches from standard input, one a line: a UI test step ("ButtonClick testPathKey=Hangar.Battle"),
-	/// "wait &lt;seconds&gt;", "screen" or "quit". The end of input quits. The game server stand-in's
+	/// "wait &lt;seconds&gt;", "axis &lt;name&gt; &lt;value&gt;" (a stick held: "axis Vertical 1"), "screen" or "quit". The end of input quits. The game server stand-in's
 	/// port may also come from GAME_SERVER_PORT; without one it takes a free port.
 	/// </summary>
 	public static class Program
@@ -76,6 +76,8 @@ namespace Example
 						Console.Write(host.Screen());
 					else if (word == "wait" && float.TryParse(line.Substring(4), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 						host.Wait(seconds);
+					else if (word == "axis" && line.Split(' ').Length == 3 && float.TryParse(line.Split(' ')[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+						host.SetAxis(line.Split(' ')[1], seconds);
 					else
 						Console.WriteLine(host.RunStep(line));
 				}

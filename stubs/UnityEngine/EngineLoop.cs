@@ -29,7 +29,7 @@ namespace UnityEngine
 		/// <summary>Seconds of game time that one frame lasts (before Time.timeScale).</summary>
 		public static float FrameTime = 1f / 30f;
 
-		/// <summary>Runs one frame: pending scene loads, Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, destroys.</summary>
+		/// <summary>Runs one frame: pending scene loads, Start, FixedUpdate, the physics step's triggers, Update, Invoke, coroutines, LateUpdate, end of frame, destroys.</summary>
 		public static void RunFrame()
 		{
 			SceneManager.ProcessPendingLoads();
@@ -53,6 +53,7 @@ namespace UnityEngine
 				}
 			}
 			CallOnStarted("FixedUpdate");
+			Physics.Step();
 			CallOnStarted("Update");
 			RunInvokes();
 			StepCoroutines(false);
@@ -90,6 +91,7 @@ namespace UnityEngine
 			Coroutines.Clear();
 			Invokes.Clear();
 			Destroys.Clear();
+			Input.ReleaseAxes();
 		}
 
 		internal static void Register(GameObject go)

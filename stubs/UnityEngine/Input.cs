@@ -1,4 +1,6 @@
-// Stands in for Unity's Input: the device has no touches, keys, buttons, axes or joysticks.
+// Stands in for Unity's Input: the device has no touches, keys, buttons or joysticks; its axes are what the host holds (SetAxis).
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum KeyCode
@@ -46,6 +48,20 @@ namespace UnityEngine
 
 	public static class Input
 	{
+		private static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
+
+		/// <summary>The host holds an axis of the Input Manager (a stick pushed: -1 .. 1) until set back to 0.</summary>
+		public static void SetAxis(string axisName, float value)
+		{
+			Axes[axisName] = Mathf.Clamp(value, -1f, 1f);
+		}
+
+		/// <summary>Lets go of every axis (a new start).</summary>
+		public static void ReleaseAxes()
+		{
+			Axes.Clear();
+		}
+
 		public static bool multiTouchEnabled { get; set; } = true;
 
 		public static int touchCount
@@ -80,7 +96,8 @@ namespace UnityEngine
 
 		public static float GetAxis(string axisName)
 		{
-			return 0f;
+			float value;
+			return Axes.TryGetValue(axisName, out value) ? value : 0f;
 		}
 
 		public static string[] GetJoystickNames()

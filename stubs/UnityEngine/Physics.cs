@@ -1,4 +1,6 @@
-// Stands in for Unity's physics: bodies and colliders keep their values; there is no simulation: rays test colliders' bounds, overlaps find nothing.
+// Stands in for Unity's physics: bodies and colliders keep their values; there is no simulation: rays test colliders' bounds, the step's trigger messages come from bounds overlapping, overlap queries find nothing.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum ForceMode
@@ -108,21 +110,8 @@ namespace UnityEngine
 				if (!collider.enabled || collider.isTrigger || (layerMask & (1 << collider.gameObject.layer)) == 0)
 					continue;
 				Vector3 center, extents;
-				var box = collider as BoxCollider;
-				var sphere = collider as SphereCollider;
-				if (box != null)
-				{
-					center = box.center;
-					extents = box.size * 0.5f;
-				}
-				else if (sphere != null)
-				{
-					center = sphere.center;
-					extents = Vector3.one * sphere.radius;
-				}
-				else
+				if (!TryGetBounds(collider, out center, out extents))
 					continue;
-				center += collider.transform.position;
 				float distance;
 				if (IntersectBox(ray, center - extents, center + extents, out distance) && distance <= maxDistance
 					&& (!found || distance < hitInfo.distance))
@@ -132,6 +121,85 @@ namespace UnityEngine
 				}
 			}
 			return found;
+		}
+
+		/// <summary>A box's or sphere's axis-aligned bounds at its object's position (no rotation or scale); false for other colliders.</summary>
+		private static bool TryGetBounds(Collider collider, out Vector3 center, out Vector3 extents)
+		{
+			var box = collider as BoxCollider;
+			var sphere = collider as SphereCollider;
+			if (box != null)
+			{
+				center = box.center;
+				extents = box.size * 0.5f;
+			}
+			else if (sphere != null)
+			{
+				center = sphere.center;
+				extents = Vector3.one * sphere.radius;
+			}
+			else
+			{
+				center = extents = Vector3.zero;
+				return false;
+			}
+			center += collider.transform.position;
+			return true;
+		}
+
+		private static readonly HashSet<KeyValuePair<Collider, Collider>> Touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+		/// <summary>
+		/// The physics step's trigger messages: a live, enabled trigger collider and another collider of another object,
+		/// one of the two on a rigidbody's object, whose bounds come to overlap both get OnTriggerEnter (each told of the
+		/// other); once apart, OnTriggerExit. A pair with a side destroyed or switched off is dropped without a message.
+		/// </summary>
+		internal static void Step()
+		{
+			var colliders = new List<Collider>();
+			foreach (Collider collider in Object.FindObjectsOfType(typeof(Collider)))
+			{
+				if (collider.enabled)
+					colliders.Add(collider);
+			}
+			var now = new HashSet<KeyValuePair<Collider, Collider>>();
+			foreach (var trigger in colliders)
+			{
+				Vector3 center, extents;
+				if (!trigger.isTrigger || !TryGetBounds(trigger, out center, out extents))
+					continue;
+				foreach (var other in colliders)
+				{
+					Vector3 otherCenter, otherExtents;
+					if (other.gameObject == trigger.gameObject || (other.isTrigger && other.GetInstanceID() < trigger.GetInstanceID())
+						|| (trigger.GetComponentInParent<Rigidbody>() == null && other.GetComponentInParent<Rigidbody>() == null)
+						|| !TryGetBounds(other, out otherCenter, out otherExtents))
+						continue;
+					var gap = center - otherCenter;
+					var reach = extents + otherExtents;
+					if (Mathf.Abs(gap.x) <= reach.x && Mathf.Abs(gap.y) <= reach.y && Mathf.Abs(gap.z) <= reach.z)
+						now.Add(new KeyValuePair<Collider, Collider>(trigger, other));
+				}
+			}
+			foreach (var pair in now)
+			{
+				if (!Touching.Contains(pair))
+					SendTrigger("OnTriggerEnter", pair);
+			}
+			foreach (var pair in new List<KeyValuePair<Collider, Collider>>(Touching))
+			{
+				if (!now.Contains(pair) && pair.Key && pair.Value && colliders.Contains(pair.Key) && colliders.Contains(pair.Value))
+					SendTrigger("OnTriggerExit", pair);
+			}
+			Touching.Clear();
+			Touching.UnionWith(now);
+		}
+
+		private static void SendTrigger(string message, KeyValuePair<Collider, Collider> pair)
+		{
+			pair.Key.gameObject.SendMessage(message, pair.Value);
+			if (pair.Key && pair.Value)
+				pair.Value.gameObject.SendMessage(message, pair.Key);
 		}
 
 		/// <summary>The slab test: the distance along the ray where it enters the box; a ray starting inside misses it, as in Unity.</summary>

@@ -121,6 +121,49 @@ namespace Tests.Battle
 		}
 
 		[Fact]
+		public void TheStickWalksThePlayersMechAndLettingGoStopsIt()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var mech = (Mech)Game.Actor.PlayerActor.instance;
+			var start = mech.transform.position;
+
+			// The "axis Vertical 1" line: forward, as the main camera looks.
+			_start.Host.SetAxis("Vertical", 1f);
+			_start.Host.Wait(1f);
+			Assert.InRange(mech.transform.position.z - start.z, 4f, 6.5f);
+			Assert.Equal(start.x, mech.transform.position.x, 3);
+
+			_start.Host.SetAxis("Vertical", 0f);
+			_start.Host.RunFrame();
+			var stopped = mech.transform.position;
+			_start.Host.Wait(0.5f);
+			Assert.Equal(stopped, mech.transform.position);
+		}
+
+		[Fact]
+		public void HoldingTheCaptureZoneRaisesTheTeamsPoints()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var match = (KOHBotMatch)Match.instance;
+			var mech = (Mech)Game.Actor.PlayerActor.instance;
+			var zone = Assert.Single(match.kohGame.captureZoneControllers);
+			Assert.False(zone.IsActorInZone(mech));
+
+			// The map's zone lies ahead of the player's spawn point: walk in, then stand.
+			_start.Host.SetAxis("Vertical", 1f);
+			_start.Until(() => zone.IsActorInZone(mech));
+			_start.Host.SetAxis("Vertical", 0f);
+			Assert.Equal(0, match.kohGame.GetScore(match.team.index));
+
+			_start.Until(() => match.kohGame.GetScore(match.team.index) > 0);
+			Assert.True(zone.IsCaptured);
+			Assert.Equal(match.team.index, zone.GetTeamOwnerId());
+			Assert.Equal(0, match.kohGame.GetScore(match.team.next.index));
+		}
+
+		[Fact]
 		public void TheDebugPanelShowsTheBattlesNetworkStatistics()
 		{
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));

@@ -11,6 +11,12 @@ namespace Game.AnimActor
 	/// </summary>
 	public class AnimMotion : MonoBehaviour, IMotion
 	{
+		/// <summary>
+		/// Metres a second at full speed (the walk animation's root motion).
+		/// </summary>
+		[SerializeField]
+		private float _walkSpeed;
+
 		private bool _canMove = true;
 		private Vector3 _targetDirection;
 		private float _damping;
@@ -49,17 +55,35 @@ namespace Game.AnimActor
 
 		/// <summary>
 		/// The walking direction closes the part 1 - e^(-damping * dt) of its gap to the target
-		/// each frame.
+		/// each frame; then the body walks.
 		/// </summary>
 		private void Update()
 		{
-			if (moveDirection == _targetDirection)
+			if (moveDirection != _targetDirection)
+			{
+				Vector3 direction = Vector3.Lerp(moveDirection, _targetDirection, 1f - (float)Math.Exp(-_damping * Time.deltaTime));
+				moveDirection = direction.sqrMagnitude > 0f ? direction.normalized : direction;
+			}
+
+			Walk();
+		}
+
+		/// <summary>
+		/// While it may move, the body steps along the walking direction at its share of the top
+		/// speed and, unless its direction is locked, faces that way.
+		/// </summary>
+		private void Walk()
+		{
+			if (!_canMove || speedFactor <= 0f || moveDirection.sqrMagnitude == 0f)
 			{
 				return;
 			}
 
-			Vector3 direction = Vector3.Lerp(moveDirection, _targetDirection, 1f - (float)Math.Exp(-_damping * Time.deltaTime));
-			moveDirection = direction.sqrMagnitude > 0f ? direction.normalized : direction;
+			transform.position += moveDirection * (speedFactor * speedScale * _walkSpeed * Time.deltaTime);
+			if (!directionLocked)
+			{
+				RotateTo(moveDirection);
+			}
 		}
 
 		/// <summary>
