@@ -142,6 +142,30 @@ namespace Tests.Battle
 		}
 
 		[Fact]
+		public void FireHeldShootsTheLockedBotWhoseHealthFallsUntilItDiesForAKill()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var mech = (Mech)Game.Actor.PlayerActor.instance;
+			var targets = Game.Common.Iface.FindIface<Game.Weapon.ITargetController>(mech);
+			_start.WaitFor(() => targets.Target != null);
+			var target = (Mech)targets.Target;
+			var health = Game.Common.Iface.FindIface<Game.Damage.IDamageController>(target);
+			Game.Damage.DamageInfo killing = null;
+			health.DestructedEvent += (controller, info) => killing = info;
+			var full = health.hp;
+
+			// The "axis FireAll 1" line: the fire trigger held.
+			_start.Host.SetAxis("FireAll", 1f);
+			_start.WaitFor(() => health.hp < full);
+			Assert.True(health.hp < full);
+			_start.Until(() => killing != null);
+			Assert.Equal(Game.Actor.ActorState.Destructed, target.actorState);
+			Assert.Same(mech, ((Game.Weapon.Weapon)killing.causer).actor);
+			Assert.Equal("Ready", mech.GetComponentInChildren<Game.Abilities.NetworkAbilityCustomizable>().CurrentState.Id);
+		}
+
+		[Fact]
 		public void HoldingTheCaptureZoneRaisesTheTeamsPoints()
 		{
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));

@@ -1,17 +1,23 @@
 using Game.Common;
 using Game.Core;
+using Game.Weapon;
 using UnityEngine;
 
 namespace Game.Actor
 {
 	/// <summary>
-	/// The battle HUD's move control: each frame the match's input (MatchContext.InputBroker's
-	/// Horizontal and Vertical axes, the stick) walks the player's live mech, forward and right as
-	/// the main camera looks; a stick let go stops it.
+	/// The battle HUD's controls of the player's live mech, read each frame from the match's input
+	/// (MatchContext.InputBroker): the stick (Horizontal and Vertical axes) walks it, forward and
+	/// right as the main camera looks, and a stick let go stops it; FireAll held fires each of its
+	/// idle weapons.
 	/// </summary>
-	public class PlayerMotionInput : MonoBehaviour
+	public class PlayerMechInput : MonoBehaviour
 	{
 		private const float DeadZone = 0.1f;
+		/// <summary>
+		/// FireAll counts as held above it, as InputBroker's axis edges do.
+		/// </summary>
+		private const float FireThreshold = 0.5f;
 		private const float MoveDamping = 7.5f;
 
 		private bool _moving;
@@ -25,6 +31,11 @@ namespace Game.Actor
 			{
 				_moving = false;
 				return;
+			}
+
+			if (input.GetAxis(ACode.FireAll) > FireThreshold)
+			{
+				Fire(actor as Component);
 			}
 
 			float sideways = input.GetAxis(ACode.Horizontal), ahead = input.GetAxis(ACode.Vertical);
@@ -51,6 +62,25 @@ namespace Game.Actor
 
 			_moving = true;
 			motion.Move((forward * ahead + right * sideways).normalized, Mathf.Min(push, 1f), MoveDamping);
+		}
+
+		/// <summary>
+		/// Each weapon not already shooting takes a shot (at the locked target, as it aims).
+		/// </summary>
+		private static void Fire(Component mech)
+		{
+			if (mech == null)
+			{
+				return;
+			}
+
+			foreach (var weapon in mech.GetComponentsInChildren<ShootingWeapon>())
+			{
+				if (weapon.scheduledShotCount == 0)
+				{
+					weapon.scheduledShotCount = 1;
+				}
+			}
 		}
 	}
 }
