@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Game.Match;
 using GameUI;
 using Tests.Offers;
@@ -185,6 +186,27 @@ namespace Tests.Battle
 			Assert.True(zone.IsCaptured);
 			Assert.Equal(match.team.index, zone.GetTeamOwnerId());
 			Assert.Equal(0, match.kohGame.GetScore(match.team.next.index));
+		}
+
+		[Fact]
+		public void TheHudsMarkersFollowTheWalkingBotsOnTheScreen()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Match.instance != null && ((KOHBotMatch)Match.instance).bots.Count == 2);
+			var match = (KOHBotMatch)Match.instance;
+			var markers = UnityEngine.Object.FindObjectOfType<Game.UI.ActorMarkers.ActorMarkerManager>().ActorMarkers;
+			Func<Mech, Game.UI.ActorMarkers.ActorMarker> markerOf = bot => Array.Find(markers, m => m.Actor == (Game.Actor.IActor)bot);
+			_start.WaitFor(() => match.bots.All(bot => markerOf(bot) != null && markerOf(bot).Visible));
+			var bot0 = match.bots[0];
+			var walkedFrom = bot0.transform.position;
+			var shownAt = markerOf(bot0).transform.localPosition;
+			Assert.Equal(Game.UI.ActorMarkers.ScreenState.OnScreen, markerOf(bot0).ScreenState);
+
+			// The camera looks along the map from behind the player's side: a bot right of it shows right of the middle.
+			_start.Until(() => (bot0.transform.position - walkedFrom).magnitude > 2f);
+			Assert.NotEqual(shownAt, markerOf(bot0).transform.localPosition);
+			Assert.All(match.bots.Where(bot => Math.Abs(bot.transform.position.x) > 0.5f), bot =>
+				Assert.Equal(Math.Sign(bot.transform.position.x), Math.Sign(markerOf(bot).transform.localPosition.x)));
 		}
 
 		[Fact]

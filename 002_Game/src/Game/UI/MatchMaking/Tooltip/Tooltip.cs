@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Game.UI.MatchMaking.Tooltip
+{
+	/// <summary>
+	/// A tooltip of the matchmaking screen, one of those its TooltipContainer holds.
+	/// </summary>
+	public class Tooltip : MonoBehaviour
+	{
+	}
+}
