@@ -176,13 +176,16 @@ namespace Tests.Battle
 			var zone = Assert.Single(match.kohGame.captureZoneControllers);
 			Assert.False(zone.IsActorInZone(mech));
 
-			// The map's zone lies ahead of the player's spawn point: walk in, then stand.
+			// The map's zone lies ahead of the player's spawn point: walk in, then stand there firing
+			// at the bots, who come at the player and contest the zone while in it.
 			_start.Host.SetAxis("Vertical", 1f);
 			_start.Until(() => zone.IsActorInZone(mech));
 			_start.Host.SetAxis("Vertical", 0f);
+			_start.Host.SetAxis("FireAll", 1f);
 			Assert.Equal(0, match.kohGame.GetScore(match.team.index));
 
 			_start.Until(() => match.kohGame.GetScore(match.team.index) > 0);
+			Assert.True(zone.IsActorInZone(mech));
 			Assert.True(zone.IsCaptured);
 			Assert.Equal(match.team.index, zone.GetTeamOwnerId());
 			Assert.Equal(0, match.kohGame.GetScore(match.team.next.index));
