@@ -67,7 +67,7 @@ namespace Example
 					}
 					line = line.Trim();
 					var word = line.Split(' ')[0];
-					float seconds;
+					float seconds, value;
 					if (line == "quit")
 						break;
 					if (line.Length == 0)
@@ -76,8 +76,8 @@ namespace Example
 						Console.Write(host.Screen());
 					else if (word == "wait" && float.TryParse(line.Substring(4), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 						host.Wait(seconds);
-					else if (word == "axis" && line.Split(' ').Length == 3 && float.TryParse(line.Split(' ')[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
-						host.SetAxis(line.Split(' ')[1], seconds);
+					else if (word == "axis" && line.Split(' ').Length == 3 && float.TryParse(line.Split(' ')[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+						host.SetAxis(line.Split(' ')[1], value);
 					else
 						Console.WriteLine(host.RunStep(line));
 				}
