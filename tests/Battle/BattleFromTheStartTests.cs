@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Game.Match;
 using GameUI;
 using Tests.Offers;
@@ -118,6 +119,97 @@ namespace Tests.Battle
 			_start.WaitFor(() => streak != 0);
 			Assert.All(match.bots, bot => Assert.Equal(Game.Actor.ActorState.Destructed, bot.actorState));
 			Assert.Equal(2, streak);
+		}
+
+		[Fact]
+		public void TheStickWalksThePlayersMechAndLettingGoStopsIt()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var mech = (Mech)Game.Actor.PlayerActor.instance;
+			var start = mech.transform.position;
+
+			// The "axis Vertical 1" line: forward, as the main camera looks.
+			_start.Host.SetAxis("Vertical", 1f);
+			_start.Host.Wait(1f);
+			Assert.InRange(mech.transform.position.z - start.z, 4f, 6.5f);
+			Assert.Equal(start.x, mech.transform.position.x, 3);
+
+			_start.Host.SetAxis("Vertical", 0f);
+			_start.Host.RunFrame();
+			var stopped = mech.transform.position;
+			_start.Host.Wait(0.5f);
+			Assert.Equal(stopped, mech.transform.position);
+		}
+
+		[Fact]
+		public void FireHeldShootsTheLockedBotWhoseHealthFallsUntilItDiesForAKill()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var mech = (Mech)Game.Actor.PlayerActor.instance;
+			var targets = Game.Common.Iface.FindIface<Game.Weapon.ITargetController>(mech);
+			_start.WaitFor(() => targets.Target != null);
+			var target = (Mech)targets.Target;
+			var health = Game.Common.Iface.FindIface<Game.Damage.IDamageController>(target);
+			Game.Damage.DamageInfo killing = null;
+			health.DestructedEvent += (controller, info) => killing = info;
+			var full = health.hp;
+
+			// The "axis FireAll 1" line: the fire trigger held.
+			_start.Host.SetAxis("FireAll", 1f);
+			_start.WaitFor(() => health.hp < full);
+			Assert.True(health.hp < full);
+			_start.Until(() => killing != null);
+			Assert.Equal(Game.Actor.ActorState.Destructed, target.actorState);
+			Assert.Same(mech, ((Game.Weapon.Weapon)killing.causer).actor);
+			Assert.Equal("Ready", mech.GetComponentInChildren<Game.Abilities.NetworkAbilityCustomizable>().CurrentState.Id);
+		}
+
+		[Fact]
+		public void HoldingTheCaptureZoneRaisesTheTeamsPoints()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var match = (KOHBotMatch)Match.instance;
+			var mech = (Mech)Game.Actor.PlayerActor.instance;
+			var zone = Assert.Single(match.kohGame.captureZoneControllers);
+			Assert.False(zone.IsActorInZone(mech));
+
+			// The map's zone lies ahead of the player's spawn point: walk in, then stand there firing
+			// at the bots, who come at the player and contest the zone while in it.
+			_start.Host.SetAxis("Vertical", 1f);
+			_start.Until(() => zone.IsActorInZone(mech));
+			_start.Host.SetAxis("Vertical", 0f);
+			_start.Host.SetAxis("FireAll", 1f);
+			Assert.Equal(0, match.kohGame.GetScore(match.team.index));
+
+			_start.Until(() => match.kohGame.GetScore(match.team.index) > 0);
+			Assert.True(zone.IsActorInZone(mech));
+			Assert.True(zone.IsCaptured);
+			Assert.Equal(match.team.index, zone.GetTeamOwnerId());
+			Assert.Equal(0, match.kohGame.GetScore(match.team.next.index));
+		}
+
+		[Fact]
+		public void TheHudsMarkersFollowTheWalkingBotsOnTheScreen()
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Match.instance != null && ((KOHBotMatch)Match.instance).bots.Count == 2);
+			var match = (KOHBotMatch)Match.instance;
+			var markers = UnityEngine.Object.FindObjectOfType<Game.UI.ActorMarkers.ActorMarkerManager>().ActorMarkers;
+			Func<Mech, Game.UI.ActorMarkers.ActorMarker> markerOf = bot => Array.Find(markers, m => m.Actor == (Game.Actor.IActor)bot);
+			_start.WaitFor(() => match.bots.All(bot => markerOf(bot) != null && markerOf(bot).Visible));
+			var bot0 = match.bots[0];
+			var walkedFrom = bot0.transform.position;
+			var shownAt = markerOf(bot0).transform.localPosition;
+			Assert.Equal(Game.UI.ActorMarkers.ScreenState.OnScreen, markerOf(bot0).ScreenState);
+
+			// The camera looks along the map from behind the player's side: a bot right of it shows right of the middle.
+			_start.Until(() => (bot0.transform.position - walkedFrom).magnitude > 2f);
+			Assert.NotEqual(shownAt, markerOf(bot0).transform.localPosition);
+			Assert.All(match.bots.Where(bot => Math.Abs(bot.transform.position.x) > 0.5f), bot =>
+				Assert.Equal(Math.Sign(bot.transform.position.x), Math.Sign(markerOf(bot).transform.localPosition.x)));
 		}
 
 		[Fact]
