@@ -24,7 +24,8 @@ namespace Tests.Battle
 		public BattleFromTheStartTests()
 		{
 			GameServer.Server.MatchingEstimateMillis = 500;
-			_start = new MenuStart();
+			// The match goes on with the bots destroyed (MatchEndTests ends one so).
+			_start = new MenuStart(host => host.Server.Garage.customParamsMessage.BotTeamDestructionTimeout = 600);
 		}
 
 		public void Dispose()
