@@ -23,7 +23,7 @@ public class ClanController : Service
 	/// <summary>
 	/// How many of the player's requests and invites one refresh asks for.
 	/// </summary>
-	private const int InvitesAndRequestsWindow = 50;
+	public const int InvitesAndRequestsWindow = 50;
 
 	private Holder _settingsHolder;
 
@@ -56,7 +56,16 @@ public class ClanController : Service
 	/// The player's own requests to clans and the clans' invites to the player, requests first,
 	/// as of the last UpdateMyInvitesAndRequestsUnified.
 	/// </summary>
-	public List<ClanInviteRequestUnified> MyInvitesAndRequests { get; private set; }
+	public List<ClanInviteRequestUnified> MyInvitesAndRequests
+	{
+		get { return RequestsAndInvites.list; }
+		private set { RequestsAndInvites = new ClanInvitesAndRequests(value); }
+	}
+
+	/// <summary>
+	/// MyInvitesAndRequests as the invite lists take it.
+	/// </summary>
+	public ClanInvitesAndRequests RequestsAndInvites { get; private set; }
 
 	private const string LastModificationViewedKey = "clan_last_modification_viewed";
 
@@ -68,6 +77,14 @@ public class ClanController : Service
 	{
 		get { return long.Parse(PlayerPrefs.GetString(LastModificationViewedKey, "0")); }
 		set { PlayerPrefs.SetString(LastModificationViewedKey, value.ToString()); }
+	}
+
+	/// <summary>
+	/// The clan's changes up to now count as seen (the badge stops counting them).
+	/// </summary>
+	public void MarkAsViewed()
+	{
+		LastModificationViewed = ServerTimeUtils.currentServerTime;
 	}
 
 	public ClanController()
@@ -209,5 +226,21 @@ public class ClanController : Service
 			tryFinish();
 		}, (status, code, message) => holder.SafeDeliver(() => onInvitesError.SafeInvoke(status, code, message)));
 		return holder;
+	}
+
+	/// <summary>
+	/// Leaves the player's clan; once the server has agreed the player is in none.
+	/// </summary>
+	public Holder LeaveClan(ErrorCallback onError)
+	{
+		return RestApiClient.ClanResource.LeaveClan(() => ApplyMyClan(null, Player.id), onError);
+	}
+
+	/// <summary>
+	/// Disbands the player's clan (its owner only); once the server has agreed the player is in none.
+	/// </summary>
+	public Holder RemoveClan(ErrorCallback onError)
+	{
+		return RestApiClient.ClanResource.RemoveClan(() => ApplyMyClan(null, Player.id), onError);
 	}
 }

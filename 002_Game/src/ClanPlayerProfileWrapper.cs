@@ -9,4 +9,13 @@ public class ClanPlayerProfileWrapper : ClanMember
 		: base(playerProfile)
 	{
 	}
+
+	/// <summary>
+	/// A participant of the given clan (the player's own).
+	/// </summary>
+	public ClanPlayerProfileWrapper(ClanProfileWrapper clan, ClanParticipant participant)
+		: base(participant)
+	{
+		Clan.Details = clan;
+	}
 }

@@ -6,5 +6,11 @@ public enum ClanRole
     None,
     Member,
     Officer,
-    Owner
+    Owner,
+    /// <summary>
+    /// The older names the clan screen's files use: a candidate is not yet in the clan, a recruit
+    /// is a member of the lowest rank.
+    /// </summary>
+    Candidate = None,
+    Recruit = Member
 }

@@ -352,6 +352,6 @@ public class ClanScreenPart : BaseUIScreenPart, IMailSubscriber<HangarClientConn
 
     private static void OnCallClanMenuClick()
     {
-        ClanSettingsPopup.Create();
+        ClanMenuPopup.Create();
     }
 }

@@ -4,6 +4,7 @@ using BattleMechs.Client;
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Clans;
 using BattleMechs.Client.Message;
+using NotificationType = BattleMechs.Client.Api.V1.NotificationType;
 using Game.Core;
 using Game.Localization;
 using Game.Mail;

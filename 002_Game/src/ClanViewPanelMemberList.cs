@@ -11,6 +11,7 @@ using GameUI;
 using Scripts.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using ClanMemberRole = ClanRole;
 
 public class ClanViewPanelMemberList : ClanViewPanelElementListBase, IDataProvider
 {

@@ -29,9 +29,16 @@ public class MyClan : Clan
 		ParticipantsCount = Participants.Count;
 		ClanParticipant owner = Participants.Find(x => x.RoleId == ClanRoleUtils.OwnerRoleId);
 		Owner = owner != null ? owner.Player : null;
+		RequestsAndInvites = new ClanInvitesAndRequests(new List<ClanInviteRequestUnified>());
 	}
 
 	public List<ClanParticipant> Participants { get; private set; }
+
+	/// <summary>
+	/// The clan's invites to players and players' requests to it, requests first, as of the last
+	/// UpdateClanInvitesAndRequestsUnified.
+	/// </summary>
+	public ClanInvitesAndRequests RequestsAndInvites { get; private set; }
 
 	/// <summary>
 	/// The clan's standing in the clan league, as its details came; null outside the league.
@@ -122,6 +129,43 @@ public class MyClan : Clan
 	}
 
 	/// <summary>
+	/// Fetches the clan's requests and invites, and replaces RequestsAndInvites once both have
+	/// come. A failed fetch calls its own error callback and leaves the list as it was.
+	/// </summary>
+	public Holder UpdateClanInvitesAndRequestsUnified(Action onSuccess = null, ErrorCallback onRequestsError = null, ErrorCallback onInvitesError = null)
+	{
+		var holder = new SimpleHolder();
+		List<ClanRequestsOfMembership> requests = null;
+		List<InviteToClan> invites = null;
+		Action tryFinish = () =>
+		{
+			if (requests == null || invites == null)
+			{
+				return;
+			}
+			holder.SafeDeliver(() =>
+			{
+				var unified = new List<ClanInviteRequestUnified>();
+				requests.ForEach(r => unified.Add(new ClanInviteRequestUnified(r)));
+				invites.ForEach(i => unified.Add(new ClanInviteRequestUnified(i)));
+				RequestsAndInvites = new ClanInvitesAndRequests(unified);
+				onSuccess.SafeInvoke();
+			});
+		};
+		RestApiClient.ClanResource.GetClanRequests(0, ClanController.InvitesAndRequestsWindow - 1, response =>
+		{
+			requests = response != null && response.Requests != null ? response.Requests : new List<ClanRequestsOfMembership>();
+			tryFinish();
+		}, (status, code, message) => holder.SafeDeliver(() => onRequestsError.SafeInvoke(status, code, message)));
+		RestApiClient.ClanResource.GetClanInvites(0, ClanController.InvitesAndRequestsWindow - 1, response =>
+		{
+			invites = response != null && response.Invites != null ? response.Invites : new List<InviteToClan>();
+			tryFinish();
+		}, (status, code, message) => holder.SafeDeliver(() => onInvitesError.SafeInvoke(status, code, message)));
+		return holder;
+	}
+
+	/// <summary>
 	/// Removes the member from the clan; the roster loses him once the server has agreed.
 	/// </summary>
 	public Holder KickFromClan(string playerId, ErrorCallback onError)
@@ -150,6 +194,10 @@ public class MyClan : Clan
 		if (command.CountryFlag != null)
 		{
 			CountryFlag = command.CountryFlag;
+		}
+		if (command.NewSlogan != null && command.NewSlogan.IsSpecified)
+		{
+			Slogan = command.NewSlogan.Value;
 		}
 	}
 

@@ -83,7 +83,7 @@ public class MyClanLeftPanel : BaseInfoPanelElement, IClanScreenLeftPanel
 
     public void ShowClanSettings()
     {
-        ClanSettingsPopup.Create();
+        ClanMenuPopup.Create();
     }
 
     public void ShowClanLeagueInfo()

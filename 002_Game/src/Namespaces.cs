@@ -85,7 +85,6 @@ namespace Game.Assets { }
 namespace Game.Audio.AudioEffectManager { }
 namespace Game.Battle { }
 namespace Game.Beg { }
-namespace Game.Clan { }
 namespace Game.Client.Scripting { }
 namespace Game.Commands { }
 namespace Game.Common.Chat { }

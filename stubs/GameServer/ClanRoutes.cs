@@ -136,6 +136,8 @@ namespace GameServer
 				_clan.CandidateMinimalRating = command.NewCandidateMinimalRating.Value;
 			if (command.CountryFlag != null)
 				_clan.CountryFlag = command.CountryFlag;
+			if (command.NewSlogan != null && command.NewSlogan.IsSpecified)
+				_clan.Slogan = command.NewSlogan.Value;
 			return null;
 		}
 

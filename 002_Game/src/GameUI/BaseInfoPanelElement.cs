@@ -11,6 +11,14 @@ namespace GameUI
 		[SerializeField] protected Image _image;
 		[SerializeField] protected Text _text;
 
+		/// <summary>
+		/// The row's text, as the clan lists name it.
+		/// </summary>
+		protected Text infoText
+		{
+			get { return _text; }
+		}
+
 		public void SetText(string text)
 		{
 			if (_text != null)

@@ -27,6 +27,15 @@ namespace BattleMechs.Client
 		public const string CreateClanRoute = "v1/clan/create";
 
 		/// <summary>
+		/// Routes of the clan screen that Routing lacks: the clan's requests and invites, leaving
+		/// and disbanding.
+		/// </summary>
+		public const string ClanRequestsRoute = "v1/clan/requests";
+		public const string ClanInvitesRoute = "v1/clan/invites";
+		public const string LeaveClanRoute = "v1/clan/leave";
+		public const string RemoveClanRoute = "v1/clan/remove";
+
+		/// <summary>
 		/// Server-wide clan rules (level gates, sizes, prices, name limits).
 		/// </summary>
 		public Holder GetSettings(Action<GetClanSettingsResponse> onSuccess, ErrorCallback onError)
@@ -122,6 +131,42 @@ namespace BattleMechs.Client
 		{
 			var command = new RemoveParticipantFromClanCommand {ParticipantId = participantId};
 			return ApplicationContext.HangarClient.Request(RemoveParticipantRoute, command, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// The players' requests to join the player's clan, in the window from start to end (both inclusive).
+		/// </summary>
+		public Holder GetClanRequests(int start, int end, Action<GetClanRequestsOfMembershipResponse> onSuccess, ErrorCallback onError)
+		{
+			var query = new GetClanRequestsOfMembershipQuery {Window = new Window(start, end)};
+			return ApplicationContext.HangarClient.Request(ClanRequestsRoute, query, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// The player's clan's invites to players, in the window from start to end (both inclusive).
+		/// </summary>
+		public Holder GetClanInvites(int start, int end, Action<GetClanInvitesOfMembershipResponse> onSuccess, ErrorCallback onError)
+		{
+			var query = new GetClanInvitesOfMembershipQuery {Window = new Window(start, end)};
+			return ApplicationContext.HangarClient.Request(ClanInvitesRoute, query, onSuccess, onError);
+		}
+
+		public Holder LeaveClan(Action onSuccess, ErrorCallback onError)
+		{
+			return ApplicationContext.HangarClient.Request(LeaveClanRoute, null, onSuccess, onError);
+		}
+
+		public Holder RemoveClan(Action onSuccess, ErrorCallback onError)
+		{
+			return ApplicationContext.HangarClient.Request(RemoveClanRoute, null, onSuccess, onError);
+		}
+
+		/// <summary>
+		/// The clan's state in the running festival: its funds and the activities on offer.
+		/// </summary>
+		public Holder GetFestivalInfo(Action<BattleMechs.Client.Api.V1.Festival.FestivalInfo> onSuccess, ErrorCallback onError)
+		{
+			return ApplicationContext.HangarClient.Request(Routing.Clans.Festival.GetInfo, new BattleMechs.Client.Api.V1.Festival.GetFestivalInfoQuery(), onSuccess, onError);
 		}
 
 		/// <summary>

@@ -87,6 +87,13 @@ namespace Game.Core
 		[WRInject]
 		public static ChatManager ChatManager;
 
+		// Clans: the clan screen's sign-in widget and expansion event.
+		[WRInject]
+		public static FacebookService FacebookService;
+
+		[WRInject]
+		public static Game.Clan.ClanExpansionEventService ClanExpansionEventService;
+
 		/// <summary>
 		/// The menu scene's Zenject container; null while no menu scene is installed.
 		/// </summary>

@@ -86,6 +86,12 @@ namespace BattleMechs.Client.Api.V1
         /// </summary>
         ToClanSendRequestCanceled = 9001,
         ClanInvitationAccepted = 9002,
+        /// <summary>
+        /// An invite of the clan's cancelled or turned down (the invite lists reload on them); no
+        /// sender of them is in this tree, so their numbers are the client's own.
+        /// </summary>
+        ClanInviteCanceled = 9003,
+        ClanInviteRejected = 9004,
 
         /// <summary>
         /// Clan changes after which the cached player profiles (PlayerProfileStorageService) are

@@ -20,5 +20,8 @@ namespace BattleMechs.Client.Api.V1.Clans
 
 		[ProtoMember(4)]
 		public string CountryFlag { get; set; }
+
+		[ProtoMember(5)]
+		public StringProperty NewSlogan { get; set; }
 	}
 }

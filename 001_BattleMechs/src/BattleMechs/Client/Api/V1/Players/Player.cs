@@ -30,5 +30,8 @@ namespace BattleMechs.Client.Api.V1.Players
 
 		[ProtoMember(7, IsRequired = false)]
 		public ActivityScores ActivityScores { get; set; }
+
+		[ProtoMember(8)]
+		public PlayerOnlineState PlayerOnlineState { get; set; }
 	}
 }
