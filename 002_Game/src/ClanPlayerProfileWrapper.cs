@@ -11,11 +11,11 @@ public class ClanPlayerProfileWrapper : ClanMember
 	}
 
 	/// <summary>
-	/// A participant of the given clan (the player's own).
+	/// A participant of the given clan as the server sent him (with his league and online state).
 	/// </summary>
 	public ClanPlayerProfileWrapper(ClanProfileWrapper clan, ClanParticipant participant)
-		: base(participant)
+		: base(participant.Player)
 	{
-		Clan.Details = clan;
+		Clan = new PlayerClan { Details = clan, RoleId = participant.RoleId };
 	}
 }

@@ -47,8 +47,8 @@ namespace GameServer
 		/// </summary>
 		private readonly List<ApiPlayer> _pilots = new List<ApiPlayer>
 		{
-			new ApiPlayer { Id = "pilot-2", Name = "Hawk", Level = 7 },
-			new ApiPlayer { Id = "pilot-3", Name = "Vega", Level = 9 }
+			new ApiPlayer { Id = "pilot-2", Name = "Hawk", Level = 7, League = new PlayerLeague(), PlayerOnlineState = PlayerOnlineState.Hangar },
+			new ApiPlayer { Id = "pilot-3", Name = "Vega", Level = 9, League = new PlayerLeague() }
 		};
 
 		private readonly List<long> _joinRequests = new List<long>();
@@ -108,7 +108,7 @@ namespace GameServer
 				CountryFlag = command.CountryFlag,
 				Participants = new List<ClanParticipant>
 				{
-					new ClanParticipant { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name }, RoleId = "clan.owner" },
+					new ClanParticipant { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name, League = new PlayerLeague(), PlayerOnlineState = PlayerOnlineState.Hangar }, RoleId = "clan.owner" },
 					new ClanParticipant { Player = _pilots[0], RoleId = "clan.member" },
 					new ClanParticipant { Player = _pilots[1], RoleId = "clan.member" }
 				}

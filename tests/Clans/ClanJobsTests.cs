@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BattleMechs.Client.Api;
 using BattleMechs.Client.Api.V1;
 using BattleMechs.Client.Api.V1.Clans;
@@ -15,8 +16,9 @@ namespace Tests.Clans
 {
 	/// <summary>
 	/// The clan jobs after the start's login, as example/ starts the game, on the game server
-	/// stand-in: the clan list searched and a clan asked to join; in a founded clan, its members
-	/// promoted and removed, its name and country changed at their price, its chat used.
+	/// stand-in, through the clan screen: the clan list searched and a clan asked to join; in a
+	/// founded clan, its members promoted and removed, its name and country changed at their price;
+	/// its chat used (the chat's view is not in the clan screen, so through its requests).
 	/// </summary>
 	[Collection("Network")]
 	public class ClanJobsTests : IDisposable
@@ -50,32 +52,62 @@ namespace Tests.Clans
 			return MenuContext.ClanController.MyClanInstance;
 		}
 
+		/// <summary>
+		/// The clan screen, opened as the hangar's clan button opens it (ClanInternalTransition; the
+		/// hangar's transition buttons are not in yet), once its panels are shown.
+		/// </summary>
+		private void OpenClanScreen(string panel)
+		{
+			new ClanInternalTransition().OnClick();
+			_start.Until(() => GameObject.Find("Clan/Part/View/" + panel) != null);
+		}
+
+		/// <summary>
+		/// The button of the key pressed once it is shown and can be pressed.
+		/// </summary>
+		private void PressWhenShown(string key)
+		{
+			bool pressed = false;
+			_start.Until(() => pressed || (pressed = MenuStart.Press(key)));
+		}
+
+		private static string TextOf(string path)
+		{
+			return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+		}
+
 		[Fact]
 		public void ClanListIsSearchedAndAClanJoined()
 		{
-			List<Clan> found = null;
-			MenuContext.ClanController.GetClanList(0, 99, "iron", null, clans => found = clans, null);
-			_start.Until(() => found != null);
-			Assert.Equal(new[] { "Iron Wolves" }, found.ConvertAll(c => c.Name));
+			OpenClanScreen("ClanList(Clone)");
+			_start.Host.RunStep("AddTextToInputField testPathKey=Clan.SearchInput inputValue=iron");
+			Assert.True(MenuStart.Press("Clan.Search"));
+			_start.Until(() => GameObject.Find("#searchResultDataGroup/#item0") != null);
+			Assert.Equal("Iron Wolves", TextOf("#searchResultDataGroup/#item0/Name"));
+			Assert.Null(GameObject.Find("#searchResultDataGroup/#item1"));
 
-			new ClanInfo(found[0]).SendJoinRequest("SearchResult", null);
-			_start.Until(() => MenuContext.ClanController.MyInvitesAndRequests != null && MenuContext.ClanController.MyInvitesAndRequests.Count == 1);
-			Assert.Equal(found[0].Id, MenuContext.ClanController.MyInvitesAndRequests[0].ClanTarget.Id);
+			Assert.True(MenuStart.Press("Clan.FirstFound"));
+			PressWhenShown("ClanBasePopup.Join");
+			_start.Until(() => MenuContext.ClanController.MyInvitesAndRequests.Count == 1);
+			Assert.Equal(101, MenuContext.ClanController.MyInvitesAndRequests[0].ClanTarget.Id);
 			Assert.Equal(InviteRequestType.Request, MenuContext.ClanController.MyInvitesAndRequests[0].Type);
 		}
 
 		[Fact]
 		public void MembersAreListedOnePromotedAndOneRemoved()
 		{
-			MyClan clan = FoundClan();
-			Assert.Equal(new[] { "Hawk", "Vega" }, clan.Participants.FindAll(p => p.Player.Id != Player.id).ConvertAll(p => p.Player.Name));
+			FoundClan();
+			OpenClanScreen("MemberList(Clone)/List/Row2");
+			Assert.Equal(new[] { "[IRN] " + Player.name, "[IRN] Hawk", "[IRN] Vega" }, new[] { 0, 1, 2 }.Select(i => TextOf("MemberList(Clone)/List/Row" + i + "/Content/Name")));
 
-			bool promoted = false;
-			clan.UpdateClanMemberRole("pilot-2", ClanRole.Officer, () => promoted = true, null);
-			clan.KickFromClan("pilot-3", null);
-			_start.Until(() => promoted && !clan.IsPlayerClanMember("pilot-3"));
+			Assert.True(MenuStart.Press("Clan.SecondMember"));
+			PressWhenShown("ClanPlayerBasePopup.Promote");
+			_start.Until(() => MenuContext.ClanController.MyClanInstance.GetClanMemberById("pilot-2").Role == ClanRole.Officer);
+			Assert.True(MenuStart.Press("Clan.ThirdMember"));
+			PressWhenShown("ClanPlayerBasePopup.Remove");
+			_start.Until(() => !MenuContext.ClanController.MyClanInstance.IsPlayerClanMember("pilot-3"));
 
-			clan = Reloaded();
+			MyClan clan = Reloaded();
 			Assert.Equal(ClanRole.Officer, clan.GetClanMemberById("pilot-2").Role);
 			Assert.False(clan.IsPlayerClanMember("pilot-3"));
 		}
@@ -83,25 +115,27 @@ namespace Tests.Clans
 		[Fact]
 		public void NameAndCountryAreChangedAtTheirPrice()
 		{
-			MyClan clan = FoundClan();
+			FoundClan();
 			long hard = MenuContext.Wallet.Get(global::Price.CurrencyType.HARD);
+			OpenClanScreen("MyClanLeft(Clone)");
 
-			bool renamed = false;
-			var rename = new ChangeClanPropertiesCommand { NewName = StringProperty.With("Steel") };
-			clan.ChangeClanProperties(rename, () => renamed = true, null, true);
-			_start.Until(() => renamed);
+			Assert.True(MenuStart.Press("Clan.EditName"));
+			_start.Until(() => UnityEngine.Object.FindObjectOfType<CreateClanPopup>() != null);
+			_start.Host.RunStep("AddTextToInputField testPathKey=CreateClanPopup.Name inputValue=Steel");
+			PressWhenShown("CreateClanPopup.Rename");
+			_start.Until(() => MenuContext.ClanController.MyClanInstance.Name == "Steel");
 			Assert.Equal(hard - ClanController.ClanSettings.ChangeNamePrice.Hard, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 
 			// The country, in the game's own country popup.
-			ChangeClanCountryPopup.Create();
-			EngineLoop.RunFrame();
+			Assert.True(MenuStart.Press("Clan.ChangeCountry"));
+			_start.Until(() => UnityEngine.Object.FindObjectOfType<ChangeClanCountryPopup>() != null);
 			var popup = UnityEngine.Object.FindObjectOfType<ChangeClanCountryPopup>();
 			popup.OnCountrySelected(Resources.Load<FlagIconCollection>("UI/Clans/FlagIcons").GetIconInfo("DE"));
 			Assert.True(MenuStart.Press("ChangeClanCountryPopup.Change"));
 			_start.Until(() => popup == null);
 
 			Assert.Equal(0, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
-			clan = Reloaded();
+			MyClan clan = Reloaded();
 			Assert.Equal("Steel", clan.Name);
 			Assert.Equal("DE", clan.CountryFlag);
 		}

@@ -10,8 +10,8 @@ namespace Tests.Clans
 {
 	/// <summary>
 	/// A clan is founded as the player does it, against the game server stand-in: after the start's
-	/// login, the clan creation popup (served by its mediator) refuses a blank name and founds the
-	/// clan with its name, tag and country.
+	/// login, the clan screen's create button opens the clan creation popup (served by its
+	/// mediator), which refuses a blank name and founds the clan with its name, tag and country.
 	/// </summary>
 	[Collection("Network")]
 	public class CreateClanJobTests : IDisposable
@@ -40,8 +40,13 @@ namespace Tests.Clans
 		public void ClanIsCreatedWithANameAndACountry()
 		{
 			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
-			CreateClanPopup popup = CreateClanPopup.Create();
+			// The clan screen, opened as the hangar's clan button opens it (ClanInternalTransition; the
+			// hangar's transition buttons are not in yet); its create button opens the popup.
+			new ClanInternalTransition().OnClick();
+			bool pressed = false;
+			_start.Until(() => pressed || (pressed = MenuStart.Press("Clan.Create")));
 			EngineLoop.RunFrame();
+			CreateClanPopup popup = UnityEngine.Object.FindObjectOfType<CreateClanPopup>();
 
 			Type("CreateClanPopup.Tag", "IRN");
 			Type("CreateClanPopup.Name", " ");
@@ -64,6 +69,8 @@ namespace Tests.Clans
 			Assert.Equal("DE", clan.CountryFlag);
 			Assert.Equal(ClanRole.Owner, clan.MyRole);
 			Assert.Equal(Player.softMoney - ClanController.ClanSettings.CreateClanPrice.Soft, MenuContext.Wallet.Get(global::Price.CurrencyType.SOFT));
+			// The screen turns to the clan's own tab.
+			_start.Until(() => GameObject.Find("Clan/Part/View/MyClanLeft(Clone)/Name") != null && GameObject.Find("Clan/Part/View/MyClanLeft(Clone)/Name").GetComponent<UnityEngine.UI.Text>().text == "Iron");
 		}
 	}
 }

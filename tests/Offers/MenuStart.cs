@@ -23,6 +23,9 @@ namespace Tests.Offers
 		public MenuStart(Action<Host> beforeStart = null)
 		{
 			EngineLoop.Reset();
+			// Hangar clients of earlier starts leave the static reply event only when finalized:
+			// this start's replies (numbered from 1 again) would reach their requests still pending.
+			typeof(Game.Network.NetworkManager).GetField("OnOperationResponseEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			Tests.Core.GameApp.Running();
 			AbstractResource.PlayerId = null;
 			AbstractResource.SessionId = null;

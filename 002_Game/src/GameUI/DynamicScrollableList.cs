@@ -26,7 +26,8 @@ namespace GameUI
 		private Transform Content => _content != null ? (Transform) _content : transform;
 
 		/// <summary>
-		/// Shows the provider's rows, from index 0 up to the first index it has no data for.
+		/// Shows the provider's rows, from index 0 up to the first index it has no data for; each row
+		/// is named after the prefab and its index (Row0, Row1, ...).
 		/// </summary>
 		public void AttachDataProvider(IDataProvider provider)
 		{
@@ -71,6 +72,7 @@ namespace GameUI
 			for (var i = 0; _provider.IsDataPresent(i); i++)
 			{
 				var element = Instantiate(_elementPrefab, Content, false);
+				element.name = _elementPrefab.name + i;
 				element.gameObject.SetActive(true);
 				element.Replicate(_provider.GetData(i));
 				element.SetTransparency(i % 2 == 1);

@@ -9,7 +9,7 @@ namespace WWR.UI.Components
 {
 	/// <summary>
 	/// Keeps one item view per data element of a dynamic data group under its ScrollRect's content:
-	/// views are made, refilled and cleared as the data set changes, laid out in a row (or column),
+	/// views are made (and shown), refilled and cleared as the data set changes, laid out in a row (or column),
 	/// and the list is scrolled to centre an item, at once or smoothly.
 	/// </summary>
 	[RequireComponent(typeof(ScrollRect))]
@@ -67,7 +67,10 @@ namespace WWR.UI.Components
 			}
 			for (int i = _views.Count; i < count; i++)
 			{
-				_views.Add(_group.CreateItem(i));
+				// A view is made from the group's hidden template and shown once it holds its data.
+				var view = _group.CreateItem(i);
+				view.SetActive(true);
+				_views.Add(view);
 			}
 			if (_views.Count > count)
 			{
