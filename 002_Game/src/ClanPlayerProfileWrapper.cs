@@ -11,6 +11,20 @@ public class ClanPlayerProfileWrapper : ClanMember
 	}
 
 	/// <summary>
+	/// A player of a league scoreboard, with his league score.
+	/// </summary>
+	public ClanPlayerProfileWrapper(BattleMechs.Client.Api.V1.Leagues.ScoreboardEntry score)
+		: base(score.Player)
+	{
+		Score = score;
+	}
+
+	/// <summary>
+	/// The player's league score where he was met on a scoreboard; null elsewhere.
+	/// </summary>
+	public BattleMechs.Client.Api.V1.Leagues.ScoreboardEntry Score { get; set; }
+
+	/// <summary>
 	/// A participant of the given clan as the server sent him (with his league and online state).
 	/// </summary>
 	public ClanPlayerProfileWrapper(ClanProfileWrapper clan, ClanParticipant participant)
