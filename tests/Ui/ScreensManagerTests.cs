@@ -93,7 +93,7 @@ namespace Tests.Ui
 		{
 			_manager.ShowScreen(Screens.Garage);
 
-			UIScreen.Show(Screens.Clan, string.Empty);
+			UIScreen.Show(Screens.ClanExpansion, string.Empty);
 
 			Assert.Equal(Screens.Garage, _manager.currentScreen.ScreenType);
 			Assert.False(_manager.InTransition);
