@@ -91,6 +91,11 @@ namespace Tests.Clans
 			_start.Until(() => MenuContext.ClanController.MyInvitesAndRequests.Count == 1);
 			Assert.Equal(101, MenuContext.ClanController.MyInvitesAndRequests[0].ClanTarget.Id);
 			Assert.Equal(InviteRequestType.Request, MenuContext.ClanController.MyInvitesAndRequests[0].Type);
+
+			// The requests tab lists it, under its header.
+			Assert.True(MenuStart.Press("Clan.RequestsTab"));
+			_start.Until(() => GameObject.Find("InviteRequestList(Clone)/List/Row1") != null);
+			Assert.Equal("Iron Wolves", TextOf("InviteRequestList(Clone)/List/Row1/Content/Name/Text"));
 		}
 
 		[Fact]
