@@ -77,4 +77,28 @@ public static class AnalyticsUtils
 	{
 		AppsFlyer.trackEvent("postcombat_no_player_score", battleId ?? string.Empty);
 	}
+
+	/// <summary>
+	/// The transaction id of an App Store receipt (base64 text whose "purchase-info" is base64
+	/// text again, holding "transaction-id"); null when the receipt holds none.
+	/// </summary>
+	public static string ParseRecieptForTransactionId(string base64Receipt)
+	{
+		var purchaseInfo = ReceiptValue(base64Receipt, "purchase-info");
+		return purchaseInfo == null ? null : ReceiptValue(purchaseInfo, "transaction-id");
+	}
+
+	private static string ReceiptValue(string base64Text, string key)
+	{
+		try
+		{
+			var text = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(base64Text));
+			var match = System.Text.RegularExpressions.Regex.Match(text, "\"" + key + "\"\\s*=\\s*\"([^\"]*)\"");
+			return match.Success ? match.Groups[1].Value : null;
+		}
+		catch (System.FormatException)
+		{
+			return null;
+		}
+	}
 }

@@ -160,7 +160,7 @@ public class CheatsForCurrentProject : CheatsController
         finishAction = finishAction ?? delegate { };
         return (EquipmentFullInfo upgradedItem) =>
         {
-            if (upgradedItem == null || !upgradedItem.isUpgradable)
+            if (upgradedItem == null || !upgradedItem.IsUpgradable)
             {
                 finishAction.Invoke();
                 return;
@@ -170,11 +170,11 @@ public class CheatsForCurrentProject : CheatsController
             {
                 // Skipping is only attempted after the upgrade request succeeds; if the skip
                 // fails, the remaining levels of this item are abandoned.
-                Player.SkipUpgrade(eq.id,
+                Player.SkipUpgrade(eq.Id,
                     () => {
                         // A fresh chain is built for each level, and it runs on a clone one level
                         // up rather than on the stored item.
-                        CreateUpgradeItemActionChain(finishAction).Invoke(eq.CloneLevelUp());
+                        CreateUpgradeItemActionChain(finishAction).Invoke((EquipmentFullInfo)eq.CloneNextLevel());
                     },
                     (prfi)=> {
                         finishAction.Invoke();
@@ -213,7 +213,7 @@ public class CheatsForCurrentProject : CheatsController
         finishAction = finishAction ?? delegate { };
         return (MechFullInfo upgradedMech) =>
         {
-            if (upgradedMech == null || !upgradedMech.isUpgradable)
+            if (upgradedMech == null || !upgradedMech.IsUpgradable)
             {
                 finishAction.Invoke();
                 return;
@@ -221,16 +221,16 @@ public class CheatsForCurrentProject : CheatsController
                 
             Action<MechFullInfo> levelUpAndGoDeeperAction = (mech) =>
             {
-                Player.SkipUpgrade(mech.id,
+                Player.SkipUpgrade(mech.Id,
                         () => {
-                            CreateUpgradeMechActionChain(finishAction).Invoke(mech.CloneLevelUp());
+                            CreateUpgradeMechActionChain(finishAction).Invoke((MechFullInfo)mech.CloneNextLevel());
                         },
                         (prfi) => {
                             finishAction.Invoke();
                         });
             };
 
-            Player.garage.UpgradeMech(upgradedMech.id, levelUpAndGoDeeperAction, (prfi)=> { finishAction.Invoke();  });
+            Player.garage.UpgradeMech(upgradedMech.Id, levelUpAndGoDeeperAction, (prfi)=> { finishAction.Invoke();  });
         };
     }
 
@@ -262,19 +262,19 @@ public class CheatsForCurrentProject : CheatsController
         Action upgradeAction = () => { Debug.Log("Finish Upgrades"); CoreGameUI.HideLoadingPopup();  Player.Reload();  };
         // Each mech and item wraps the action built so far as its finish action, so the last
         // registered runs first and the chain runs strictly one request at a time.
-        foreach (MechFullInfo mech in Player.garage.GetGarageMechs())
+        foreach (MechFullInfo mech in Player.garage.GetMechsFullInfos())
         {
             if (mech == null)
             {
                 continue;
             }
-            foreach (EquipmentFullInfo eq in mech.equipment)
+            foreach (BattleMechs.Client.Message.SlotsKeyValuePair eq in mech.MountedEquipmentAsSlotsKeyValuePair)
             {
                 // Item upgrades are wrapped before the mech, so the mech is upgraded first and
                 // then its items in reverse order of mech.equipment.
-                upgradeAction = CreateFullEquipmentUpgradeActionsChain(eq.id, upgradeAction);
+                upgradeAction = CreateFullEquipmentUpgradeActionsChain(eq.value.id, upgradeAction);
             }
-            upgradeAction = CreateFullMechUpgradeActionsChain(mech.id, upgradeAction);
+            upgradeAction = CreateFullMechUpgradeActionsChain(mech.Id, upgradeAction);
         }
         
         CoreGameUI.ShowLoadingPopup("UPGRADE");

@@ -125,4 +125,13 @@ public class EquipmentAdapter
 			onSuccess.SafeInvoke(info);
 		}, onFail);
 	}
+
+	/// <summary>
+	/// Starts the item's upgrade (MenuContext.UpgradeController); success hands on the item as the
+	/// garage holds it then.
+	/// </summary>
+	public void UpgradeItem(EquipmentFullInfo item, Action<EquipmentFullInfo> onSuccess, Action<PlayerRequestFailInfo> onFail)
+	{
+		MenuContext.UpgradeController.StartUpgrade(item, "Cheats", upgraded => onSuccess.SafeInvoke(GetEquipmentById(item.Id)), Player.FailCallback(onFail), null);
+	}
 }

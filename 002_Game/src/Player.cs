@@ -11,7 +11,7 @@ using Game.Localization;
 /// The signed-in player: the state the server sent last (FullPlayer), the server's custom
 /// parameters, the squad the player is in, and the events that tell of changes.
 /// </summary>
-public static class Player
+public static partial class Player
 {
 	public static event Action playerLoadedEvent;
 	public static event Action playerReloadingEvent;

@@ -120,4 +120,13 @@ public class PlayerGarage
 		info.SetUpgrade(FindUpgrade(mech.id));
 		return info;
 	}
+
+	/// <summary>
+	/// Starts the mech's upgrade (MenuContext.UpgradeController); success hands on the mech as the
+	/// garage holds it then.
+	/// </summary>
+	public void UpgradeMech(string mechId, Action<MechFullInfo> onSuccess, Action<PlayerRequestFailInfo> onFail)
+	{
+		MenuContext.UpgradeController.StartUpgrade(GetMechInfoById(mechId), "Cheats", upgraded => onSuccess.SafeInvoke(GetMechInfoById(mechId)), Player.FailCallback(onFail), null);
+	}
 }

@@ -160,6 +160,32 @@ namespace GameUI {
 			if(_loadingSplash!=null)
 				_loadingSplash.Hide();
 		}
+		/// <summary>
+		/// The menu's loading splash (the cheats' long jobs); the text names the job in the log.
+		/// </summary>
+		public static 
+		void ShowLoadingPopup(string text) {
+			Debug.Log("Loading: "+text);
+			if(MenuContext.CoreGameUI!=null)
+				MenuContext.CoreGameUI.ShowLoadingSplash();
+		}
+		public static 
+		void HideLoadingPopup() {
+			if(MenuContext.CoreGameUI!=null)
+				MenuContext.CoreGameUI.HideLoadingSplash();
+		}
+		/// <summary>
+		/// Closes every open popup, as its hide button would.
+		/// </summary>
+		public static 
+		void CloseAll() {
+			foreach(var window in UnityEngine.Object.FindObjectsOfType<Window>())
+				window.OnHideButtonClick();
+		}
+		public static 
+		void ShowRateMePopup() {
+			RateMePopup.Create();
+		}
 		public 
 		UniversalPopup ShowQuitApplicationPopup(Action onOk, Action onCancel) {
 			var dialogParam = new UniversalPopupParameters(){ MainText = Game.Localization.Localization.GetText("Leave Application Dialog Message", false), 

@@ -378,5 +378,30 @@ namespace BattleMechs.Client
 			// screens manager makes it throw NullReferenceException.
 			return string.IsNullOrEmpty(source) ? MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType.ToString() : source;
 		}
+
+		/// <summary>
+		/// A developer cheat on the player's account ("player/cheat"): currencies, experience,
+		/// premium time or the garage, as the message sets them.
+		/// </summary>
+		public Holder Cheat(Cheat cheat, Action action, ErrorCallback onError)
+		{
+			return DoPost("cheat", cheat, action, onError);
+		}
+
+		/// <summary>
+		/// Switches the automatic repair of the player's mechs ("player/autorepair", 1 on, 0 off).
+		/// </summary>
+		public Holder SetAutoRepair(bool value, Action action, ErrorCallback onError)
+		{
+			return DoPost("autorepair", new BeanWithInt(value ? 1 : 0), action, onError);
+		}
+
+		/// <summary>
+		/// Asks the server to send this player a test push notification ("player/testpush").
+		/// </summary>
+		public Holder TestSendPush(Action action, ErrorCallback onError)
+		{
+			return DoPost("testpush", new object(), action, onError);
+		}
 	}
 }

@@ -32,5 +32,13 @@ namespace BattleMechs.Client
 		{
 			return DoPost("skip", BeanWithId.getMessage(questId, source), onSuccess, onError);
 		}
+
+		/// <summary>
+		/// A developer cheat: the server starts a new day of quests ("quest/cheat/newday").
+		/// </summary>
+		public Holder cheatNewDay(Action onSuccess, ErrorCallback onError)
+		{
+			return DoPost("cheat/newday", new object(), onSuccess, onError);
+		}
 	}
 }

@@ -20,6 +20,14 @@ namespace Game.Level
 		}
 
 		/// <summary>
+		/// The app's LevelController (ApplicationContext) loads the scene (the cheats' form).
+		/// </summary>
+		public static void LoadScene(string sceneName, int sceneIndex, Action onLoaded)
+		{
+			ApplicationContext.LevelController.LoadScene(sceneName, sceneIndex, onLoaded, "Cheats");
+		}
+
+		/// <summary>
 		/// Loads the scene named sceneName, or the one at sceneIndex in the build when no name is
 		/// given; onLoaded runs once it has loaded. source names the caller in the log.
 		/// </summary>
