@@ -10,7 +10,7 @@ namespace Example
 	/// <summary>
 	/// dotnet run --project example [data folder] [--port N] [--scene Benchmark]: starts the game (or the scene named) and reads the player's
 	/// touches from standard input, one a line: a UI test step ("ButtonClick testPathKey=Hangar.Battle"),
-	/// "wait &lt;seconds&gt;", "screen" or "quit". The end of input quits. The game server stand-in's
+	/// "gui &lt;caption&gt;" (an immediate-mode GUI button, as the cheats panel's), "wait &lt;seconds&gt;", "screen" or "quit". The end of input quits. The game server stand-in's
 	/// port may also come from GAME_SERVER_PORT; without one it takes a free port.
 	/// </summary>
 	public static class Program
@@ -74,6 +74,8 @@ namespace Example
 						continue;
 					if (line == "screen")
 						Console.Write(host.Screen());
+					else if (word == "gui")
+						Console.WriteLine(host.GuiClick(line.Substring(3).Trim()));
 					else if (word == "wait" && float.TryParse(line.Substring(4), NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 						host.Wait(seconds);
 					else

@@ -29,7 +29,7 @@ namespace UnityEngine
 		/// <summary>Seconds of game time that one frame lasts (before Time.timeScale).</summary>
 		public static float FrameTime = 1f / 30f;
 
-		/// <summary>Runs one frame: pending scene loads, Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, destroys.</summary>
+		/// <summary>Runs one frame: pending scene loads, Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI, end of frame, destroys.</summary>
 		public static void RunFrame()
 		{
 			SceneManager.ProcessPendingLoads();
@@ -57,6 +57,7 @@ namespace UnityEngine
 			RunInvokes();
 			StepCoroutines(false);
 			CallOnStarted("LateUpdate");
+			CallOnStarted("OnGUI");
 			StepCoroutines(true);
 			RunDestroys();
 		}

@@ -1,4 +1,4 @@
-// Stands in for Unity's immediate-mode GUI: nothing is drawn and no control is ever clicked.
+// Stands in for Unity's immediate-mode GUI: nothing is drawn; the host may click a button by its caption.
 namespace UnityEngine
 {
 	public class GUIStyle
@@ -27,10 +27,19 @@ namespace UnityEngine
 		{
 		}
 
-		/// <summary>There is no pointer, so a button is never clicked.</summary>
+		/// <summary>
+		/// The host's click for the next GUI pass (EngineLoop's OnGUI): the first button drawn with
+		/// this caption is clicked, and the click is spent; null when none waits.
+		/// </summary>
+		public static string PendingClick;
+
+		/// <summary>There is no pointer: a button is clicked only by the host's PendingClick.</summary>
 		public static bool Button(Rect position, string text)
 		{
-			return false;
+			if (PendingClick == null || PendingClick != text)
+				return false;
+			PendingClick = null;
+			return true;
 		}
 
 		/// <summary>Runs the window's contents and keeps it where it is (it can't be dragged).</summary>
