@@ -22,6 +22,16 @@ namespace GameUI
 			return true;
 		}
 
+		/// <summary>
+		/// The open dialogs, first opened first (the dialog stack's debug view); no background
+		/// texture is kept for them.
+		/// </summary>
+		public List<DialogInfo> GetDialogInfos()
+		{
+			_dialogs.RemoveAll(d => d == null || d.ParentWindow == null);
+			return _dialogs.ConvertAll(d => new DialogInfo(d, null));
+		}
+
 		internal void Register(DialogBehaviour dialog)
 		{
 			_dialogs.Remove(dialog);
