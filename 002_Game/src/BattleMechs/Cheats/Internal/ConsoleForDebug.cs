@@ -30,11 +30,6 @@ namespace BattleMechs.Cheats.Internal
 			}
 		}
 
-		public bool IsShown
-		{
-			get { return _shown; }
-		}
-
 		public void Show(bool show)
 		{
 			_shown = show;
