@@ -420,7 +420,7 @@ namespace UnityEngine
 
 		private static void DestroyHierarchy(GameObject go)
 		{
-			foreach (var component in go.Components.ToArray())
+			foreach (var component in go.Components.ToArray().Reverse())
 				DestroyComponent(component);
 			foreach (Transform child in go.transform)
 				DestroyHierarchy(child.gameObject);
