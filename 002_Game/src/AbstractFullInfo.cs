@@ -2,7 +2,7 @@
 /// Base of the mech, equipment and module infos: their ids, name and balance, and the resource
 /// ids built from a type id.
 /// </summary>
-public abstract class AbstractFullInfo
+public abstract class AbstractFullInfo : IHaveBalanceName
 {
 	public abstract string Id { get; }
 

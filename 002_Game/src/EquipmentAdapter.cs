@@ -54,6 +54,73 @@ public class EquipmentAdapter
 	}
 
 	/// <summary>
+	/// What the shop sells that fits the slot: each equipment type the server marks as in the shop,
+	/// at the level and rank it is sold at, not yet the player's.
+	/// </summary>
+	public static List<EquipmentFullInfo> GetShopEquipment(EquipmentFlags slotFlags)
+	{
+		var result = new List<EquipmentFullInfo>();
+		if (_serverEquipmentTypes == null)
+		{
+			return result;
+		}
+		foreach (var type in _serverEquipmentTypes)
+		{
+			if (!type.inShop)
+			{
+				continue;
+			}
+			var item = new EquipmentFullInfo(type.id, type.level, type.rank);
+			if (item.IsEquipable((int)slotFlags))
+			{
+				result.Add(item);
+			}
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// The player's items that fit the slot flags and stand on no mech; with withItemInSlot also
+	/// the one in the mech's slot, with withEquippedElsewhere also those on other slots or mechs.
+	/// </summary>
+	public List<IUpgradableItem> GetFreeEquipment(string mechId, int slot, int slotFlags, bool withItemInSlot, bool withEquippedElsewhere)
+	{
+		var result = new List<IUpgradableItem>();
+		foreach (var equipment in PlayerEquipment)
+		{
+			var equipped = equipment.slotNumber >= 0 && !string.IsNullOrEmpty(equipment.mechId);
+			var inThisSlot = equipped && equipment.mechId == mechId && equipment.slotNumber == slot;
+			if (equipped && !(inThisSlot ? withItemInSlot : withEquippedElsewhere))
+			{
+				continue;
+			}
+			var item = GetEquipmentById(equipment.id);
+			if (item.IsEquipable(slotFlags))
+			{
+				result.Add(item);
+			}
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// The types of the player's items, each once, in the order the server lists the items (the
+	/// first got first).
+	/// </summary>
+	public List<string> GetItemsOrder()
+	{
+		var result = new List<string>();
+		foreach (var equipment in PlayerEquipment)
+		{
+			if (!result.Contains(equipment.itemId))
+			{
+				result.Add(equipment.itemId);
+			}
+		}
+		return result;
+	}
+
+	/// <summary>
 	/// Loads the equipment again: it comes with the player's full state from the server. A failure
 	/// hands on the server's error.
 	/// </summary>

@@ -26,6 +26,17 @@ public class ItemNameAndLevelBlock : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The server's balance of a mech: its name and display level; null leaves the texts as they are.
+	/// </summary>
+	public void Set(BattleMechs.Client.Message.balance.MechBalance balance)
+	{
+		if (balance == null)
+			return;
+		_name.TrySetText(balance.Name);
+		_level.TrySetText(balance.DisplayLevel.ToString());
+	}
+
+	/// <summary>
 	/// Shows or hides the level, when the block has one.
 	/// </summary>
 	public void TrySetActiveLevel(bool isActive)

@@ -36,9 +36,39 @@ namespace GameUI
 			Add(item, _detailedContent.transform, qualifier);
 		}
 
+		/// <summary>
+		/// Brief mode shows the brief list, detailed mode the detailed one.
+		/// </summary>
+		public void SwitchMode(EquipmentViewMode mode)
+		{
+			_briefContent.SetActive(mode == EquipmentViewMode.Brief);
+			_detailedContent.SetActive(mode == EquipmentViewMode.Detailed);
+		}
+
+		/// <summary>
+		/// Tints every widget again by the qualifier it was added with.
+		/// </summary>
+		public void UpdateShades()
+		{
+			_qualifiers.RemoveAll(x => x.Key == null);
+			foreach (var pair in _qualifiers)
+			{
+				Tint(pair.Key, pair.Value);
+			}
+		}
+
+		private readonly System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<GameObject, EquipmentTagQualifier>> _qualifiers =
+			new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<GameObject, EquipmentTagQualifier>>();
+
 		private void Add(GameObject item, Transform content, EquipmentTagQualifier qualifier)
 		{
 			item.transform.SetParent(content, false);
+			_qualifiers.Add(new System.Collections.Generic.KeyValuePair<GameObject, EquipmentTagQualifier>(item, qualifier));
+			Tint(item, qualifier);
+		}
+
+		private void Tint(GameObject item, EquipmentTagQualifier qualifier)
+		{
 			var element = item.GetComponent<EquipmentTagElement>();
 			if (element != null && element.Icon != null)
 			{

@@ -38,6 +38,22 @@ namespace Game.Core
 		}
 
 		/// <summary>
+		/// The strip's equip button: puts the item into the mech's slot; the item already standing
+		/// there stays (the server takes an item off a slot only by putting another in).
+		/// </summary>
+		public void ToggleItemInSlot(string mechId, int slot, EquipmentFullInfo item)
+		{
+			var mech = Player.garage.GetMechInfoById(mechId);
+			var current = mech == null ? null : mech.GetEquipmentInSlot(slot);
+			if (current != null && current.Id == item.Id)
+			{
+				Debug.Log("[EquipmentsController] " + item.Id + " already stands in slot " + slot);
+				return;
+			}
+			EquipItemInSlot(mechId, slot, item);
+		}
+
+		/// <summary>
 		/// Buys an item of the type into the mech's slot when the wallet covers its price
 		/// (equipment/buy); the player's items take the new one, the mech and the wallet the server's
 		/// state. A price the wallet can't cover asks the server nothing. onDone and onFinally run
