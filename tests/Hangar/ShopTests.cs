@@ -7,8 +7,8 @@ using Xunit;
 namespace Tests.Hangar
 {
 	/// <summary>
-	/// The hangar's shop through the menu's MechsController and EquipmentsController
-	/// (MenuContext.Mechs, MenuContext.Equipments), after the start as example/ does it against
+	/// The hangar's shop through the menu's MechsController (MenuContext.Mechs; an item bought
+	/// through the weapon list: tests/Equip/WeaponListTests.cs), after the start as example/ does it against
 	/// the game server stand-in (MenuStart).
 	/// </summary>
 	[Collection("Network")]
@@ -39,21 +39,6 @@ namespace Tests.Hangar
 			Assert.Equal("Spider", bought.TypeId);
 			Assert.Equal(25000 - 8000, _start.Host.Server.Player.softMoney);
 			Assert.Equal(25000 - 8000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
-		}
-
-		[Fact]
-		public void AnItemBoughtForSoftCurrencyIntoASlotIsPaidFromTheWalletAsTheServerAnswers()
-		{
-			var changed = -1;
-			var ended = false;
-			MenuContext.Equipments.onSlotItemChanged += (mechId, slot, item) => changed = slot;
-			MenuContext.Equipments.BuyItem("mech-2", 0, EquipmentAdapter.GetStartEquipment("Gun", 1), "weapon_equip_screen", null, () => ended = true);
-			_start.WaitFor(() => ended && changed == 0);
-
-			var bought = Assert.Single(_start.Host.Server.Player.equipment);
-			Assert.Equal(bought.id, Player.garage.GetMechInfoById("mech-2").GetEquipmentInSlot(0).Id);
-			Assert.Equal(25000 - 2000, _start.Host.Server.Player.softMoney);
-			Assert.Equal(25000 - 2000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 		}
 
 		[Fact]

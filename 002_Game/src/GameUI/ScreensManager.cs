@@ -41,6 +41,7 @@ namespace GameUI
 			Squad,
 			SquadV2,
 			Support,
+			WeaponEquipment,
 			Workshop,
 			WorkshopShardSelection,
 		}

@@ -127,6 +127,9 @@ namespace MVCS
 			_commandBinder.Bind<ShowBuffInfoSignal, ShowBuffInfoCommand>();
 			// Equip: the module slot's signal of the mech's equip screen.
 			Container.Bind<ChangeModuleSignal>().AsSingle();
+			// Equip2: a weapon slot's signal opens the weapon list on the slot it shares.
+			Container.Bind<EquipmentSlotInfo>().WithId(ChangeEquipmentCommand.ChangingSlot).FromInstance(new EquipmentSlotInfo());
+			_commandBinder.Bind<ChangeEquipmentSignal, ChangeEquipmentCommand>();
 		}
 
 		private void BindView()
@@ -163,6 +166,8 @@ namespace MVCS
 			_mediatorBinder.Bind<MVCS.View.Workshop.Popups.ParallelPurchase.WorkshopParallelPurchasePopup, MVCS.View.Workshop.Popups.ParallelPurchase.WorkshopParallelPurchasePopupMediator>();
 			// Equip: the mech's equip screen (MechView).
 			_mediatorBinder.Bind<MechEquipView, MechEquipMediator>();
+			// Equip2: the weapon list of a mech's slot.
+			_mediatorBinder.Bind<MVCS.View.EquipmentStrip.WeaponEquipmentView, MVCS.View.EquipmentStrip.WeaponEquipmentMediator>();
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace MVCS.View.EquipmentStrip {
         [Inject]
         protected TView _view;
 
-        [Inject]
+        [Inject(Id = ChangeEquipmentCommand.ChangingSlot)]
         protected EquipmentSlotInfo _slotInfo;
 
         [Inject]

@@ -142,12 +142,13 @@ public class MechListView3D : MechsListViewUIScreenPart
     }
 
     /// <summary>
-    /// Uses the stored _selectedMechIndex, snaps to that robot and records it as
-    /// GarageSelectedMech.
+    /// Uses the stored _selectedMechIndex, snaps to that robot (when a 3D list is attached, as
+    /// UpdateMechInfo checks) and records it as GarageSelectedMech.
     /// </summary>
     public void SelectMech()
     {
-        _mechsList3D.SelectMechAndSnap(_mechs[_selectedMechIndex].Id);
+        if (_mechsList3D != null)
+            _mechsList3D.SelectMechAndSnap(_mechs[_selectedMechIndex].Id);
         Game.Core.MenuContext.CoreGameUI.GarageSelectedMech = _mechs[_selectedMechIndex];
     }
 }

@@ -82,9 +82,14 @@ namespace Solvovel.App.Utils.Extensions
 				result.Add(selector(item));
 		}
 
+		/// <summary>
+		/// The sum of the selected values; a null source (a dictionary's GetSafe miss) sums to 0.
+		/// </summary>
 		public static int SumIt<T>(this IEnumerable<T> source, Func<T, int> selector)
 		{
 			var sum = 0;
+			if (source == null)
+				return sum;
 			foreach (var item in source)
 				sum += selector(item);
 			return sum;

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using BattleMechs.Client.Message;
+using BattleMechs.Client.Message.balance;
+using Game.Core;
+using GameUI;
+using MVCS.View.MechEquip;
+using Tests.Offers;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Equip
+{
+	/// <summary>
+	/// A mech's weapon slot changed through the game's screens, over the menu started as example/
+	/// does it against the game server stand-in (MenuStart): the equip screen's slot
+	/// (MechView.Slot0) opens the weapon list (ChangeEquipmentSignal), whose buy and equip buttons
+	/// go through the wallet and the server; back on the equip screen the slot shows the server's
+	/// answer.
+	/// </summary>
+	[Collection("Network")]
+	public class WeaponListTests : IDisposable
+	{
+		// A regular slot for a projectile weapon with a layered shield: one bit of each group.
+		private const int Flags = 0x010101;
+
+		private readonly MenuStart _start = new MenuStart(host =>
+		{
+			host.Server.Garage.customParamsMessage.ServerBalanceDataEnabled = true;
+			host.Server.Balance.Signature = "weapons";
+			host.Server.Balance.Data = new BalanceData
+			{
+				Mechs = new List<MechBalance>
+				{
+					new MechBalance { TypeId = "Rhino", Level = 3, DisplayLevel = 3, Rank = 1, Name = "Rhino", EquipSlotFlags = new List<int> { Flags } },
+					new MechBalance { TypeId = "Spider", Level = 1, DisplayLevel = 1, Rank = 1, Name = "Spider", EquipSlotFlags = new List<int> { Flags } }
+				},
+				Equips = new List<EquipBalance> { new EquipBalance { TypeId = "Gun", Level = 1, Rank = 1, Name = "Gun", FlagBitmask = Flags } }
+			};
+		});
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		/// <summary>
+		/// The equip screen on mech-1 (as the game's MechViewClickHandler opens it), then its slot 0.
+		/// </summary>
+		private void OpenWeaponList()
+		{
+			MenuContext.CoreGameUI.GarageSelectedMech = Player.garage.GetMechInfoById("mech-1");
+			MenuContext.CoreGameUI.UIRoot.ScreensManager.ShowScreen(ScreensManager.Screens.MechView);
+			_start.Until(() => GameObject.Find("MechView/MechEquip/Info/Name") != null);
+			Press("MechView.Slot0");
+			_start.Until(() => GameObject.Find("WeaponEquipment/Strip") != null);
+		}
+
+		private void Press(string key)
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=" + key));
+		}
+
+		private void BackToTheSlot()
+		{
+			Press("WeaponList.Back");
+			_start.Until(() => GameObject.Find("MechView/MechEquip") != null);
+		}
+
+		private static EquipmentSlotButton Slot0
+		{
+			get { return GameObject.Find("MechView/MechEquip/Weapons/Slot0").GetComponent<EquipmentSlotButton>(); }
+		}
+
+		[Fact]
+		public void AWeaponBoughtForSoftIntoTheSlotShowsThereAfterTheServersAnswer()
+		{
+			OpenWeaponList();
+			Press("WeaponList.Buy");
+			_start.Until(() => _start.Host.Server.Player.equipment != null && _start.Host.Server.Player.equipment.Count == 1
+				&& Player.garage.GetMechInfoById("mech-1").GetEquipmentInSlot(0) != null);
+			Assert.Equal(25000 - 2000, _start.Host.Server.Player.softMoney);
+			_start.Until(() => MenuContext.Wallet.Get(Price.CurrencyType.SOFT) == 25000 - 2000);
+
+			BackToTheSlot();
+			_start.Until(() => Slot0.Item != null);
+			Assert.Equal(_start.Host.Server.Player.equipment[0].id, Slot0.Item.Id);
+		}
+
+		[Fact]
+		public void AWeaponOfTheStorageEquippedIntoTheSlotShowsThereAfterTheServersAnswer()
+		{
+			_start.Host.Server.Player.equipment = new Collection<Equipment>
+			{
+				new Equipment { id = "gun-1", itemId = "Gun", level = 1, rank = 1, slotNumber = -1 }
+			};
+			Player.Reload();
+			_start.Until(() => Player.isLoaded && Player.equipment.GetEquipmentById("gun-1") != null);
+
+			OpenWeaponList();
+			Press("WeaponList.Equip");
+			_start.Until(() => _start.Host.Server.Player.equipment[0].mechId == "mech-1");
+			BackToTheSlot();
+			_start.Until(() => Slot0.Item != null);
+			Assert.Equal("gun-1", Slot0.Item.Id);
+			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
+		}
+
+		[Fact]
+		public void AWeaponTheWalletCannotCoverAsksTheServerNothing()
+		{
+			_start.Host.Server.Player.softMoney = 1500;
+			Player.Reload();
+			_start.Until(() => Player.isLoaded && MenuContext.Wallet.Get(Price.CurrencyType.SOFT) == 1500);
+			// Paid in on another device since: the server would sell now, the wallet still says 1500.
+			_start.Host.Server.Player.softMoney = 25000;
+
+			OpenWeaponList();
+			Press("WeaponList.Buy");
+			_start.WaitFor(() => _start.Host.Server.Player.equipment != null && _start.Host.Server.Player.equipment.Count > 0);
+
+			Assert.True(_start.Host.Server.Player.equipment == null || _start.Host.Server.Player.equipment.Count == 0);
+			Assert.Equal(1500, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.NotNull(GameObject.Find("WeaponEquipment/Strip"));
+		}
+	}
+}
