@@ -76,6 +76,31 @@ public class GaragePresetsService : PresetsServiceBase
     return slots;
   }
 
+  /// <summary>
+  /// The server's mech in the active preset's hangar slot (without presets, in the hangar slot);
+  /// null for an empty slot.
+  /// </summary>
+  public BattleMechs.Client.Message.MechMessage GetPresetMechBySlot(int slot)
+  {
+    var player = Player.ServerPlayerData;
+    if (player == null || player.mechs == null || slot < 0)
+    {
+      return null;
+    }
+
+    var presetsAvailable = Player.PresetsServerData.Available;
+    return player.mechs.Find(m => m.hangarSlot == slot && (!presetsAvailable || m.presetIndex == ActivePreset));
+  }
+
+  /// <summary>
+  /// True when a mech stands in a hangar slot of another preset than the active one.
+  /// </summary>
+  public bool HasMechsInOtherPresets()
+  {
+    var player = Player.ServerPlayerData;
+    return player != null && player.mechs != null && player.mechs.Exists(m => m.hangarSlot >= 0 && m.presetIndex != ActivePreset);
+  }
+
   protected override void OnChanged()
   {
     SavePresetChoice();

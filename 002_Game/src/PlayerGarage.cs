@@ -103,6 +103,40 @@ public class PlayerGarage
 	}
 
 	/// <summary>
+	/// The preset whose hangar slot the mech stands in; -1 for a mech in no hangar slot (or not
+	/// the player's).
+	/// </summary>
+	public int GetPresetIndex(string mechId)
+	{
+		var mech = GetMechById(mechId);
+		return mech != null && mech.hangarSlot >= 0 ? mech.presetIndex : -1;
+	}
+
+	/// <summary>
+	/// The mechs outside the active preset's hangar slots (in the depot or another preset).
+	/// </summary>
+	public int PresetFreeMechsCount
+	{
+		get { return Mechs.FindAll(m => GetPresetIndex(m.id) != MenuContext.GaragePresetsService.ActivePreset).Count; }
+	}
+
+	/// <summary>
+	/// The mechs in no hangar slot.
+	/// </summary>
+	public int FreeAllMechsCount
+	{
+		get { return Mechs.FindAll(m => m.hangarSlot < 0).Count; }
+	}
+
+	/// <summary>
+	/// What the sale popup sells for the mech: the mech itself.
+	/// </summary>
+	public List<ISellableItem> MechListForSale(MechFullInfo mech)
+	{
+		return new List<ISellableItem> { mech };
+	}
+
+	/// <summary>
 	/// All the player's mechs, in the server's order.
 	/// </summary>
 	public List<MechFullInfo> GetMechsFullInfos()

@@ -73,6 +73,7 @@ namespace GameServer
 			AddInboxRoutes();
 			AddBuffRoutes();
 			AddNavRoutes();
+			AddEquip2Routes();
 		}
 
 		public PlayerData Data { get; private set; }

@@ -130,6 +130,8 @@ namespace MVCS
 			// Equip2: a weapon slot's signal opens the weapon list on the slot it shares.
 			Container.Bind<EquipmentSlotInfo>().WithId(ChangeEquipmentCommand.ChangingSlot).FromInstance(new EquipmentSlotInfo());
 			_commandBinder.Bind<ChangeEquipmentSignal, ChangeEquipmentCommand>();
+			// Equip2: the mech shop's tab and position, kept while its screen is left for another.
+			Container.Bind<MVCS.Model.MechShopModel>().AsSingle();
 		}
 
 		private void BindView()
@@ -168,6 +170,8 @@ namespace MVCS
 			_mediatorBinder.Bind<MechEquipView, MechEquipMediator>();
 			// Equip2: the weapon list of a mech's slot.
 			_mediatorBinder.Bind<MVCS.View.EquipmentStrip.WeaponEquipmentView, MVCS.View.EquipmentStrip.WeaponEquipmentMediator>();
+			// Equip2: the mech shop (ChangeMech).
+			_mediatorBinder.Bind<MVCS.View.MechShop.MechShopView, MVCS.View.MechShop.MechShopMediator>();
 		}
 	}
 }

@@ -30,6 +30,15 @@ namespace BattleMechs.Client
 		}
 
 		/// <summary>
+		/// Puts the player's mech into a preset's hangar slot ("mech/equip"); the server answers the
+		/// mech.
+		/// </summary>
+		public Holder Equip(IdWithSlotMessage message, Action<MechMessage> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("equip", message, onSuccess, onError);
+		}
+
+		/// <summary>
 		/// Starts the mech's paid upgrade to the level ("mech/upgrade/{level}"); the server takes
 		/// the soft price and answers the running upgrade.
 		/// </summary>

@@ -1,0 +1,78 @@
+using System;
+using BattleMechs.Client.Message;
+using Game.Core;
+using GameUI;
+using Tests.Offers;
+using UnityEngine;
+using Xunit;
+
+namespace Tests.Equip
+{
+	/// <summary>
+	/// A mech bought for soft currency through the mech shop (ChangeMech: MechShopView with its
+	/// mediator), over the menu started as example/ does it against the game server stand-in
+	/// (MenuStart): the equip screen's change button (MechView.ChangeMech) opens the shop on the
+	/// slot of its mech; the shop lists the server's mechs for sale (their prefabs' MechInfo).
+	/// </summary>
+	[Collection("Network")]
+	public class MechShopTests : IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart();
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		private void Press(string key)
+		{
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=" + key));
+		}
+
+		/// <summary>
+		/// The equip screen on mech-1 (hangar slot 0), its change button, then the shop's second
+		/// mech for sale (Spider).
+		/// </summary>
+		private void PressBuyOnSpider()
+		{
+			MenuContext.CoreGameUI.GarageSelectedMech = Player.garage.GetMechInfoById("mech-1");
+			MenuContext.CoreGameUI.UIRoot.ScreensManager.ShowScreen(ScreensManager.Screens.MechView);
+			_start.Until(() => GameObject.Find("MechView/MechEquip") != null);
+			Press("MechView.ChangeMech");
+			_start.Until(() => GameObject.Find("ChangeMech/Shop") != null);
+			Press("MechShop.Next");
+			Assert.Equal("Spider", GameObject.Find("ChangeMech/Shop/Info/Name").GetComponent<UnityEngine.UI.Text>().text);
+			Press("MechShop.Buy");
+		}
+
+		[Fact]
+		public void AMechBoughtForSoftCurrencyIsPaidFromTheWalletAsTheServerAnswers()
+		{
+			PressBuyOnSpider();
+			_start.Until(() => _start.Host.Server.Player.mechs.Count == 3 && GameObject.Find("MechView/MechEquip") != null
+				&& Player.garage.GetMechInfoById("mech-1").GarageSlotIndex == -1);
+
+			var bought = Assert.Single(Player.garage.GetMechsFullInfos(), m => m.GarageSlotIndex == 0);
+			Assert.Equal("Spider", bought.TypeId);
+			Assert.Equal(25000 - 8000, _start.Host.Server.Player.softMoney);
+			_start.Until(() => MenuContext.Wallet.Get(Price.CurrencyType.SOFT) == 25000 - 8000);
+		}
+
+		[Fact]
+		public void AMechTheWalletCannotCoverAsksTheServerNothing()
+		{
+			_start.Host.Server.Player.softMoney = 5000;
+			Player.Reload();
+			_start.Until(() => Player.isLoaded && MenuContext.Wallet.Get(Price.CurrencyType.SOFT) == 5000);
+			// Paid in on another device since: the server would sell now, the wallet still says 5000.
+			_start.Host.Server.Player.softMoney = 25000;
+
+			PressBuyOnSpider();
+			_start.WaitFor(() => _start.Host.Server.Player.mechs.Count > 2);
+
+			Assert.Equal(2, _start.Host.Server.Player.mechs.Count);
+			Assert.Equal(5000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.NotNull(GameObject.Find("ChangeMech/Shop"));
+		}
+	}
+}
