@@ -20,6 +20,9 @@ namespace Game.Core
 		[WRInject]
 		public static ShardsService ShardsService;
 
+		[WRInject]
+		public static QuestsController QuestsController;
+
 		// Fields that wait for their service to compile (put each back as a [WRInject] public static
 		// field when its service comes into the build): none.
 	}
