@@ -195,6 +195,15 @@ public static partial class Player
 	}
 
 	/// <summary>
+	/// Whether the laboratory is open to the player: the server's params show it and the level has
+	/// reached it.
+	/// </summary>
+	public static bool LaboratoryIsEnabled
+	{
+		get { return Laboratory.LaboratoryButtonVisible && Laboratory.LaboratoryButtonAccessible; }
+	}
+
+	/// <summary>
 	/// Whether the battle shows the target lock button (the menu's option, kept on the device; shown
 	/// until turned off).
 	/// </summary>

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Threading;
 using Game.Core;
-using GameUI;
 using Tests.Offers;
 using Xunit;
 
@@ -10,7 +9,7 @@ namespace Tests.Festivals
 	/// <summary>
 	/// The laboratory screen (LaboratoryResearchUIScreenPart and its research elements) on the shipped
 	/// views, after the start as example/ does it against the game server stand-in (MenuStart), opened
-	/// as the top line's research points panel does (WPSubPanel.OnPlusClick, out: UIScreen.Show).
+	/// by the plus of the top line's research points (WPSubPanel).
 	/// </summary>
 	[Collection("Network")]
 	public class LaboratoryScreenTests : System.IDisposable
@@ -47,7 +46,7 @@ namespace Tests.Festivals
 		public void AResearchStartsForItsSoftPriceAndEndsWithItsResearchPoints()
 		{
 			var points = MenuContext.Wallet.Get(Price.CurrencyType.WP);
-			UIScreen.Show(ScreensManager.Screens.Laboratory);
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=TopPanel.ResearchPlus"));
 			Assert.Contains("Available [button]", ScreenWith("Available [button]"));
 
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Laboratory.Start"));
