@@ -96,4 +96,16 @@ namespace GameServer
 			return Laboratory();
 		}
 	}
+
+	public sealed partial class Server
+	{
+		/// <summary>
+		/// The level the garage's custom params open the laboratory at (changed before the player loads).
+		/// </summary>
+		public int LaboratoryAvailableSince
+		{
+			get { lock (_routes) return _routes.Data.Garage.customParamsMessage.laboratoryAvailableSince; }
+			set { lock (_routes) _routes.Data.Garage.customParamsMessage.laboratoryAvailableSince = value; }
+		}
+	}
 }

@@ -14,7 +14,7 @@ namespace Tests.Festivals
 	[Collection("Network")]
 	public class LaboratoryScreenTests : System.IDisposable
 	{
-		private readonly MenuStart _start = new MenuStart();
+		private MenuStart _start = new MenuStart();
 
 		public LaboratoryScreenTests()
 		{
@@ -60,6 +60,18 @@ namespace Tests.Festivals
 
 			Assert.DoesNotContain("Ready [button]", screen);
 			Assert.Equal(points + 30, MenuContext.Wallet.Get(Price.CurrencyType.WP));
+		}
+
+		[Fact]
+		public void TheResearchPointsPanelShowsItsPlusOnceALevelUpOpensTheLaboratory()
+		{
+			_start.Dispose();
+			_start = new MenuStart(host => host.Server.LaboratoryAvailableSince = 6);
+			Assert.DoesNotContain("ResearchPoints", _start.Host.Screen());
+
+			_start.Host.Server.Player.level = 6;
+			Player.LoadLightInfo();
+			_start.Until(() => _start.Host.Screen().Contains("Plus [button]"));
 		}
 	}
 }
