@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Threading;
 using Game.Core;
-using GameUI;
 using Tests.Offers;
 using Xunit;
 
@@ -10,12 +9,12 @@ namespace Tests.Festivals
 	/// <summary>
 	/// The laboratory screen (LaboratoryResearchUIScreenPart and its research elements) on the shipped
 	/// views, after the start as example/ does it against the game server stand-in (MenuStart), opened
-	/// as the top line's research points panel does (WPSubPanel.OnPlusClick, out: UIScreen.Show).
+	/// by the plus of the top line's research points (WPSubPanel).
 	/// </summary>
 	[Collection("Network")]
 	public class LaboratoryScreenTests : System.IDisposable
 	{
-		private readonly MenuStart _start = new MenuStart();
+		private MenuStart _start = new MenuStart();
 
 		public LaboratoryScreenTests()
 		{
@@ -47,7 +46,7 @@ namespace Tests.Festivals
 		public void AResearchStartsForItsSoftPriceAndEndsWithItsResearchPoints()
 		{
 			var points = MenuContext.Wallet.Get(Price.CurrencyType.WP);
-			UIScreen.Show(ScreensManager.Screens.Laboratory);
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=TopPanel.ResearchPlus"));
 			Assert.Contains("Available [button]", ScreenWith("Available [button]"));
 
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Laboratory.Start"));
@@ -61,6 +60,18 @@ namespace Tests.Festivals
 
 			Assert.DoesNotContain("Ready [button]", screen);
 			Assert.Equal(points + 30, MenuContext.Wallet.Get(Price.CurrencyType.WP));
+		}
+
+		[Fact]
+		public void TheResearchPointsPanelShowsItsPlusOnceALevelUpOpensTheLaboratory()
+		{
+			_start.Dispose();
+			_start = new MenuStart(host => host.Server.LaboratoryAvailableSince = 6);
+			Assert.DoesNotContain("ResearchPoints", _start.Host.Screen());
+
+			_start.Host.Server.Player.level = 6;
+			Player.LoadLightInfo();
+			_start.Until(() => _start.Host.Screen().Contains("Plus [button]"));
 		}
 	}
 }
