@@ -20,5 +20,14 @@ namespace Game.Weapon
 		{
 			UpdateQueue.RemoveFromUpdateQueue(this);
 		}
+
+		/// <summary>
+		/// A weapon destroyed with rockets in flight leaves the update queue with them.
+		/// </summary>
+		protected override void OnDestroy()
+		{
+			UpdateQueue.RemoveFromUpdateQueue(this);
+			base.OnDestroy();
+		}
 	}
 }
