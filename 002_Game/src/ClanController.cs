@@ -21,6 +21,11 @@ public class ClanController : Service
 	public static GetClanSettingsResponse ClanSettings { get; private set; }
 
 	/// <summary>
+	/// Raised when the clan rules have come (the hangar's clan button shows by them).
+	/// </summary>
+	public static event Action SettingsFetched;
+
+	/// <summary>
 	/// How many of the player's requests and invites one refresh asks for.
 	/// </summary>
 	public const int InvitesAndRequestsWindow = 50;
@@ -108,7 +113,14 @@ public class ClanController : Service
 	public void FetchSettings()
 	{
 		Holder.SafeRelease(ref _settingsHolder);
-		_settingsHolder = RestApiClient.ClanResource.GetSettings(settings => ClanSettings = settings,
+		_settingsHolder = RestApiClient.ClanResource.GetSettings(settings =>
+			{
+				ClanSettings = settings;
+				if (SettingsFetched != null)
+				{
+					SettingsFetched();
+				}
+			},
 			(status, code, message) => Debug.LogWarning("[ClanController] clan settings not fetched: " + code));
 	}
 

@@ -21,6 +21,7 @@ namespace GameServer
 				Button("hangar_workshop", "workshop"),
 				Button("hangar_buffs", "buffs"),
 				Button("hangar_leagues", "leagues"),
+				Button("hangar_clans", "clans"),
 				Button("hangar_battle", "battle_mode"),
 			};
 			customParams.Workshop20Enabled = true;

@@ -53,12 +53,11 @@ namespace Tests.Clans
 		}
 
 		/// <summary>
-		/// The clan screen, opened as the hangar's clan button opens it (ClanInternalTransition; the
-		/// hangar's transition buttons are not in yet), once its panels are shown.
+		/// The clan screen, opened by the hangar's clan button, once its panels are shown.
 		/// </summary>
 		private void OpenClanScreen(string panel)
 		{
-			new ClanInternalTransition().OnClick();
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Clans"));
 			_start.Until(() => GameObject.Find("Clan/Part/View/" + panel) != null);
 		}
 

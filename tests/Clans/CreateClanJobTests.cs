@@ -40,9 +40,8 @@ namespace Tests.Clans
 		public void ClanIsCreatedWithANameAndACountry()
 		{
 			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
-			// The clan screen, opened as the hangar's clan button opens it (ClanInternalTransition; the
-			// hangar's transition buttons are not in yet); its create button opens the popup.
-			new ClanInternalTransition().OnClick();
+			// The hangar's clan button opens the clan screen; its create button opens the popup.
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Clans"));
 			bool pressed = false;
 			_start.Until(() => pressed || (pressed = MenuStart.Press("Clan.Create")));
 			EngineLoop.RunFrame();

@@ -48,7 +48,10 @@ namespace GameUI
 		protected override void OnDestroy()
 		{
 			if (_hangarButtons != null)
+			{
 				_hangarButtons.ButtonChanged -= SetupTransitionButtons;
+				ClanController.SettingsFetched -= SetupTransitionButtons;
+			}
 			DetachMechList();
 			base.OnDestroy();
 		}
@@ -64,11 +67,12 @@ namespace GameUI
 			if (_selectedMech == null)
 				FillMechInfo(null);
 			MakeSelectedMechVisible(true);
-			// The hangar's buttons change as the player, the happenings and the buffs load.
+			// The hangar's buttons change as the player, the happenings, the buffs and the clan rules load.
 			if (_hangarButtons == null && MenuContext.ZenjectContainer != null)
 			{
 				_hangarButtons = MenuContext.ZenjectContainer.Resolve<Hangar.HangarButtonService>();
 				_hangarButtons.ButtonChanged += SetupTransitionButtons;
+				ClanController.SettingsFetched += SetupTransitionButtons;
 			}
 			SetupTransitionButtons();
 		}
