@@ -75,6 +75,14 @@ public static partial class Player
 		get { return serverCustomParamsData != null && serverCustomParamsData.ModulesActivateForHardEnabled; }
 	}
 
+	/// <summary>
+	/// Whether the hangar shows the mechs' skins, as the server's switch says.
+	/// </summary>
+	public static bool skinsEnabled
+	{
+		get { return serverCustomParamsData != null && serverCustomParamsData.skinsEnabled; }
+	}
+
 	private static bool? _isTutorialNeeded;
 
 	/// <summary>

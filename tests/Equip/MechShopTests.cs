@@ -30,13 +30,12 @@ namespace Tests.Equip
 		}
 
 		/// <summary>
-		/// The equip screen on mech-1 (hangar slot 0), its change button, then the shop's second
+		/// The equip screen on mech-1 (hangar slot 0, through Hangar.MechView), its change button, then the shop's second
 		/// mech for sale (Spider).
 		/// </summary>
 		private void PressBuyOnSpider()
 		{
-			MenuContext.CoreGameUI.GarageSelectedMech = Player.garage.GetMechInfoById("mech-1");
-			MenuContext.CoreGameUI.UIRoot.ScreensManager.ShowScreen(ScreensManager.Screens.MechView);
+			Press("Hangar.MechView");
 			_start.Until(() => GameObject.Find("MechView/MechEquip") != null);
 			Press("MechView.ChangeMech");
 			_start.Until(() => GameObject.Find("ChangeMech/Shop") != null);

@@ -15,8 +15,7 @@ namespace Tests.Equip
 	/// <summary>
 	/// The mech's equip screen (MechView: MechEquipView with its mediator) over the menu started as
 	/// example/ does it, against the game server stand-in (MenuStart) with its balance on (the mechs'
-	/// weapon slots). It is opened as the game's own MechViewClickHandler opens it (the hangar's
-	/// button to it is the navigation's).
+	/// weapon slots). It is opened by the hangar's button to it (Hangar.MechView).
 	/// </summary>
 	[Collection("Network")]
 	public class MechViewTests : IDisposable
@@ -40,7 +39,7 @@ namespace Tests.Equip
 
 		private void OpenMechView()
 		{
-			MenuContext.CoreGameUI.UIRoot.ScreensManager.ShowScreen(ScreensManager.Screens.MechView);
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.MechView"));
 			_start.Until(() => GameObject.Find("MechView/MechEquip/Info/Level") != null
 				&& GameObject.Find("MechView/MechEquip/Info/Level").GetComponent<Text>().text != "");
 		}

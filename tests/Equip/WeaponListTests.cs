@@ -45,12 +45,11 @@ namespace Tests.Equip
 		}
 
 		/// <summary>
-		/// The equip screen on mech-1 (as the game's MechViewClickHandler opens it), then its slot 0.
+		/// The equip screen on mech-1 (the hangar's first mech, through Hangar.MechView), then its slot 0.
 		/// </summary>
 		private void OpenWeaponList()
 		{
-			MenuContext.CoreGameUI.GarageSelectedMech = Player.garage.GetMechInfoById("mech-1");
-			MenuContext.CoreGameUI.UIRoot.ScreensManager.ShowScreen(ScreensManager.Screens.MechView);
+			Press("Hangar.MechView");
 			_start.Until(() => GameObject.Find("MechView/MechEquip/Info/Name") != null);
 			Press("MechView.Slot0");
 			_start.Until(() => GameObject.Find("WeaponEquipment/Strip") != null);

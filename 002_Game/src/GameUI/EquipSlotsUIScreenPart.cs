@@ -54,7 +54,7 @@ namespace GameUI
         static string KeyPromote = "feature/promote/rankup";
 
 
-        protected override void Update3DMechsList()
+        public override void Update3DMechsList()
         {
             base.Update3DMechsList();
             ActivateSavedMode();
@@ -85,7 +85,7 @@ namespace GameUI
 
         protected override void UpdateMechsList()
         {
-            _mechs = MenuContext.GaragePresetsService.GetPresetMechs ();
+            _mechs = MenuContext.GaragePresetsService.GetPresetMechs (false);
             InitMechsTabSelect ();
         }
 
@@ -107,9 +107,9 @@ namespace GameUI
             MailMessenger.Subscribe<ItemUpdatedMessage>(this);
         }
 
-        protected override void UnsubscribeFromComponets()
+        protected override void UnsubscribeFromComponents()
         {
-            base.UnsubscribeFromComponets();
+            base.UnsubscribeFromComponents();
             robotSelectionTabController.onTabClicked -= OnRobotTabSelected;
             MailMessenger.Unsubscribe<ItemUpdatedMessage>(this);
         }
