@@ -168,11 +168,12 @@ namespace UnityEngine
 				Vector3 center, extents;
 				if (!trigger.isTrigger || !TryGetBounds(trigger, out center, out extents))
 					continue;
+				var triggerHasBody = trigger.GetComponentInParent<Rigidbody>() != null;
 				foreach (var other in colliders)
 				{
 					Vector3 otherCenter, otherExtents;
 					if (other.gameObject == trigger.gameObject || (other.isTrigger && other.GetInstanceID() < trigger.GetInstanceID())
-						|| (trigger.GetComponentInParent<Rigidbody>() == null && other.GetComponentInParent<Rigidbody>() == null)
+						|| (!triggerHasBody && other.GetComponentInParent<Rigidbody>() == null)
 						|| !TryGetBounds(other, out otherCenter, out otherExtents))
 						continue;
 					var gap = center - otherCenter;
