@@ -17,8 +17,8 @@ namespace Tests.Battle
 	/// <summary>
 	/// The end of a bot match, from the start as example/ runs it: the player's ability destroys the
 	/// bot team, which after the server's botTeamDestructionTimeout ends the match as a victory; the
-	/// battle is submitted, the menu opens on the post-combat screen with the server's result, and
-	/// its button leads back to the hangar.
+	/// battle is submitted, the menu opens on the post-combat screen with the server's result, its
+	/// premium button opens the premium popup, and its button leads back to the hangar.
 	/// </summary>
 	[Collection("Network")]
 	public class MatchEndTests : IDisposable
@@ -99,6 +99,16 @@ namespace Tests.Battle
 			Assert.Equal("900", ui.Find("TeamInfo/Friendly").GetChild(0).Find("Damage").GetComponent<Text>().text);
 			Assert.Equal(2, ui.Find("TeamInfo/Enemy").childCount);
 			Assert.Equal(1, ui.Find("RewardsInfo/Medals").childCount);
+
+			// The rewards tab's premium button: the premium popup with its rewards, whose purchase
+			// the store stand-in leaves unpaid.
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PostCombat.RewardsTab"));
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PostCombat.Premium"));
+			_start.Until(() => _start.Host.Screen().Contains("ButtonForPopupGreen9.99"));
+			Assert.Contains("BonusSC \"+190%\"", _start.Host.Screen());
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PremiumPopup.Month"));
+			_start.Until(() => !_start.Host.Screen().Contains("PremiumPopup"));
+			Assert.False(global::Player.isPremium);
 
 			_start.Until(() => GameObject.Find("PostCombat/PostCombatUI/Bottom/HintPanelWithButton/ToHangar") != null);
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PostCombat.ToHangar"));

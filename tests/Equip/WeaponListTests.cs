@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.balance;
 using Game.Core;
+using Game.Localization;
 using GameUI;
 using MVCS.View.MechEquip;
 using Tests.Offers;
@@ -16,7 +17,7 @@ namespace Tests.Equip
 	/// does it against the game server stand-in (MenuStart): the equip screen's slot
 	/// (MechView.Slot0) opens the weapon list (ChangeEquipmentSignal), whose buy and equip buttons
 	/// go through the wallet and the server; back on the equip screen the slot shows the server's
-	/// answer.
+	/// answer; a spare weapon is sold from the list (the sale popups).
 	/// </summary>
 	[Collection("Network")]
 	public class WeaponListTests : IDisposable
@@ -121,6 +122,57 @@ namespace Tests.Equip
 			Assert.True(_start.Host.Server.Player.equipment == null || _start.Host.Server.Player.equipment.Count == 0);
 			Assert.Equal(1500, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 			Assert.NotNull(GameObject.Find("WeaponEquipment/Strip"));
+		}
+
+		/// <summary>
+		/// A spare gun held since the start, its sale asked on the weapon list and confirmed. A gun
+		/// in the slot and Spider in the depot: no hangar mech has a free slot it could take (the
+		/// game's own rule against selling it).
+		/// </summary>
+		private void SellASpareGun(Action beforeTheSale)
+		{
+			_start.Host.Server.Player.equipment = new Collection<Equipment>
+			{
+				new Equipment { id = "gun-0", itemId = "Gun", level = 2, rank = 1, mechId = "mech-1", slotNumber = 0 },
+				new Equipment { id = "gun-1", itemId = "Gun", level = 1, rank = 1, slotNumber = -1, SellPrice = new IdWithLong { id = "SOFT", value = 1200 } }
+			};
+			_start.Host.Server.Player.mechs[1].hangarSlot = -1;
+			Player.Reload();
+			_start.Until(() => Player.isLoaded && Player.equipment.GetEquipmentById("gun-1") != null);
+			beforeTheSale();
+
+			OpenWeaponList();
+			Press("WeaponList.Sell");
+			Press("SalePopup.Ok");
+			Press("SaleConfirmationPopup.Sell");
+		}
+
+		[Fact]
+		public void ASpareWeaponSellsForItsPrice()
+		{
+			SellASpareGun(() => { });
+			_start.WaitFor(() => Player.equipment.GetEquipmentById("gun-1") == null);
+
+			Assert.Null(Player.equipment.GetEquipmentById("gun-1"));
+			Assert.Equal(25000 + 1200, Player.softMoney);
+			Assert.Equal(25000 + 1200, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.DoesNotContain("SaleConfirmationPopup", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void AWeaponTheServerWontSellSaysWhy()
+		{
+			// Put on a mech on the server's side (another device) since the player loaded.
+			SellASpareGun(() =>
+			{
+				_start.Host.Server.Player.equipment[1].mechId = "mech-1";
+				_start.Host.Server.Player.equipment[1].slotNumber = 1;
+			});
+			_start.WaitFor(() => _start.Host.Screen().Contains("popup:"));
+
+			Assert.Contains(Localization.LocalizeFormat("hangar/sell/error/ITEM_IS_EQUIPPED", Localization.Localize("hangar/sell/item")), _start.Host.Screen());
+			Assert.Equal(25000, Player.softMoney);
+			Assert.NotNull(Player.equipment.GetEquipmentById("gun-1"));
 		}
 	}
 }

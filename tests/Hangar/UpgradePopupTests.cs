@@ -1,7 +1,6 @@
 using System;
 using BattleMechs.Client.Message;
 using Game.Core;
-using Game.Localization;
 using Tests.Offers;
 using Xunit;
 
@@ -31,20 +30,6 @@ namespace Tests.Hangar
 		public void Dispose()
 		{
 			_start.Dispose();
-		}
-
-		[Fact]
-		public void TheUpgradeButtonStartsTheUpgradeAndTheVideoButtonSaysNoVideoIsThere()
-		{
-			MenuContext.UpgradeController.Upgrade(Player.equipment.GetEquipmentById("gun-1"), "hangar");
-			_start.WaitFor(() => _start.Host.Screen().Contains("UpgradePopup"));
-
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=UpgradePopup.Buy"));
-			_start.WaitFor(() => Player.softMoney != 25000 && _start.Host.Screen().Contains("Skip"));
-
-			Assert.Equal(25000 - 1500, Player.softMoney);
-			Assert.Contains("Skip [button, not interactable]", _start.Host.Screen());
-			Assert.Contains("\"" + Localization.GetText("video_ad/not_available") + "\"", _start.Host.Screen());
 		}
 
 		[Fact]

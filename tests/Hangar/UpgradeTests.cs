@@ -2,16 +2,16 @@ using System;
 using BattleMechs.Client;
 using BattleMechs.Client.Message;
 using Game.Core;
+using Game.Localization;
 using Tests.Offers;
 using Xunit;
 
 namespace Tests.Hangar
 {
 	/// <summary>
-	/// Upgrades through the menu's upgrade service (MenuContext.UpgradeService over
-	/// MenuContext.UpgradeController), after the start as example/ does it against the game server
-	/// stand-in (MenuStart): the mech's upgrade costs its balance's soft price; skipping it costs
-	/// the hard price the server's skip table gives the time left.
+	/// Upgrades after the start as example/ does it against the game server stand-in (MenuStart):
+	/// the mech's upgrade, from its equip screen's button, costs its balance's soft price; finishing
+	/// it now costs the hard price the server's skip table gives the time left.
 	/// </summary>
 	[Collection("Network")]
 	public class UpgradeTests : IDisposable
@@ -23,38 +23,35 @@ namespace Tests.Hangar
 			_start.Dispose();
 		}
 
-		private IUpgradableItem Upgrade(IUpgradableItem item)
-		{
-			IUpgradableItem result = null;
-			var answered = false;
-			MenuContext.UpgradeService.StartUpgrade(item, "hangar", r => { result = r; answered = true; });
-			_start.WaitFor(() => answered && Player.softMoney != 25000);
-			return result;
-		}
-
 		[Fact]
 		public void AnUpgradeStartsAtItsCostAndItsSkipCostFollowsTheServersTable()
 		{
-			var mech = Player.garage.GetMechInfoById("mech-1");
-			Assert.Equal(4000, mech.GetUpgradeCost().Money[Price.CurrencyType.SOFT]);
+			Assert.Equal(4000, Player.garage.GetMechInfoById("mech-1").GetUpgradeCost().Money[Price.CurrencyType.SOFT]);
 
-			var upgrading = Upgrade(mech);
+			// The hangar's mech on its equip screen, its upgrade button, the popup's buy.
+			MenuStart.Press("Hangar.MechView");
+			_start.Until(() => UnityEngine.GameObject.Find("MechView/MechEquip/Info/Name") != null);
+			_start.Until(() => MenuStart.Press("MechView.Upgrade"));
+			_start.Until(() => _start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
+			_start.Until(() => MenuStart.Press("UpgradePopup.Buy"));
+			_start.Until(() => Player.softMoney != 25000 && _start.Host.Screen().Contains("Finish now"));
 
-			Assert.NotNull(upgrading);
+			var upgrading = Player.garage.GetMechInfoById("mech-1");
 			Assert.Equal(25000 - 4000, Player.softMoney);
 			Assert.Equal(25000 - 4000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 			Assert.True(MenuContext.UpgradeController.IsUpgrading(upgrading));
-			// About an hour left: the table's 3600 s point, 40 hard.
+			// About an hour left: the table's 3600 s point, 40 hard; the video button has no video.
 			Assert.Equal(40, upgrading.GetUpgradeSkipCost().Money[Price.CurrencyType.HARD]);
+			Assert.Contains("Skip [button, not interactable]", _start.Host.Screen());
+			Assert.Contains("\"" + Localization.GetText("video_ad/not_available") + "\"", _start.Host.Screen());
 
-			IUpgradableItem skipped = null;
-			MenuContext.UpgradeService.SkipUpgrade(upgrading, "hangar", r => skipped = r);
-			_start.WaitFor(() => skipped != null && Player.hardMoney != 150);
+			// Finished now for the skip price.
+			MenuStart.Press("UpgradePopup.Buy");
+			_start.WaitFor(() => Player.hardMoney != 150 && Player.garage.GetMechInfoById("mech-1").Level == 4);
 
 			Assert.Equal(150 - 40, Player.hardMoney);
-			Assert.Equal(4, skipped.Level);
 			Assert.Equal(4, Player.garage.GetMechInfoById("mech-1").Level);
-			Assert.False(MenuContext.UpgradeController.IsUpgrading(skipped));
+			Assert.False(MenuContext.UpgradeController.IsUpgrading(Player.garage.GetMechInfoById("mech-1")));
 		}
 
 		[Fact]
