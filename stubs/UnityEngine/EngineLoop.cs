@@ -93,6 +93,7 @@ namespace UnityEngine
 			Invokes.Clear();
 			Destroys.Clear();
 			Input.ReleaseAxes();
+			SceneManager.LevelLoaded = false;
 		}
 
 		internal static void Register(GameObject go)

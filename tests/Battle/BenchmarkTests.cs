@@ -18,12 +18,15 @@ namespace Tests.Battle
 	{
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "benchmark-" + Guid.NewGuid().ToString("N"));
 		private readonly Host _host;
+		private readonly StringWriter _log = new StringWriter();
 		private readonly System.Collections.Generic.List<string> _loaded = new System.Collections.Generic.List<string>();
 
 		public BenchmarkTests()
 		{
 			EngineLoop.Reset();
-			_host = new Host(_folder, 0, null);
+			// Scene 0, loaded after the report, starts the app's contexts again as a game start does.
+			Tests.Core.GameApp.Running();
+			_host = new Host(_folder, 0, _log);
 			_host.BenchmarkSecondsPerMap = 1f;
 			SceneManager.sceneLoaded += Loaded;
 		}
@@ -60,6 +63,8 @@ namespace Tests.Battle
 			for (int i = 0; i < 100 && !_loaded.Contains(Host.FirstScene); i++)
 				_host.RunFrame();
 			Assert.Equal(new[] { Host.BenchmarkScene, Host.Maps[0], Host.FirstScene }, _loaded.Take(3));
+			// Unity sends OnLevelWasLoaded for a map the test loads, not for the scene the game starts on.
+			Assert.True(!_log.ToString().Contains("[Exception]"), _log.ToString());
 		}
 	}
 }

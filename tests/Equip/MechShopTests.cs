@@ -39,6 +39,8 @@ namespace Tests.Equip
 			_start.Until(() => GameObject.Find("MechView/MechEquip") != null);
 			Press("MechView.ChangeMech");
 			_start.Until(() => GameObject.Find("ChangeMech/Shop") != null);
+			// The Shop tab (nothing in the depot): its mechs aren't the player's, so no upgrade button.
+			Assert.Null(GameObject.Find("ChangeMech/Shop/Controls/Upgrade"));
 			Press("MechShop.Next");
 			Assert.Equal("Spider", GameObject.Find("ChangeMech/Shop/Info/Name").GetComponent<UnityEngine.UI.Text>().text);
 			Press("MechShop.Buy");

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using BattleMechs.Client.Message;
-using BattleMechs.Client.Message.balance;
 using Game.Core;
 using Game.Localization;
 using GameUI;
@@ -22,23 +20,7 @@ namespace Tests.Equip
 	[Collection("Network")]
 	public class WeaponListTests : IDisposable
 	{
-		// A regular slot for a projectile weapon with a layered shield: one bit of each group.
-		private const int Flags = 0x010101;
-
-		private readonly MenuStart _start = new MenuStart(host =>
-		{
-			host.Server.Garage.customParamsMessage.ServerBalanceDataEnabled = true;
-			host.Server.Balance.Signature = "weapons";
-			host.Server.Balance.Data = new BalanceData
-			{
-				Mechs = new List<MechBalance>
-				{
-					new MechBalance { TypeId = "Rhino", Level = 3, DisplayLevel = 3, Rank = 1, Name = "Rhino", EquipSlotFlags = new List<int> { Flags } },
-					new MechBalance { TypeId = "Spider", Level = 1, DisplayLevel = 1, Rank = 1, Name = "Spider", EquipSlotFlags = new List<int> { Flags } }
-				},
-				Equips = new List<EquipBalance> { new EquipBalance { TypeId = "Gun", Level = 1, Rank = 1, Name = "Gun", FlagBitmask = Flags } }
-			};
-		});
+		private readonly MenuStart _start = new MenuStart();
 
 		public void Dispose()
 		{

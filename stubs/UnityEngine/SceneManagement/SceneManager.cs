@@ -64,6 +64,8 @@ namespace UnityEngine.SceneManagement
 		private static readonly List<PendingLoad> Pending = new List<PendingLoad>();
 		internal static readonly List<string> LoadedScenes = new List<string>();
 		private static string _activeScene;
+		/// <summary>A scene has loaded since the host started the game (EngineLoop.Reset clears it).</summary>
+		internal static bool LevelLoaded;
 
 		/// <summary>The scenes in build order (set by the host); index 0 is the first scene.</summary>
 		public static List<string> SceneNames { get; } = new List<string>();
@@ -188,7 +190,7 @@ namespace UnityEngine.SceneManagement
 				_activeScene = LoadedScenes.LastOrDefault();
 		}
 
-		/// <summary>Runs at the start of a frame: old objects go (Single), the host puts the scene in, then sceneLoaded and OnLevelWasLoaded.</summary>
+		/// <summary>Runs at the start of a frame: old objects go (Single), the host puts the scene in, then sceneLoaded and OnLevelWasLoaded (not for the first).</summary>
 		internal static void ProcessPendingLoads()
 		{
 			while (Pending.Count > 0)
@@ -220,7 +222,10 @@ namespace UnityEngine.SceneManagement
 				if (load.Mode == LoadSceneMode.Single)
 					activeSceneChanged?.Invoke(old, scene);
 				sceneLoaded?.Invoke(scene, load.Mode);
-				EngineLoop.Broadcast("OnLevelWasLoaded", scene.buildIndex);
+				// As in Unity, not for the first scene the game starts on.
+				if (LevelLoaded)
+					EngineLoop.Broadcast("OnLevelWasLoaded", scene.buildIndex);
+				LevelLoaded = true;
 			}
 		}
 	}

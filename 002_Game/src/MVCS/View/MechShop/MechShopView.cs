@@ -123,12 +123,14 @@ namespace MVCS.View.MechShop
 		}
 
 		/// <summary>
-		/// The current tab's button is the one that can't be pressed.
+		/// The current tab's button is the one that can't be pressed; the upgrade button is only
+		/// the Depot's (the mediator sets it there).
 		/// </summary>
 		public void SetMode(MechShopMode mode)
 		{
 			_shopTab.interactable = mode != MechShopMode.Shop;
 			_depotTab.interactable = mode != MechShopMode.Depot;
+			_upgradeButton.gameObject.SetActive(mode == MechShopMode.Depot);
 		}
 
 		/// <summary>
