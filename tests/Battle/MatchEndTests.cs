@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using BattleMechs.Client.Api.V1.Leagues;
 using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Battle;
 using BattleMechs.Client.Message.Battle.Event;
+using BattleMechs.Client.Message.battle.League;
 using Game.Logger;
 using Game.Match;
 using GameUI;
@@ -17,8 +19,9 @@ namespace Tests.Battle
 	/// <summary>
 	/// The end of a bot match, from the start as example/ runs it: the player's ability destroys the
 	/// bot team, which after the server's botTeamDestructionTimeout ends the match as a victory; the
-	/// battle is submitted, the menu opens on the post-combat screen with the server's result, its
-	/// premium button opens the premium popup, and its button leads back to the hangar.
+	/// battle is submitted, the menu opens on the post-combat screen with the server's result (its
+	/// league promotion's popup over it), its win bonus medal and premium buttons open their popups,
+	/// and its button leads back to the hangar.
 	/// </summary>
 	[Collection("Network")]
 	public class MatchEndTests : IDisposable
@@ -29,22 +32,40 @@ namespace Tests.Battle
 		public MatchEndTests()
 		{
 			GameServer.Server.MatchingEstimateMillis = 500;
-			_start = new MenuStart(host => host.Server.NextBattleResult = new BattleResultMessage
+			_start = new MenuStart(host =>
+			{
+				host.Server.Garage.customParamsMessage.nDayWinSoft = new Collection<int> { 30, 60, 90 };
+				host.Server.NextBattleResult = Result(host.Server.Player.id);
+			});
+		}
+
+		private static BattleResultMessage Result(string playerId)
+		{
+			return new BattleResultMessage
 			{
 				complete = true,
 				scores = new Collection<ScoreLineMessage>
 				{
-					Line("0", host.Server.Player.id, 2, 900),
+					Line("0", playerId, 2, 900),
 					Line("1", "Ironclad_BOT", 0, 120),
 					Line("1", "Warden_BOT", 0, 0)
 				},
 				rewards = new Collection<Reward>
 				{
 					new Reward { rewardType = "TOTAL", softAmount = 250, expAmount = 40 },
+					new Reward { rewardType = "N_DAY_WIN", count = 2, softAmount = 60 },
 					new Reward { rewardType = "VICTORY" }
 				},
-				TeamScores = new[] { 0, 0 }
-			});
+				TeamScores = new[] { 0, 0 },
+				League = new LeagueResultMessage
+				{
+					Transition = new TransitionMessage
+					{
+						From = new TransitionEntryMessage { Division = new DivisionInfo { League = "BRONZE", Number = 1, ScoresStart = 0, ScoresEnd = 999 }, Scores = 990 },
+						To = new TransitionEntryMessage { Division = new DivisionInfo { League = "SILVER", Number = 1, ScoresStart = 1000, ScoresEnd = 1999 }, Scores = 1010 }
+					}
+				}
+			};
 		}
 
 		private static ScoreLineMessage Line(string team, string player, int kills, int damage)
@@ -98,11 +119,23 @@ namespace Tests.Battle
 			Assert.Equal(1, ui.Find("TeamInfo/Friendly").childCount);
 			Assert.Equal("900", ui.Find("TeamInfo/Friendly").GetChild(0).Find("Damage").GetComponent<Text>().text);
 			Assert.Equal(2, ui.Find("TeamInfo/Enemy").childCount);
-			Assert.Equal(1, ui.Find("RewardsInfo/Medals").childCount);
+			Assert.Equal(2, ui.Find("RewardsInfo/Medals").childCount);
 
-			// The rewards tab's premium button: the premium popup with its rewards, whose purchase
-			// the store stand-in leaves unpaid.
+			// The result's league promotion: the league reward popup names the new division.
+			Assert.Contains("Division \"Silver I\"", _start.Host.Screen());
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=LeagueRewardPopup.Ok"));
+			_start.Until(() => !_start.Host.Screen().Contains("LeagueRewardPopup"));
+
+			// The rewards tab: the win bonus medal's info button tells of the day's bonus (the
+			// server's nDayWinSoft); the premium button opens the premium popup with its rewards,
+			// whose purchase the store stand-in leaves unpaid.
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PostCombat.RewardsTab"));
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PostCombat.MedalInfo"));
+			_start.Until(() => _start.Host.Screen().Contains("WinBonusPopup"));
+			Assert.Contains("Day \"Wins on two days running\"", _start.Host.Screen());
+			Assert.Equal("60", GameObject.Find("WinBonusPopup(Clone)/Reward").GetComponent<Text>().text);
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=WinBonusPopup.Ok"));
+			_start.Until(() => !_start.Host.Screen().Contains("WinBonusPopup"));
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=PostCombat.Premium"));
 			_start.Until(() => _start.Host.Screen().Contains("ButtonForPopupGreen9.99"));
 			Assert.Contains("BonusSC \"+190%\"", _start.Host.Screen());

@@ -1,5 +1,4 @@
 using BattleMechs.Client.Message.Battle;
-using Game.Localization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,7 +10,6 @@ namespace GameUI
 	public class LeagueRewardPopup : Window
 	{
 		private const string PrefabPath = "UI/Popups/LeagueRewardPopup";
-		private const string DivisionTag = "league/division_{0}";
 
 		[SerializeField]
 		private Text _divisionText;
@@ -19,7 +17,7 @@ namespace GameUI
 		public static LeagueRewardPopup Create(LeagueResultMessage leagueResult)
 		{
 			var popup = UIUtils.InstantinateElement(PrefabPath).GetComponent<LeagueRewardPopup>();
-			popup._divisionText.text = Localization.GetText(string.Format(DivisionTag, leagueResult.Transition.To.Division), false);
+			popup._divisionText.text = LeagueLocUtils.GetDivisionName(leagueResult.Transition.To.Division, LeagueManager.LeagueType.Personal);
 			return popup;
 		}
 	}
