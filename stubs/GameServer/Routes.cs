@@ -231,6 +231,14 @@ namespace GameServer
 			if (QueuedFor == null || join != Joins)
 				return null;
 			QueuedFor = null;
+			return NewRoom();
+		}
+
+		/// <summary>
+		/// A new room of the server's game type on the first map.
+		/// </summary>
+		private static GameRoomInfo NewRoom()
+		{
 			return new GameRoomInfo { GameId = "room-" + Guid.NewGuid().ToString("N"), Location = "Springfield", GameType = Server.RoomGameType };
 		}
 

@@ -53,6 +53,11 @@ namespace GameServer
 		internal int InviteAcceptMillis = 1000;
 
 		private readonly Dictionary<string, Squad> _squads = new Dictionary<string, Squad>();
+
+		/// <summary>
+		/// The matching start (UTC) of each squad waiting in matchmaking, by squad id.
+		/// </summary>
+		private readonly Dictionary<string, DateTime> _matchingStarts = new Dictionary<string, DateTime>();
 		private int _squadIds;
 		private int _chatMessageIds;
 		private readonly Dictionary<string, Duel> _duels = new Dictionary<string, Duel>();
@@ -64,12 +69,14 @@ namespace GameServer
 			_handlers[Routing.Player.GetPlayerInfo] = (p, read) => Profiles((GetPlayerInfoRequest)read(typeof(GetPlayerInfoRequest)));
 			_handlers[Routing.Clans.FindPlayers] = (p, read) => FindPlayers((GetPlayersByNameQuery)read(typeof(GetPlayersByNameQuery)));
 			_handlers[Routing.Squads.Create] = (p, read) => CreateSquad();
-			_handlers[Routing.Squads.Get] = (p, read) => new GetSquadResponse { State = SquadOfPlayer(((GetSquadRequest)read(typeof(GetSquadRequest))).SquadId) };
+			_handlers[Routing.Squads.Get] = (p, read) => new GetSquadResponse { State = SquadState(((GetSquadRequest)read(typeof(GetSquadRequest))).SquadId) };
 			_handlers[Routing.Squads.Invite] = (p, read) => InviteToSquad((InviteSquadMemberRequest)read(typeof(InviteSquadMemberRequest)));
 			_handlers[Routing.Squads.AcceptInvite] = (p, read) => AcceptSquadInvite(((AcceptSquadInviteRequest)read(typeof(AcceptSquadInviteRequest))).SquadId);
 			_handlers[Routing.Squads.RejectInvite] = (p, read) => RejectSquadInvite(((RejectSquadInviteRequest)read(typeof(RejectSquadInviteRequest))).SquadId);
 			_handlers[Routing.Squads.ChangeLeader] = (p, read) => ChangeSquadLeader((ChangeSquadLeaderRequest)read(typeof(ChangeSquadLeaderRequest)));
 			_handlers[Routing.Squads.Leave] = (p, read) => LeaveSquad(((LeaveSquadRequest)read(typeof(LeaveSquadRequest))).SquadId);
+			_handlers[Routing.Squads.JoinMatchMaking] = (p, read) => JoinSquadMatchmaking(((JoinSquadMatchmakingRequest)read(typeof(JoinSquadMatchmakingRequest))).SquadId);
+			_handlers[Routing.Squads.LeaveMatchMaking] = (p, read) => LeaveSquadMatchmaking(((LeaveSquadMatchmakingRequest)read(typeof(LeaveSquadMatchmakingRequest))).SquadId);
 			// Chat texts to the player's squad or duel; the clan's go on to the clan's chat.
 			_handlers[Routing.PublishChatMessage] = (p, read) => PublishChat((PublishChatMessageCommand)read(typeof(PublishChatMessageCommand)));
 			_handlers["duels/create"] = (p, read) => CreateDuel();
@@ -82,8 +89,7 @@ namespace GameServer
 				? null : Refused(ResponseError.NOT_FOUND, "Not in the duel");
 			_handlers["duels/set-team-ready"] = (p, read) => SetDuelTeamReady(((SetDuelTeamReadyRequest)read(typeof(SetDuelTeamReadyRequest))).DuelId);
 			_handlers["duels/leave"] = (p, read) => LeaveDuel(((LeaveDuelRequest)read(typeof(LeaveDuelRequest))).DuelId);
-			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => SquadOfPlayer(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId) != null
-				? null : Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");
+			_handlers[Routing.Squads.RejoinAfterBattle] = (p, read) => RejoinSquadAfterBattle(((RejoinSquadAfterBattleRequest)read(typeof(RejoinSquadAfterBattleRequest))).SquadId);
 		}
 
 		/// <summary>
@@ -427,6 +433,87 @@ namespace GameServer
 			Duel duel = DuelOfPlayer(duelId);
 			if (duel != null)
 				DuelTeamOf(duel, Data.Player.id).Slots.RemoveAll(s => s.PlayerId == Data.Player.id);
+			return null;
+		}
+
+		/// <summary>
+		/// The squad as a member sees it, with the time since its matching start while it waits
+		/// in matchmaking.
+		/// </summary>
+		private Squad SquadState(string squadId)
+		{
+			Squad squad = SquadOfPlayer(squadId);
+			DateTime start;
+			if (squad != null && _matchingStarts.TryGetValue(squadId, out start))
+				squad.MillisSinceMatchingStart = (long)(DateTime.UtcNow - start).TotalMilliseconds;
+			return squad;
+		}
+
+		/// <summary>
+		/// The leader's squad waits in matchmaking from now (pushed); once the estimate passes, a
+		/// squad still waiting since this start gets its room (pushed, InGame set).
+		/// </summary>
+		private object JoinSquadMatchmaking(string squadId)
+		{
+			object refusal = RefusedToSquadMember(squadId, "Only the leader starts the battle");
+			if (refusal != null)
+				return refusal;
+			Squad squad = _squads[squadId];
+			DateTime start = DateTime.UtcNow;
+			_matchingStarts[squadId] = start;
+			squad.MillisSinceMatchingStart = 0;
+			Task.Delay(TimeSpan.FromMilliseconds(Server.MatchingEstimateMillis)).ContinueWith(t =>
+			{
+				lock (this)
+				{
+					DateTime waiting;
+					if (!_matchingStarts.TryGetValue(squadId, out waiting) || waiting != start)
+						return;
+					_matchingStarts.Remove(squadId);
+					squad.MillisSinceMatchingStart = null;
+					squad.InGame = NewRoom();
+				}
+				SquadChanged(squadId);
+			});
+			SquadChanged(squadId);
+			return null;
+		}
+
+		/// <summary>
+		/// The leader takes the squad out of matchmaking (pushed).
+		/// </summary>
+		private object LeaveSquadMatchmaking(string squadId)
+		{
+			object refusal = RefusedToSquadMember(squadId, "Only the leader stops the search");
+			if (refusal != null)
+				return refusal;
+			_matchingStarts.Remove(squadId);
+			_squads[squadId].MillisSinceMatchingStart = null;
+			SquadChanged(squadId);
+			return null;
+		}
+
+		/// <summary>
+		/// The refusal of a squad request that only the leader makes: an unknown squad, or one
+		/// the player only belongs to; null for the leader.
+		/// </summary>
+		private object RefusedToSquadMember(string squadId, string onlyTheLeader)
+		{
+			Squad squad = SquadOfPlayer(squadId);
+			if (squad == null)
+				return Refused(ResponseError.SQUAD_NOT_EXISTS, "No squad " + squadId);
+			return squad.Slots[0].PlayerId != Data.Player.id ? Refused(ResponseError.PLAYER_IS_NOT_SQUAD_LEADER, onlyTheLeader) : null;
+		}
+
+		/// <summary>
+		/// The player is back from the squad's battle: the squad is no longer in game.
+		/// </summary>
+		private object RejoinSquadAfterBattle(string squadId)
+		{
+			Squad squad = SquadOfPlayer(squadId);
+			if (squad == null)
+				return Refused(ResponseError.PLAYER_IS_NOT_SQUAD_MEMBER, "Not in the squad");
+			squad.InGame = null;
 			return null;
 		}
 

@@ -11,12 +11,14 @@ namespace Tests.Squads
 	/// <summary>
 	/// The squad jobs from the start, against the game server stand-in: the player's squad manager
 	/// (PlayerContext.SquadManager) creates a squad and invites a player, who joins; the server's
-	/// pushes reach the squad; the lead is handed on and the player leaves.
+	/// pushes reach the squad; the lead is handed on and the player leaves; the leader's battle
+	/// button loads the match on the squad's room.
 	/// </summary>
 	[Collection("Network")]
 	public class SquadJobTests : IDisposable
 	{
 		private readonly MenuStart _start;
+		private readonly long _estimate = GameServer.Server.MatchingEstimateMillis;
 
 		public SquadJobTests()
 		{
@@ -35,6 +37,7 @@ namespace Tests.Squads
 			if (Manager != null)
 				Manager.Squad = null;
 			_start.Dispose();
+			GameServer.Server.MatchingEstimateMillis = _estimate;
 		}
 
 		private void RunFramesUntil(Func<bool> done)
@@ -177,6 +180,45 @@ namespace Tests.Squads
 			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 3 && !_start.Host.Screen().Contains("Back to your squad?"));
 			Assert.True(SquadManager.HasActiveSquad);
 			Assert.True(ApplicationContext.HangarClient.Connected);
+		}
+
+		[Fact]
+		public void TheLeadersBattleButtonLoadsTheMatchOnTheSquadsRoom()
+		{
+			GameServer.Server.MatchingEstimateMillis = 1000;
+			CreateSquad();
+			GameUI.UIScreen.Show(GameUI.ScreensManager.Screens.Squad);
+
+			// The squad waits in matchmaking (the server's push of its start), then gets its room.
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadScreen.ToBattle"));
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.MatchmakingSquad
+				&& Manager.Squad.Squad.MillisSinceMatchingStart.HasValue);
+			RunFramesUntil(() => Game.Match.Match.instance != null && Game.Match.Match.instance.matchState == Game.Match.MatchState.InProgress);
+
+			Assert.Equal("Springfield", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			Assert.IsType<Game.Match.KOHBotMatch>(Game.Match.Match.instance);
+			Assert.Equal(_start.Host.Server.PlayersSquad.InGame.GameId, PhotonNetwork.room.name);
+			Assert.Null(Manager.Squad.Squad.MillisSinceMatchingStart);
+		}
+
+		[Fact]
+		public void AMembersBattleIsRefusedAndTheSquadErrorLeavesTheSquad()
+		{
+			CreateSquad();
+			Manager.Invite("p2", Relation.Friend, null, null);
+			RunFramesUntil(() => Manager.Squad.SquadActivePlayersCount == 2);
+			// The lead passes to Rook on the server and its push is lost: the screen still gives
+			// the player the leader's button.
+			_start.Host.Server.PlayersSquad.Slots.Reverse();
+			GameUI.UIScreen.Show(GameUI.ScreensManager.Screens.Squad);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadScreen.ToBattle"));
+			RunFramesUntil(() => _start.Host.Screen().Contains("The squad has broken up"));
+			Assert.Null(_start.Host.Server.PlayersSquad.MillisSinceMatchingStart);
+
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=SquadNotificationPopup.Ok"));
+			RunFramesUntil(() => !SquadManager.HasActiveSquad && _start.Host.Server.PlayersSquad == null);
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.Garage);
 		}
 
 		[Fact]
