@@ -62,7 +62,8 @@ namespace GameServer
 			Commission = 0.1,
 			MinConversionPrice = 10,
 			HardToSoftExchangeRate = 100,
-			TimeModifier = 1
+			TimeModifier = 1,
+			CancelCoefficient = 0.5
 		};
 
 		private void AddWorkshopRoutes()
@@ -199,15 +200,19 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Stops running slots; their contracts' price is not given back.
+		/// Stops running slots; the cancel coefficient's share of their contracts' soft price is
+		/// given back.
 		/// </summary>
 		private object CancelSlots(IntList slots)
 		{
 			foreach (int id in slots == null || slots.ints == null ? new int[0] : slots.ints)
 			{
 				var slot = _workshopSlots.Find(s => s.SlotId == id);
-				if (slot != null)
-					ClearSlot(slot);
+				if (slot == null || string.IsNullOrEmpty(slot.ItemId))
+					continue;
+				var pack = _workshopComponents.Find(c => c.ShardId == slot.ShardId).Components.Find(x => x.ItemId == slot.ItemId);
+				Data.Player.softMoney += (long)(pack.Price[0].value * _workshopConstants.CancelCoefficient);
+				ClearSlot(slot);
 			}
 			return Workshop();
 		}

@@ -1,3 +1,4 @@
+using BattleMechs.Client.Message;
 using Game.Core;
 using Tests.Offers;
 using Xunit;
@@ -12,7 +13,7 @@ namespace Tests.Workshop
 	[Collection("Network")]
 	public class WorkshopScreenTests : System.IDisposable
 	{
-		private readonly MenuStart _start = new MenuStart();
+		private MenuStart _start = new MenuStart();
 
 		private static long Shards
 		{
@@ -98,6 +99,112 @@ namespace Tests.Workshop
 			_start.WaitFor(() => HeavyShards == 2);
 			Assert.Equal(2, HeavyShards);
 			Assert.Equal(2, Shards);
+		}
+
+		[Fact]
+		public void TheHelpButtonShowsTheWorkshopsRules()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Help"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Caption \"The workshop\""));
+			Assert.Contains("Caption \"The workshop\"", _start.Host.Screen());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=WorkshopHelpPopup.Close"));
+			_start.WaitFor(() => !_start.Host.Screen().Contains("WorkshopHelpPopup"));
+			Assert.DoesNotContain("WorkshopHelpPopup", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void TheConversionsHelpButtonShowsItsRules()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Help"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Caption \"Conversion\""));
+			Assert.Contains("Caption \"Conversion\"", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void ARunningContractStoppedGivesBackItsShareOfThePrice()
+		{
+			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+			long soft = _start.Host.Server.Player.softMoney;
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.ProduceSecond"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#running-state"));
+
+			// The popup tells what comes back: the contract's price times the cancel coefficient.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.CancelSecond"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("Value \"50\""));
+			Assert.Contains("Value \"50\"", _start.Host.Screen());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=TextAndCurrencyPopup.Ok"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#item1\n          #order-state\n"));
+			Assert.Contains("#item1\n          #order-state\n", _start.Host.Screen());
+			Assert.Equal(soft - 50, _start.Host.Server.Player.softMoney);
+		}
+
+		[Fact]
+		public void ASkipTheWalletCantCoverShowsTheWorkshopsErrorPopup()
+		{
+			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+			// The hard is spent elsewhere: the contract's answer brings the wallet the server's balance.
+			_start.Host.Server.Player.hardMoney = 0;
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.ProduceSecond"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#speedup-button"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.SpeedUpSecond"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("WorkshopSpeedUpPopup"));
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=WorkshopSpeedUpPopup.Skip"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("WorkshopErrorPopup"));
+			Assert.Contains("Info \"It could not be finished now.\"", _start.Host.Screen());
+			// Its OK goes back to the hangar; the server was asked nothing, no shards came.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=WorkshopErrorPopup.Ok"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("\n    Garage\n"));
+			Assert.Contains("\n    Garage\n", _start.Host.Screen());
+			Assert.Equal(0, Shards);
+		}
+
+		[Fact]
+		public void AConversionOfShardsWorthSomethingRunsItsTimeOrIsSkippedForHard()
+		{
+			// The server names the scout shards' sell price: eight of them are worth 800 soft, 800 s.
+			_start.Dispose();
+			_start = new MenuStart(host => host.Server.Garage.customParamsMessage.ShardsInfoMessage = new ShardsInfoMessage
+			{
+				List = new Collection<ShardInfo> { new ShardInfo { Id = "shard_mech_scout", SellPriceSoft = 100 } }
+			});
+			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+			_start.Host.Server.WorkshopContractMillis = 2000;
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Produce"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#ready-state"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Collect"));
+			_start.WaitFor(() => Shards == 10);
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
+			Choose("Conversion.Source");
+			Choose("Conversion.Target");
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Convert"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#speed_up_button [button]"));
+			long hard = _start.Host.Server.Player.hardMoney;
+
+			// Its popup asks a hard a started minute of the time left.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.SpeedUp"));
+			const string price = "#speedup-button [button]\n          #price\n            #value \"14\"";
+			_start.WaitFor(() => _start.Host.Screen().Contains(price));
+			Assert.Contains(price, _start.Host.Screen());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=ConversionSpeedUpPopup.Skip"));
+			_start.WaitFor(() => HeavyShards == 2);
+			Assert.Equal(2, HeavyShards);
+			Assert.Equal(hard - 14, _start.Host.Server.Player.hardMoney);
 		}
 
 		private static long HeavyShards
