@@ -43,7 +43,7 @@ namespace Tests.Gacha
 		}
 
 		[Fact]
-		public void ASpinSpendsItsCurrencyAndShowsTheRewardAndOneWithoutTheCurrencyIsRefused()
+		public void ASpinSpendsItsCurrencyAndShowsTheRewardWhichTheHistoryListsAndOneWithoutTheCurrencyIsRefused()
 		{
 			OpenTheGachaFromTheHangar();
 			long hard = MenuContext.Wallet.Get(Price.CurrencyType.HARD);
@@ -63,6 +63,29 @@ namespace Tests.Gacha
 			Assert.Equal(15000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 			Assert.Equal(hard + 50, MenuContext.Wallet.Get(Price.CurrencyType.HARD));
 			Assert.Equal(15000, _start.Host.Server.Player.softMoney);
+
+			// The history lists the reward the server gave.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.History"));
+			_start.Until(() => _start.Host.Screen().Contains("RewardsInfoPopup(Clone)Dialog"));
+			Assert.Contains("Title \"Your rewards\"", _start.Host.Screen());
+			Assert.Contains("#item0\n            #first\n              #value \"50\"", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void TheInfoButtonListsTheGachasRewards()
+		{
+			OpenTheGachaFromTheHangar();
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.Info"));
+			_start.Until(() => _start.Host.Screen().Contains("RewardsInfoPopup(Clone)Dialog"));
+			var screen = _start.Host.Screen();
+
+			// The container's three rewards, two a row.
+			Assert.Contains("Title \"Red envelope rewards\"", screen);
+			Assert.Contains("#value \"50\"\n              #icon\n            #second\n              #value \"2000\"", screen);
+			Assert.Contains("#item1\n            #first\n              #value \"100\"", screen);
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=RewardsInfoPopup.Close"));
+			_start.Until(() => !_start.Host.Screen().Contains("RewardsInfoPopup"));
 		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Tests.Hangar
 	/// The buff shop (the BuffShop screen, served by its mediator over MenuContext.BuffShopService)
 	/// after the start as example/ does it against the game server stand-in (MenuStart), opened by
 	/// the hangar's buffs button (Hangar.Buffs): its Battle tab lists the server's battle buffs, and a
-	/// buff bought through its offer shows there as held.
+	/// buff bought through its offer shows there as held; its details button opens the details popup.
 	/// </summary>
 	[Collection("Network")]
 	public class BuffShopJobTests : IDisposable
@@ -42,6 +42,17 @@ namespace Tests.Hangar
 			Assert.DoesNotContain("Stored", listed);
 			Assert.Equal(soft - 1000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 			Assert.Equal(1, MenuContext.BuffShopService.Stored.Find(b => b.id == "buff-exp-1d").Amount);
+		}
+
+		[Fact]
+		public void TheDetailsButtonOpensTheDetailsPopupAndItsOkClosesIt()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Buffs"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=BuffShop.Details"));
+			_start.Until(() => _start.Host.Screen().Contains("BuffShopDetailsPopup(Clone)\n        Close [button]\n        Ok [button]"));
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=BuffShopDetailsPopup.Ok"));
+			_start.Until(() => !_start.Host.Screen().Contains("BuffShopDetailsPopup"));
 		}
 	}
 }
