@@ -59,6 +59,31 @@ namespace Tests.Equip
 			_start.Until(() => MenuContext.Wallet.Get(Price.CurrencyType.SOFT) == 25000 - 8000);
 		}
 
+		/// <summary>
+		/// The equip screen's info button shows the hangar mech's full info (level 3), the shop's that
+		/// of the mech for sale (level 1); the popup's close button closes it.
+		/// </summary>
+		[Fact]
+		public void TheInfoButtonsShowTheMechsFullInfo()
+		{
+			Press("Hangar.MechView");
+			_start.Until(() => GameObject.Find("MechView/MechEquip") != null);
+			Press("MechView.Info");
+			_start.Until(() => GameObject.Find("FullInfoPopup(Clone)/Info/Level") != null
+				&& GameObject.Find("FullInfoPopup(Clone)/Info/Level").GetComponent<UnityEngine.UI.Text>().text != "");
+			Assert.Equal("Rhino", GameObject.Find("FullInfoPopup(Clone)/Info/Name").GetComponent<UnityEngine.UI.Text>().text);
+			Assert.Equal("3", GameObject.Find("FullInfoPopup(Clone)/Info/Level").GetComponent<UnityEngine.UI.Text>().text);
+			Press("FullInfoPopup.Close");
+			_start.Until(() => GameObject.Find("FullInfoPopup(Clone)") == null);
+
+			Press("MechView.ChangeMech");
+			_start.Until(() => GameObject.Find("ChangeMech/Shop") != null);
+			Press("MechShop.Info");
+			_start.Until(() => GameObject.Find("FullInfoPopup(Clone)/Info/Level") != null
+				&& GameObject.Find("FullInfoPopup(Clone)/Info/Level").GetComponent<UnityEngine.UI.Text>().text != "");
+			Assert.Equal("1", GameObject.Find("FullInfoPopup(Clone)/Info/Level").GetComponent<UnityEngine.UI.Text>().text);
+		}
+
 		[Fact]
 		public void AMechTheWalletCannotCoverAsksTheServerNothing()
 		{

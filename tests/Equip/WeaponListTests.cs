@@ -6,6 +6,7 @@ using GameUI;
 using MVCS.View.MechEquip;
 using Tests.Offers;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests.Equip
@@ -88,6 +89,28 @@ namespace Tests.Equip
 			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
 		}
 
+		/// <summary>
+		/// The shop's gun shows the server's stats and tags: briefly its preview stats and four tag
+		/// icons with the "more" mark for the fifth; in detail (the view mode button) all of them with
+		/// their localized texts.
+		/// </summary>
+		[Fact]
+		public void AWeaponsStatsAndTagsShowBrieflyAndInDetail()
+		{
+			OpenWeaponList();
+			_start.Until(() => GameObject.Find("WeaponEquipment/Strip/#controls/#stats/Brief/StatInfoPanelBrief(Clone)") != null);
+			Assert.Equal("120", GameObject.Find("WeaponEquipment/Strip/#controls/#stats/Brief/StatInfoPanelBrief(Clone)/Value").GetComponent<Text>().text);
+			var briefTags = GameObject.Find("WeaponEquipment/Strip/#controls/#tags/Brief").transform;
+			Assert.Equal(5, briefTags.childCount);
+			Assert.Equal("TagInfoPanelMore(Clone)", briefTags.GetChild(4).name);
+
+			Press("WeaponList.ViewMode");
+			var screen = _start.Host.Screen();
+			Assert.Contains("Value \"1.5 " + Localization.Localize("sec") + "\"", screen);
+			Assert.Contains("Header \"" + Localization.Localize("ammo") + "\"", screen);
+			Assert.Null(GameObject.Find("WeaponEquipment/Strip/#controls/#tags/Brief"));
+		}
+
 		[Fact]
 		public void AWeaponTheWalletCannotCoverAsksTheServerNothing()
 		{
@@ -124,6 +147,8 @@ namespace Tests.Equip
 			beforeTheSale();
 
 			OpenWeaponList();
+			// The slot's gun first, then the spare one.
+			Press("WeaponList.Next");
 			Press("WeaponList.Sell");
 			Press("SalePopup.Ok");
 			Press("SaleConfirmationPopup.Sell");

@@ -42,6 +42,7 @@ namespace Tests.Hangar
 
 			var manager = Object.FindObjectOfType<ScreensManager>();
 			Assert.IsType<HangarScreen>(manager.currentScreen);
+			Assert.NotNull(GameObject.Find("Recomendations(Clone)"));
 			Assert.Equal("5", TextOf("TopPanel(Clone)/Level"));
 			Assert.Equal("25 000", TextOf("TopPanel(Clone)/SoftMoney"));
 			Assert.Equal("150", TextOf("TopPanel(Clone)/HardMoney"));

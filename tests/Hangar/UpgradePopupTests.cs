@@ -1,6 +1,7 @@
 using System;
 using BattleMechs.Client.Message;
 using Game.Core;
+using Game.Localization;
 using Tests.Offers;
 using Xunit;
 
@@ -94,6 +95,30 @@ namespace Tests.Hangar
 			var upgrade = Assert.Single(_start.Host.Server.Player.upgrades);
 			Assert.Equal(2, upgrade.nextRank);
 			Assert.Equal(1, upgrade.nextLevel);
+		}
+
+		/// <summary>
+		/// Through the screens' buttons: the weapon list's promote button, then the promotion popup's stats button.
+		/// </summary>
+		[Fact]
+		public void ThePromotionPopupsStatsButtonListsTheDamageAtTheNextRank()
+		{
+			// Only a gun at the top level of its rank, spare: the weapon list offers its promotion.
+			_start.Host.Server.Player.equipment = new Collection<Equipment>
+			{
+				new Equipment { id = "gun-2", itemId = "Gun", level = 2, rank = 1, displayLevel = 2, slotNumber = -1, nextUpgradeRank = true }
+			};
+			Player.Reload();
+			_start.WaitFor(() => Player.isLoaded && Player.equipment.GetEquipmentById("gun-2") != null);
+			foreach (var key in new[] { "Hangar.MechView", "MechView.Slot0", "WeaponList.Promote", "PromotionPopup.Stats" })
+				Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=" + key));
+			_start.Until(() => _start.Host.Screen().Contains("PromotionStatsListPopup(Clone)Dialog"));
+
+			// The balance's damage of a particle: 14 now, 18 at rank 2's top level.
+			Assert.Contains("\"" + Localization.GetText("hangar/stat/damage") + ": 14 > 18\"", _start.Host.Screen());
+			Assert.DoesNotContain("PromotionPopup(Clone)", _start.Host.Screen());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=PromotionStatsListPopup.Close"));
+			_start.Until(() => !_start.Host.Screen().Contains("PromotionStatsListPopup"));
 		}
 	}
 }
