@@ -1,4 +1,4 @@
-// Stands in for the game server's league handlers: the divisions of the season, the player's division with its rivals, other players' standings, and the season's end reward as a signed transaction.
+// Stands in for the game server's league handlers: the divisions of the season, the player's division with its rivals, the top of the highest division, other players' standings, and the season's end reward as a signed transaction.
 using System;
 using System.Collections.Generic;
 using BattleMechs.Client.Api.V1;
@@ -51,6 +51,23 @@ namespace GameServer
 			_handlers[Routing.Leagues.GetPlayersScoreboard] = (p, read) => PlayersStandings((GetPlayersScoreboardCommand)read(typeof(GetPlayersScoreboardCommand)));
 			_handlers[Routing.Leagues.GetDivisions] = (p, read) => _divisions;
 			_handlers[Routing.Leagues.GetCurrentDivisionScoreboard] = (p, read) => CurrentDivision();
+			_handlers[Routing.Leagues.GetTopPlayersScoreboard] = (p, read) => TopDivision();
+		}
+
+		/// <summary>
+		/// The legends at the top of the highest division: two pilots, the first with legendary trophies.
+		/// </summary>
+		private DivisionScoreboard TopDivision()
+		{
+			DivisionInfo top = _divisions.PersonalDivisions[_divisions.PersonalDivisions.Count - 1];
+			return new DivisionScoreboard
+			{
+				Scoreboard = new List<ScoreboardEntry>
+				{
+					new ScoreboardEntry { Player = new ApiPlayer { Id = "legend-1", Name = "Titan", Level = 30 }, Scores = top.ScoresStart + 900, LegendaryTrophies = 3, Division = top },
+					new ScoreboardEntry { Player = new ApiPlayer { Id = "legend-2", Name = "Nova", Level = 28 }, Scores = top.ScoresStart + 400, Division = top }
+				}
+			};
 		}
 
 		private DivisionScoreboard CurrentDivision()

@@ -17,8 +17,8 @@ namespace Tests.Clans
 	/// <summary>
 	/// The clan jobs after the start's login, as example/ starts the game, on the game server
 	/// stand-in, through the clan screen: the clan list searched and a clan asked to join; in a
-	/// founded clan, its members promoted and removed, its name and country changed at their price;
-	/// its chat used (the chat's view is not in the clan screen, so through its requests).
+	/// founded clan, its members promoted and removed, its name and country changed at their price,
+	/// its slogan edited, its menu shown and the clan disbanded from it; its chat used (the chat's view is not in the clan screen, so through its requests).
 	/// </summary>
 	[Collection("Network")]
 	public class ClanJobsTests : IDisposable
@@ -130,11 +130,12 @@ namespace Tests.Clans
 			_start.Until(() => MenuContext.ClanController.MyClanInstance.Name == "Steel");
 			Assert.Equal(hard - ClanController.ClanSettings.ChangeNamePrice.Hard, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 
-			// The country, in the game's own country popup.
+			// The country, chosen in the game's own country popup.
 			Assert.True(MenuStart.Press("Clan.ChangeCountry"));
 			_start.Until(() => UnityEngine.Object.FindObjectOfType<ChangeClanCountryPopup>() != null);
 			var popup = UnityEngine.Object.FindObjectOfType<ChangeClanCountryPopup>();
-			popup.OnCountrySelected(Resources.Load<FlagIconCollection>("UI/Clans/FlagIcons").GetIconInfo("DE"));
+			_start.Until(() => popup.GetComponentsInChildren<CountryListItem>().Length == 3);
+			System.Array.Find(popup.GetComponentsInChildren<CountryListItem>(), i => i.transform.Find("ShortName").GetComponent<UnityEngine.UI.Text>().text == "DE").GetComponent<UnityEngine.UI.Toggle>().isOn = true;
 			Assert.True(MenuStart.Press("ChangeClanCountryPopup.Change"));
 			_start.Until(() => popup == null);
 
@@ -142,6 +143,37 @@ namespace Tests.Clans
 			MyClan clan = Reloaded();
 			Assert.Equal("Steel", clan.Name);
 			Assert.Equal("DE", clan.CountryFlag);
+		}
+
+		[Fact]
+		public void SloganIsEditedInItsPopup()
+		{
+			FoundClan();
+			OpenClanScreen("MemberList(Clone)/EditSlogan");
+			Assert.True(MenuStart.Press("Clan.EditSlogan"));
+			EditClanSloganPopup popup = UnityEngine.Object.FindObjectOfType<EditClanSloganPopup>();
+			Assert.EndsWith("passed", _start.Host.RunStep("AddTextToInputField testPathKey=EditClanSloganPopup.Slogan inputValue=\"Hold the line\""));
+			Assert.True(MenuStart.Press("EditClanSloganPopup.Ok"));
+			_start.Until(() => popup == null);
+			Assert.Equal("Hold the line", Reloaded().Slogan);
+		}
+
+		[Fact]
+		public void MenuShowsTheClanAndDisbandsIt()
+		{
+			FoundClan();
+			OpenClanScreen("MyClanLeft(Clone)");
+			PressWhenShown("Clan.Menu");
+			_start.Until(() => GameObject.Find("ClanMenuPopup(Clone)/Content/ClanListElementSingle(Clone)") != null);
+			Assert.Equal("Iron", TextOf("ClanListElementSingle(Clone)/Name"));
+			Assert.Equal("3/30", TextOf("ClanListElementSingle(Clone)/Members"));
+			Assert.Equal("[IRN] " + Player.name, TextOf("ClanMenuPopup(Clone)/Content/Leader/Info"));
+
+			// The owner's button disbands the clan, once confirmed; the screen turns to the clan list.
+			PressWhenShown("ClanMenuPopup.Disband");
+			PressWhenShown("UniversalPopup.Disband");
+			_start.Until(() => !MenuContext.ClanController.IsClanMember && GameObject.Find("Clan/Part/View/ClanList(Clone)") != null);
+			Assert.Null(GameObject.Find("ClanMenuPopup(Clone)"));
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using System;
 using Game.Core;
 using GameUI;
 using Tests.Offers;
+using UI_2._0.Specials.Clan;
 using UnityEngine;
 using UTests.Actions;
 using Xunit;
@@ -11,7 +12,8 @@ namespace Tests.Clans
 	/// <summary>
 	/// A clan is founded as the player does it, against the game server stand-in: after the start's
 	/// login, the clan screen's create button opens the clan creation popup (served by its
-	/// mediator), which refuses a blank name and founds the clan with its name, tag and country.
+	/// mediator), which refuses a blank name and founds the clan with its name, tag and the country
+	/// chosen in the country popup its country widget opens.
 	/// </summary>
 	[Collection("Network")]
 	public class CreateClanJobTests : IDisposable
@@ -36,6 +38,11 @@ namespace Tests.Clans
 			Assert.True(step.TestAction());
 		}
 
+		private static string ShortName(CountryListItemRenderer row)
+		{
+			return row.transform.Find("ShortName").GetComponent<UnityEngine.UI.Text>().text;
+		}
+
 		[Fact]
 		public void ClanIsCreatedWithANameAndACountry()
 		{
@@ -49,7 +56,13 @@ namespace Tests.Clans
 
 			Type("CreateClanPopup.Tag", "IRN");
 			Type("CreateClanPopup.Name", " ");
-			popup.SelectCountry.SetCountry("DE");
+			// The country, chosen in the popup of the country widget.
+			Assert.True(MenuStart.Press("CreateClanPopup.Country"));
+			SelectCountryPopup countries = UnityEngine.Object.FindObjectOfType<SelectCountryPopup>();
+			Assert.Equal(new[] { "US", "FR", "DE" }, System.Array.ConvertAll(countries.GetComponentsInChildren<CountryListItemRenderer>(), ShortName));
+			System.Array.Find(countries.GetComponentsInChildren<CountryListItemRenderer>(), r => ShortName(r) == "DE").GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+			Assert.True(MenuStart.Press("SelectCountryPopup.Ok"));
+			Assert.Equal("DE", popup.SelectCountry.SelectedCountryName);
 			_start.Until(() => popup.ClanAbbrField.State == ClanPropsFieldState.Valid);
 			Assert.Equal(ClanPropsFieldState.Invalid, popup.ClanNameField.State);
 			Assert.False(MenuStart.Press("CreateClanPopup.Create"));

@@ -13,7 +13,8 @@ namespace Tests.Clans
 	/// <summary>
 	/// The league jobs after the start's login, as example/ starts the game, on the game server
 	/// stand-in: the league screen, opened by the hangar's leagues button (Hangar.Leagues), shows the
-	/// player's league and division; its friends tab lists the friends' leagues (the clanmates').
+	/// player's league and division; its friends tab lists the friends' leagues (the clanmates'), its
+	/// top tab the legends of the highest division.
 	/// </summary>
 	[Collection("Network")]
 	public class LeagueJobsTests : IDisposable
@@ -49,6 +50,22 @@ namespace Tests.Clans
 			Assert.Equal(_start.Host.Server.Player.leagueScores.ToString(), main.Find("Header/Score").GetComponent<Text>().text);
 			Assert.True(main.Find("List").GetChild(1).Find("Mine").gameObject.activeSelf);
 			Assert.False(main.parent.parent.Find("Top").gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void TopTabListsTheLegends()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Leagues"));
+			_start.Until(() => Find("League/Part/Tabs/TabTop(Clone)") != null && Find("League/Part/Tabs/TabTop(Clone)").GetComponent<Button>().interactable);
+
+			Assert.True(MenuStart.Press("League.TopTab"));
+			_start.Until(() => Find("League/Part/Top/Main/List") != null && Find("League/Part/Top/Main/List").childCount == 2);
+
+			Transform list = Find("League/Part/Top/Main/List");
+			Assert.Equal(new[] { "Titan", "Nova" }, new[] { list.GetChild(0), list.GetChild(1) }.Select(row => row.Find("Name").GetComponent<Text>().text));
+			Assert.Equal("3", list.GetChild(0).Find("Trophies/Amount").GetComponent<Text>().text);
+			Assert.False(list.GetChild(1).Find("Trophies").gameObject.activeSelf);
+			Assert.Null(Find("League/Part/Top/Error"));
 		}
 
 		[Fact]

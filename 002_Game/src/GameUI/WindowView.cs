@@ -7,9 +7,11 @@ namespace GameUI
 {
 	/// <summary>
 	/// A popup window that mediators serve. Awake links the window's marked children (see LinkNode)
-	/// and runs OnRegister; on Start the window is put into its frame and added to the mediation
-	/// binder its context injected, which builds its mediator. OnDestroy removes the mediator, runs
-	/// OnRemove and disposes what was tied to the window with DisposeWith.
+	/// and runs OnRegister; the window is added to the mediation binder its context injected, which
+	/// builds its mediator, on Awake when it is injected by then (a ZenAutoInjecter ahead of it: its
+	/// creator may tell the mediator things at once, as SelectCountryPopup.Init does), else on Start.
+	/// On Start the window is put into its frame. OnDestroy removes the mediator, runs OnRemove and
+	/// disposes what was tied to the window with DisposeWith.
 	/// </summary>
 	public class WindowView : Window, IView
 	{
@@ -28,12 +30,18 @@ namespace GameUI
 			base.Awake();
 			_.SetRoot(transform);
 			OnRegister();
+			AddToBinder();
 		}
 
 		public override void Start()
 		{
 			base.Start();
-			if (_mediationBinder == null)
+			AddToBinder();
+		}
+
+		private void AddToBinder()
+		{
+			if (_mediationBinder == null || _isAdded)
 				return;
 			_mediationBinder.OnAdded(this);
 			_isAdded = true;
