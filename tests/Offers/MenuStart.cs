@@ -82,7 +82,12 @@ namespace Tests.Offers
 			EngineLoop.RunFrames(2);
 			// The menu ends before the reset destroys the application's objects: its services stop
 			// their coroutines on the application's runner as they end (else they stay subscribed).
-			App.Instance.EndContext("MenuContext");
+			// The holder's object goes as a scene change takes it: the installer's services are
+			// disposed before the holder ends the context.
+			var menu = GameObject.Find("MenuContext");
+			if (menu != null)
+				UnityEngine.Object.Destroy(menu);
+			EngineLoop.RunFrames(1);
 			EngineLoop.Reset();
 			SceneManager.ScenePopulator = null;
 			RestApiClient.API_URL = null;
