@@ -148,8 +148,7 @@ namespace GameServer
 				return new ErrorMessage(ResponseError.NO_SUCH_SLOT_NUMBER) { error = "No workshop slot" };
 			if (!string.IsNullOrEmpty(slot.ItemId))
 				return new ErrorMessage(ResponseError.WRONG_STATE) { error = "Workshop slot " + slot.SlotId + " is busy" };
-			var component = _workshopComponents.Find(c => c.ShardId == order.ShardId);
-			var pack = component == null ? null : component.Components.Find(x => x.ItemId == order.ItemId);
+			var pack = Pack(order.ShardId, order.ItemId);
 			if (pack == null)
 				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No contract " + order.ItemId + " for " + order.ShardId };
 			long price = pack.Price[0].value;
@@ -157,7 +156,7 @@ namespace GameServer
 				return new ErrorMessage(ResponseError.NOT_ENOUGH_MONEY) { error = "The contract costs " + price };
 			Data.Player.softMoney -= price;
 			slot.ItemId = pack.ItemId;
-			slot.ShardId = component.ShardId;
+			slot.ShardId = order.ShardId;
 			slot.Amount = pack.Amount;
 			slot.StartTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 			slot.ReadyTime = slot.StartTime + WorkshopContractMillis;
@@ -200,6 +199,15 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// A shard's contract by its id; null for none.
+		/// </summary>
+		private WorkshopComponentItemsMessage Pack(string shardId, string itemId)
+		{
+			var component = _workshopComponents.Find(c => c.ShardId == shardId);
+			return component == null ? null : component.Components.Find(x => x.ItemId == itemId);
+		}
+
+		/// <summary>
 		/// Stops running slots; the cancel coefficient's share of their contracts' soft price is
 		/// given back.
 		/// </summary>
@@ -210,8 +218,7 @@ namespace GameServer
 				var slot = _workshopSlots.Find(s => s.SlotId == id);
 				if (slot == null || string.IsNullOrEmpty(slot.ItemId))
 					continue;
-				var pack = _workshopComponents.Find(c => c.ShardId == slot.ShardId).Components.Find(x => x.ItemId == slot.ItemId);
-				Data.Player.softMoney += (long)(pack.Price[0].value * _workshopConstants.CancelCoefficient);
+				Data.Player.softMoney += (long)(Pack(slot.ShardId, slot.ItemId).Price[0].value * _workshopConstants.CancelCoefficient);
 				ClearSlot(slot);
 			}
 			return Workshop();
@@ -249,15 +256,14 @@ namespace GameServer
 		/// </summary>
 		private object PurchasePack(WorkshopExecuteMessage order)
 		{
-			var component = order == null ? null : _workshopComponents.Find(c => c.ShardId == order.ShardId);
-			var pack = component == null ? null : component.Components.Find(x => x.ItemId == order.ItemId);
+			var pack = order == null ? null : Pack(order.ShardId, order.ItemId);
 			if (pack == null)
 				return new ErrorMessage(ResponseError.WRONG_ARGUMENT) { error = "No contract to buy" };
 			long price = pack.BuyPrice[0].value;
 			if (Data.Player.hardMoney < price)
 				return new ErrorMessage(ResponseError.NOT_ENOUGH_MONEY) { error = "The contract costs " + price + " hard" };
 			Data.Player.hardMoney -= (int)price;
-			_workshopShards[component.ShardId] += pack.Amount;
+			_workshopShards[order.ShardId] += pack.Amount;
 			return Workshop();
 		}
 

@@ -60,6 +60,14 @@ namespace Tests.Equip
 		}
 
 		/// <summary>
+		/// A text of the full info popup's info block.
+		/// </summary>
+		private static string FullInfo(string text)
+		{
+			return GameObject.Find("FullInfoPopup(Clone)/Info/" + text).GetComponent<UnityEngine.UI.Text>().text;
+		}
+
+		/// <summary>
 		/// The equip screen's info button shows the hangar mech's full info (level 3), the shop's that
 		/// of the mech for sale (level 1); the popup's close button closes it.
 		/// </summary>
@@ -69,19 +77,17 @@ namespace Tests.Equip
 			Press("Hangar.MechView");
 			_start.Until(() => GameObject.Find("MechView/MechEquip") != null);
 			Press("MechView.Info");
-			_start.Until(() => GameObject.Find("FullInfoPopup(Clone)/Info/Level") != null
-				&& GameObject.Find("FullInfoPopup(Clone)/Info/Level").GetComponent<UnityEngine.UI.Text>().text != "");
-			Assert.Equal("Rhino", GameObject.Find("FullInfoPopup(Clone)/Info/Name").GetComponent<UnityEngine.UI.Text>().text);
-			Assert.Equal("3", GameObject.Find("FullInfoPopup(Clone)/Info/Level").GetComponent<UnityEngine.UI.Text>().text);
+			_start.Until(() => GameObject.Find("FullInfoPopup(Clone)/Info/Level") != null && FullInfo("Level") != "");
+			Assert.Equal("Rhino", FullInfo("Name"));
+			Assert.Equal("3", FullInfo("Level"));
 			Press("FullInfoPopup.Close");
 			_start.Until(() => GameObject.Find("FullInfoPopup(Clone)") == null);
 
 			Press("MechView.ChangeMech");
 			_start.Until(() => GameObject.Find("ChangeMech/Shop") != null);
 			Press("MechShop.Info");
-			_start.Until(() => GameObject.Find("FullInfoPopup(Clone)/Info/Level") != null
-				&& GameObject.Find("FullInfoPopup(Clone)/Info/Level").GetComponent<UnityEngine.UI.Text>().text != "");
-			Assert.Equal("1", GameObject.Find("FullInfoPopup(Clone)/Info/Level").GetComponent<UnityEngine.UI.Text>().text);
+			_start.Until(() => GameObject.Find("FullInfoPopup(Clone)/Info/Level") != null && FullInfo("Level") != "");
+			Assert.Equal("1", FullInfo("Level"));
 		}
 
 		[Fact]

@@ -69,25 +69,31 @@ namespace Tests.Workshop
 			Assert.Contains("#item1\n          #order-state\n", _start.Host.Screen());
 		}
 
-		[Fact]
-		public void ShardsAreConvertedOnTheConversionScreen()
+		/// <summary>
+		/// Ten scout shards from a contract, then the conversion screen with the scout shards as its
+		/// source and the heavy ones as its target, each chosen on the shard selection screen.
+		/// </summary>
+		private void ChooseAConversionOfTenShards()
 		{
 			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
-			// Ten scout shards from a contract.
 			_start.Host.Server.WorkshopContractMillis = 2000;
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Produce"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#ready-state"));
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Collect"));
 			_start.WaitFor(() => Shards == 10);
-			long soft = _start.Host.Server.Player.softMoney;
-
-			// The source and the target are chosen on the shard selection screen.
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
 			Choose("Conversion.Source");
 			Choose("Conversion.Target");
+		}
+
+		[Fact]
+		public void ShardsAreConvertedOnTheConversionScreen()
+		{
+			ChooseAConversionOfTenShards();
+			long soft = _start.Host.Server.Player.softMoney;
 			// Four tier 1 shards give a tier 2 one: eight of the ten give two heavy shards, for the least price.
 			const string price = "#convert_button [button]\n        #price\n          #value \"10\"";
 			_start.WaitFor(() => _start.Host.Screen().Contains(price));
@@ -102,7 +108,7 @@ namespace Tests.Workshop
 		}
 
 		[Fact]
-		public void TheHelpButtonShowsTheWorkshopsRules()
+		public void TheHelpButtonsShowTheWorkshopsAndTheConversionsRules()
 		{
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
@@ -113,13 +119,7 @@ namespace Tests.Workshop
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=WorkshopHelpPopup.Close"));
 			_start.WaitFor(() => !_start.Host.Screen().Contains("WorkshopHelpPopup"));
 			Assert.DoesNotContain("WorkshopHelpPopup", _start.Host.Screen());
-		}
 
-		[Fact]
-		public void TheConversionsHelpButtonShowsItsRules()
-		{
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
 
@@ -180,18 +180,7 @@ namespace Tests.Workshop
 			{
 				List = new Collection<ShardInfo> { new ShardInfo { Id = "shard_mech_scout", SellPriceSoft = 100 } }
 			});
-			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
-			_start.Host.Server.WorkshopContractMillis = 2000;
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Produce"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("#ready-state"));
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Collect"));
-			_start.WaitFor(() => Shards == 10);
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
-			Choose("Conversion.Source");
-			Choose("Conversion.Target");
+			ChooseAConversionOfTenShards();
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Convert"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#speed_up_button [button]"));
 			long hard = _start.Host.Server.Player.hardMoney;
