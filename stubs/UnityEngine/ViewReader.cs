@@ -82,19 +82,10 @@ namespace UnityEngine
 				foreach (var c in value.EnumerateArray())
 				{
 					var type = FindType(c.GetProperty("type").GetString(), typeof(Component));
-					Component component;
-					if (typeof(Transform).IsAssignableFrom(type))
-					{
-						if (type != typeof(Transform))
-							go.ReplaceTransform((Transform)Cloner.Create(type));
-						component = go.transform;
-					}
-					else
-					{
-						component = go.AttachSilently((Component)Cloner.Create(type));
-					}
-					fills.Add(new KeyValuePair<Component, JsonElement>(component, c));
+					fills.Add(new KeyValuePair<Component, JsonElement>(Attach(go, type), c));
 				}
+				foreach (var component in go.GetComponents(typeof(Component)))
+					AttachRequired(go, component.GetType());
 			}
 			if (e.TryGetProperty("children", out value))
 			{
@@ -102,6 +93,28 @@ namespace UnityEngine
 					BuildObject(child, go.transform, fills);
 			}
 			return go;
+		}
+
+		private static Component Attach(GameObject go, Type type)
+		{
+			if (!typeof(Transform).IsAssignableFrom(type))
+				return go.AttachSilently((Component)Cloner.Create(type));
+			if (!type.IsInstanceOfType(go.transform))
+				go.ReplaceTransform((Transform)Cloner.Create(type));
+			return go.transform;
+		}
+
+		/// <summary>Attaches what a component requires and the view doesn't hold, as AddComponent would (a Graphic's RectTransform).</summary>
+		private static void AttachRequired(GameObject go, Type type)
+		{
+			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				foreach (var required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+				{
+					if (required != null && go.GetComponent(required) == null)
+						AttachRequired(go, Attach(go, required).GetType());
+				}
+			}
 		}
 
 		/// <summary>

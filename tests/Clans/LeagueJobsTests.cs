@@ -66,6 +66,16 @@ namespace Tests.Clans
 			Assert.Equal("3", list.GetChild(0).Find("Trophies/Amount").GetComponent<Text>().text);
 			Assert.False(list.GetChild(1).Find("Trophies").gameObject.activeSelf);
 			Assert.Null(Find("League/Part/Top/Error"));
+
+			// Back on the My tab, its list is set again: its rows are RectTransforms, as Unity's UI objects are.
+			string exception = null;
+			Application.LogCallback record = (message, stack, type) => exception = type == LogType.Exception ? message : exception;
+			Application.logMessageReceived += record;
+			Assert.True(MenuStart.Press("League.MyTab"));
+			_start.WaitFor(() => exception != null);
+			Application.logMessageReceived -= record;
+			Assert.Null(exception);
+			Assert.Equal(3, Find("League/Part/My/Main/List").childCount);
 		}
 
 		[Fact]
