@@ -15,6 +15,7 @@ namespace GameServer
 			_handlers["equipment/upgrade"] = (p, read) => StartUpgrade(UpgradeType.EQUIPMENT, (BeanWithId)read(typeof(BeanWithId)));
 			_handlers["mech/skipupgrade"] = (p, read) => SkipUpgrade((BeanWithId)read(typeof(BeanWithId)));
 			_handlers["equipment/skipupgrade"] = (p, read) => SkipUpgrade((BeanWithId)read(typeof(BeanWithId)));
+			Data.Garage.customParamsMessage.UpgradeRushTo = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 7L * 24 * 3600 * 1000;
 		}
 
 		private MechMessage FindMech(string id)
@@ -42,7 +43,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Starts the item's upgrade for its soft price (one upgrade runs at a time); the answer is
-		/// the running upgrade with its skip price now.
+		/// the running upgrade with its skip price now. While the garage's upgrade rush is open to
+		/// the player, the upgrade takes the item's rushed time.
 		/// </summary>
 		private object StartUpgrade(UpgradeType type, BeanWithId item)
 		{
@@ -56,6 +58,8 @@ namespace GameServer
 			if (Data.Player.softMoney < bean.softUpgradeCost)
 				return new ErrorMessage(ResponseError.NOT_ENOUGH_MONEY) { error = "Not enough soft money" };
 			Data.Player.softMoney -= bean.softUpgradeCost;
+			var param = Data.Garage.customParamsMessage;
+			int time = param.UpgradeRushEnabled && param.UpgradeRushLevel <= Data.Player.level && param.UpgradeRushTo > now ? bean.RushUpgradeTime : bean.upgradeTime;
 			var level = bean is MechMessage ? ((MechMessage)bean).level : ((Equipment)bean).level;
 			var rank = bean is MechMessage ? ((MechMessage)bean).rank : ((Equipment)bean).rank;
 			var displayLevel = bean is MechMessage ? ((MechMessage)bean).displayLevel : ((Equipment)bean).displayLevel;
@@ -67,9 +71,9 @@ namespace GameServer
 				nextLevel = bean.nextUpgradeRank ? 1 : level + 1,
 				nextRank = bean.nextUpgradeRank ? rank + 1 : rank,
 				displayLevel = displayLevel + 1,
-				upgradeTime = bean.upgradeTime,
+				upgradeTime = time,
 				startTime = now,
-				skipHardCost = SkipCost(bean.upgradeTime)
+				skipHardCost = SkipCost(time)
 			};
 			if (Data.Player.upgrades == null)
 				Data.Player.upgrades = new Collection<UpgradeResponse>();
@@ -149,6 +153,19 @@ namespace GameServer
 				prevCost = costs[i];
 			}
 			return 0;
+		}
+	}
+
+	public sealed partial class Server
+	{
+		/// <summary>
+		/// When the garage's upgrade rush ends, in Unix milliseconds (a week after the start;
+		/// changed before the player loads).
+		/// </summary>
+		public long UpgradeRushTo
+		{
+			get { lock (_routes) return _routes.Data.Garage.customParamsMessage.UpgradeRushTo; }
+			set { lock (_routes) _routes.Data.Garage.customParamsMessage.UpgradeRushTo = value; }
 		}
 	}
 }

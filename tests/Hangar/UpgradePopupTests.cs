@@ -48,8 +48,8 @@ namespace Tests.Hangar
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=UniversalPopup.Ok"));
 			_start.WaitFor(() => Player.hardMoney != 150 && _start.Host.Screen().Contains("UpgradePopup"));
 
-			// The mech's hour was skipped for the table's 40 hard; the gun's upgrade is offered again.
-			Assert.Equal(150 - 40, Player.hardMoney);
+			// The mech's rushed half hour was skipped for the table's 23 hard; the gun's upgrade is offered again.
+			Assert.Equal(150 - 23, Player.hardMoney);
 			Assert.Equal(4, Player.garage.GetMechInfoById("mech-1").Level);
 			Assert.Contains("UpgradePopup", _start.Host.Screen());
 			Assert.Equal(25000 - 4000, Player.softMoney);
@@ -59,7 +59,7 @@ namespace Tests.Hangar
 		public void AnUpgradeWhoseTimeRunsOutIsFetchedAndShownFinished()
 		{
 			// A cannon's one-second upgrade (its level 2 is no rank's end).
-			_start.Host.Server.Player.equipment.Add(new Equipment { id = "cannon-1", itemId = "Cannon", level = 1, rank = 1, slotNumber = -1, upgradeTime = 1 });
+			_start.Host.Server.Player.equipment.Add(new Equipment { id = "cannon-1", itemId = "Cannon", level = 1, rank = 1, slotNumber = -1, upgradeTime = 1, RushUpgradeTime = 1 });
 			Player.Reload();
 			_start.WaitFor(() => Player.isLoaded && Player.equipment.GetEquipmentById("cannon-1") != null);
 			IUpgradableItem upgrading = null;
@@ -80,7 +80,7 @@ namespace Tests.Hangar
 		{
 			// A second gun at the top level of its rank.
 			_start.Host.Server.Player.equipment.Add(new Equipment { id = "gun-2", itemId = "Gun", level = 2, rank = 1, displayLevel = 2, slotNumber = -1,
-				softUpgradeCost = 2500, upgradeTime = 900, nextUpgradeRank = true });
+				softUpgradeCost = 2500, upgradeTime = 900, RushUpgradeTime = 450, nextUpgradeRank = true });
 			Player.Reload();
 			_start.WaitFor(() => Player.isLoaded && Player.equipment.GetEquipmentById("gun-2") != null);
 

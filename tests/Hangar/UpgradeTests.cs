@@ -10,8 +10,9 @@ namespace Tests.Hangar
 {
 	/// <summary>
 	/// Upgrades after the start as example/ does it against the game server stand-in (MenuStart):
-	/// the mech's upgrade, from its equip screen's button, costs its balance's soft price; finishing
-	/// it now costs the hard price the server's skip table gives the time left.
+	/// the mech's upgrade, from its equip screen's button, costs its balance's soft price and, in the
+	/// garage's upgrade rush, takes its rushed time; finishing it now costs the hard price the
+	/// server's skip table gives the time left.
 	/// </summary>
 	[Collection("Network")]
 	public class UpgradeTests : IDisposable
@@ -33,6 +34,8 @@ namespace Tests.Hangar
 			_start.Until(() => UnityEngine.GameObject.Find("MechView/MechEquip/Info/Name") != null);
 			_start.Until(() => MenuStart.Press("MechView.Upgrade"));
 			_start.Until(() => _start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
+			// The rushed half hour beside the plain hour crossed out.
+			Assert.Contains("UpgradeTime \"Upgrade time: 1h 00m\"\n        Cross\n        PremiumTime \"Upgrade time: 30m 00s\"", _start.Host.Screen());
 			_start.Until(() => MenuStart.Press("UpgradePopup.Buy"));
 			_start.Until(() => Player.softMoney != 25000 && _start.Host.Screen().Contains("Finish now"));
 
@@ -40,8 +43,11 @@ namespace Tests.Hangar
 			Assert.Equal(25000 - 4000, Player.softMoney);
 			Assert.Equal(25000 - 4000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 			Assert.True(MenuContext.UpgradeController.IsUpgrading(upgrading));
-			// About an hour left: the table's 3600 s point, 40 hard; the video button has no video.
-			Assert.Equal(40, upgrading.GetUpgradeSkipCost().Money[Price.CurrencyType.HARD]);
+			Assert.Equal(1800, Assert.Single(_start.Host.Server.Player.upgrades).upgradeTime);
+			Assert.InRange(upgrading.UpgradeRestTimeSec, 1790, 1800);
+			// About half an hour left: between the table's 60 s (5 hard) and 3600 s (40 hard) points,
+			// 23 hard; the video button has no video.
+			Assert.Equal(23, upgrading.GetUpgradeSkipCost().Money[Price.CurrencyType.HARD]);
 			Assert.Contains("Skip [button, not interactable]", _start.Host.Screen());
 			Assert.Contains("\"" + Localization.GetText("video_ad/not_available") + "\"", _start.Host.Screen());
 
@@ -49,7 +55,7 @@ namespace Tests.Hangar
 			MenuStart.Press("UpgradePopup.Buy");
 			_start.WaitFor(() => Player.hardMoney != 150 && Player.garage.GetMechInfoById("mech-1").Level == 4);
 
-			Assert.Equal(150 - 40, Player.hardMoney);
+			Assert.Equal(150 - 23, Player.hardMoney);
 			Assert.Equal(4, Player.garage.GetMechInfoById("mech-1").Level);
 			Assert.False(MenuContext.UpgradeController.IsUpgrading(Player.garage.GetMechInfoById("mech-1")));
 		}
@@ -70,6 +76,32 @@ namespace Tests.Hangar
 			Assert.Equal(1000, _start.Host.Server.Player.softMoney);
 			Assert.Empty(_start.Host.Server.Player.upgrades);
 			Assert.DoesNotContain("popup:", _start.Host.Screen());
+		}
+	}
+
+	/// <summary>
+	/// After the garage's upgrade rush has ended the upgrade popup shows the plain time alone.
+	/// </summary>
+	[Collection("Network")]
+	public class UpgradeAfterTheRushTests : IDisposable
+	{
+		private readonly MenuStart _start = new MenuStart(host => host.Server.UpgradeRushTo = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 3600000);
+
+		public void Dispose()
+		{
+			_start.Dispose();
+		}
+
+		[Fact]
+		public void ThePopupShowsThePlainTimeAlone()
+		{
+			MenuContext.UpgradeController.Upgrade(Player.garage.GetMechInfoById("mech-1"), "hangar");
+			_start.Until(() => _start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
+
+			Assert.Contains("UpgradeTime \"Upgrade time: 1h 00m\"", _start.Host.Screen());
+			Assert.DoesNotContain("Cross", _start.Host.Screen());
+			Assert.DoesNotContain("PremiumTime", _start.Host.Screen());
+			Assert.DoesNotContain("2x", _start.Host.Screen());
 		}
 	}
 
