@@ -38,8 +38,8 @@ namespace GameServer
 
 		private readonly List<Clan> _otherClans = new List<Clan>
 		{
-			new Clan { Id = 101, Name = "Iron Wolves", Abbreviation = "IW", ParticipantsCount = 12, Capacity = 30 },
-			new Clan { Id = 102, Name = "Steel Rain", Abbreviation = "SR", ParticipantsCount = 30, Capacity = 30 }
+			new Clan { Id = 101, Name = "Iron Wolves", Abbreviation = "IW", Score = 12000, ParticipantsCount = 12, Capacity = 30 },
+			new Clan { Id = 102, Name = "Steel Rain", Abbreviation = "SR", Score = 4000, ParticipantsCount = 30, Capacity = 30 }
 		};
 
 		/// <summary>
@@ -106,6 +106,7 @@ namespace GameServer
 				Abbreviation = command.ClanAbbreviation,
 				Slogan = command.ClanSlogan,
 				CountryFlag = command.CountryFlag,
+				LeaguePosition = ClanLeague(0),
 				Participants = new List<ClanParticipant>
 				{
 					new ClanParticipant { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name, League = new PlayerLeague(), PlayerOnlineState = PlayerOnlineState.Hangar }, RoleId = "clan.owner" },

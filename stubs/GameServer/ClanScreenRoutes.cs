@@ -35,11 +35,12 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The other clans by their score, rated 1, 2, ... (no country or league is kept for them).
+		/// The other clans of the league asked (any without one) by their score, rated 1, 2, ...
+		/// (no country is kept for them).
 		/// </summary>
 		private object LeagueTop(GetClanLeagueTopQuery query)
 		{
-			var top = new List<Clan>(_otherClans);
+			List<Clan> top = _otherClans.FindAll(c => string.IsNullOrEmpty(query.League) || ClanLeague(c.Score).Division.League == query.League);
 			top.Sort((a, b) => b.Score.CompareTo(a.Score));
 			return new GetClanLeagueTopResponse { Clans = top.ConvertAll(c => new ClanPositionInTop { Clan = c, Rating = top.IndexOf(c) + 1 }) };
 		}

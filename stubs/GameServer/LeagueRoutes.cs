@@ -70,6 +70,14 @@ namespace GameServer
 			};
 		}
 
+		/// <summary>
+		/// A clan's place in the clan league: its score in the clan division that score falls in.
+		/// </summary>
+		private ClanLeaguePosition ClanLeague(int scores)
+		{
+			return new ClanLeaguePosition { Division = _divisions.ClanDivisions.Find(d => d.ScoresStart <= scores && scores <= d.ScoresEnd), Scores = scores };
+		}
+
 		private DivisionScoreboard CurrentDivision()
 		{
 			int scores = Data.Player.leagueScores;

@@ -1,10 +1,8 @@
-using System.Collections.Generic;
+using System;
 using System.Linq;
-using BattleMechs.Client.Api.V1;
-using BattleMechs.Client.Api.V1.Leagues;
+using BattleMechs.Client.Api.V1.Clans;
 using Game.Core;
-using Tests.Core;
-using Tests.Social;
+using Tests.Offers;
 using UI_2._0.Specials.Clan.ClanLeagues;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,48 +11,72 @@ using Xunit;
 namespace Tests.Clans
 {
 	/// <summary>
-	/// The clan league list (the shipped popup) shows the clan divisions the server set, a row each,
-	/// and its close button (the UI tests' key) closes it.
+	/// The clan league on the clan screen of a founded clan, as example/ starts the game, on the game
+	/// server stand-in: the clan's league state, whose button opens the clan league list (the clan
+	/// divisions the server set, a row each; its close button closes it), and the clan list's league
+	/// choice, which lists the clans of the league picked.
 	/// </summary>
 	[Collection("Network")]
-	public class ClanLeagueListPopupTests : System.IDisposable
+	public class ClanLeagueListPopupTests : IDisposable
 	{
-		private readonly HangarRoutes _hangar = new HangarRoutes();
+		private readonly MenuStart _start = new MenuStart();
 
 		public ClanLeagueListPopupTests()
 		{
-			GameResources.Use();
-			_hangar.Answers[Routing.Leagues.GetDivisions] = new DivisionsConfig
-			{
-				PersonalDivisions = new List<DivisionInfo> { new DivisionInfo { League = "BRONZE", Number = 1 } },
-				ClanDivisions = new List<DivisionInfo> { new DivisionInfo { League = "SILVER", Number = 2 }, new DivisionInfo { League = "GOLD", Number = 1 } }
-			};
-			MenuContext.LeagueManager = new LeagueManager();
+			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null);
+			bool created = false;
+			MenuContext.ZenjectContainer.Resolve<ClanService>().CreateClan(new CreateClanCommand { ClanName = "Iron", ClanAbbreviation = "IRN", CountryFlag = "FR" }, () => created = true, null);
+			_start.Until(() => created);
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Clans"));
+			_start.Until(() => GameObject.Find("MyClanLeft(Clone)/LeagueState/Normal") != null);
 		}
 
 		public void Dispose()
 		{
-			MenuContext.LeagueManager = null;
-			_hangar.Dispose();
+			_start.Dispose();
+		}
+
+		private static string TextOf(string path)
+		{
+			GameObject found = GameObject.Find(path);
+			return found == null ? null : found.GetComponent<Text>().text;
+		}
+
+		private static string Division(string key)
+		{
+			return Game.Localization.Localization.GetText("clan/league/" + key, true);
 		}
 
 		[Fact]
-		public void ListShowsTheClanDivisionsFromTheServer()
+		public void LeagueStateOpensTheClanLeagueList()
 		{
-			DivisionsConfig divisions = null;
-			MenuContext.LeagueManager.GetDivisions(d => divisions = d, null);
-			EngineLoop.RunUntil(() => divisions != null, 300);
+			Assert.Equal(Division("bronze1"), TextOf("LeagueState/Normal/CurrentName"));
+			Assert.Equal(Division("silver1"), TextOf("LeagueState/Normal/NextName"));
 
-			ClanLeagueListPopup popup = ClanLeagueListPopup.Create();
+			Assert.True(MenuStart.Press("Clan.LeagueState"));
+			ClanLeagueListPopup popup = UnityEngine.Object.FindObjectOfType<ClanLeagueListPopup>();
 			EngineLoop.RunFrame();
+			var rows = popup.transform.Find("List").Cast<Transform>().Where(row => row.gameObject.activeSelf);
+			Assert.Equal(new[] { Division("bronze1"), Division("silver1") }, rows.Select(row => row.GetComponentInChildren<Text>().text));
 
-			var rows = popup.transform.Find("List").Cast<Transform>().Where(row => row.gameObject.activeSelf).ToList();
-			Assert.Equal(new[] { "clan/league/silver2", "clan/league/gold1" }.Select(k => Game.Localization.Localization.GetText(k, true)),
-				rows.Select(row => row.GetComponentInChildren<Text>().text));
-
-			Assert.True(Tests.Offers.MenuStart.Press("ClanLeagueListPopup.Close"));
+			Assert.True(MenuStart.Press("ClanLeagueListPopup.Close"));
 			EngineLoop.RunFrames(3);
 			Assert.True(popup == null);
+		}
+
+		[Fact]
+		public void ClanListPicksAnotherLeague()
+		{
+			Assert.True(MenuStart.Press("Clan.RatingTab"));
+			_start.Until(() => TextOf("ClanList(Clone)/#dataGroup/#item0/Name") == "Steel Rain");
+			Assert.Equal(Division("bronze1"), TextOf("ClanList(Clone)/League/Name"));
+
+			Assert.True(MenuStart.Press("Clan.League"));
+			Assert.True(MenuStart.Press("SelectLeaguePopup.First"));
+			Assert.True(MenuStart.Press("SelectLeaguePopup.Ok"));
+			_start.Until(() => TextOf("ClanList(Clone)/#dataGroup/#item0/Name") == "Iron Wolves");
+			Assert.Equal(Division("silver1"), TextOf("ClanList(Clone)/League/Name"));
+			Assert.Null(GameObject.Find("ClanList(Clone)/#dataGroup/#item1"));
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace UI_2._0.Specials.Clan
 	{
 		public void SetData(IEnumerable<LeagueSelectionListElement> data)
 		{
-			SetData(new List<LeagueSelectionListElement>(data));
+			base.SetData(new List<LeagueSelectionListElement>(data));
 		}
 
 		public class Row : LinkNode, IItemRenderer<LeagueSelectionListElement>
