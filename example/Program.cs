@@ -10,7 +10,7 @@ namespace Example
 	/// <summary>
 	/// dotnet run --project example [data folder] [--port N] [--scene Benchmark]: starts the game (or the scene named) and reads the player's
 	/// touches from standard input, one a line: a UI test step ("ButtonClick testPathKey=Hangar.Battle"),
-	/// "gui &lt;caption&gt;" (an immediate-mode GUI button, as the cheats panel's), "wait &lt;seconds&gt;", "axis &lt;name&gt; &lt;value&gt;" (a stick held: "axis Vertical 1"), "screen" or "quit". The end of input quits. The game server stand-in's
+	/// "gui &lt;caption&gt;" (an immediate-mode GUI button, as the cheats panel's), "wait &lt;seconds&gt;", "axis &lt;name&gt; &lt;value&gt;" (a stick held: "axis Vertical 1"), "key &lt;KeyCode&gt;" (a key pressed: "key Escape", the back key), "screen" or "quit". The end of input quits. The game server stand-in's
 	/// port may also come from GAME_SERVER_PORT; without one it takes a free port.
 	/// </summary>
 	public static class Program
@@ -68,6 +68,7 @@ namespace Example
 					line = line.Trim();
 					var word = line.Split(' ')[0];
 					float seconds, value;
+					KeyCode key;
 					if (line == "quit")
 						break;
 					if (line.Length == 0)
@@ -80,6 +81,8 @@ namespace Example
 						host.Wait(seconds);
 					else if (word == "axis" && line.Split(' ').Length == 3 && float.TryParse(line.Split(' ')[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
 						host.SetAxis(line.Split(' ')[1], value);
+					else if (word == "key" && Enum.TryParse(line.Substring(3).Trim(), out key))
+						host.Key(key);
 					else
 						Console.WriteLine(host.RunStep(line));
 				}

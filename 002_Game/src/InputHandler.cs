@@ -1,6 +1,4 @@
 using UnityEngine;
-using Game.GameUI.Settings;
-using Game.Gameplay.Utils;
 using Game.Core;
 using Game.Utils;
 

@@ -1,4 +1,4 @@
-// Stands in for Unity's Input: the device has no touches, keys, buttons or joysticks; its axes are what the host holds (SetAxis).
+// Stands in for Unity's Input: the device has no touches, buttons or joysticks; its axes are what the host holds (SetAxis), its key the one the host presses for a frame (KeyDown).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -62,6 +62,9 @@ namespace UnityEngine
 			Axes.Clear();
 		}
 
+		/// <summary>The key the host holds down for one frame (None: no key).</summary>
+		public static KeyCode KeyDown;
+
 		public static bool multiTouchEnabled { get; set; } = true;
 
 		public static int touchCount
@@ -76,7 +79,7 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return false;
+			return key != KeyCode.None && key == KeyDown;
 		}
 
 		public static bool GetButton(string buttonName)

@@ -1,5 +1,6 @@
 using Game.Core;
 using Tests.Offers;
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Gacha
@@ -86,6 +87,22 @@ namespace Tests.Gacha
 
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=RewardsInfoPopup.Close"));
 			_start.Until(() => !_start.Host.Screen().Contains("RewardsInfoPopup"));
+		}
+
+		[Fact]
+		public void TheBackKeyClosesTheOpenPopupFirstThenGoesBackToTheHangar()
+		{
+			OpenTheGachaFromTheHangar();
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.Info"));
+			_start.Until(() => _start.Host.Screen().Contains("RewardsInfoPopup(Clone)Dialog"));
+
+			_start.Host.Key(KeyCode.Escape);
+			_start.Until(() => !_start.Host.Screen().Contains("RewardsInfoPopup"));
+			Assert.Contains("\n    Lottery\n", _start.Host.Screen());
+
+			_start.Host.Key(KeyCode.Escape);
+			_start.Until(() => _start.Host.Screen().Contains("\n    Garage\n"));
+			Assert.DoesNotContain("\n    Lottery\n", _start.Host.Screen());
 		}
 	}
 }

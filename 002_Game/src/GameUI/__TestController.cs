@@ -357,7 +357,8 @@ namespace GameUI {
 		public 
 		FadeInOutController FadeInOutController {
 			get {
-				return _fadeInOutController ?? (_fadeInOutController = this.GetComponentInChildren<FadeInOutController>());
+				// Found down too: the overlay's object is active only while in use.
+				return _fadeInOutController ?? (_fadeInOutController = this.GetComponentInChildren<FadeInOutController>(true));
 			}
 		}
 		public 
