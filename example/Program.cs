@@ -84,8 +84,11 @@ namespace Example
 						Console.WriteLine(host.RunStep(line));
 				}
 				// OnApplicationQuit, PlayerPrefs saved; then, as Unity does on quitting, every object
-				// is destroyed (the app's own ends its context and its services).
+				// is destroyed (the app's own ends its context and its services): the scene's first, as
+				// a scene change takes them, while the application's coroutine runner is still there.
 				Application.Quit();
+				foreach (var go in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects())
+					UnityEngine.Object.DestroyImmediate(go);
 				EngineLoop.Reset();
 			}
 			if (ownFolder)

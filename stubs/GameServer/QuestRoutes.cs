@@ -10,13 +10,16 @@ namespace GameServer
 	{
 		/// <summary>
 		/// The player's quests: the daily "win_battles" finished (3 of 3) and "destroy_mechs" under
-		/// way (4 of 10), the bonus "join_clan" (0 of 1); each pays its soft reward once claimed.
+		/// way (4 of 10), the bonus "join_clan" (0 of 1), and for a clan member the clan's "clan_wins"
+		/// finished (5 of 5) and "clan_kills" (7 of 20); each pays its soft reward once claimed.
 		/// </summary>
 		public readonly List<QuestInfo> Quests = new List<QuestInfo>
 		{
 			Quest("DAILY", "win_battles", 3, 3, 500),
 			Quest("DAILY", "destroy_mechs", 4, 10, 800),
-			Quest("BONUS", "join_clan", 0, 1, 300)
+			Quest("BONUS", "join_clan", 0, 1, 300),
+			Quest("CLAN", "clan_wins", 5, 5, 400),
+			Quest("CLAN", "clan_kills", 7, 20, 600)
 		};
 
 		private void AddQuestRoutes()
@@ -37,12 +40,30 @@ namespace GameServer
 			};
 		}
 
+		/// <summary>
+		/// The quests the player is given: the clan's only while he is in a clan.
+		/// </summary>
+		private List<QuestInfo> PlayerQuests()
+		{
+			return Quests.FindAll(q => q.tab != "CLAN" || _clan != null);
+		}
+
+		/// <summary>
+		/// The list with the hard reward of a clan league's update; a clan member's also holds his
+		/// clan's league (the lowest) and the clan quests' next update, in a day.
+		/// </summary>
 		private T QuestListMessage<T>(T list) where T : QuestList
 		{
 			list.freeSkips = 1;
 			list.skipPrice = 10;
 			list.quests = new Collection<QuestInfo>();
-			list.quests.AddRange(Quests);
+			list.quests.AddRange(PlayerQuests());
+			list.ClanLeagueUpdateRewards = new List<ContentItemInfo> { new ContentItemInfo { Type = "CURRENCY", Id = "HARD", Value = 50 } };
+			if (_clan != null)
+			{
+				list.ClanLeague = _divisions.ClanDivisions[0].League;
+				list.NextUpdate = DateTimeOffset.UtcNow.AddDays(1).ToUnixTimeMilliseconds();
+			}
 			return list;
 		}
 
@@ -53,7 +74,7 @@ namespace GameServer
 		{
 			long viewed = request != null ? request.questLastModificationViewed : 0;
 			var answer = new BadgeResponseMessage();
-			foreach (var quest in Quests)
+			foreach (var quest in PlayerQuests())
 			{
 				if (quest.modificationMillis > viewed)
 					answer.questBadge++;

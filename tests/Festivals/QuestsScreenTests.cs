@@ -1,3 +1,4 @@
+using BattleMechs.Client.Api.V1.Clans;
 using Game.Core;
 using Tests.Offers;
 using Xunit;
@@ -7,12 +8,13 @@ namespace Tests.Festivals
 	/// <summary>
 	/// The quests screen (QuestsScreenView and its mediator) on the shipped views, after the start as
 	/// example/ does it against the game server stand-in (MenuStart), opened by the hangar's quests
-	/// button (Hangar.Quests: QuestInternalTransition on the daily tab).
+	/// button (Hangar.Quests: QuestInternalTransition on the daily tab); its clan tab without and in
+	/// a clan.
 	/// </summary>
 	[Collection("Network")]
 	public class QuestsScreenTests : System.IDisposable
 	{
-		private readonly MenuStart _start = new MenuStart();
+		private MenuStart _start = new MenuStart();
 
 		public void Dispose()
 		{
@@ -37,7 +39,48 @@ namespace Tests.Festivals
 			Assert.Contains("Progress \"4/10\"\n          Claim [button, not interactable]", screen);
 			Assert.Equal(25000 + 500, Player.softMoney);
 			Assert.Equal(25000 + 500, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
-				}
+		}
+
+		[Fact]
+		public void WithoutAClanTheClanTabsButtonOpensTheClanScreen()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Quests"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.ClanTab"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#find-clan-button"));
+			Assert.Contains("#value \"50\"", _start.Host.Screen());
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.FindClan"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("\n    Clan\n"));
+			Assert.Contains("\n    Clan\n", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void InAClanTheClanTabListsItsQuestsToTheLeaguesLimitAndTheDetailsPerLeague()
+		{
+			// The clan leagues on (the details button shows with them), and a clan founded.
+			_start.Dispose();
+			_start = new MenuStart(host => host.Server.Garage.customParamsMessage.ClanLeagueEnabled = true);
+			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null);
+			bool created = false;
+			MenuContext.ZenjectContainer.Resolve<ClanService>().CreateClan(new CreateClanCommand { ClanName = "Iron" }, () => created = true, null);
+			_start.Until(() => created);
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Quests"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.ClanTab"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("clan_wins"));
+			var screen = _start.Host.Screen();
+			Assert.Contains("#num-quests \"2\"\n                #points\n              #limit-quests\n                #value \"3\"", screen);
+			Assert.Contains("Name \"clan_kills\"\n          Description \"\"\n          Progress \"7/20\"", screen);
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.FirstClaim"));
+			_start.WaitFor(() => !_start.Host.Screen().Contains("clan_wins"));
+			Assert.Contains("#num-quests \"1\"", _start.Host.Screen());
+			Assert.Equal(25000 - 1000 + 400, Player.softMoney);
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.ClanDetails"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("UniversalPopup"));
+			Assert.Contains("Info \"> BRONZE: 3\nSILVER: 5\n", _start.Host.Screen());
+		}
 
 		[Fact]
 		public void TheTabsShowTheUnseenCountsOfTheBadgeAnswerAndReadingClearsThem()
