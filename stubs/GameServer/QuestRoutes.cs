@@ -50,7 +50,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The list with the hard reward of a clan league's update; a clan member's also holds his
-		/// clan's league (the lowest) and the clan quests' next update, in a day.
+		/// clan's league and the clan quests' next update, in a day.
 		/// </summary>
 		private T QuestListMessage<T>(T list) where T : QuestList
 		{
@@ -61,7 +61,7 @@ namespace GameServer
 			list.ClanLeagueUpdateRewards = new List<ContentItemInfo> { new ContentItemInfo { Type = "CURRENCY", Id = "HARD", Value = 50 } };
 			if (_clan != null)
 			{
-				list.ClanLeague = _divisions.ClanDivisions[0].League;
+				list.ClanLeague = ClanLeague(_clan.Score).Division.League;
 				list.NextUpdate = DateTimeOffset.UtcNow.AddDays(1).ToUnixTimeMilliseconds();
 			}
 			return list;

@@ -14,7 +14,7 @@ namespace Tests.Festivals
 	[Collection("Network")]
 	public class QuestsScreenTests : System.IDisposable
 	{
-		private MenuStart _start = new MenuStart();
+		private readonly MenuStart _start = new MenuStart();
 
 		public void Dispose()
 		{
@@ -57,9 +57,7 @@ namespace Tests.Festivals
 		[Fact]
 		public void InAClanTheClanTabListsItsQuestsToTheLeaguesLimitAndTheDetailsPerLeague()
 		{
-			// The clan leagues on (the details button shows with them), and a clan founded.
-			_start.Dispose();
-			_start = new MenuStart(host => host.Server.Garage.customParamsMessage.ClanLeagueEnabled = true);
+			// A clan founded (the details button shows with the clan leagues, which the garage turns on).
 			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null);
 			bool created = false;
 			MenuContext.ZenjectContainer.Resolve<ClanService>().CreateClan(new CreateClanCommand { ClanName = "Iron" }, () => created = true, null);
