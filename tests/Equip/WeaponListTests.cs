@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BattleMechs.Client.Message;
 using Game.Core;
 using Game.Localization;
@@ -16,7 +17,8 @@ namespace Tests.Equip
 	/// does it against the game server stand-in (MenuStart): the equip screen's slot
 	/// (MechView.Slot0) opens the weapon list (ChangeEquipmentSignal), whose buy and equip buttons
 	/// go through the wallet and the server; back on the equip screen the slot shows the server's
-	/// answer; a spare weapon is sold from the list (the sale popups).
+	/// answer; a spare weapon is sold from the list (the sale popups); the equip screen's arrows show
+	/// the other mechs' slots.
 	/// </summary>
 	[Collection("Network")]
 	public class WeaponListTests : IDisposable
@@ -87,6 +89,35 @@ namespace Tests.Equip
 			_start.Until(() => Slot0.Item != null);
 			Assert.Equal("gun-1", Slot0.Item.Id);
 			Assert.Equal(25000, _start.Host.Server.Player.softMoney);
+		}
+
+		/// <summary>
+		/// The equip screen's arrows turn its mech list: Next shows the hangar's second mech (Spider,
+		/// its gun in slot 0), Prev the first (Rhino) again.
+		/// </summary>
+		[Fact]
+		public void TheEquipScreensArrowsShowTheNextMechAndThePreviousOne()
+		{
+			_start.Host.Server.Player.equipment = new Collection<Equipment>
+			{
+				new Equipment { id = "gun-1", itemId = "Gun", level = 1, rank = 1, mechId = "mech-2", slotNumber = 0 }
+			};
+			_start.Host.Server.Player.mechs[1].slots = new List<SlotsKeyValuePair>
+			{
+				new SlotsKeyValuePair { key = 0, value = new IdWithType { id = "gun-1", typeId = "Gun", level = 1, rank = 1 } }
+			};
+			Player.Reload();
+			_start.Until(() => Player.isLoaded && Player.garage.GetMechInfoById("mech-2").GetEquipmentInSlot(0) != null);
+			Press("Hangar.MechView");
+			_start.Until(() => GameObject.Find("MechView/MechEquip/Info/Name") != null);
+			var name = GameObject.Find("MechView/MechEquip/Info/Name").GetComponent<Text>();
+
+			Press("MechView.Next");
+			Assert.Equal("Spider", name.text);
+			Assert.Equal("gun-1", Slot0.Item.Id);
+			Press("MechView.Prev");
+			Assert.Equal("Rhino", name.text);
+			Assert.Null(Slot0.Item);
 		}
 
 		/// <summary>

@@ -125,7 +125,7 @@ namespace GameUI
 
 		public void SetMechSelected(string mechId)
 		{
-			SetSlotSelected(_mechs != null ? _mechs.FindIndex(x => x.Id == mechId) : -1);
+			SetSlotSelected(_mechs != null ? _mechs.FindIndex(x => x != null && x.Id == mechId) : -1);
 		}
 
 		public void SelectMechAndSnap(string mechId)
@@ -173,7 +173,8 @@ namespace GameUI
 			var slot = new GameObject("Slot" + index);
 			slot.transform.SetParent(SlotsRoot, false);
 			slot.transform.localPosition = new Vector3(index * _settings.SlotSpacing, 0f, 0f);
-			var mech = MechsInstancesCache.instance.Take(info);
+			// An empty hangar slot (a null mech) stays an empty slot.
+			var mech = info != null ? MechsInstancesCache.instance.Take(info) : null;
 			if (mech != null)
 			{
 				mech.transform.SetParent(slot.transform, false);

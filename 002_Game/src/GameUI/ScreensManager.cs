@@ -55,6 +55,12 @@ namespace GameUI
 		[SerializeField]
 		private Screens _startScreen = Screens.Garage;
 
+		/// <summary>
+		/// The scene's 3D mech row, which the equip screen's mech list turns.
+		/// </summary>
+		[SerializeField]
+		private Garage3DMechList _mechList3D;
+
 		private readonly List<UIScreen> _history = new List<UIScreen>();
 		private Action _pending;
 
@@ -229,6 +235,9 @@ namespace GameUI
 				return null;
 			}
 			loaded.ScreenType = screen;
+			var mechList = go.GetComponentInChildren<MVCS.View.MechEquip.MechListView3D>(true);
+			if (mechList != null && _mechList3D != null)
+				mechList.AttachMechList(_mechList3D);
 			go.SetActive(false);
 			return loaded;
 		}
