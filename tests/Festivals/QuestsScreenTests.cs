@@ -55,6 +55,20 @@ namespace Tests.Festivals
 		}
 
 		[Fact]
+		public void TheClanRewardsInfoButtonNamesTheRewardInAPopup()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Quests"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.ClanTab"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#clan-rewards"));
+
+			// The league update's 50 hard, named as the welcome bonus names hard.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Quests.ClanRewardInfo"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("UniversalPopup"));
+			Assert.Contains("Caption \"GOLD\"", _start.Host.Screen());
+			Assert.Contains("Info \"The hard currency: ", _start.Host.Screen());
+		}
+
+		[Fact]
 		public void InAClanTheClanTabListsItsQuestsToTheLeaguesLimitAndTheDetailsPerLeague()
 		{
 			// A clan founded (the details button shows with the clan leagues, which the garage turns on).

@@ -129,6 +129,23 @@ namespace Tests.Workshop
 		}
 
 		[Fact]
+		public void AShardsInfoButtonOnTheShardSelectionNamesTheShardInAPopup()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Target"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#conversionItems\n"));
+
+			// Named as its row names it: by what it builds (the shard's id, as the garage names none).
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=ShardSelection.FirstInfo"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("UniversalPopup"));
+			Assert.Contains("#name \"SHARD_MECH_SCOUT\"", _start.Host.Screen());
+			Assert.Contains("Caption \"SHARD_MECH_SCOUT\"", _start.Host.Screen());
+		}
+
+		[Fact]
 		public void ARunningContractStoppedGivesBackItsShareOfThePrice()
 		{
 			ServerTimeUtils.SetServerTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());

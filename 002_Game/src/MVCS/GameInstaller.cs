@@ -101,7 +101,6 @@ namespace MVCS
 			Container.Bind<ShowLotteryListSignal>().AsSingle();
 			Container.Bind<ShowWorkshopReward>().AsSingle();
 			Container.Bind<ShowBubbledWorkshopReward>().AsSingle();
-			Container.Bind<ShowContentItemInfoPopupSignal>().AsSingle();
 			Container.Bind<GachaContainersUpdated>().AsSingle();
 			Container.Bind<BuyCurrencySignal>().AsSingle();
 			// Nav: the choose-mode popup's signal (the popup, ChooseModePopup, is not in the tree).
@@ -123,6 +122,8 @@ namespace MVCS
 			_commandBinder.Bind<ShowLotteryGachaSignal, ShowLotteryGachaCommand>();
 			// Festivals, workshop: the conversion slot's skip.
 			_commandBinder.Bind<SkipConversionSlot, ConversionSkipCommand>();
+			// Festivals, quests, workshop: a quest reward's and a shard's info popup.
+			_commandBinder.Bind<ShowContentItemInfoPopupSignal, ShowContentItemInfoCommand>();
 			// Offers: an offer's buff shows its info popup.
 			_commandBinder.Bind<ShowBuffInfoSignal, ShowBuffInfoCommand>();
 			// Equip: the module slot's signal of the mech's equip screen.
