@@ -1,4 +1,4 @@
-// Stands in for the game server's shop: mechs and items bought for soft money, and items put into a mech's slot.
+// Stands in for the game server's shop: mechs and items bought for soft money, and items put into and taken off a mech's slot.
 using System;
 using System.Collections.Generic;
 using BattleMechs.Client.Message;
@@ -7,11 +7,17 @@ namespace GameServer
 {
 	internal sealed partial class Routes
 	{
+		/// <summary>
+		/// An upgrade in the rush window takes half its time (the game's fixed "2x", UpgradeRushWidget).
+		/// </summary>
+		private const int RushTimeDivisor = 2;
+
 		private void AddShopRoutes()
 		{
 			_handlers["mech/buy"] = (p, read) => BuyMech((AddAndEquipMessage)read(typeof(AddAndEquipMessage)));
 			_handlers["equipment/buy"] = (p, read) => BuyEquipment((AddAndEquipMessage)read(typeof(AddAndEquipMessage)));
 			_handlers["equipment/equip"] = (p, read) => EquipItem((EquipEquipmentMessage)read(typeof(EquipEquipmentMessage)));
+			_handlers["equipment/unequip"] = (p, read) => UnEquipItem((BeanWithId)read(typeof(BeanWithId)));
 		}
 
 		/// <summary>
@@ -62,7 +68,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// An item of the type (level 1, rank 1) for its soft price, into the mech's slot when one is named.
+		/// An item of the type (level 1, rank 1) for its soft price, with the type's upgrade price and
+		/// time, into the mech's slot when one is named.
 		/// </summary>
 		private object BuyEquipment(AddAndEquipMessage message)
 		{
@@ -74,7 +81,8 @@ namespace GameServer
 				return new ErrorMessage(ResponseError.NOT_ENOUGH_MONEY) { error = "Not enough soft money" };
 			if (Data.Player.equipment == null)
 				Data.Player.equipment = new Collection<Equipment>();
-			var item = new Equipment { id = NewId("item"), itemId = type.id, level = 1, rank = 1, displayLevel = type.displayLevel, slotNumber = -1 };
+			var item = new Equipment { id = NewId("item"), itemId = type.id, level = 1, rank = 1, displayLevel = type.displayLevel, slotNumber = -1,
+				softUpgradeCost = type.softUpgradeCost, upgradeTime = type.upgradeTime, RushUpgradeTime = type.upgradeTime / RushTimeDivisor };
 			Data.Player.equipment.Add(item);
 			if (!string.IsNullOrEmpty(message.mechId))
 			{
@@ -114,6 +122,23 @@ namespace GameServer
 			if (mech.EquipSlotList == null)
 				mech.EquipSlotList = new List<MechItemMessage>();
 			mech.EquipSlotList.Add(new MechItemMessage { id = item.id, typeId = item.itemId, level = item.level, rank = item.rank, MechSlot = message.slotNumber });
+			return mech;
+		}
+
+		/// <summary>
+		/// Takes the player's item off its mech's slot; the answer is the mech.
+		/// </summary>
+		private object UnEquipItem(BeanWithId message)
+		{
+			var item = FindEquipment(message.id);
+			if (item == null)
+				return new ErrorMessage(ResponseError.EQUIP_NOT_FOUND) { error = "No item " + message.id };
+			var mech = FindMech(item.mechId);
+			if (mech == null)
+				return new ErrorMessage(ResponseError.MECH_NOT_FOUND) { error = "Item " + message.id + " is on no mech" };
+			TakeOff(mech, item.slotNumber);
+			item.mechId = null;
+			item.slotNumber = -1;
 			return mech;
 		}
 

@@ -167,6 +167,30 @@ namespace Tests.Battle
 			Assert.Equal("Ready", mech.GetComponentInChildren<Game.Abilities.NetworkAbilityCustomizable>().CurrentState.Id);
 		}
 
+		/// <summary>
+		/// A gun bought into the mech's slot 0 is its weapon in the match (ParticleGun): fire held
+		/// shoots the locked bot until it dies for the player's kill.
+		/// </summary>
+		[Fact]
+		public void FireHeldShootsTheLockedBotWithABoughtGun()
+		{
+			Game.Core.MenuContext.Equipments.BuyItem("mech-1", 0, new EquipmentFullInfo("Gun", 1, 1), "weapon_equip_screen", null, null);
+			_start.Until(() => global::Player.garage.GetMechInfoById("mech-1").GetEquipmentInSlot(0) != null);
+			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Battle"));
+			_start.WaitFor(() => Game.Actor.PlayerActor.instance != null && Game.Actor.PlayerActor.instance.actorState == Game.Actor.ActorState.Active);
+			var mech = (Mech)Game.Actor.PlayerActor.instance;
+			var gun = Assert.IsType<Game.Weapon.ParticleGun>(Assert.Single(mech.GetComponentsInChildren<Game.Weapon.ShootingWeapon>()));
+			var targets = Game.Common.Iface.FindIface<Game.Weapon.ITargetController>(mech);
+			_start.WaitFor(() => targets.Target != null);
+			var health = Game.Common.Iface.FindIface<Game.Damage.IDamageController>(targets.Target);
+			Game.Damage.DamageInfo killing = null;
+			health.DestructedEvent += (controller, info) => killing = info;
+
+			_start.Host.SetAxis("FireAll", 1f);
+			_start.Until(() => killing != null);
+			Assert.Same(gun, killing.causer);
+		}
+
 		[Fact]
 		public void HoldingTheCaptureZoneRaisesTheTeamsPoints()
 		{

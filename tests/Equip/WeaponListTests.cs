@@ -15,10 +15,10 @@ namespace Tests.Equip
 	/// <summary>
 	/// A mech's weapon slot changed through the game's screens, over the menu started as example/
 	/// does it against the game server stand-in (MenuStart): the equip screen's slot
-	/// (MechView.Slot0) opens the weapon list (ChangeEquipmentSignal), whose buy and equip buttons
-	/// go through the wallet and the server; back on the equip screen the slot shows the server's
-	/// answer; a spare weapon is sold from the list (the sale popups); the equip screen's arrows show
-	/// the other mechs' slots.
+	/// (MechView.Slot0) opens the weapon list (ChangeEquipmentSignal), whose buy, equip (unequip for
+	/// the slot's item) and upgrade buttons go through the wallet and the server; back on the equip
+	/// screen the slot shows the server's answer; a spare weapon is sold from the list (the sale
+	/// popups); the equip screen's arrows show the other mechs' slots.
 	/// </summary>
 	[Collection("Network")]
 	public class WeaponListTests : IDisposable
@@ -57,19 +57,64 @@ namespace Tests.Equip
 			get { return GameObject.Find("MechView/MechEquip/Weapons/Slot0").GetComponent<EquipmentSlotButton>(); }
 		}
 
-		[Fact]
-		public void AWeaponBoughtForSoftIntoTheSlotShowsThereAfterTheServersAnswer()
+		/// <summary>
+		/// The shop's gun bought on the weapon list into slot 0, once the garage has the server's answer.
+		/// </summary>
+		private void BuyAGunIntoTheSlot()
 		{
 			OpenWeaponList();
 			Press("WeaponList.Buy");
 			_start.Until(() => _start.Host.Server.Player.equipment != null && _start.Host.Server.Player.equipment.Count == 1
 				&& Player.garage.GetMechInfoById("mech-1").GetEquipmentInSlot(0) != null);
+		}
+
+		[Fact]
+		public void AWeaponBoughtForSoftIntoTheSlotShowsThereAfterTheServersAnswer()
+		{
+			BuyAGunIntoTheSlot();
 			Assert.Equal(25000 - 2000, _start.Host.Server.Player.softMoney);
 			_start.Until(() => MenuContext.Wallet.Get(Price.CurrencyType.SOFT) == 25000 - 2000);
 
 			BackToTheSlot();
 			_start.Until(() => Slot0.Item != null);
 			Assert.Equal(_start.Host.Server.Player.equipment[0].id, Slot0.Item.Id);
+		}
+
+		/// <summary>
+		/// The bought gun's upgrade opens the popup on the weapon list: to level 2, for the type's
+		/// 1 500 soft and 10 minutes (5 in the garage's upgrade rush).
+		/// </summary>
+		[Fact]
+		public void ABoughtWeaponsUpgradeShowsThePopupOnTheListWithItsPriceAndTime()
+		{
+			BuyAGunIntoTheSlot();
+			Press("WeaponList.Upgrade");
+			_start.Until(() => _start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
+
+			var screen = _start.Host.Screen();
+			Assert.Contains("Caption \"Upgrade <color=#FFFFFF>Gun</color> to level 2\"", screen);
+			Assert.Contains("Price \"1 500\"", screen);
+			Assert.Contains("UpgradeTime \"Upgrade time: 10m 00s\"\n        Cross\n        PremiumTime \"Upgrade time: 5m 00s\"", screen);
+			Assert.NotNull(GameObject.Find("WeaponEquipment/Strip"));
+		}
+
+		/// <summary>
+		/// The equip button of the item in the slot ("Unequip") takes it off: the server's mech and
+		/// the equip screen's slot are empty.
+		/// </summary>
+		[Fact]
+		public void TheSlotsWeaponUnequippedLeavesTheSlotEmpty()
+		{
+			BuyAGunIntoTheSlot();
+			var gun = _start.Host.Server.Player.equipment[0];
+			Press("WeaponList.Equip");
+			_start.Until(() => gun.mechId == null && Player.garage.GetMechInfoById("mech-1").GetEquipmentInSlot(0) == null);
+
+			Assert.Equal(-1, gun.slotNumber);
+			Assert.Empty(_start.Host.Server.Player.mechs[0].slots);
+			BackToTheSlot();
+			Assert.Null(Slot0.Item);
+			Assert.NotNull(GameObject.Find("MechView/MechEquip/Weapons/Slot0/Empty"));
 		}
 
 		[Fact]

@@ -29,6 +29,14 @@ namespace BattleMechs.Client
 		}
 
 		/// <summary>
+		/// Takes the player's item off its mech ("equipment/unequip"); the answer is the mech.
+		/// </summary>
+		public Holder UnEquip(BeanWithId message, Action<MechMessage> onSuccess, ErrorCallback onError)
+		{
+			return DoPost("unequip", message, onSuccess, onError);
+		}
+
+		/// <summary>
 		/// Buys an item of the type (the message's id), into the mech's slot when one is named
 		/// ("equipment/buy"); the server takes its price and answers the new item.
 		/// </summary>

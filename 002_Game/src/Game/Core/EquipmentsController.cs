@@ -39,7 +39,7 @@ namespace Game.Core
 
 		/// <summary>
 		/// The strip's equip button: puts the item into the mech's slot; the item already standing
-		/// there stays (the server takes an item off a slot only by putting another in).
+		/// there is taken off (its "Unequip").
 		/// </summary>
 		public void ToggleItemInSlot(string mechId, int slot, EquipmentFullInfo item)
 		{
@@ -47,10 +47,23 @@ namespace Game.Core
 			var current = mech == null ? null : mech.GetEquipmentInSlot(slot);
 			if (current != null && current.Id == item.Id)
 			{
-				Debug.Log("[EquipmentsController] " + item.Id + " already stands in slot " + slot);
+				UnEquipItem(mechId, slot, item);
 				return;
 			}
 			EquipItemInSlot(mechId, slot, item);
+		}
+
+		/// <summary>
+		/// Asks the server to take the item off its mech (equipment/unequip); the garage takes the
+		/// mech it answers, and the item is read again before onSlotItemChanged tells of the empty slot.
+		/// </summary>
+		private void UnEquipItem(string mechId, int slot, EquipmentFullInfo item)
+		{
+			RestApiClient.EquipmentResource.UnEquip(new BeanWithId(item.Id), answer =>
+			{
+				Player.garage.UpdateMechInfo(answer);
+				Player.equipment.UpdateItemInfo(item.Id, fresh => onSlotItemChanged.SafeInvoke(mechId, slot, null));
+			}, OnFailed);
 		}
 
 		/// <summary>

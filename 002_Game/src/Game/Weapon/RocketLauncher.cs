@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Game.Common;
-using Game.Damage;
 using UnityEngine;
 
 namespace Game.Weapon
@@ -20,8 +18,6 @@ namespace Game.Weapon
 		private float _homing = 2f;
 		[SerializeField]
 		private float _rocketLifetime = 5f;
-		[SerializeField]
-		private LayerMask _collisionLayerMask = -1;
 
 		protected int _rocketCount;
 
@@ -41,15 +37,8 @@ namespace Game.Weapon
 			base.DoUpdate();
 		}
 
-		protected override void MakeShot()
+		protected override void EmitParticles(Vector3 targetPosition)
 		{
-			base.MakeShot();
-
-			var targetController = Iface.FindIface<ITargetController>(actor);
-			Vector3 targetPosition = targetController != null && targetController.Target != null
-				? targetController.Target.AimPoint
-				: lastShotPosition + lastShotDirection * maxRange;
-
 			for (int i = 0; i < numProjectilesPerShot; i++)
 			{
 				var particle = new ParticleSystem.Particle();
@@ -75,7 +64,7 @@ namespace Game.Weapon
 				var hit = new RaycastHit();
 				if (UpdateRocket(ref particle, ref hit, _rockets[i]))
 				{
-					Explode(hit);
+					Hit(hit);
 					RemoveRocket(i);
 				}
 				else if (Time.time > _rockets[i].endTime)
@@ -121,32 +110,6 @@ namespace Game.Weapon
 			_rockets.RemoveAt(index);
 			_rocketParticles.RemoveAt(index);
 			_rocketCount = _rockets.Count;
-		}
-
-		/// <summary>
-		/// Only a hit on something with a damage controller deals the weapon's damage.
-		/// </summary>
-		private void Explode(RaycastHit hit)
-		{
-			if (hit.collider == null)
-			{
-				return;
-			}
-
-			var hitable = Iface.FindIface<IHitable>(hit.collider.gameObject);
-			if (hitable == null || hitable.damageController == null)
-			{
-				return;
-			}
-
-			hitable.damageController.InflictServerDamage(new HitDamageInfo
-			{
-				damage = Damage,
-				causer = this,
-				serverShotTime = ServerShotTime(),
-				point = hit.point,
-				hitable = hitable
-			});
 		}
 	}
 }
