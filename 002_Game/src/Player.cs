@@ -348,6 +348,7 @@ public static partial class Player
 		return RestApiClient.PlayerResource.Garage(request, garage =>
 		{
 			serverCustomParamsData = garage.customParamsMessage;
+			Quests.apply(garage);
 			if (garage.showRateUs == true)
 			{
 				isNeedShowRateMe = true;

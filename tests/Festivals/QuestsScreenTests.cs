@@ -28,6 +28,8 @@ namespace Tests.Festivals
 			_start.WaitFor(() => _start.Host.Screen().Contains("item1"));
 
 			var screen = _start.Host.Screen();
+			// The daily tab's limit is the garage's (maxQuestAdditionalCount).
+			Assert.Contains("#num-quests \"2\"\n            #points\n          #limit-quests\n            #value \"5\"", screen);
 			Assert.Contains("Name \"win_battles\"\n          Description \"\"\n          Progress \"3/3\"\n          Claim [button]\n", screen);
 			Assert.Contains("Progress \"4/10\"\n          Claim [button, not interactable]", screen);
 
