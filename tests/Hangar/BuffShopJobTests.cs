@@ -9,7 +9,7 @@ namespace Tests.Hangar
 	/// <summary>
 	/// The buff shop (the BuffShop screen, served by its mediator over MenuContext.BuffShopService)
 	/// after the start as example/ does it against the game server stand-in (MenuStart), opened by
-	/// the hangar's buffs button (Hangar.Buffs): its Battle tab lists the server's battle buffs, and a
+	/// the hangar's buffs button (Hangar.Buffs): it opens listing the server's battle buffs, and a
 	/// buff bought through its offer shows there as held; its details button opens the details popup.
 	/// </summary>
 	[Collection("Network")]
@@ -26,8 +26,8 @@ namespace Tests.Hangar
 		public void TheBuffShopListsTheServersBuffsAndABoughtOneIsHeld()
 		{
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Buffs"));
-			// The tab answers once the screen's mediator serves it.
-			_start.WaitFor(() => MenuStart.Press("BuffShop.Battle") && _start.Host.Screen().Contains("+50%"));
+			// The shop lists its starting tab's buffs as it opens, with no tab pressed.
+			_start.Until(() => _start.Host.Screen().Contains("+50%"));
 			var listed = _start.Host.Screen();
 			long soft = MenuContext.Wallet.Get(Price.CurrencyType.SOFT);
 

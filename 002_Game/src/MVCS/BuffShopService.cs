@@ -4,6 +4,7 @@ using BattleMechs.Client;
 using BattleMechs.Client.Message.Buff;
 using Game.Mail;
 using Game.Offers;
+using GameUI;
 using Zenject;
 
 namespace MVCS
@@ -11,9 +12,9 @@ namespace MVCS
     /// <summary>
     /// Keeps the shop's buffs and the player's buff state as the server last sent them; every
     /// answer raises OnStatusUpdated, every failure OnStatusFailed. An offer bought with a buff in
-    /// it brings the player's buffs again.
+    /// it brings the player's buffs again, and so does the shop's screen when it opens.
     /// </summary>
-    public class BuffShopService : IBuffShopService, IInitializable, IDisposable, IMailSubscriber<OfferPurchaseFinished>
+    public class BuffShopService : IBuffShopService, IInitializable, IDisposable, IMailSubscriber<OfferPurchaseFinished>, IMailSubscriber<ScreenChangedMessage>
     {
         public event Action OnStatusUpdated;
         public event Action OnStatusFailed;
@@ -63,11 +64,21 @@ namespace MVCS
                 Apply(message.PlayerBuffs);
             }).Catch(Failed);
             MailMessenger.Subscribe<OfferPurchaseFinished>(this);
+            MailMessenger.Subscribe<ScreenChangedMessage>(this);
         }
 
         public void Dispose()
         {
             MailMessenger.Unsubscribe<OfferPurchaseFinished>(this);
+            MailMessenger.Unsubscribe<ScreenChangedMessage>(this);
+        }
+
+        public void MailReceived(ScreenChangedMessage message)
+        {
+            if (message.NewScreen.ScreenType == ScreensManager.Screens.BuffShop)
+            {
+                _resource.Status().Then(Apply).Catch(Failed);
+            }
         }
 
         public void MailReceived(OfferPurchaseFinished message)
