@@ -136,7 +136,9 @@ namespace Tests.Workshop
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Target"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("#conversionItems\n"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#conversionItems\n            #item0"));
+			// The list shown, the loading splash is gone.
+			Assert.DoesNotContain("LoadingPopup(Clone)", _start.Host.Screen());
 
 			// Named as its row names it: by what it builds (the shard's id, as the garage names none).
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=ShardSelection.FirstInfo"));

@@ -78,6 +78,7 @@ namespace MVCS.View.Workshop {
         private void WorkshopLoadedHandler(IWorkshopModel workshopData) {
 		    ResolveStrategy();
 			SetView();
+			_screenManager.ChangeLoadingSplashVisibility(false);
 		}
 
 		private void SetView() {
