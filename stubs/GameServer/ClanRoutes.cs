@@ -109,7 +109,7 @@ namespace GameServer
 				LeaguePosition = ClanLeague(0),
 				Participants = new List<ClanParticipant>
 				{
-					new ClanParticipant { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name, League = new PlayerLeague(), PlayerOnlineState = PlayerOnlineState.Hangar }, RoleId = "clan.owner" },
+					new ClanParticipant { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name, Level = Data.Player.level, League = new PlayerLeague(), PlayerOnlineState = PlayerOnlineState.Hangar }, RoleId = "clan.owner" },
 					new ClanParticipant { Player = _pilots[0], RoleId = "clan.member" },
 					new ClanParticipant { Player = _pilots[1], RoleId = "clan.member" }
 				}

@@ -87,9 +87,9 @@ namespace GameServer
 			{
 				Scoreboard = new List<ScoreboardEntry>
 				{
-					new ScoreboardEntry { Player = new ApiPlayer { Id = "rival-1", Name = "Rival One" }, Scores = start + 150, Division = division },
-					new ScoreboardEntry { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name }, Scores = scores, Division = division },
-					new ScoreboardEntry { Player = new ApiPlayer { Id = "rival-2", Name = "Rival Two" }, Scores = start + 20, Division = division }
+					new ScoreboardEntry { Player = new ApiPlayer { Id = "rival-1", Name = "Rival One", Level = 6 }, Scores = start + 150, Division = division },
+					new ScoreboardEntry { Player = new ApiPlayer { Id = Data.Player.id, Name = Data.Player.name, Level = Data.Player.level }, Scores = scores, Division = division },
+					new ScoreboardEntry { Player = new ApiPlayer { Id = "rival-2", Name = "Rival Two", Level = 4 }, Scores = start + 20, Division = division }
 				}
 			};
 		}
@@ -103,7 +103,7 @@ namespace GameServer
 			var board = new DivisionScoreboard { Scoreboard = new List<ScoreboardEntry>() };
 			foreach (string id in command != null && command.PlayerIds != null ? command.PlayerIds : new List<string>())
 			{
-				ApiPlayer player = id == Data.Player.id ? new ApiPlayer { Id = id, Name = Data.Player.name } : _pilots.Find(x => x.Id == id);
+				ApiPlayer player = id == Data.Player.id ? new ApiPlayer { Id = id, Name = Data.Player.name, Level = Data.Player.level } : _pilots.Find(x => x.Id == id);
 				if (player == null)
 					continue;
 				int scores = id == Data.Player.id ? Data.Player.leagueScores : _pilotScores[id];

@@ -58,14 +58,14 @@ namespace Tests.Equip
 		}
 
 		/// <summary>
-		/// The shop's gun bought on the weapon list into slot 0, once the garage has the server's answer.
+		/// The shop's gun bought on the weapon list into slot 0 (in the Rockets' place), once the garage has the server's answer.
 		/// </summary>
 		private void BuyAGunIntoTheSlot()
 		{
 			OpenWeaponList();
 			Press("WeaponList.Buy");
-			_start.Until(() => _start.Host.Server.Player.equipment != null && _start.Host.Server.Player.equipment.Count == 1
-				&& Player.garage.GetMechInfoById("mech-1").GetEquipmentInSlot(0) != null);
+			_start.Until(() => _start.Host.Server.Player.equipment.Count == 2
+				&& Player.garage.GetMechInfoById("mech-1").GetEquipmentInSlot(0).TypeId == "Gun");
 		}
 
 		[Fact]
@@ -77,7 +77,7 @@ namespace Tests.Equip
 
 			BackToTheSlot();
 			_start.Until(() => Slot0.Item != null);
-			Assert.Equal(_start.Host.Server.Player.equipment[0].id, Slot0.Item.Id);
+			Assert.Equal(_start.Host.Server.Player.equipment[1].id, Slot0.Item.Id);
 		}
 
 		/// <summary>
@@ -106,7 +106,7 @@ namespace Tests.Equip
 		public void TheSlotsWeaponUnequippedLeavesTheSlotEmpty()
 		{
 			BuyAGunIntoTheSlot();
-			var gun = _start.Host.Server.Player.equipment[0];
+			var gun = _start.Host.Server.Player.equipment[1];
 			Press("WeaponList.Equip");
 			_start.Until(() => gun.mechId == null && Player.garage.GetMechInfoById("mech-1").GetEquipmentInSlot(0) == null);
 
@@ -138,15 +138,12 @@ namespace Tests.Equip
 
 		/// <summary>
 		/// The equip screen's arrows turn its mech list: Next shows the hangar's second mech (Spider,
-		/// its gun in slot 0), Prev the first (Rhino) again.
+		/// its gun in slot 0), Prev the first (Rhino, its Rockets in slot 0) again.
 		/// </summary>
 		[Fact]
 		public void TheEquipScreensArrowsShowTheNextMechAndThePreviousOne()
 		{
-			_start.Host.Server.Player.equipment = new Collection<Equipment>
-			{
-				new Equipment { id = "gun-1", itemId = "Gun", level = 1, rank = 1, mechId = "mech-2", slotNumber = 0 }
-			};
+			_start.Host.Server.Player.equipment.Add(new Equipment { id = "gun-1", itemId = "Gun", level = 1, rank = 1, mechId = "mech-2", slotNumber = 0 });
 			_start.Host.Server.Player.mechs[1].slots = new List<SlotsKeyValuePair>
 			{
 				new SlotsKeyValuePair { key = 0, value = new IdWithType { id = "gun-1", typeId = "Gun", level = 1, rank = 1 } }
@@ -162,7 +159,7 @@ namespace Tests.Equip
 			Assert.Equal("gun-1", Slot0.Item.Id);
 			Press("MechView.Prev");
 			Assert.Equal("Rhino", name.text);
-			Assert.Null(Slot0.Item);
+			Assert.Equal("item-rockets-1", Slot0.Item.Id);
 		}
 
 		/// <summary>
@@ -198,9 +195,9 @@ namespace Tests.Equip
 
 			OpenWeaponList();
 			Press("WeaponList.Buy");
-			_start.WaitFor(() => _start.Host.Server.Player.equipment != null && _start.Host.Server.Player.equipment.Count > 0);
+			_start.WaitFor(() => _start.Host.Server.Player.equipment.Count > 1);
 
-			Assert.True(_start.Host.Server.Player.equipment == null || _start.Host.Server.Player.equipment.Count == 0);
+			Assert.Single(_start.Host.Server.Player.equipment);
 			Assert.Equal(1500, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
 			Assert.NotNull(GameObject.Find("WeaponEquipment/Strip"));
 		}
