@@ -82,7 +82,7 @@ namespace Tests.Equip
 
 		/// <summary>
 		/// The bought gun's upgrade opens the popup on the weapon list: to level 2, for the type's
-		/// 1 500 soft and 10 minutes (5 in the garage's upgrade rush).
+		/// 1 500 soft and 10 minutes (5 in the garage's upgrade rush); opened again, it finishes it.
 		/// </summary>
 		[Fact]
 		public void ABoughtWeaponsUpgradeShowsThePopupOnTheListWithItsPriceAndTime()
@@ -96,6 +96,16 @@ namespace Tests.Equip
 			Assert.Contains("Price \"1 500\"", screen);
 			Assert.Contains("UpgradeTime \"Upgrade time: 10m 00s\"\n        Cross\n        PremiumTime \"Upgrade time: 5m 00s\"", screen);
 			Assert.NotNull(GameObject.Find("WeaponEquipment/Strip"));
+
+			// Started, closed and opened again on the list, the popup finishes the running upgrade for hard.
+			Press("UpgradePopup.Buy");
+			_start.Until(() => _start.Host.Screen().Contains("Finish now"));
+			Press("UpgradePopup.Close");
+			Press("WeaponList.Upgrade");
+			_start.Until(() => _start.Host.Screen().Contains("Finish now"));
+			Press("UpgradePopup.Buy");
+			_start.Until(() => Player.equipment.GetEquipmentById(_start.Host.Server.Player.equipment[0].id).Level == 2);
+			Assert.True(Player.hardMoney < 150);
 		}
 
 		/// <summary>

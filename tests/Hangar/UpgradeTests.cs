@@ -12,7 +12,7 @@ namespace Tests.Hangar
 	/// Upgrades after the start as example/ does it against the game server stand-in (MenuStart):
 	/// the mech's upgrade, from its equip screen's button, costs its balance's soft price and, in the
 	/// garage's upgrade rush, takes its rushed time; finishing it now costs the hard price the
-	/// server's skip table gives the time left.
+	/// server's skip table gives the time left, in the popup opened again too.
 	/// </summary>
 	[Collection("Network")]
 	public class UpgradeTests : IDisposable
@@ -24,6 +24,15 @@ namespace Tests.Hangar
 			_start.Dispose();
 		}
 
+		/// <summary>
+		/// One press once the button takes it (Until would press again on its last check).
+		/// </summary>
+		private void PressOnce(string key)
+		{
+			var pressed = false;
+			_start.Until(() => pressed || (pressed = MenuStart.Press(key)));
+		}
+
 		[Fact]
 		public void AnUpgradeStartsAtItsCostAndItsSkipCostFollowsTheServersTable()
 		{
@@ -32,11 +41,11 @@ namespace Tests.Hangar
 			// The hangar's mech on its equip screen, its upgrade button, the popup's buy.
 			MenuStart.Press("Hangar.MechView");
 			_start.Until(() => UnityEngine.GameObject.Find("MechView/MechEquip/Info/Name") != null);
-			_start.Until(() => MenuStart.Press("MechView.Upgrade"));
+			PressOnce("MechView.Upgrade");
 			_start.Until(() => _start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
 			// The rushed half hour beside the plain hour crossed out.
 			Assert.Contains("UpgradeTime \"Upgrade time: 1h 00m\"\n        Cross\n        PremiumTime \"Upgrade time: 30m 00s\"", _start.Host.Screen());
-			_start.Until(() => MenuStart.Press("UpgradePopup.Buy"));
+			PressOnce("UpgradePopup.Buy");
 			_start.Until(() => Player.softMoney != 25000 && _start.Host.Screen().Contains("Finish now"));
 
 			var upgrading = Player.garage.GetMechInfoById("mech-1");
@@ -51,7 +60,12 @@ namespace Tests.Hangar
 			Assert.Contains("Skip [button, not interactable]", _start.Host.Screen());
 			Assert.Contains("\"" + Localization.GetText("video_ad/not_available") + "\"", _start.Host.Screen());
 
-			// Finished now for the skip price.
+			// Closed and opened again, the popup shows the running upgrade and finishes it now for the skip price.
+			PressOnce("UpgradePopup.Close");
+			_start.Until(() => !_start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
+			PressOnce("MechView.Upgrade");
+			_start.Until(() => _start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
+			Assert.Contains("Text \"Finish now\"\n              Price \"23\"", _start.Host.Screen());
 			MenuStart.Press("UpgradePopup.Buy");
 			_start.WaitFor(() => Player.hardMoney != 150 && Player.garage.GetMechInfoById("mech-1").Level == 4);
 

@@ -22,9 +22,10 @@ namespace MVCS.View.EquipmentStrip {
     /// Links an equipment strip to the slot being changed (the shared EquipmentSlotInfo that
     /// ChangeEquipmentSignal's command fills): each time the strip shows, it lists the storage items
     /// that fit the slot (or the shop's, when none does), and lists them again when the slot's item
-    /// changes or one of the related type is sold.
+    /// changes, one of the related type is sold or one of its items is updated (an upgrade started
+    /// or ended).
     /// </summary>
-    public abstract class EquipmentMediator<TView, TData> : IMediator, IMailSubscriber<ItemSoldMessage>
+    public abstract class EquipmentMediator<TView, TData> : IMediator, IMailSubscriber<ItemSoldMessage>, IMailSubscriber<ItemUpdatedMessage>
         where TView : EquipmentView<TData>
         where TData : class, IUpgradableItem, IHaveTags, IHaveStats {
         [Inject]
@@ -56,6 +57,7 @@ namespace MVCS.View.EquipmentStrip {
             _view.OnShow.MapListener(InitialSetup).DisposeWith(_view);
 
             this.SubscribeAsDisposable<ItemSoldMessage>().DisposeWith(_view);
+            this.SubscribeAsDisposable<ItemUpdatedMessage>().DisposeWith(_view);
             MenuContext.Equipments.onSlotItemChanged += SlotItemChangedHandler;
         }
 
@@ -68,6 +70,17 @@ namespace MVCS.View.EquipmentStrip {
         public void MailReceived(ItemSoldMessage message) {
             if (message.type != RelatedUpgradeType)
                 return;
+            Refresh(_view.StripViewMode, _view.SelectedIndex);
+        }
+
+        /// <summary>
+        /// The list's items are read again from the player's, so the item passed on (to the upgrade
+        /// popup) carries its running upgrade.
+        /// </summary>
+        public void MailReceived(ItemUpdatedMessage message) {
+            if (!(message.Item is TData))
+                return;
+            UpdateModel(_slotInfo.SlotId, _slotInfo.Mech);
             Refresh(_view.StripViewMode, _view.SelectedIndex);
         }
 

@@ -1,12 +1,12 @@
 namespace MVCS.View.Upgrade {
     /// <summary>
     /// The upgrade popup's state. A new popup is Initialization until its mediator resolves the
-    /// state from the item.
+    /// state from the item: the popup's Create gives it Ready, so the two are one value.
     /// </summary>
     public enum UpgradePopupState {
         Initialization,
+        Ready = Initialization,
         Undefined,
-        Ready,
         InProgress,
         LevelUp,
         MaxedOut,
