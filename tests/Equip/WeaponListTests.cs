@@ -104,7 +104,7 @@ namespace Tests.Equip
 			Press("WeaponList.Upgrade");
 			_start.Until(() => _start.Host.Screen().Contains("Finish now"));
 			Press("UpgradePopup.Buy");
-			_start.Until(() => Player.equipment.GetEquipmentById(_start.Host.Server.Player.equipment[0].id).Level == 2);
+			_start.Until(() => Player.equipment.GetEquipmentById(_start.Host.Server.Player.equipment[1].id).Level == 2);
 			Assert.True(Player.hardMoney < 150);
 		}
 
