@@ -72,6 +72,9 @@ namespace Tests.Hangar
 			Assert.Equal(150 - 23, Player.hardMoney);
 			Assert.Equal(4, Player.garage.GetMechInfoById("mech-1").Level);
 			Assert.False(MenuContext.UpgradeController.IsUpgrading(Player.garage.GetMechInfoById("mech-1")));
+			// After its level-up the popup takes the state of the new level, and closes.
+			PressOnce("UpgradePopup.Close");
+			_start.Until(() => !_start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
 		}
 
 		[Fact]

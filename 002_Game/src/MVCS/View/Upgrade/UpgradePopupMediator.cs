@@ -63,9 +63,9 @@ namespace MVCS.View.Upgrade {
         private void OnStateRequested() {
             var current = _view.Item;
 
-            // The state is resolved from the item only once. Later calls keep the state set by
-            // OnBuy or by mail.
-            if (_view.State == UpgradePopupState.Initialization) {
+            // The state is resolved from the item once, and again after the level-up (Undefined).
+            // Other calls keep the state set by OnBuy or by mail.
+            if (_view.State == UpgradePopupState.Initialization || _view.State == UpgradePopupState.Undefined) {
                 _view.State = ResolveState(current, current.CloneNextLevel());
             }
             
