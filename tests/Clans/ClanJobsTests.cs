@@ -61,15 +61,6 @@ namespace Tests.Clans
 			_start.Until(() => GameObject.Find("Clan/Part/View/" + panel) != null);
 		}
 
-		/// <summary>
-		/// The button of the key pressed once it is shown and can be pressed.
-		/// </summary>
-		private void PressWhenShown(string key)
-		{
-			bool pressed = false;
-			_start.Until(() => pressed || (pressed = MenuStart.Press(key)));
-		}
-
 		private static string TextOf(string path)
 		{
 			return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
@@ -86,7 +77,7 @@ namespace Tests.Clans
 			Assert.Null(GameObject.Find("#searchResultDataGroup/#item1"));
 
 			Assert.True(MenuStart.Press("Clan.FirstFound"));
-			PressWhenShown("ClanBasePopup.Join");
+			_start.PressWhenShown("ClanBasePopup.Join");
 			_start.Until(() => MenuContext.ClanController.MyInvitesAndRequests.Count == 1);
 			Assert.Equal(101, MenuContext.ClanController.MyInvitesAndRequests[0].ClanTarget.Id);
 			Assert.Equal(InviteRequestType.Request, MenuContext.ClanController.MyInvitesAndRequests[0].Type);
@@ -105,10 +96,10 @@ namespace Tests.Clans
 			Assert.Equal(new[] { "[IRN] " + Player.name, "[IRN] Hawk", "[IRN] Vega" }, new[] { 0, 1, 2 }.Select(i => TextOf("MemberList(Clone)/List/Row" + i + "/Content/Name")));
 
 			Assert.True(MenuStart.Press("Clan.SecondMember"));
-			PressWhenShown("ClanPlayerBasePopup.Promote");
+			_start.PressWhenShown("ClanPlayerBasePopup.Promote");
 			_start.Until(() => MenuContext.ClanController.MyClanInstance.GetClanMemberById("pilot-2").Role == ClanRole.Officer);
 			Assert.True(MenuStart.Press("Clan.ThirdMember"));
-			PressWhenShown("ClanPlayerBasePopup.Remove");
+			_start.PressWhenShown("ClanPlayerBasePopup.Remove");
 			_start.Until(() => !MenuContext.ClanController.MyClanInstance.IsPlayerClanMember("pilot-3"));
 
 			MyClan clan = Reloaded();
@@ -126,7 +117,7 @@ namespace Tests.Clans
 			Assert.True(MenuStart.Press("Clan.EditName"));
 			_start.Until(() => UnityEngine.Object.FindObjectOfType<CreateClanPopup>() != null);
 			_start.Host.RunStep("AddTextToInputField testPathKey=CreateClanPopup.Name inputValue=Steel");
-			PressWhenShown("CreateClanPopup.Rename");
+			_start.PressWhenShown("CreateClanPopup.Rename");
 			_start.Until(() => MenuContext.ClanController.MyClanInstance.Name == "Steel");
 			Assert.Equal(hard - ClanController.ClanSettings.ChangeNamePrice.Hard, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 
@@ -163,15 +154,15 @@ namespace Tests.Clans
 		{
 			FoundClan();
 			OpenClanScreen("MyClanLeft(Clone)");
-			PressWhenShown("Clan.Menu");
+			_start.PressWhenShown("Clan.Menu");
 			_start.Until(() => GameObject.Find("ClanMenuPopup(Clone)/Content/ClanListElementSingle(Clone)") != null);
 			Assert.Equal("Iron", TextOf("ClanListElementSingle(Clone)/Name"));
 			Assert.Equal("3/30", TextOf("ClanListElementSingle(Clone)/Members"));
 			Assert.Equal("[IRN] " + Player.name, TextOf("ClanMenuPopup(Clone)/Content/Leader/Info"));
 
 			// The owner's button disbands the clan, once confirmed; the screen turns to the clan list.
-			PressWhenShown("ClanMenuPopup.Disband");
-			PressWhenShown("UniversalPopup.Disband");
+			_start.PressWhenShown("ClanMenuPopup.Disband");
+			_start.PressWhenShown("UniversalPopup.Disband");
 			_start.Until(() => !MenuContext.ClanController.IsClanMember && GameObject.Find("Clan/Part/View/ClanList(Clone)") != null);
 			Assert.Null(GameObject.Find("ClanMenuPopup(Clone)"));
 		}

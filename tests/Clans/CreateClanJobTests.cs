@@ -49,8 +49,7 @@ namespace Tests.Clans
 			_start.Until(() => PhotonNetwork.connectionStateDetailed == PeerState.Joined && ClanController.ClanSettings != null && ClanController.ClanSettings.Validation != null);
 			// The hangar's clan button opens the clan screen; its create button opens the popup.
 			Assert.EndsWith("passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Clans"));
-			bool pressed = false;
-			_start.Until(() => pressed || (pressed = MenuStart.Press("Clan.Create")));
+			_start.PressWhenShown("Clan.Create");
 			EngineLoop.RunFrame();
 			CreateClanPopup popup = UnityEngine.Object.FindObjectOfType<CreateClanPopup>();
 

@@ -24,15 +24,6 @@ namespace Tests.Hangar
 			_start.Dispose();
 		}
 
-		/// <summary>
-		/// One press once the button takes it (Until would press again on its last check).
-		/// </summary>
-		private void PressOnce(string key)
-		{
-			var pressed = false;
-			_start.Until(() => pressed || (pressed = MenuStart.Press(key)));
-		}
-
 		[Fact]
 		public void AnUpgradeStartsAtItsCostAndItsSkipCostFollowsTheServersTable()
 		{
@@ -41,11 +32,11 @@ namespace Tests.Hangar
 			// The hangar's mech on its equip screen, its upgrade button, the popup's buy.
 			MenuStart.Press("Hangar.MechView");
 			_start.Until(() => UnityEngine.GameObject.Find("MechView/MechEquip/Info/Name") != null);
-			PressOnce("MechView.Upgrade");
+			_start.PressWhenShown("MechView.Upgrade");
 			_start.Until(() => _start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
 			// The rushed half hour beside the plain hour crossed out.
 			Assert.Contains("UpgradeTime \"Upgrade time: 1h 00m\"\n        Cross\n        PremiumTime \"Upgrade time: 30m 00s\"", _start.Host.Screen());
-			PressOnce("UpgradePopup.Buy");
+			_start.PressWhenShown("UpgradePopup.Buy");
 			_start.Until(() => Player.softMoney != 25000 && _start.Host.Screen().Contains("Finish now"));
 
 			var upgrading = Player.garage.GetMechInfoById("mech-1");
@@ -61,9 +52,9 @@ namespace Tests.Hangar
 			Assert.Contains("\"" + Localization.GetText("video_ad/not_available") + "\"", _start.Host.Screen());
 
 			// Closed and opened again, the popup shows the running upgrade and finishes it now for the skip price.
-			PressOnce("UpgradePopup.Close");
+			_start.PressWhenShown("UpgradePopup.Close");
 			_start.Until(() => !_start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
-			PressOnce("MechView.Upgrade");
+			_start.PressWhenShown("MechView.Upgrade");
 			_start.Until(() => _start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
 			Assert.Contains("Text \"Finish now\"\n              Price \"23\"", _start.Host.Screen());
 			MenuStart.Press("UpgradePopup.Buy");
@@ -73,7 +64,7 @@ namespace Tests.Hangar
 			Assert.Equal(4, Player.garage.GetMechInfoById("mech-1").Level);
 			Assert.False(MenuContext.UpgradeController.IsUpgrading(Player.garage.GetMechInfoById("mech-1")));
 			// After its level-up the popup takes the state of the new level, and closes.
-			PressOnce("UpgradePopup.Close");
+			_start.PressWhenShown("UpgradePopup.Close");
 			_start.Until(() => !_start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
 		}
 

@@ -58,6 +58,16 @@ namespace Tests.Offers
 		}
 
 		/// <summary>
+		/// The button of the key pressed once it is shown and can be pressed (Until alone would press
+		/// again on its last check).
+		/// </summary>
+		public void PressWhenShown(string key)
+		{
+			bool pressed = false;
+			Until(() => pressed || (pressed = Press(key)));
+		}
+
+		/// <summary>
 		/// One try of the UI test step that example/ reads as "ButtonClick testPathKey=key".
 		/// </summary>
 		public static bool Press(string key)
