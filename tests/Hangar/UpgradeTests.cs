@@ -12,7 +12,8 @@ namespace Tests.Hangar
 	/// Upgrades after the start as example/ does it against the game server stand-in (MenuStart):
 	/// the mech's upgrade, from its equip screen's button, costs its balance's soft price and, in the
 	/// garage's upgrade rush, takes its rushed time; finishing it now costs the hard price the
-	/// server's skip table gives the time left, in the popup opened again too.
+	/// server's skip table gives the time left, in the popup opened again too; the finished
+	/// mech shows its new level's stats.
 	/// </summary>
 	[Collection("Network")]
 	public class UpgradeTests : IDisposable
@@ -66,6 +67,8 @@ namespace Tests.Hangar
 			// After its level-up the popup takes the state of the new level, and closes.
 			_start.PressWhenShown("UpgradePopup.Close");
 			_start.Until(() => !_start.Host.Screen().Contains("UpgradePopup(Clone)Dialog"));
+			// The equip screen's stats are the balance's for level 4.
+			Assert.Contains("Text \"5.4K\"\n          BaseInfoPanelElement(Clone)\n            Icon\n            Text \"6 m/s\"", _start.Host.Screen());
 		}
 
 		[Fact]
