@@ -57,15 +57,53 @@ namespace Tests.Equip
 			get { return GameObject.Find("MechView/MechEquip/Weapons/Slot0").GetComponent<EquipmentSlotButton>(); }
 		}
 
-		/// <summary>
-		/// The shop's gun bought on the weapon list into slot 0 (in the Rockets' place), once the garage has the server's answer.
-		/// </summary>
 		private void BuyAGunIntoTheSlot()
 		{
 			OpenWeaponList();
+			BuyTheShopsGun();
+		}
+
+		/// <summary>
+		/// The shop's gun bought on the weapon list into slot 0 (in the Rockets' place), once the garage has the server's answer.
+		/// </summary>
+		private void BuyTheShopsGun()
+		{
+			Press("WeaponList.ShopTab");
 			Press("WeaponList.Buy");
 			_start.Until(() => _start.Host.Server.Player.equipment.Count == 2
 				&& Player.garage.GetMechInfoById("mech-1").GetEquipmentInSlot(0).TypeId == "Gun");
+		}
+
+		/// <summary>
+		/// The list's entry of a level 1 item as the screen shows it, marked equipped or not.
+		/// </summary>
+		private static string Entry(string name, bool equipped)
+		{
+			return (equipped ? "#equippedLabel" : "#icon") + "\n            #equipNameLevelLabel\n              Name \"" + name + "\"\n              Level \"1\"";
+		}
+
+		/// <summary>
+		/// The player's Rockets in Rhino's slot 0: the list opens on them (the storage tab), a gun
+		/// bought takes their place, and equipped again (the toggle button of an item with no
+		/// upgrade) they stand in the slot.
+		/// </summary>
+		[Fact]
+		public void TheSlotsRocketsGiveWayToABoughtGunAndEquippedAgainStandInTheSlot()
+		{
+			OpenWeaponList();
+			Assert.Contains(Entry("Rockets", true), _start.Host.Screen());
+
+			BuyTheShopsGun();
+			_start.Until(() => _start.Host.Screen().Contains(Entry("Rockets", false)) && _start.Host.Screen().Contains(Entry("Gun", true)));
+
+			Press("WeaponList.Next");
+			Press("WeaponList.Toggle");
+			_start.Until(() => _start.Host.Screen().Contains(Entry("Rockets", true)) && _start.Host.Screen().Contains(Entry("Gun", false)));
+			Assert.Equal("mech-1", _start.Host.Server.Player.equipment[0].mechId);
+			BackToTheSlot();
+			_start.Until(() => Slot0.Item != null);
+			Assert.Equal("item-rockets-1", Slot0.Item.Id);
+			Assert.Null(GameObject.Find("MechView/MechEquip/Weapons/Slot0/Empty"));
 		}
 
 		[Fact]
@@ -181,6 +219,7 @@ namespace Tests.Equip
 		public void AWeaponsStatsAndTagsShowBrieflyAndInDetail()
 		{
 			OpenWeaponList();
+			Press("WeaponList.ShopTab");
 			_start.Until(() => GameObject.Find("WeaponEquipment/Strip/#controls/#stats/Brief/StatInfoPanelBrief(Clone)") != null);
 			Assert.Equal("120", GameObject.Find("WeaponEquipment/Strip/#controls/#stats/Brief/StatInfoPanelBrief(Clone)/Value").GetComponent<Text>().text);
 			var briefTags = GameObject.Find("WeaponEquipment/Strip/#controls/#tags/Brief").transform;
@@ -204,6 +243,7 @@ namespace Tests.Equip
 			_start.Host.Server.Player.softMoney = 25000;
 
 			OpenWeaponList();
+			Press("WeaponList.ShopTab");
 			Press("WeaponList.Buy");
 			_start.WaitFor(() => _start.Host.Server.Player.equipment.Count > 1);
 

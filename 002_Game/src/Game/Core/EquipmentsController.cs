@@ -68,12 +68,14 @@ namespace Game.Core
 
 		/// <summary>
 		/// Buys an item of the type into the mech's slot when the wallet covers its price
-		/// (equipment/buy); the player's items take the new one, the mech and the wallet the server's
-		/// state. A price the wallet can't cover asks the server nothing. onDone and onFinally run
-		/// once the purchase ends either way.
+		/// (equipment/buy); the player's items take the new one and the one it replaced, the mech
+		/// and the wallet the server's state. A price the wallet can't cover asks the server nothing.
+		/// onDone and onFinally run once the purchase ends either way.
 		/// </summary>
 		public void BuyItem(string mechId, int slot, IUpgradableItem item, string source, Action onDone, Action onFinally)
 		{
+			var mech = Player.garage.GetMechInfoById(mechId);
+			var previous = mech == null ? null : mech.GetEquipmentInSlot(slot);
 			Action end = () =>
 			{
 				onDone.SafeInvoke();
@@ -83,6 +85,10 @@ namespace Game.Core
 			{
 				RestApiClient.EquipmentResource.Buy(new AddAndEquipMessage(item.TypeId, mechId, slot), answer =>
 				{
+					if (previous != null)
+					{
+						Player.equipment.UpdateItemInfo(previous.Id, null);
+					}
 					Player.equipment.UpdateItemInfo(answer.id, fresh =>
 					{
 						if (!string.IsNullOrEmpty(mechId))
