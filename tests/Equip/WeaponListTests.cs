@@ -99,6 +99,8 @@ namespace Tests.Equip
 			Press("WeaponList.Next");
 			Press("WeaponList.Toggle");
 			_start.Until(() => _start.Host.Screen().Contains(Entry("Rockets", true)) && _start.Host.Screen().Contains(Entry("Gun", false)));
+			// The list stays on the Rockets: their button takes them off.
+			Assert.Contains("#toggleEquipmentButton [button]\n              Simple\n                Text \"Unequip\"", _start.Host.Screen());
 			Assert.Equal("mech-1", _start.Host.Server.Player.equipment[0].mechId);
 			BackToTheSlot();
 			_start.Until(() => Slot0.Item != null);

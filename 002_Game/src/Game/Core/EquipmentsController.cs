@@ -19,7 +19,7 @@ namespace Game.Core
 
 		/// <summary>
 		/// Asks the server to put the item into the mech's slot (equipment/equip); the garage takes
-		/// the mech it answers, and the item and the one it replaced are read again before
+		/// the mech it answers, and the one the item replaced, then the item, are read again before
 		/// onSlotItemChanged tells of the change.
 		/// </summary>
 		public void EquipItemInSlot(string mechId, int slot, EquipmentFullInfo item)
@@ -29,11 +29,13 @@ namespace Game.Core
 			RestApiClient.EquipmentResource.Equip(new EquipEquipmentMessage(item.Id, mechId, slot), answer =>
 			{
 				Player.garage.UpdateMechInfo(answer);
+				Action readItem = () => Player.equipment.UpdateItemInfo(item.Id, fresh => onSlotItemChanged.SafeInvoke(mechId, slot, fresh));
 				if (previous != null && previous.Id != item.Id)
 				{
-					Player.equipment.UpdateItemInfo(previous.Id, null);
+					Player.equipment.UpdateItemInfo(previous.Id, replaced => readItem(), (status, code, message) => readItem());
+					return;
 				}
-				Player.equipment.UpdateItemInfo(item.Id, fresh => onSlotItemChanged.SafeInvoke(mechId, slot, fresh));
+				readItem();
 			}, OnFailed);
 		}
 
