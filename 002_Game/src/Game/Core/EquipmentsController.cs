@@ -24,18 +24,11 @@ namespace Game.Core
 		/// </summary>
 		public void EquipItemInSlot(string mechId, int slot, EquipmentFullInfo item)
 		{
-			var mech = Player.garage.GetMechInfoById(mechId);
-			var previous = mech == null ? null : mech.GetEquipmentInSlot(slot);
+			var previous = ItemInSlot(mechId, slot);
 			RestApiClient.EquipmentResource.Equip(new EquipEquipmentMessage(item.Id, mechId, slot), answer =>
 			{
 				Player.garage.UpdateMechInfo(answer);
-				Action readItem = () => Player.equipment.UpdateItemInfo(item.Id, fresh => onSlotItemChanged.SafeInvoke(mechId, slot, fresh));
-				if (previous != null && previous.Id != item.Id)
-				{
-					Player.equipment.UpdateItemInfo(previous.Id, replaced => readItem(), (status, code, message) => readItem());
-					return;
-				}
-				readItem();
+				ReadAgain(previous, item.Id, fresh => onSlotItemChanged.SafeInvoke(mechId, slot, fresh));
 			}, OnFailed);
 		}
 
@@ -45,8 +38,7 @@ namespace Game.Core
 		/// </summary>
 		public void ToggleItemInSlot(string mechId, int slot, EquipmentFullInfo item)
 		{
-			var mech = Player.garage.GetMechInfoById(mechId);
-			var current = mech == null ? null : mech.GetEquipmentInSlot(slot);
+			var current = ItemInSlot(mechId, slot);
 			if (current != null && current.Id == item.Id)
 			{
 				UnEquipItem(mechId, slot, item);
@@ -70,14 +62,13 @@ namespace Game.Core
 
 		/// <summary>
 		/// Buys an item of the type into the mech's slot when the wallet covers its price
-		/// (equipment/buy); the player's items take the new one and the one it replaced, the mech
+		/// (equipment/buy); the player's items take the one it replaced, then the new one, the mech
 		/// and the wallet the server's state. A price the wallet can't cover asks the server nothing.
 		/// onDone and onFinally run once the purchase ends either way.
 		/// </summary>
 		public void BuyItem(string mechId, int slot, IUpgradableItem item, string source, Action onDone, Action onFinally)
 		{
-			var mech = Player.garage.GetMechInfoById(mechId);
-			var previous = mech == null ? null : mech.GetEquipmentInSlot(slot);
+			var previous = ItemInSlot(mechId, slot);
 			Action end = () =>
 			{
 				onDone.SafeInvoke();
@@ -87,11 +78,7 @@ namespace Game.Core
 			{
 				RestApiClient.EquipmentResource.Buy(new AddAndEquipMessage(item.TypeId, mechId, slot), answer =>
 				{
-					if (previous != null)
-					{
-						Player.equipment.UpdateItemInfo(previous.Id, null);
-					}
-					Player.equipment.UpdateItemInfo(answer.id, fresh =>
+					ReadAgain(previous, answer.id, fresh =>
 					{
 						if (!string.IsNullOrEmpty(mechId))
 						{
@@ -105,6 +92,30 @@ namespace Game.Core
 					end();
 				});
 			}, null, end);
+		}
+
+		/// <summary>
+		/// The item standing in the mech's slot, or null.
+		/// </summary>
+		private static EquipmentFullInfo ItemInSlot(string mechId, int slot)
+		{
+			var mech = Player.garage.GetMechInfoById(mechId);
+			return mech == null ? null : mech.GetEquipmentInSlot(slot);
+		}
+
+		/// <summary>
+		/// Reads again the item a slot's change replaced, when there is one, then the item itself,
+		/// so that onRead finds both as the server has them.
+		/// </summary>
+		private static void ReadAgain(EquipmentFullInfo replaced, string itemId, Action<EquipmentFullInfo> onRead)
+		{
+			Action read = () => Player.equipment.UpdateItemInfo(itemId, onRead);
+			if (replaced == null || replaced.Id == itemId)
+			{
+				read();
+				return;
+			}
+			Player.equipment.UpdateItemInfo(replaced.Id, fresh => read(), (status, code, message) => read());
 		}
 
 		private void OnFailed(int status, ResponseError code, ErrorMessage message)
