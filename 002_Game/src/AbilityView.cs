@@ -51,6 +51,7 @@ public class AbilityView : MonoBehaviour, IActionEventProvider
         set
         {
             _blocked = value;
+            if (_reloadingCoroutine != null) return;
             UpdateButton();
             UpdateIcon();
         }
@@ -105,8 +106,8 @@ public class AbilityView : MonoBehaviour, IActionEventProvider
             _state = (state == State.Active ? State.Processing : State.Reloading);
             SwitchState();
 
-            // From here on _state holds the target, so a Blocked change during the countdown
-            // redraws the button for the target state.
+            // From here on _state holds the target. A Blocked change during the countdown
+            // redraws the button only when the countdown ends.
             _state = state;
             
             // Durations shorter than _minTimeToShowTimer (1 s by default) show only the progress
