@@ -14,6 +14,8 @@ public class AbilityViewWithCharges : AbilityView
 
     private Coroutine _activeCooldownCoroutine;
 
+    private State _stateAfterCooldown;
+
     public override void SetState(State state, float duration = 0.0f)
     {
         // Uses its own cooldown coroutine rather than the base reloading one, so no progress value
@@ -30,7 +32,7 @@ public class AbilityViewWithCharges : AbilityView
             _state = (state == State.Active ? State.Processing : State.Reloading);
             SwitchState();
 
-            _state = state;
+            _stateAfterCooldown = state;
             _activeCooldownCoroutine = StartCoroutine(ActiveCooldown(duration));
             if (duration >= _minTimeToShowTimer)
             {
@@ -133,6 +135,7 @@ public class AbilityViewWithCharges : AbilityView
     {
         yield return new WaitForSecondsRealtime(duration);
         _activeCooldownCoroutine = null;
+        _state = _stateAfterCooldown;
         SwitchState();
         if (duration >= _minTimeToShowTimer)
         {
