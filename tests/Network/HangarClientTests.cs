@@ -110,6 +110,34 @@ namespace Tests.Network
 		}
 
 		[Fact]
+		public void ErrorAnswerWithAnUnknownCodeStillReachesTheCaller()
+		{
+			PhotonCloud.OperationHandler = (peer, code, parameters) => Hangar(code, parameters, 500, new ErrorMessage { code = "NEW_SERVER_CODE" });
+
+			Request(new HangarClient());
+			EngineLoop.RunUntil(() => _status >= 0, 100);
+
+			Assert.Equal(500, _status);
+			Assert.Equal(ResponseError.UNKNOWN, _code);
+		}
+
+		[Fact]
+		public void RequestMadeWhileJoiningWaitsForTheJoin()
+		{
+			PhotonCloud.OperationHandler = (peer, code, parameters) => Hangar(code, parameters, ErrorCode.OK, null);
+			var client = new HangarClient();
+			LaboratoryMessage second = null;
+
+			Request(client);
+			client.Request<LaboratoryMessage>("lab/get", new BeanWithInt(5), answer => second = answer, (status, code, error) => _status = status);
+			EngineLoop.RunUntil(() => _answer != null && second != null, 100);
+
+			Assert.Equal(-1, _status);
+			Assert.Equal(42, _answer.soft);
+			Assert.Equal(10, second.soft);
+		}
+
+		[Fact]
 		public void UnansweredRequestTimesOutWith408()
 		{
 			PhotonCloud.OperationHandler = (peer, code, parameters) =>

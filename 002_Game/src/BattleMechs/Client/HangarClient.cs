@@ -221,7 +221,7 @@ namespace BattleMechs.Client
                     // or it times out if the join fails.
                     ConnectToHangar();
                 }
-                else
+                else if (!_connecting)
                 {
                     _requests.Remove(requestInfo.requestNumber);
 
@@ -285,7 +285,13 @@ namespace BattleMechs.Client
                 // resets its watch before sending it.
                 request.StopWatch();
 
-                _autorizationHolder = RestApiClient.MatchMakingResource.Login(_hangarAPISessionId, onMatchMakingSessionLoginSuccess, request.failCallback);
+                _autorizationHolder = RestApiClient.MatchMakingResource.Login(_hangarAPISessionId, onMatchMakingSessionLoginSuccess, (code, error, fault) =>
+                {
+                    _requests.Remove(request.requestNumber);
+
+                    if (request.failCallback != null)
+                        request.failCallback(code, error, fault);
+                });
 
             }
             else
@@ -392,9 +398,9 @@ namespace BattleMechs.Client
                     {
                         fault = (ErrorMessage)Deserialize(typeof (ErrorMessage), (byte[])opResponse[(byte) ParameterCode.DATA]);
 
-                        // The code must match a ResponseError member name exactly, since
-                        // Enum.Parse here is case-sensitive and throws on an unknown name.
-                        if (!string.IsNullOrEmpty(fault.code))
+                        // The code must match a ResponseError member name exactly; any other
+                        // code leaves errorCode as UNKNOWN.
+                        if (!string.IsNullOrEmpty(fault.code) && Enum.IsDefined(typeof (ResponseError), fault.code))
                             errorCode = (ResponseError)Enum.Parse(typeof (ResponseError), fault.code);
                     }
 
