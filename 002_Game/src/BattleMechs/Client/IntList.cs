@@ -11,6 +11,10 @@ namespace BattleMechs.Client
 		[XmlElement]
 		public int[] ints;
 
+		public IntList()
+		{
+		}
+
 		public IntList(List<int> ints)
 		{
 			// Copies the list; a null argument throws NullReferenceException.
