@@ -46,6 +46,7 @@ public class BotBehaviourKeepDistance : BaseBotBehaviour
         // The bot or target may be gone after the delay, so they are checked again here.
         if (_botController == null || !_botController.isBotActive || _target == null)
         {
+            StopBehaviour();
             yield break;
         }
         

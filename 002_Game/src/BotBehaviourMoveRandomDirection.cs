@@ -36,6 +36,7 @@ public class BotBehaviourMoveRandomDirection : BaseBotBehaviour
 
         if (_botController == null || !_botController.isBotActive)
         {
+            StopBehaviour();
             yield break;
         }
         
