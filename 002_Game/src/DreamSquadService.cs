@@ -210,6 +210,11 @@ public class DreamSquadService : Service,
         {
             // Tokens are sent in slot order. The success callback assigns ids[i] to slot i, so the
             // reply must hold at least one id per member, in the same order.
+            if (member.FacebookInfo == null)
+            {
+                onFinish.SafeInvoke(false);
+                return;
+            }
             list.Add(member.FacebookInfo.InviteToken);
         }
 
