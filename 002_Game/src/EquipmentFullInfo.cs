@@ -455,10 +455,10 @@ public class EquipmentFullInfo : AbstractFullInfo, IUpgradableItem, ISellableIte
 	}
 
 	public IUpgradableItem Clone(int level, int rank) {
-		var itemInfo = new EquipmentFullInfo(_serverEquipmentInfo) {
+		var itemInfo = _serverEquipmentInfo != null ? new EquipmentFullInfo(_serverEquipmentInfo) {
 			Level = level,
 			Rank = rank
-		};
+		} : new EquipmentFullInfo(TypeId, level, rank);
 		itemInfo.UpdateInternalFields();
 		// This refreshes this instance's server record from the player's equipment, not the
 		// clone's.
