@@ -240,6 +240,8 @@ public class BadgesUpdateService : PausableController,
 	private void FinishBadgesUpdating()
 	{
 		ApplicationContext.CoroutineRunner.Stop(_badgesUpdatingHandle);
+		_badgesUpdatingHandle = null;
+		_elapsedTime = 0;
 	}
 
 	#endregion
