@@ -241,6 +241,7 @@ namespace Game.Core.Balance
                 {
                     outerHolder.SafeDeliver(() =>
                     {
+                        _currentBalance.IsActual = true;
                         if (_currentBalance.UpdateData(messageResponse))
                         {
                             MailMessenger.AddMessageToInbox(_balanceChangedMail);
