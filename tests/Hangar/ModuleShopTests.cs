@@ -62,6 +62,33 @@ namespace Tests.Hangar
 		}
 
 		[Fact]
+		public void ABuyTheWalletCannotCoverFails()
+		{
+			_start.Host.Server.Player.softMoney = 1000;
+			Player.Reload();
+			_start.WaitFor(() => Player.softMoney == 1000);
+
+			var failed = false;
+			Buy().Catch(ex => failed = true);
+			_start.Until(() => failed);
+		}
+
+		[Fact]
+		public void ABuyTheServerRefusesFails()
+		{
+			// Spent on another device since: the wallet still says 25000.
+			_start.Host.Server.Player.softMoney = 1000;
+
+			var bought = false;
+			var failed = false;
+			Buy().Then(() => bought = true).Catch(ex => failed = true);
+			_start.Until(() => bought || failed);
+
+			Assert.False(bought);
+			Assert.Empty(_start.Host.Server.Player.Modules);
+		}
+
+		[Fact]
 		public void AModulePutOnAMechSlotShowsThereAfterTheServersAnswer()
 		{
 			var service = MenuContext.ZenjectContainer.Resolve<ModulesService>();

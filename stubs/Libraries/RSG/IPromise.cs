@@ -33,5 +33,7 @@ namespace RSG
 		void Done();
 
 		void Done(Action onResolved);
+
+		void Done(Action onResolved, Action<Exception> onRejected);
 	}
 }

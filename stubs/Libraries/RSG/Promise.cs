@@ -144,6 +144,24 @@ namespace RSG
 			Then(onResolved).Done();
 		}
 
+		public void Done(Action onResolved, Action<Exception> onRejected)
+		{
+			var result = new Promise();
+			_settlement.Chain(result._settlement, () =>
+			{
+				if (CurState == PromiseState.Resolved)
+				{
+					onResolved();
+				}
+				else
+				{
+					onRejected(_settlement.Error);
+				}
+				result.Resolve();
+			});
+			result.Done();
+		}
+
 		internal static void PropagateUnhandledException(object sender, Exception ex)
 		{
 			var handler = UnhandledException;

@@ -297,7 +297,7 @@ namespace Game.Core
                             _itemChangedSuccessSignal.Dispatch();
                         }
                     });
-            });
+            }, onSuccess.Reject);
 
             return onSuccess;
         }
@@ -527,6 +527,7 @@ namespace Game.Core
         private void OnFail(Exception exсeption)
         {
             UnityEngine.Debug.LogError("[ModulesService] smth failed :(");
+            throw exсeption;
         }
 
         #region voodoo_Magic_part_Past_ from Skin Service
@@ -571,15 +572,16 @@ namespace Game.Core
             for (int i = 0; i < Player.serverPlayerData.Modules.Count; i++)
             {
                 PlayerModuleMessage module = Player.serverPlayerData.Modules[i];
-                // Matches on the new module's own mech and slot, not on the mechId argument. Only
-                // an existing entry is overwritten, and nothing is appended here.
-                if (string.Equals(module.mechId, newModule.mechId) && module.slotNumber == newModule.slotNumber)
+                // Matches on the new module's own mech and slot, not on the mechId argument. An
+                // entry fitted there is overwritten; otherwise the module is stored by id below.
+                if (!string.IsNullOrEmpty(newModule.mechId) && string.Equals(module.mechId, newModule.mechId) && module.slotNumber == newModule.slotNumber)
                 {
                     Player.serverPlayerData.Modules[i] = newModule;
                     break;
                 }
             }
 
+            AddModule(newModule);
             MenuContext.Mechs.UpdateMech(mechId);
         }
 
