@@ -95,7 +95,7 @@ namespace Game.Effects.Suppression
 			{
 				if (suppressionFx != null)
 				{
-					Destroy(suppressionFx);
+					Destroy(suppressionFx.gameObject);
 				}
 
 				_suppressionFxs.Remove(equipmentSlot);
