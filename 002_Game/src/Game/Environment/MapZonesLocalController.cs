@@ -14,6 +14,7 @@ namespace Game.Environment
 	{
 		private readonly List<MapZone> _zones = new List<MapZone>();
 		private readonly Dictionary<MapZone, HashSet<IActor>> _affectedMap = new Dictionary<MapZone, HashSet<IActor>>();
+		private readonly Dictionary<(MapZone, IActor), Coroutine> _damageLoops = new Dictionary<(MapZone, IActor), Coroutine>();
 
 		void IMapZonesController.AddZones(MapZone[] zones)
 		{
@@ -43,9 +44,13 @@ namespace Game.Environment
 			}
 
 			affected.Add(actor);
-			// One damage loop runs per entry. It stops once the actor is no longer in the zone's
-			// set.
-			StartCoroutine(ApplyDamage(zone, actor));
+			// One damage loop runs per actor and zone: an entry restarts it. It stops once the
+			// actor is no longer in the zone's set.
+			if (_damageLoops.TryGetValue((zone, actor), out var running) && running != null)
+			{
+				StopCoroutine(running);
+			}
+			_damageLoops[(zone, actor)] = StartCoroutine(ApplyDamage(zone, actor));
 		}
 
 		private void OnActorExit(MapZone zone, IActor actor)
