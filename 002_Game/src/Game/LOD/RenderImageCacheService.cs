@@ -94,6 +94,7 @@ namespace Game.LOD
                 RenderTexture.active = null;
 
                 byte[] bytes = ImageConversion.EncodeToPNG(texture);
+                UnityEngine.Object.Destroy(texture);
                 if(bytes == null || bytes.Length == 0)
                 {
                     return;
