@@ -5,6 +5,8 @@ namespace Game.Offers
 {
     internal class GlobalOffer : Offer
     {
+        private long _lastComputeTime;
+
         public GlobalOffer()
         {
         }
@@ -31,6 +33,7 @@ namespace Game.Offers
         protected override OfferState ComputeState(long time, int playerLevel)
         {
             var state = OfferState.Invalidated;
+            _lastComputeTime = time;
             // Both bounds are inclusive; outside the window the offer is Invalidated whatever its
             // read state.
             if (time >= Start && time <= End)
@@ -42,7 +45,9 @@ namespace Game.Offers
 
         protected override long? GetNextUpdateTime()
         {
-            return State == OfferState.Invalidated ? null : (long?) End;
+            if (State == OfferState.Invalidated)
+                return _lastComputeTime < Start ? (long?) Start : null;
+            return End;
         }
     }
 }
