@@ -33,6 +33,8 @@ namespace Game.Snapshot
 
         [SerializeField] Text _duelTitle;
 
+        readonly List<BattleScoreTeammateView> _createdViews = new List<BattleScoreTeammateView>();
+
         protected virtual string TeammateViewPrefabPath
         {
             get { return "UI/Snapshot/BattleScoreTeammateView"; }
@@ -84,6 +86,15 @@ namespace Game.Snapshot
             // Duels have no currency reward column on either side.
             _lftGoldRewardColumn.SetActive(!duel);
             _rhtGoldRewardColumn.SetActive(!duel);
+
+            foreach (var oldView in _createdViews)
+            {
+                if (oldView != null)
+                {
+                    Destroy(oldView.gameObject);
+                }
+            }
+            _createdViews.Clear();
 
             var teammateViews = new List<BattleScoreTeammateView>();
             foreach (var team in UIUtils.GetTeamMemberScoreLines().Keys)
@@ -149,6 +160,7 @@ namespace Game.Snapshot
                     playerStats.festivalReward = reward;
                     var item = CreateListItem(parent, i, playerStats, isMyTeam, settings.Type);
                     teammateViews.Add(item);
+                    _createdViews.Add(item);
                 }
             }
 
