@@ -30,8 +30,8 @@ namespace Game.Snapshot
 
         protected override void OnApplySnapshotSettings(BattleScoreSnapshotSettings settings)
         {
-            // The base runs first and returns early without match data; the settings.Info reads
-            // below rely on that data being present.
+            // The base runs first and returns early without match data; the scores are still set
+            // here, and the result line then keeps the empty key.
             base.OnApplySnapshotSettings(settings);
 
             var tdmSettings = settings as TDMBattleScoreSnapshotSettings;
@@ -42,6 +42,7 @@ namespace Game.Snapshot
             }
             // An unmatched result keeps the empty key for the localization lookup.
             string result = string.Empty;
+            if (settings.Info != null && settings.Info.battleResult != null)
             switch (settings.Info.battleResult.Result)
             {
                 case BattleResult.WIN:
