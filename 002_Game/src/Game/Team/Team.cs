@@ -119,6 +119,12 @@ namespace Game.Team
 
 		public void Clear()
 		{
+			while (_members.Count > 0)
+			{
+				ITeamMember member = _members[_members.Count - 1];
+				RemoveMember(member);
+				member.SetTeam(null);
+			}
 			_members.Clear();
 		}
 	}
