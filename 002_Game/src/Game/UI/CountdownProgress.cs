@@ -109,7 +109,7 @@ namespace Game.UI
 			if (_zeroAction == ZeroAction.Stop)
 			{
 				for (int i = 0; i < _progressComponents.Length; i++)
-					(_progressComponents[i] as IFloatValueDependent).floatValue = _progressOffset;
+					(_progressComponents[i] as IFloatValueDependent).floatValue = _currentProgressOffset;
 				enabled = false;
 			}
 			else if (_zeroAction == ZeroAction.DeactivateGameObject)
