@@ -57,13 +57,10 @@ namespace Game.Weapon
 
 		protected override void UnsubscribeFromAnimatedEvents()
 		{
-			if (!string.IsNullOrEmpty(_startChargeAnimName))
-			{
-				IChargeWeapon       weapon = this.weapon as IChargeWeapon;
+			IChargeWeapon           weapon = this.weapon as IChargeWeapon;
 
-				if (null != weapon)
-					weapon.ChargeStateChangedEvent -= OnCharge;
-			}
+			if (null != weapon)
+				weapon.ChargeStateChangedEvent -= OnCharge;
 
 			base.UnsubscribeFromAnimatedEvents();
 		}
