@@ -31,7 +31,7 @@ namespace Game.Weapon
 
 				// Zero means no delayed shot is pending, so the event and the deadline are set
 				// once per shot.
-				if (0.0f == _delayedParticleShotTime)
+				if (0.0f == _delayedParticleShotTime && 0 < scheduledShotCount)
 				{
 					_delayedParticleShotTime = ct + _delayEmitParticle;
 
