@@ -42,5 +42,31 @@ namespace Tests.Abilities
 
 			Assert.True(EngineLoop.RunUntil(() => !renderer.enabled, 30));
 		}
+
+		[Fact]
+		public void BeamReachesARangeBetweenWholeSegments()
+		{
+			EngineLoop.Reset();
+			var mech = new GameObject("mech");
+			var actor = mech.AddComponent<Actor>();
+			var arcObject = new GameObject("arc");
+			arcObject.transform.SetParent(mech.transform);
+			var filter = arcObject.AddComponent<MeshFilter>();
+			var renderer = arcObject.AddComponent<MeshRenderer>();
+			var arc = arcObject.AddComponent<EnergyArc>();
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			typeof(EnergyArc).GetField("_segmentLength", flags).SetValue(arc, 2f);
+			typeof(EnergyArc).GetField("_startSegmentLength", flags).SetValue(arc, 0.1f);
+			typeof(EnergyMeshWeapon).GetField("_meshFilter", flags).SetValue(arc, filter);
+			typeof(EnergyMeshWeapon).GetField("_meshRenderer", flags).SetValue(arc, renderer);
+			arc.ApplyBalance(new EquipBalance { ShotInterval = 1, Ammo = 5, AmmoConsumption = 1, ReloadInterval = 1, ReloadAmmo = 5, MaxRange = 5 });
+			arc.actor = actor;
+			actor.Start();
+
+			arc.scheduledShotCount = 1;
+			EngineLoop.RunFrames(1);
+			Assert.True(renderer.enabled);
+			Assert.Equal(5f, filter.sharedMesh.vertices.Max(v => v.z));
+		}
 	}
 }

@@ -96,9 +96,9 @@ namespace Game.Weapon
 
 		protected override void InitEnergyMesh(Mesh mesh)
 		{
-			// Capacity covers maxRange in full segments plus the start and end sections. maxRange
-			// 10 with segment 1 gives 12 sections, 48 vertices.
-			int  segmentCount = (int)(maxRange / _segmentLength) + 2;
+			// Capacity covers maxRange in full segments plus the start, first and end sections.
+			// maxRange 10 with segment 1 gives 13 sections, 52 vertices.
+			int  segmentCount = (int)(maxRange / _segmentLength) + 3;
 			_vertices       = new Vector3[segmentCount * 4];
 
 			Vector3  v;
