@@ -53,7 +53,7 @@ namespace Game.Weapon.Shocktrain
                         var target = (Iface.FindIface<NetDamage>((endTarget.damageController as DamageController).gameObject) ??
                                       Iface.FindIface<NetDamage>(endTarget.owner));
                         var idOfMyTarget = ints[i * 2 + 2];
-                        if (target.targetId == idOfMyTarget)
+                        if (target != null && target.targetId == idOfMyTarget)
                         {
                             trace.Enqueue(endTarget);
                             searchCompleted = true;
@@ -68,11 +68,11 @@ namespace Game.Weapon.Shocktrain
                         continue;
                     }
                 }
-                if (i < afftectedTargetIdx)
+                if (i < ints[0])
                 {
-                    afftectedTargetIdx++;
+                    afftectedTargetIdx--;
                 }
-                else if (i == afftectedTargetIdx)
+                else if (i == ints[0])
                 {
                     afftectedTargetIdx = -1;
                 }
