@@ -41,7 +41,7 @@ namespace Game.Weapon.Shocktrain
         public void SendTrace(ShocktrainTrace trace)
         {
             var networkTrace = BounceWeaponTraceSerializer.Serialize(trace);
-            _eventsController.ExecuteActorEvent(_weaponNetworkIndex, networkTrace, false);
+            _eventsController?.ExecuteActorEvent(_weaponNetworkIndex, networkTrace, false);
         }
 
         private void ApplyTrace(Game.Actor.IActor actor, byte[] netTrace)
