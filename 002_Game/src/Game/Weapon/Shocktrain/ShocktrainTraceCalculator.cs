@@ -199,7 +199,7 @@ namespace Game.Weapon.Shocktrain
             // counts have changed.
             CalculateRange(currentActor.AimPoint, traceConfig);
 
-            foreach (EnemyProperties enemy in traceConfig.EnemyTeam)
+            foreach (EnemyProperties enemy in traceConfig.EnemyTeam.ToArray())
             {
                 if (!enemy.InRange)
                 {
@@ -311,7 +311,7 @@ namespace Game.Weapon.Shocktrain
             {
                 traceConfig.EnemyTeam.Remove(enemy);
             }
-            else
+            else if (enemy != null)
             {
                 enemy.HitCount++;
             }
