@@ -45,7 +45,7 @@ namespace Game.Weapon.Shocktrain
                     NetDamage rivalDamage = Iface.FindIface<NetDamage>(((ifaceDamageController.damageController as Damage.DamageController).gameObject)) ?? Iface.FindIface<NetDamage>(ifaceDamageController.owner);
                     // One actor can carry several hitables; only those whose target id matches the
                     // sent one are queued.
-                    if (rivalDamage.targetId == networkTrace[i + 1])
+                    if (rivalDamage != null && rivalDamage.targetId == networkTrace[i + 1])
                         resultQueue.Enqueue(ifaceDamageController);
                 }
             }
