@@ -85,5 +85,32 @@ namespace Tests.Battle
 			view.OnCancelButtonClick();
 			Assert.False(view.gameObject.activeSelf);
 		}
+
+		[Fact]
+		public void ShownAgainItListsOnlyThePlayersCurrentBuffs()
+		{
+			MatchContext.PlayerGameInfoService.Apply(new ClientPlayerBuffInfo
+			{
+				SessionId = PhotonNetwork.player.ID,
+				BuffsList = new[] { new ClientBuffInfo { Personal = 5, Clan = 0 }, new ClientBuffInfo { Personal = 10, Clan = 0 } }
+			});
+			RectTransform content;
+			var view = Panel(out content);
+			view.Show();
+			view.OnCancelButtonClick();
+
+			MatchContext.PlayerGameInfoService.Apply(new ClientPlayerBuffInfo
+			{
+				SessionId = PhotonNetwork.player.ID,
+				BuffsList = new[] { new ClientBuffInfo { Personal = 20, Clan = 0 } }
+			});
+			view.Show();
+			EngineLoop.RunFrames(1);
+
+			var rows = content.GetComponentsInChildren<ActiveBuffsListElement>(true);
+			Assert.Single(rows);
+			Assert.True(rows[0].gameObject.activeSelf);
+			Assert.Equal("20%", rows[0].transform.Find("PersonalPercent").GetComponent<Text>().text);
+		}
 	}
 }

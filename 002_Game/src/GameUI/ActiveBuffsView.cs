@@ -40,9 +40,18 @@ namespace GameUI
                 return;
             }
 
+            foreach (Transform child in _scrollContent)
+            {
+                if (child.gameObject != _initial)
+                {
+                    Destroy(child.gameObject);
+                }
+            }
+
             for (int i = 0; i < buffs.Length; i++)
             {
                 GameObject t = Instantiate(_initial, _scrollContent, false);
+                t.SetActive(true);
                 t.name = "item-" + i;
                 ActiveBuffsListElement el = t.GetComponent<ActiveBuffsListElement>();
 
