@@ -499,9 +499,6 @@ namespace GameUI
 			else
 				ScrollToElement(index);
 
-			// Runs after both branches, so even an immediate stop also starts the animated scroll
-			// to the same index.
-			ScrollToElement(index);
 			_currentElement = index;
 			SelectElement(_currentElement);
 			_isListMoving = false;
