@@ -35,8 +35,7 @@ namespace GameUI
             }
         }
         /// <summary>
-        /// Every setter redraws at once, so setting one before Start has cached the transforms hits
-        /// null transforms.
+        /// Every setter redraws at once; the transforms are cached on first draw if Start has not run yet.
         /// </summary>
         public float progressValue
         {
@@ -62,6 +61,11 @@ namespace GameUI
 
         private void DrawNewValues()
         {
+            if (_fillImageTransform == null)
+                _fillImageTransform = fillImage.rectTransform;
+            if (_maskImageTransform == null)
+                _maskImageTransform = maskImage.rectTransform;
+
             float minNotReachableValue = 0.01f;
             float deltaValue = _maxValue - _minValue;
 
