@@ -78,9 +78,9 @@ namespace GameUI
 		public bool isEnabled { get { return _isEnabled; } }
 
 		/// <summary>
-		/// This is true when the image shows the unselected sprite.
+		/// This is true when the image shows the selected sprite.
 		/// </summary>
-		public bool isSelected { get { return Button.image.sprite == unSelectedSprite; } }
+		public bool isSelected { get { return Button.image.sprite == selectedSprite; } }
 
 		public event Action<int> onClicked;
 		public event Action<bool> onSelect;
@@ -146,8 +146,8 @@ namespace GameUI
 				}
 				else
 				{
-					// Enabling applies the disabled text key, not the unselected one.
-					SetLocalizedTextForState(disabledTextKey);
+					// Enabling applies the unselected text key.
+					SetLocalizedTextForState(unselectedTextKey);
 					Button.image.sprite = unSelectedSprite;
 					_buttonText.TrySetColor(_enabledTextColor);
 					
