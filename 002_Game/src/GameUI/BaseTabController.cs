@@ -67,8 +67,9 @@ namespace GameUI
 
         public virtual BaseTabButton GetTab(int index)
         {
-            // Bounds check by array position; SelectTab and DisableTab check the buttons' index
-            // fields instead, so the two kinds of index must match for all methods to agree.
+            // Bounds check by array position; SelectTab, DisableTab and EnableTab check the
+            // buttons' index fields instead, so the two kinds of index must match for all methods
+            // to agree.
             if (index < 0 || index >= tabButtons.Length)
             {
                 return null;
@@ -108,7 +109,7 @@ namespace GameUI
         {
             for (int i = 0; i < tabButtons.Length; i++)
             {
-                DisableTab(i);
+                DisableTab(tabButtons[i].index);
             }
         }
 
@@ -147,7 +148,7 @@ namespace GameUI
                 return;
             }
 
-            tabButtons[index].Enable(false);
+            Array.Find(tabButtons, btn => btn.index == index).Enable(false);
             // Re-applying the current selection refreshes the look of the tab whose enabled state
             // just changed.
             MakeTabSelected(CurrentTabIndex);
@@ -155,12 +156,12 @@ namespace GameUI
 
         public virtual void EnableTab(int index)
         {
-            if (index < 0 || index >= tabButtons.Length)
+            if (index < 0 || !TabExists(index))
             {
                 return;
             }
 
-            tabButtons[index].Enable(true);
+            Array.Find(tabButtons, btn => btn.index == index).Enable(true);
             MakeTabSelected(CurrentTabIndex);
         }
 
