@@ -281,7 +281,7 @@ namespace GameUI
             _me.Set(Localization.GetText(_noActiveTag), Player.name, 0);
 
             var eventId = Player.serverEventsData.events[_activeIndexInfoElement].id;
-            if (_top != null && _top.Count > _activeIndexInfoElement && _top.ContainsKey(eventId))
+            if (_top != null && _top.ContainsKey(eventId))
             {
                 if (_top[eventId].top != null)
                 {
@@ -498,7 +498,7 @@ namespace GameUI
             }
 
             var eventId = Player.serverEventsData.events[_activeIndexInfoElement].id;
-            if (_top != null && _top.Count > _activeIndexInfoElement && _top.ContainsKey(eventId))
+            if (_top != null && _top.ContainsKey(eventId))
             {
                 if (_top[eventId].top != null)
                 {
