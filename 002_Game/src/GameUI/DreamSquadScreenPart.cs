@@ -114,6 +114,7 @@ namespace GameUI
         {
             _snapshotRequest = null;
             _shareButton.enabled = true;
+            MenuContext.CoreGameUI.HideLoadingSplash();
         }
 
         private void OnShareScreenshotSuccess()
