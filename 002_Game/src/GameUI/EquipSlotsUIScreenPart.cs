@@ -343,7 +343,7 @@ namespace GameUI
             }
             // The button shows when a shop skin has a loaded resource or the robot owns more than
             // its default skin; otherwise the 3D view button replaces it.
-            bool isShowSkinButton = exist || mech.AcquiredSkins.Count > 1;
+            bool isShowSkinButton = exist || (mech.AcquiredSkins != null && mech.AcquiredSkins.Count > 1);
             skinButton.gameObject.SetActive(isShowSkinButton);
             view3DButton.gameObject.SetActive(!isShowSkinButton);
             if (isShowSkinButton)
