@@ -23,6 +23,10 @@ namespace GameUI.Gameplay.Abilities.States
 			// Disabling the component stops Unity from calling LateUpdate when the state is of
 			// another type.
 			enabled = _abilityStateWithDuration != null;
+			if (enabled)
+			{
+				OnEnable();
+			}
 		}
 
 		private void OnEnable()
