@@ -130,9 +130,12 @@ namespace GameUI
             long funds = 0;
             if(_festivalInfo.Funds != null)
             {
-                // Find gives null when no fund matches the currency, so the Amount read needs that
-                // entry to be present.
-                funds = _festivalInfo.Funds.Find(c => c.Currency.Equals(MenuContext.FestivalManager.GetFestival<HalloweenFestival>().CurrencyId)).Amount;
+                // Find gives null when no fund matches the currency, and funds then stay zero.
+                var fund = _festivalInfo.Funds.Find(c => c.Currency.Equals(MenuContext.FestivalManager.GetFestival<HalloweenFestival>().CurrencyId));
+                if (fund != null)
+                {
+                    funds = fund.Amount;
+                }
             }
 
 
