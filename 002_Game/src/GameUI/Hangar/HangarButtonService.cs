@@ -86,11 +86,11 @@ namespace GameUI.Hangar
 		{
 			var luckyHappening	= _happenings.GetHappeningByPreset<LuckyHappening>(HappeningPreset.Type.Lottery);
 
-			// With no lottery happening the new-gacha flag clears, but _hasLotteries keeps its
-			// previous value.
+			// With no lottery happening both the new-gacha and lottery flags clear.
 			if (luckyHappening == null)
 			{
 				_hasNewGacha	= false;
+				_hasLotteries	= false;
 				return Promise.Resolved();
 			}
 			else if (luckyHappening.GachaContainers.IsNullOrEmpty())
