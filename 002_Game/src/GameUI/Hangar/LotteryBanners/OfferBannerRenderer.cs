@@ -65,7 +65,7 @@ namespace GameUI.Hangar.LotteryBanners
 				{
 					LabelStyle	= data.StyleType, 
 					LabelLine1	= "lottery/offer_label/percent", 
-					LabelValue1	= (int) (Math.Round(data.Discount, 2) * 100), 
+					LabelValue1	= (int) Math.Round(Math.Round(data.Discount, 2) * 100), 
 					LabelLine2	= data.DiscountKey
 				};
 			}
