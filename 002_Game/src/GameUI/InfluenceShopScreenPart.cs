@@ -20,6 +20,12 @@ namespace GameUI
             // packs with equal amounts keep no guaranteed order.
             _products.Sort(delegate(MoneyController.Product l, MoneyController.Product r) { return l.Amount.CompareTo(r.Amount); });
 
+            for (int i = 0; i < _elements.Count; i++)
+            {
+                Destroy(_elements[i].gameObject);
+            }
+            _elements.Clear();
+
             for (int i = 0; i < _products.Count; i++)
             {
                 _elements.Add(InfluenceShopListElement.Create(_products[i], _content));
