@@ -218,9 +218,14 @@ namespace GameUI
 		
 		private void JoinSquad()
 		{
-			PlayerContext.SquadManager.Join(_currentInvitation.SquadId, OnJoinedSquad, OnFailedJoiningSquad);
-			// Cleared right after Join is called. Later handlers must not read _currentInvitation.
+			var invitation = _currentInvitation;
+			// Cleared when Join is called and restored if joining fails, so the open popup can retry.
 			_currentInvitation = null;
+			PlayerContext.SquadManager.Join(invitation.SquadId, OnJoinedSquad, (status, code, message) =>
+			{
+				_currentInvitation = invitation;
+				OnFailedJoiningSquad(status, code, message);
+			});
 		}
 
 		private void OnJoinedSquad()

@@ -222,9 +222,14 @@ namespace GameUI
 
         private void JoinSquad()
         {
-            PlayerContext.SquadManager.Join(_currentInvitation.SquadId, OnJoinedSquad, OnFailedJoiningSquad);
-            // Cleared right after the join is issued; the join callbacks do not read it.
+            var invitation = _currentInvitation;
+            // Cleared when the join is issued and restored if joining fails, so the open popup can retry.
             _currentInvitation = null;
+            PlayerContext.SquadManager.Join(invitation.SquadId, OnJoinedSquad, (status, code, message) =>
+            {
+                _currentInvitation = invitation;
+                OnFailedJoiningSquad(status, code, message);
+            });
         }
 
         private void OnJoinedSquad()
