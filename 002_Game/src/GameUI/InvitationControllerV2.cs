@@ -259,27 +259,31 @@ namespace GameUI
         
         private void JoinSquad()
         {
+            var invitation = _currentInvitation;
+            // Cleared when the request is sent and restored if joining fails, so the open popup
+            // can retry.
+            _currentInvitation = null;
+            ErrorCallback onFailed = (status, code, message) => {
+                _currentInvitation = invitation;
+                OnFailedJoiningSquad(status, code, message);
+            };
             // can't join squad when screen is changing it can crash
             if (CoreGameUI.UIRoot.ScreensManager.currentScreen != null &&
                 CoreGameUI.UIRoot.ScreensManager.currentScreen is SquadScreen_V2)
             {
                 PlayerContext.SquadManagerV2.Join(
-                    _currentInvitation.SquadId, HidePopup, OnFailedJoiningSquad);
+                    invitation.SquadId, HidePopup, onFailed);
             }
             else
             {
                 // Outside the squad screen the join also opens it, after the popup is hidden.
                 PlayerContext.SquadManagerV2.Join(
-                    _currentInvitation.SquadId,  () => {
+                    invitation.SquadId,  () => {
                         HidePopup();
                         UIScreen.Show(ScreensManager.Screens.SquadV2, string.Empty);
-                    }, OnFailedJoiningSquad);
+                    }, onFailed);
                 
             }
-            
-            // Cleared right after the request is sent; the callbacks never read it, so a new
-            // invite can arrive meanwhile.
-            _currentInvitation = null;
         }
 
         private void OnFailedJoiningSquad(int status, BattleMechs.Client.Message.ResponseError code,
@@ -316,7 +320,7 @@ namespace GameUI
                     error = "dialogs_notenough_member";
                     break;
                 case ResponseError.squad_in_battle:
-                    error = "squad/dialogs_squadinbattle";
+                    error = "dialogs_squadinbattle";
                     break;
                 case ResponseError.error_unknown:
                     // A 403 with an unknown code is swallowed silently and leaves the popup open.
@@ -361,7 +365,7 @@ namespace GameUI
 
             // The decline is sent to the server only for ApiV2 invites with a squad id; otherwise
             // the popup is not closed here.
-            if (_currentInvitation.ApiV2 && PlayerContext.SquadManagerV2 != null &&
+            if (_currentInvitation != null && _currentInvitation.ApiV2 && PlayerContext.SquadManagerV2 != null &&
                 !string.IsNullOrEmpty(_currentInvitation.SquadId))
             {
                 _popup.Close();
