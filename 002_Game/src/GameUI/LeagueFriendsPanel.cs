@@ -46,16 +46,9 @@ namespace GameUI
             }
             var position = 1;
 
-            foreach (RectTransform child in rect)
+            for (var i = rect.childCount - 1; i >= scores.Count; i--)
             {
-                if (rect.childCount > scores.Count)
-                {
-                    Destroy(child.gameObject);
-                }
-                else
-                {
-                    break;
-                }
+                Destroy(rect.GetChild(i).gameObject);
             }
 
             for (var i = 0; i < scores.Count; i++)
