@@ -51,6 +51,11 @@ namespace GameUI
             // removed.
             _getDivisionsHolder.SafeRelease();
             Unsubscribe();
+            // The tabs are hidden with the screen, so the next show shows and loads My again.
+            _myPanel.Hide();
+            _friendsPanel.Hide();
+            _topPanel.Hide();
+            _screenMode = ScreenMode.None;
             base.OnHideActions();
         }
 
