@@ -47,7 +47,7 @@ namespace GameUI
             _legendaryPoints.text = _score.LegendaryTrophies.ToString();
             // A trophy count of zero or less hides the whole parent group around the label, not
             // just the text.
-            if (_score.LegendaryTrophies <= 0) _legendaryPoints.gameObject.transform.parent.gameObject.SetActive(false);
+            _legendaryPoints.gameObject.transform.parent.gameObject.SetActive(_score.LegendaryTrophies > 0);
             _points.text = _score.Scores.ToString();
 
             _icon.TrySetDivision(_score.Division);
