@@ -52,13 +52,13 @@ namespace GameUI
 
 			foreach (RectTransform child in rect)
 			{
-				if (rect.childCount > scores.Count)
+				if (child.GetSiblingIndex() >= scores.Count)
 				{
 					Destroy(child.gameObject);
 				}
 				else
 				{
-					break;
+					continue;
 				}
 			}
 
