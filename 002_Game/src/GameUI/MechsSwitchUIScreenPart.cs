@@ -131,9 +131,9 @@ namespace GameUI
 
         private void _updateDepotButtonTab()
         {
-            // The depot tab is taken to be the last tab button; it is made interactable only while
-            // at least one robot is outside every preset.
-            var buttonDepot = shopDepotTab.tabButtons[shopDepotTab.tabButtons.Length - 1];
+            // The depot tab is the tab button at the Mode.Depot index; it is made interactable only
+            // while at least one robot is outside every preset.
+            var buttonDepot = shopDepotTab.tabButtons[(int) Mode.Depot];
             List<MechFullInfo> presetFreeMechs = MenuContext.GaragePresetsService.GetPresetFreeMechs();
             buttonDepot.SetButtonInteractable(presetFreeMechs.Count > 0);
             // Tab index equals the Mode value, so Depot is tab 0 and Shop is tab 1.
@@ -772,7 +772,7 @@ namespace GameUI
 
             // More than one acquired skin also counts, since the first is taken to be the robot's
             // default.
-            haveSkins = haveSkins || mech.AcquiredSkins.Count > 1;
+            haveSkins = haveSkins || (mech.AcquiredSkins != null && mech.AcquiredSkins.Count > 1);
 
             skinButton.gameObject.SetActive(haveSkins);
             viewButton.gameObject.SetActive(!haveSkins);
