@@ -279,6 +279,12 @@ namespace GameUI
         {
             base.OnShowActions();
 
+            if (_connectionLostResolver != null)
+            {
+                _connectionLostResolver.OnCancel -= OnResetDuel;
+                _connectionLostResolver.Stop();
+            }
+
             _connectionLostResolver = new DuelConnectionLostResolver();
             _connectionLostResolver.OnCancel += OnResetDuel;
             _connectionLostResolver.Start();
