@@ -297,6 +297,12 @@ namespace GameUI
         {
             base.OnShowActions();
 
+            if (_connectionLostResolver != null)
+            {
+                _connectionLostResolver.OnCancel -= OnResetSquad;
+                _connectionLostResolver.Stop();
+                _connectionLostResolver = null;
+            }
             // The squad connection watcher starts only with an active squad. Its cancel resets
             // squad state through OnResetSquad.
             if (SquadManager.HasActiveSquad)
@@ -1098,7 +1104,7 @@ namespace GameUI
         private void FillMedals()
         {
             ClearMedals();
-            if (MatchLogger.info != null)
+            if (MatchLogger.info != null && MatchLogger.info.matchResult.rewards != null)
             {
                 foreach (Reward reward in MatchLogger.info.matchResult.rewards)
                 {
@@ -1224,13 +1230,14 @@ namespace GameUI
             }
         }
         /// <summary>
-        /// This drops the pending rejoin so its callbacks are ignored, and points the back button
-        /// to the hangar.
+        /// This drops the pending rejoin so its callbacks are ignored, marks the rejoin step done,
+        /// and points the back button to the hangar.
         /// </summary>
         private void OnResetSquad()
         {
             Holder.SafeRelease(ref _squadRejoinHolder);
             _rejoinedSquad = false;
+            OnRejoinAttemptDone();
             _backButtonText.text = Localization.GetText(PostCombatToHangar);
         }
     }
