@@ -158,8 +158,9 @@ namespace GameUI
         private void UpdateList(bool force = false)
         {
             ClearList();
-            // The holder is replaced without releasing the previous one, so two quick calls can
-            // both fill the list.
+            // The previous holder is released before it is replaced, so only the latest call
+            // fills the list.
+            Holder.SafeRelease(ref _getQuestListHolder);
             _getQuestListHolder = Game.Core.MenuContext.QuestsManager.list(
                 delegate(List<QuestInfo> list)
                     {

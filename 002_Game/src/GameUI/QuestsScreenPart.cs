@@ -158,7 +158,8 @@ namespace GameUI
 
 		private void UpdateList(System.Action onSuccess, bool force)
 		{
-			// A newer call overwrites the holder of any request still pending.
+			// A newer call releases the holder of any request still pending.
+			Holder.SafeRelease(ref _getQuestListHolder);
 			_getQuestListHolder = MenuContext.QuestsManager.list(
 				(list) =>
 				{
