@@ -106,7 +106,7 @@ namespace GameUI
 
         public bool LockScroll
         {
-            get { return enabled; }
+            get { return !enabled; }
             set
             {
                 StopMovement();
