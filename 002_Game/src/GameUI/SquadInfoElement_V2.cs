@@ -57,12 +57,17 @@ namespace GameUI {
         private Image _leaderIcon;
 
         /// <summary>
-        /// Name and level are read before the type switch, so the slot and its profile must be
-        /// non-null even when the default branch empties the slot.
+        /// A null slot shows as empty. Otherwise name and level are read before the type switch,
+        /// so the slot's profile must be non-null even when the default branch empties the slot.
         /// </summary>
         public void Set(SquadSlot squadSlot, System.Action<SquadSlot> onKickButtonClicked) {
             _onKickButtonClicked = onKickButtonClicked;
             _squadSlot = squadSlot;
+
+            if (_squadSlot == null) {
+                SetEmpty();
+                return;
+            }
 
             _nickNametext.text = _squadSlot.PlayerProfile.Player.Name;
             _level.text = _squadSlot.PlayerProfile.Player.Level.ToString();
