@@ -166,12 +166,21 @@ namespace GameUI
 
 			_accordeon.OnButtonToggled += OnAccordeonButtonToggled;
 
+			foreach (var item in squadInfoElements)
+			{
+				if (item != null)
+				{
+					item.onKickButtonClicked -= OnKickButtonClicked;
+					item.onKickButtonClicked += OnKickButtonClicked;
+				}
+			}
+
 		}
 
 		private void UnsubscribeFromComponets()
 		{
-			// Kick handlers are removed here but only added in Awake, so after a hide and a second
-			// show the slots no longer report kicks.
+			// Kick handlers are removed here and added again in SubscribeToComponets on the next
+			// show.
 			foreach (var item in squadInfoElements)
 			{
 				if (item != null)
