@@ -195,6 +195,11 @@ namespace GameUI
             }
             else
             {
+                if (hasFreeItems)
+                {
+                    weaponListTabs.EnableTab((int) Mode.Depot);
+                }
+
                 weaponListTabs.EnableTab((int) _currentMode);
                 SwitchMode(_currentMode, true);
                 weaponListTabs.SelectTab((int) _currentMode);
@@ -411,7 +416,7 @@ namespace GameUI
                 var selectedEquipmentIndex = equipmentsListView.SelectedItemIndex;
                 // Read back from the view, because UpdateItems decides the selection.
                 if (selectedEquipmentIndex != -1) _selectedEquipment = _equipments[selectedEquipmentIndex];
-                FillEquipmentInfo(_selectedEquipment);
+                if (_selectedEquipment != null) FillEquipmentInfo(_selectedEquipment);
             };
 
             update();
