@@ -479,9 +479,10 @@ namespace GameUI {
 			{
 				return coroutine.MoveNext();
 			}
-			catch(Exception)
+			catch(Exception e)
 			{
-				return true;
+				Debug.LogException(e);
+				return false;
 			}
 		}
 		private 
