@@ -136,6 +136,7 @@ public class GameplayPauseUI : MonoBehaviour
     /// </summary>
     private void UpdatePauseMenuView()
     {
+        if (Match.instance == null) return;
         _pauseMenuView.matchInProgress = Match.instance.matchState == MatchState.InProgress;
         _pauseMenuView.robotsAvailable = Match.instance.availableMechsCount;
     }
