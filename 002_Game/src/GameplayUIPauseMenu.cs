@@ -73,7 +73,7 @@ public class GameplayUIPauseMenu : MonoBehaviour {
 		
 		// With robots left, the up button offers a robot change. Otherwise it offers watching the
 		// game.
-		if(Match.instance.availableMechsCount > 0) {
+		if(Match.instance != null && Match.instance.availableMechsCount > 0) {
 			
 			ChangeIconById.Change(_changeUpIconYesRobot, _imageUp);
 			_upText.text 	= Game.Localization.Localization.GetText(_changeTag);
@@ -96,7 +96,7 @@ public class GameplayUIPauseMenu : MonoBehaviour {
 		
 		// The count is read again at click time, so the action follows the current count, not the
 		// label set when the menu opened.
-		if(Match.instance.availableMechsCount > 0) {
+		if(Match.instance != null && Match.instance.availableMechsCount > 0) {
 			
 			_spawnView.SetActive(true);
 			
