@@ -468,7 +468,7 @@ public class GarageAdapter
             if (mech == null) return false;
 
             var mechTypeId = MechFullInfo.FullClassId(mech.itemId, mech.level);
-            SpawnMechAsync(mechTypeId, null, mech.slots, (actor) =>{
+            SpawnMechAsync(mechTypeId, MechFullInfo.FullSkinId(mech.itemId, mech.skin), mech.slots, (actor) =>{
             Mech mechRes = Iface.FindIface<Mech>(actor);
             if(mechRes == null) return;
                 mechRes.inventoryId = mech.id;
