@@ -33,6 +33,7 @@ public class GhostController : MonoBehaviour
     public float _legsRotationSpeed = 100f;
     private float _angleDiff;
     private GhostNode _targetNode;
+    private float _nodeDisappearTime;
     private Func<Vector3> _targetToAim;
     public float _towerRotationSpeed = 70f;
     private Quaternion _currentRotation;
@@ -144,6 +145,7 @@ public class GhostController : MonoBehaviour
         }
 
         _rigidBody.isKinematic = !startNode.PhysicsEnabled;
+        _nodeDisappearTime = startNode.DisappearTime;
         _targetNode = startNode.Next;
         if (_targetNode == null)
         {
@@ -185,7 +187,10 @@ public class GhostController : MonoBehaviour
         if (startNode.Jump && startNode.PhysicsEnabled)
         {
             StartCoroutine(JumpCoroutine());
-            _animController.SetFloat("speed", 0);
+            if (_animController != null)
+            {
+                _animController.SetFloat("speed", 0);
+            }
             _rigidBody.AddForce((_pivot.forward + Vector3.up).normalized * 75, ForceMode.Impulse);
         }
 
@@ -198,6 +203,7 @@ public class GhostController : MonoBehaviour
             _ghostAbility.Deactivate();
         }
 
+        _targetPosition = _targetNode.transform;
         if (_animController != null)
         {
             if (_targetNode != null)
@@ -218,10 +224,16 @@ public class GhostController : MonoBehaviour
 
     private IEnumerator JumpCoroutine()
     {
-        _animController.SetBool("jump", true);
+        if (_animController != null)
+        {
+            _animController.SetBool("jump", true);
+        }
         _isJumping = true;
         yield return new WaitForSeconds(2);
-        _animController.SetBool("jump", false);
+        if (_animController != null)
+        {
+            _animController.SetBool("jump", false);
+        }
         _isJumping = false;
     }
 
@@ -283,13 +295,13 @@ public class GhostController : MonoBehaviour
                     if (!_rigidBody.isKinematic)
                     {
                         // With physics the step is scaled by 25 as a velocity; kinematic ghosts
-                        // move by the step directly each frame.
+                        // move at that velocity scaled by the frame time.
                         _rigidBody.velocity = moveVec * 25f;
                         moveVec.y = 0;
                     }
                     else
                     {
-                        transform.position += moveVec;
+                        transform.position += moveVec * 25f * Time.deltaTime;
                     }
                 }
                 else
@@ -333,11 +345,11 @@ public class GhostController : MonoBehaviour
             }
             else
             {
-                // _targetNode must be set by Init before appearing ends.
-                if (_targetNode.DisappearTime > 0)
+                // Uses the delay of the node last passed to Init.
+                if (_nodeDisappearTime > 0)
                 {
                     _state = State.Disappearing;
-                    _timePassed = -_targetNode.DisappearTime;
+                    _timePassed = -_nodeDisappearTime;
                 }
                 else
                 {
