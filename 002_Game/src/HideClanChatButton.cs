@@ -21,8 +21,8 @@ public class HideClanChatButton : MonoBehaviour
         }
         else
         {
-            // Other buttons stay hidden below the minimum clan level and appear on the next
-            // level-up.
+            // Other buttons stay hidden below the minimum clan level and appear once a
+            // level-up reaches it.
             if (Player.level >= ClanController.ClanSettings.MinClanParticipantLevel)
             {
                 toggleButton(true);
@@ -50,7 +50,10 @@ public class HideClanChatButton : MonoBehaviour
 
     void activate()
     {
-        toggleButton(true);
+        if (Player.level >= ClanController.ClanSettings.MinClanParticipantLevel)
+        {
+            toggleButton(true);
+        }
     }
 
     void toggleButton(bool myClan, bool redraw = false)
