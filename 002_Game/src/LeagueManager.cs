@@ -55,12 +55,12 @@ public class LeagueManager : Service
     {
         // After CheckTransitionToNewDivision stores a battle result, this comes from the result's
         // target side, not from the player's server data.
-        get { return _leagueResultMessage == null ? Player.serverPlayerData.leagueSeasonQualified : _leagueResultMessage.Transition.To.Division != null; }
+        get { return _leagueResultMessage == null || _leagueResultMessage.Transition == null || _leagueResultMessage.Transition.To == null ? Player.serverPlayerData.leagueSeasonQualified : _leagueResultMessage.Transition.To.Division != null; }
     }
 
     public int PlayerScore
     {
-        get { return _leagueResultMessage == null ? Player.leagueScore : _leagueResultMessage.Transition.To.Scores; }
+        get { return _leagueResultMessage == null || _leagueResultMessage.Transition == null || _leagueResultMessage.Transition.To == null ? Player.leagueScore : _leagueResultMessage.Transition.To.Scores; }
     }
 
     public Holder GetTopDivisionScoreboard(Action<DivisionScoreboard> onSuccess, ErrorCallback onFail)
@@ -630,7 +630,7 @@ public class LeagueManager : Service
         DivisionInfo playerOldDiv = _leagueResultMessage.Transition.From.Division;
         DivisionInfo playerNewDiv = _leagueResultMessage.Transition.To.Division;
 
-        if (playerOldDiv == null && playerNewDiv == null)
+        if (playerNewDiv == null)
             return false;
 
         // Only a move to a division with a higher ScoresStart counts. Entering from no division

@@ -96,5 +96,17 @@ namespace Tests.Social
 			league.RegisterRewardForDivisionChange(Silver);
 			Assert.False(league.CheckTransitionToNewDivision(up));
 		}
+
+		[Fact]
+		public void DroppingOutOfTheDivisionsEarnsNoRewardAndAResultWithoutTransitionKeepsTheScore()
+		{
+			var league = new LeagueManager();
+			league.RegisterRewardForDivisionChange(Bronze);
+			var outOfDivisions = new LeagueResultMessage { Transition = new TransitionMessage { From = new TransitionEntryMessage { Division = Silver }, To = new TransitionEntryMessage() } };
+
+			Assert.False(league.CheckTransitionToNewDivision(outOfDivisions));
+			Assert.False(league.CheckTransitionToNewDivision(new LeagueResultMessage()));
+			Assert.Equal(Player.leagueScore, league.PlayerScore);
+		}
 	}
 }
