@@ -986,9 +986,12 @@ public class LevelBasedMatchmakerAllOrNothing : UnityEngine.MonoBehaviour, IMatc
             _internalState = InternalState.DelayedGoingToMatch;
         }
         matchmakerState = MatchmakerState.GoingToMatch;
+        InternalState waitingState = _internalState;
 
         yield return new UnityEngine.WaitForSeconds(delay);
-        GoToMatch(_matchId, _teamIndex);
+        if (_internalState == waitingState) {
+            GoToMatch(_matchId, _teamIndex);
+        }
     }
 
     System.Collections.IEnumerator DelayedGoToMatchCoroutine(string matchId, int teamIndex) {
