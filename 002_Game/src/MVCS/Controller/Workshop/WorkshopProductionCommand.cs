@@ -30,7 +30,7 @@ namespace MVCS.Controller.Workshop
       _wallet.CheckEnoughMoney((CurrencyCount)selectedContract.Price[0], "workshop/start-production", "workshop", FailStrategy.TryExchangeOrOpenBank).Then(() =>
       {
         DoRunContract(_component.ShardId, selectedContract.ItemId, _slotId);
-      });
+      }).Catch(x => _complete.Reject(x));
     }
 
     private void DoRunContract(string shardId, string itemId, int slotId)
