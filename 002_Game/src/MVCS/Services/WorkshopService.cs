@@ -170,7 +170,7 @@ namespace MVCS.Services
             if (IsWorkshopSupported)
             {
                 var promise = new Promise();
-                LoadWorkshopInfo().Then(x => promise.Resolve());
+                LoadWorkshopInfo().Then(x => promise.Resolve()).Catch(ex => promise.Reject(ex));
                 return promise;
             }
             return Promise.Resolved();
@@ -394,7 +394,7 @@ namespace MVCS.Services
             // False until components have been loaded.
             if (_model.Components.IsNullOrEmpty()) return false;
             var component = _model.Components.GetSafe(shardId);
-            return component.AvailableFromPlayerLevel >= global::Player.level;
+            return component.AvailableFromPlayerLevel <= global::Player.level;
         }
     }
 }
