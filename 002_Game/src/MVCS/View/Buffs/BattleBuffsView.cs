@@ -89,8 +89,8 @@ namespace MVCS.View.Buffs
         {
             // The three panels are mutually exclusive, and the locked state overrides the other
             // two.
-            _activePanel.TrySetActive((_activeBuffs.Count > 0 || !_storedBuffs.IsNullOrEmpty()) && !_isLocked);
-            _inactivePanel.TrySetActive(_activeBuffs.Count <= 0 && _storedBuffs.IsNullOrEmpty()&& !_isLocked);
+            _activePanel.TrySetActive((!_activeBuffs.IsNullOrEmpty() || !_storedBuffs.IsNullOrEmpty()) && !_isLocked);
+            _inactivePanel.TrySetActive(_activeBuffs.IsNullOrEmpty() && _storedBuffs.IsNullOrEmpty()&& !_isLocked);
             _lockedPanel.TrySetActive(_isLocked);
             _lockedText.TrySetText(text);
         }
