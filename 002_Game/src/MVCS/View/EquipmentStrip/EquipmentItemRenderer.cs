@@ -63,11 +63,8 @@ namespace MVCS.View.EquipmentStrip
             var module = Data.First as ModuleFullInfo;
             if (module != null)
             {
-                if (module.IsModuleActive)
-                {
-                    PassiveModuleCorners.TrySetActive(false);
-                    ActiveModuleCorners.TrySetActive(true);
-                }
+                PassiveModuleCorners.TrySetActive(!module.IsModuleActive);
+                ActiveModuleCorners.TrySetActive(module.IsModuleActive);
                 // The level is shown for passive modules and hidden for active ones.
                 NameLevelBlock.TrySetActiveLevel(!module.IsModuleActive);
 
@@ -79,6 +76,8 @@ namespace MVCS.View.EquipmentStrip
             }
             else
             {
+                PassiveModuleCorners.TrySetActive(false);
+                ActiveModuleCorners.TrySetActive(false);
                 EquipmentIcon.May(x => x.texture = GameUI.EquipmentUIUtils.GetIconForWeaponId(Data.First.TypeId));
             }
             
