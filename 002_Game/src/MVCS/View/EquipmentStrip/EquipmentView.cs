@@ -509,12 +509,16 @@ namespace MVCS.View.EquipmentStrip
 
         private void SetupItem(TData item, int count = 0)
         {
-            // The sell button is hidden for equipped or new items.
-            SellButton.TrySetActive(!(item as IEquippableItem).May(x => x.IsEquipped) && !item.IsNew);
-            TagsWidget.Setup(item);
-            TagsWidget.UpdateShades();
-            StatsWiget.Setup(item);
-            StatsWiget.UpdateShades();
+            // The sell button is hidden for equipped or new items. A stack whose first item is not
+            // a TData gets no sell button and leaves the tags and stats as they were.
+            SellButton.TrySetActive(item != null && !(item as IEquippableItem).May(x => x.IsEquipped) && !item.IsNew);
+            if (item != null)
+            {
+                TagsWidget.Setup(item);
+                TagsWidget.UpdateShades();
+                StatsWiget.Setup(item);
+                StatsWiget.UpdateShades();
+            }
             ItemCountLabel.TrySetText(count.ToString());
         }
 
