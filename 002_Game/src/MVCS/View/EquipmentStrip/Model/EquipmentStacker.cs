@@ -52,6 +52,9 @@ namespace MVCS.View.EquipmentStrip.Model {
                     shopModules.RemoveAll(x => x.TypeId.Equals(module.TypeId));
                 }
                 shopModules.InsertRange(0, allModules);
+                _storageEquipmentsByType.Clear();
+                _storageItems.Clear();
+                _equippedItem = null;
             } else {
                 StackStorageItems(allModules);
             }
