@@ -293,7 +293,7 @@ namespace MVCS.View.Gacha.Lottery
 
         public virtual IEnumerator DoStartResetAnimation()
         {
-            // The lock set here is not released in this method or in DoEndResetAnimation.
+            // The lock set here is released at the end of DoEndResetAnimation.
             SetInteractionLock(true);
 
             InGameStateVisibilityAnimation.AnimateVisibility(false);
@@ -316,6 +316,8 @@ namespace MVCS.View.Gacha.Lottery
 
             CardsDataGroup.Items.ForEach(x => x.FlipOpen());
             yield return new WaitForSeconds (_swapExludedBackDuraton);
+
+            SetInteractionLock(false);
         }
 
         public virtual IEnumerator StartGachaOpenAnimation(int rewardIndex, bool isLast)
