@@ -73,6 +73,20 @@ namespace Tests.Gacha
 		}
 
 		[Fact]
+		public void AnOpenTheServerRefusesShowsTheLoadingErrorAndTakesNothingFromTheWallet()
+		{
+			OpenTheGachaFromTheHangar();
+			// Spent on another device since: the server refuses the open the wallet still covers.
+			_start.Host.Server.Player.softMoney = 0;
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Lottery.Open"));
+			_start.Until(() => _start.Host.Screen().Contains("UniversalPopup"));
+			_start.Host.Wait(5f);
+			Assert.Equal(25000, MenuContext.Wallet.Get(Price.CurrencyType.SOFT));
+			Assert.DoesNotContain("GenericRewardPopup", _start.Host.Screen());
+		}
+
+		[Fact]
 		public void TheInfoButtonListsTheGachasRewards()
 		{
 			OpenTheGachaFromTheHangar();

@@ -52,6 +52,13 @@ namespace RSG
 			return promise;
 		}
 
+		public static IPromise Rejected(Exception ex)
+		{
+			var promise = new Promise();
+			promise.Reject(ex);
+			return promise;
+		}
+
 		public static IPromise All(params IPromise[] promises)
 		{
 			return All((IEnumerable<IPromise>)promises);

@@ -118,6 +118,9 @@ namespace MVCS.View.Gacha.NewGacha
             // prizes.
             RequestOpenAndAnimate(count)
                 .Then(() => _screenManager.ChangeLoadingSplashVisibility(false))
+                .Then(() => _receivedReward == null
+                    ? Promise.Rejected(new Exception("Gacha open request failed"))
+                    : Promise.Resolved())
                 .Then(() => _wallet.Withdraw(_openPrice * count))
                 .Then(ShowRewards)
                 .Then(FinishRewardFlow);
