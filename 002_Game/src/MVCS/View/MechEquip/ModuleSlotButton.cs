@@ -70,9 +70,12 @@ namespace MVCS.View.MechEquip
 			SetEmptyState(module == null);
 
 			if (module == null)
+			{
+				Item = null;
 				return;
+			}
 
-			// Item is replaced only when a module is given.
+			// Item is replaced by the given module.
 			var info = new ModuleFullInfo(module.typeId, (int) module.level, 1);
 			Item = info;
 			_level.TrySetText(module.level.ToString());
