@@ -273,7 +273,8 @@ namespace MVCS.View.MechShop
 
             _view.SetData(CurrentData());
             // _mechs is indexed only after CurrentData has rebuilt it above, so
-            // _model.CurrentIndex must fall within the new list.
+            // _model.CurrentIndex is clamped to fall within the new list.
+            _model.CurrentIndex = Mathf.Clamp(_model.CurrentIndex, 0, _mechs.Count - 1);
             _view.SelectMech(_mechs[_model.CurrentIndex], _model.CurrentIndex);
             _view.ScrollToSlot(_model.CurrentIndex);
         }
