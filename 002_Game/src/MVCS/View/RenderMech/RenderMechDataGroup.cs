@@ -30,8 +30,8 @@ namespace MVCS.View.RenderMech
         {
             base.SetData(data);
             // The previous selection is kept if it is still in the new list, otherwise the first
-            // item is taken; an empty list fails here.
-            Selected = data.Contains(Selected) ? Selected : data[0];
+            // item is taken; an empty list leaves nothing selected.
+            Selected = data.Contains(Selected) ? Selected : (data.Count > 0 ? data[0] : default(RenderMechData));
             var selectedItem = _items.Find(x => x.Data == Selected);
             // Selecting the matching item updates its tint through the select group; nothing
             // happens if no item matches.
