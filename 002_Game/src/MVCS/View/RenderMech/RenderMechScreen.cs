@@ -74,6 +74,7 @@ namespace MVCS.View.RenderMech
             // Each show adds every light again. Dictionary.Add throws on a duplicate key, so a
             // second show with the same lights throws here unless the dictionary has been emptied
             // first.
+            _originalLightValues.Clear();
             _mech3DView.lights.Foreach(x => { _originalLightValues.Add(x, x.intensity); });
             _slider.onValueChanged.AddListener(OnValueChanged);
         }
@@ -405,8 +406,12 @@ namespace MVCS.View.RenderMech
 
         private void Update()
         {
-            // Runs every frame and assumes _mech3DView is already set. It mirrors the live camera
+            // Runs every frame and does nothing until _mech3DView is set. It mirrors the live camera
             // and pivot pose into the read-only settings panel.
+            if (_mech3DView == null)
+            {
+                return;
+            }
             _settingsData.CameraRotation = _mech3DView.mechSlotCamera.transform.rotation;
             _settingsData.PivotPosition = _mech3DView.mechSlot3D.SpawnPoint.position;
             _settingsData.PivotRotation = _mech3DView.mechSlot3D.SpawnPoint.rotation;
