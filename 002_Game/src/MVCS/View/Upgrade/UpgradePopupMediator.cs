@@ -179,6 +179,8 @@ namespace MVCS.View.Upgrade {
                     _upgradeService.SkipUpgrade(_view.Item, _view.Source, item => {
                         if (item != null) {
                             _view.Source = "pop-up/upgrade";
+                        } else {
+                            _view.WaitingForServer = false;
                         }
                     });
                     break;
