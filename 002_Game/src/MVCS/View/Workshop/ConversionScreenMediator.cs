@@ -156,6 +156,7 @@ namespace MVCS.View.Workshop {
 				.Finally(() => {
 					// Loading is cleared whether the chain resolves or rejects.
 					_view.SetLoading(false);
+					_screenManager.ChangeLoadingSplashVisibility(false);
 				});
 		}
 		
