@@ -77,7 +77,7 @@ namespace MVCS.View.Workshop {
 
 		private void LoadModel() {
 			_screenManager.ChangeLoadingSplashVisibility(true);
-			_workshopService.LoadWorkshopInfo().Done(WorkshopLoadedHandler);
+			_workshopService.LoadWorkshopInfo().Done(WorkshopLoadedHandler, ex => _screenManager.ChangeLoadingSplashVisibility(false));
 		}
 
 		private void WorkshopLoadedHandler(IWorkshopModel workshopData) {

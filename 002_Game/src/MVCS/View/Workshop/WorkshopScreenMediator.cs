@@ -74,9 +74,9 @@ namespace MVCS.View.Workshop
             _view.EmptySlot.MapListener<int>(ClearSlot).DisposeWith(_view);
 
             // The splash stays visible until WorkshopLoadedHandler hides it after the first data
-            // arrives.
+            // arrives, or until loading fails.
             _screenManager.ChangeLoadingSplashVisibility(true);
-            _workshopService.LoadWorkshopInfo().Done(WorkshopLoadedHandler);
+            _workshopService.LoadWorkshopInfo().Done(WorkshopLoadedHandler, ex => _screenManager.ChangeLoadingSplashVisibility(false));
 
             _onModelChanged.MapListener<WorkshopChange, bool>(WorkshopModelChanged).DisposeWith(_view);
             _onShowBubbledWorkshopReward.MapListener<ContentItemInfo>(_view.ShowBubbledReward).DisposeWith(_view);

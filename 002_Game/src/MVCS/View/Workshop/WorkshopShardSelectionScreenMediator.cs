@@ -45,7 +45,7 @@ namespace MVCS.View.Workshop {
 			
 			// _strategy exists only after this load resolves, and the handlers that use it assume
 			// it has.
-			_workshopService.LoadWorkshopInfo().Done(WorkshopLoadedHandler);
+			_workshopService.LoadWorkshopInfo().Done(WorkshopLoadedHandler, ex => _screenManager.ChangeLoadingSplashVisibility(false));
 			_onModelChanged.MapListener(WorkshopModelChanged).DisposeWith(_view);
 		}
 
