@@ -670,13 +670,13 @@ public class MechFullInfo : AbstractFullInfo, IUpgradableItem, ISellableItem, IH
 	}
 
 	/// <summary>
-	/// The clone reuses this mech's server message, then overrides Level and Rank.
+	/// The clone reuses this mech's server message, if any, then overrides Level and Rank.
 	/// UpdateInternalFields has to run again because the balance and type lookups depend on both.
 	/// If no prefab or type entry exists for the target level, this instance is returned instead.
 	/// </summary>
 	public IUpgradableItem Clone(int level, int rank)
 	{
-		var clone = new MechFullInfo(_serverMechInfo) {
+		var clone = new MechFullInfo(this) {
 			Level = level,
 			Rank = rank
 		};
