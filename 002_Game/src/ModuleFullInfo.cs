@@ -275,7 +275,7 @@ public class ModuleFullInfo : AbstractFullInfo, ISellableItem, IUpgradableItem, 
   {
     // The initializer runs after the constructor, so fields are refreshed for the new level and
     // rank; without a prototype for them, this instance is returned.
-    var clone = new ModuleFullInfo(_serverInfo) {Level = level, Rank = rank};
+    var clone = new ModuleFullInfo(_serverInfo) {TypeId = TypeId, Level = level, Rank = rank};
     clone.UpdateInternalFields();
     return clone.IsValid ? clone : this;
   } 
