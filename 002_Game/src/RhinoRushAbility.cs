@@ -304,7 +304,7 @@ public class RhinoRushAbility: Ability
 
         if(_motion != null)
         {
-            if (_active)
+            if (_active && _turret != null)
             {
                 // The body turns to the turret direction before facing is locked, so it does not
                 // stay locked at an old heading.
@@ -328,7 +328,7 @@ public class RhinoRushAbility: Ability
     protected override void LateUpdate()
     {
         base.LateUpdate();
-        if (_motion != null && _active)
+        if (_motion != null && _turret != null && _active)
         {
             // Facing is re-aimed every frame while the stance holds, so the body follows the
             // turret.
