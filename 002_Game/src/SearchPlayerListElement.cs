@@ -57,6 +57,7 @@ public class SearchPlayerListElement : ClanListElementBase
         {
             int score = ClanPlayerProfileWrapperData.Player.League.Scores;
             ScoreLabel.text = UIUtils.GetStringForScores(score);
+            ScoreLabel.gameObject.SetActive(true);
         }
         else
         {
