@@ -125,9 +125,11 @@ public class ServerBasedMatchmaker : Game.Network.PeerManager, IServerMatchmaker
         AnalyticsUtils.TrackMMLifecycle("ServerBased", "OnStatusChanged", statusCode.ToString());
 
         base.OnStatusChanged(statusCode);
-        // Drops are only handled while matching; in other states the status change is ignored
-        // here.
-        if (State != MatchmakerState.Matching)
+        // Drops are handled while connecting, connected or matching; in other states the status
+        // change is ignored here.
+        if (State != MatchmakerState.Matching
+            && State != MatchmakerState.Connected
+            && State != MatchmakerState.Connecting)
             return;
         if (_peer.PeerState == PeerStateValue.Disconnected)
         {
@@ -373,9 +375,8 @@ public class ServerBasedMatchmaker : Game.Network.PeerManager, IServerMatchmaker
                     string locationName = (string)(eventData.Parameters[(byte)EOpMatchFound.eMatchLocation]);
                     string serverAddress = (string)(eventData.Parameters[(byte)EOpMatchFound.eServerAddress]);
                     byte teamIndex = (byte)(eventData.Parameters[(byte)EOpMatchFound.eMatchTeamIndex]);
-                    // The arguments are passed in a different order from the GoToMatch parameters:
-                    // serverAddress fills locationName and locationName fills serverAddress.
-                    GoToMatch(matchId, serverAddress, teamIndex, locationName);
+                    // The arguments follow the order of the GoToMatch parameters.
+                    GoToMatch(matchId, locationName, teamIndex, serverAddress);
                 }
                 break;
             case (byte)EMatchMakingMessages.eOpMatchMakingGroupProcedure:
@@ -491,7 +492,7 @@ public class ServerBasedMatchmaker : Game.Network.PeerManager, IServerMatchmaker
         INetworkMatch match = _mmController.CreateMatch();
         match.matchId = _matchId;
         match.locationName = _locationName;
-        match.serverAddress = _serverAddress;
+        match.serverAddress = _matchServerAddress;
         if (0 <= _teamIndex)
         {
             ITeamMatch tmatch = match as ITeamMatch;
