@@ -37,10 +37,16 @@ public class SetMinRatingPopup : Window
     {
         // Negative input is raised to 0, and the field is rewritten in normalized form: "-5"
         // becomes "0" and "007" becomes "7".
-        if (int.TryParse(_ratingInput.text, out _newMinRating))
+        int parsedRating;
+        if (int.TryParse(_ratingInput.text, out parsedRating))
         {
+            _newMinRating = parsedRating;
             if (_newMinRating < 0)
                 _newMinRating = 0;
+            _ratingInput.text = _newMinRating.ToString();
+        }
+        else
+        {
             _ratingInput.text = _newMinRating.ToString();
         }
     }

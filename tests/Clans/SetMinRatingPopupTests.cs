@@ -67,5 +67,22 @@ namespace Tests.Clans
 			Assert.Equal(80, MenuContext.Wallet.Get(global::Price.CurrencyType.HARD));
 			Assert.NotNull(Object.FindObjectOfType<MinRatingChangedPopup>());
 		}
+
+		[Fact]
+		public void ClearedRatingKeepsTheValueAndChangesNothing()
+		{
+			SetMinRatingPopup popup = SetMinRatingPopup.Create(new ChangeClanPropertiesCommand(), 100);
+			EngineLoop.RunFrame();
+			var input = popup.transform.Find("Rating").GetComponent<InputField>();
+
+			Type(input, "");
+			Assert.Equal("100", input.text);
+			Assert.True(Tests.Offers.MenuStart.Press("SetMinRatingPopup.Ok"));
+			EngineLoop.RunUntil(() => popup == null, 300);
+
+			Assert.True(popup == null);
+			Assert.Equal(0, _hangar.Count(Routing.Clans.ChangeProperties));
+			Assert.Equal(100, MenuContext.ClanController.MyClanInstance.CandidateMinimalRating);
+		}
 	}
 }
