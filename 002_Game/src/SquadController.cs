@@ -55,5 +55,6 @@ public class SquadController : Controller
 	public override void End()
 	{
 		SquadManager = null;
+		CurrentType = SquadControllerType.Undefined;
 	}
 }
