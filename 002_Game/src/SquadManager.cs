@@ -382,6 +382,7 @@ public class SquadManager : Service, ISquadManager, ISquadEventsListener, IMailS
         // The id must be read before DeletePlayerPrefs clears it. JoinSquadSuccess writes it back
         // on the success path.
         string lastId = PlayerPrefs.GetString(_lastSquadIdKey);
+        string lastGameId = PlayerPrefs.HasKey(_lastGameIdKey + lastId) ? PlayerPrefs.GetString(_lastGameIdKey + lastId) : null;
         DeletePlayerPrefs();
         // A null state means the player no longer belongs to the squad. If the squad is in a game,
         // no local squad is set; prefs are already cleared either way.
@@ -397,8 +398,11 @@ public class SquadManager : Service, ISquadManager, ISquadEventsListener, IMailS
         }
 
         JoinSquadSuccess(response.State, lastId);
-        if (LastGameId != null)
+        if (lastGameId != null)
+        {
+            LastGameId = lastGameId;
             RejoinAfterBattle(null, null);
+        }
 
         if (!MenuContext.CoreGameUI.UIRoot.ScreensManager.InTransition)
             SwitchScreenAccordingToState(response.State);
