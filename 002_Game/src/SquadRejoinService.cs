@@ -112,6 +112,11 @@ public class SquadRejoinService : Service
 
 	private void SendRequestGetSquadAfterDisconnect()
 	{
+		if (PlayerContext.SquadManager == null)
+		{
+			return;
+		}
+
 		MenuContext.CoreGameUI.ShowLoadingSplash();
 		_rejoinHolder = PlayerContext.SquadManager.RejoinAfterReboot(OnAttemptToRejoinFinished);
 	}
