@@ -55,6 +55,11 @@ public class SquadSetupController : MonoBehaviour, ISquadManager
 		// retries.
 		_waitToRetrySearchBestServer.Reset();
 		_retrySearchBestServerCount = 0;
+		if (retrySearchBestServerCoroutine != null)
+		{
+			BattleMechs.Client.RestApiClient.MonoBehaviour.StopCoroutine(retrySearchBestServerCoroutine);
+		}
+		retrySearchBestServerCoroutine = null;
 
 		// An empty squadId means this player is creating a new squad and becomes its leader.
 		// Otherwise it rejoins an existing squad on the server stored in squadServerIndex.
@@ -590,10 +595,17 @@ public class SquadSetupController : MonoBehaviour, ISquadManager
 	{
 		// The rebuild drops invited-only entries, since only players present in the room are added
 		// back.
+		var previousPlayers = new Dictionary<string, SquadPlayer>(_squadPlayers);
 		_squadPlayers.Clear();
 
 		foreach (var player in PhotonNetwork.playerList)
 		{
+			string id = getPlayerId(player);
+			if (id != null && previousPlayers.ContainsKey(id) && !_squadPlayers.ContainsKey(id) &&
+			    isSquadPlayer(player, Player.squadId))
+			{
+				addNewPlayerToSquadDictionary(id, previousPlayers[id]);
+			}
 			tryToAddPlayer(player);
 		}
 
