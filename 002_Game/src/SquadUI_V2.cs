@@ -206,6 +206,12 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
         // Removing handlers that were never added is harmless, so this also runs when
         // OnJoinedSquad was never reached.
         Unsubscribe();
+
+        // The menu's UI may already be gone when this runs from OnDestroy.
+        if (MenuContext.CoreGameUI != null && MenuContext.CoreGameUI.UIRoot != null)
+        {
+            MenuContext.CoreGameUI.UIRoot.ScreensManager.OnScreenShown -= LeaveOnScreenChanged;
+        }
     }
 
     private void Unsubscribe()
@@ -241,6 +247,15 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
     {
         // One slot element per inspector placeholder. Each starts empty until RefreshSlots fills
         // it.
+        foreach (SquadInfoElement element in _squadMembers)
+        {
+            if (element != null)
+            {
+                Destroy(element.gameObject);
+            }
+        }
+        _squadMembers.Clear();
+
         foreach (GameObject go in _emptyPlacesForTeamInfoElements)
         {
             GameObject teamElement = Instantiate(_teamInfoElementPrefab) as GameObject;

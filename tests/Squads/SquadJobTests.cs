@@ -98,6 +98,23 @@ namespace Tests.Squads
 		}
 
 		[Fact]
+		public void SquadScreenShownAgainKeepsOneElementASlot()
+		{
+			CreateSquad();
+			GameUI.UIScreen.Show(GameUI.ScreensManager.Screens.Squad);
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.Squad);
+			GameUI.UIScreen.Show(GameUI.ScreensManager.Screens.Garage);
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.Garage);
+
+			GameUI.UIScreen.Show(GameUI.ScreensManager.Screens.Squad);
+			RunFramesUntil(() => MenuContext.CoreGameUI.UIRoot.ScreensManager.currentScreen.ScreenType == GameUI.ScreensManager.Screens.Squad);
+			_start.Host.RunFrame();
+
+			// Each of the screen's four slots holds one player element, however often it opens.
+			Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<GameUI.SquadInfoElement>().Length);
+		}
+
+		[Fact]
 		public void LeaderIsChangedAndThePlayerLeaves()
 		{
 			FoundClan();
