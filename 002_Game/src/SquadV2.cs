@@ -426,8 +426,9 @@ public class SquadV2 : IMailSubscriber<SquadNotificationReceived>, ISquad
 	private void ResolverPlayers(List<Squad.Slot> squadSlots)
 	{
 		List<string> squadPlayerId = squadSlots.Select(x => x.PlayerId).ToList();
-		// The previous holder is overwritten without release, so an earlier lookup may still call
+		// The previous holder is released first, so an earlier lookup no longer calls
 		// OnProfilesResolved.
+		Holder.SafeRelease(ref _resolvingHolder);
 		_resolvingHolder = ApplicationContext.PlayerProfileStorageService.GetPlayerProfiles(squadPlayerId, OnProfilesResolved);
 	}
 
