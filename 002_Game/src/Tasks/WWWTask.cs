@@ -36,7 +36,10 @@ namespace Tasks
 			if("NO" == isX_DataResponse)
 			{
 				//Nobody can expect some useful data, if it doesn't exist
-				_onSuccessWithData.Invoke(default(T));
+				if(_holder.SafeCheck())
+				{
+					_onSuccessWithData.Invoke(default(T));
+				}
 			}
 			else
 			{
@@ -71,7 +74,7 @@ namespace Tasks
 			}
 			else
 			{
-				var errorMsg = (ErrorMessage)Deserialize<ErrorMessage>(Www.text);
+				var errorMsg = (ErrorMessage)Deserialize<ErrorMessage>(message);
 				var errorCode = ResponseError.UNKNOWN_ERROR;
 				if(null != errorMsg)
 				{
