@@ -31,6 +31,8 @@ public class TutorialMessage : MonoBehaviour
 
     public void StandartShow(string text)
     {
+        CancelInvoke("Hide");
+
         // An empty key hides the prompt instead of showing blank text.
         if (string.IsNullOrEmpty(text))
         {
