@@ -54,6 +54,7 @@ namespace UI.Battle.Resurrection
             Subscribe();
             MatchContext.MultiKillService.OnMultiKillHappened += OnKillStreak;
             PlayerActor.InstanceChangedEvent += OnActorChanged;
+            SubscribeToActor(PlayerActor.instance);
             
             gameObject.SetActive(true);
         }
