@@ -99,6 +99,7 @@ namespace ZENRIVAN.Logs
             if (target == null)
                 throw new ArgumentNullException("target");
 
+            lock (_queue)
             lock (_targetsLock)
             {
                 if (instantFlush)
@@ -128,8 +129,11 @@ namespace ZENRIVAN.Logs
 
         public void RemoveTarget(ILogTarget target, bool disposeTarget = true)
         {
-            if (!_autoFlushTargets.Remove(target))
-                _instantTargets.Remove(target);
+            lock (_targetsLock)
+            {
+                if (!_autoFlushTargets.Remove(target))
+                    _instantTargets.Remove(target);
+            }
 
             if(disposeTarget)
                 target.Dispose();
@@ -268,14 +272,16 @@ namespace ZENRIVAN.Logs
 
             LoadingNotifier.Dispose();
 
-            // Sends what is still queued before waking the worker so it can see the disposed flag
-            // and leave.
-            FlushRequest();
-
+            // Wakes the worker so it sends a last batch, sees the disposed flag and leaves, then
+            // sends what is still queued.
             lock (_workerThread)
             {
+                _flushNecessary = true;
                 Monitor.Pulse(_workerThread);
             }
+
+            _workerThread.Join();
+            FlushRequest();
 
             // Targets are disposed after the final flush so they get every remaining entry.
             int count = _autoFlushTargets.Count;
