@@ -13,8 +13,8 @@ namespace ZENRIVAN.Logs.Utils
         public event Action<LoadingLevel> LoadingLevelChanged;
 
         /// <summary>
-        /// Upper bounds for Low to High, in that order; a count above the last bound leaves the
-        /// level as it was.
+        /// Upper bounds for Low to High, in that order; a count above the last bound gives
+        /// Critical.
         /// </summary>
         readonly int[] _loadingThresholds = new[]{5, 10, 30, 100};
 
@@ -81,7 +81,7 @@ namespace ZENRIVAN.Logs.Utils
                     Monitor.Wait(_workerThread, UpdatePeriodDuration);
                 }
 
-                var lvl = CurrentLoadingLevel;
+                var lvl = LoadingLevel.Critical;
                 // Read and reset each period, so the count covers one period only. For example, 20
                 // operations in 3000 ms gives Medium, since 20 is above 10 and at most 30.
                 var opsCount = _operationsCount;
