@@ -372,6 +372,7 @@ namespace ZENRIVAN.Logs.Unity
 					return;
 
 				_logger.Dispose();
+				_logger = null;
 			}
 		}
     }
