@@ -53,6 +53,8 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.AssetsProvider
 			try
 			{
 				loadOperation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName, sceneMode);
+				if (loadOperation == null)
+					throw new InvalidOperationException("Scene '" + sceneName + "' could not be loaded.");
 			}
 			catch (Exception exception)
 			{
