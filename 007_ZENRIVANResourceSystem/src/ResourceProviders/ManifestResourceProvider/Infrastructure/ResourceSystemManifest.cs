@@ -123,7 +123,7 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ManifestResourceProvider.Inf
             var assetInfo = AssetInfos[assetKey];
             var result = new List<AssetInfo> {assetInfo};
             
-            result.AddRange(GetAssetsDependencies(assetInfo.Dependencies));
+            result.AddRange(GetAssetsDependencies(assetInfo.Dependencies, new HashSet<string> {assetKey}));
 
             return result;
         }
@@ -164,6 +164,11 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ManifestResourceProvider.Inf
         /// </summary>
         private List<AssetInfo> GetAssetsDependencies(List<string> assetNames)
         {
+            return GetAssetsDependencies(assetNames, new HashSet<string>());
+        }
+
+        private List<AssetInfo> GetAssetsDependencies(List<string> assetNames, HashSet<string> visited)
+        {
             var result = new List<AssetInfo>();
 
             var dependenciesCount = assetNames.Count;
@@ -174,10 +179,14 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ManifestResourceProvider.Inf
 
                 if (AssetInfos.TryGetValue(dependency, out _))
                 {
+                    if (!visited.Add(dependency))
+                    {
+                        continue;
+                    }
                     var dependencyInfo = AssetInfos[dependency];
-                    // There is no cycle check, so a dependency loop recurses until the stack runs
-                    // out.
-                    result.AddRange(GetAssetWithDependencies(dependencyInfo.Name));
+                    // Assets already visited are skipped, so a dependency loop ends.
+                    result.Add(dependencyInfo);
+                    result.AddRange(GetAssetsDependencies(dependencyInfo.Dependencies, visited));
                 }
                 else
                 {
@@ -277,7 +286,7 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ManifestResourceProvider.Inf
             _infoIndex.Clear();
             AssetInfos.Clear();
             BundleInfos.Clear();
-            SceneInfos.Clear();
+            SceneInfos?.Clear();
         }
     }
 }
