@@ -27,7 +27,7 @@ namespace ZENRIVAN.ResourceSystem
         private int _activeRequestsCount;
         private readonly object _lock = new object();
         private readonly Thread _workingThread;
-        private bool _disposed;
+        private volatile bool _disposed;
         
         /// <summary>
         /// Default of 20 concurrent requests; the worker thread starts immediately, before any
@@ -88,7 +88,7 @@ namespace ZENRIVAN.ResourceSystem
             Action onAssetHandlingComplete = () =>
                                              {
                 // Frees a slot and wakes the worker so queued requests beyond the limit can start.
-                _activeRequestsCount--;
+                Interlocked.Decrement(ref _activeRequestsCount);
                 NotifyWorkingThread();
             };
             do
@@ -101,7 +101,7 @@ namespace ZENRIVAN.ResourceSystem
                     {
                         // Counted before dequeuing, so a request that throws is still counted and
                         // relies on Complete(ex) to release the slot.
-                        _activeRequestsCount++;
+                        Interlocked.Increment(ref _activeRequestsCount);
                         var request = _requestQueue.Dequeue();
                         request.Completed += onAssetHandlingComplete;
                         try
@@ -120,11 +120,12 @@ namespace ZENRIVAN.ResourceSystem
                         Debug.LogException(ex);
                     }
                 }
-                // A pulse sent while the worker is not waiting is lost; it then sleeps until the
-                // next AddRequest or completion.
+                // The state is checked again under the lock, so work or disposal signalled before
+                // the wait is not missed; otherwise it sleeps until the next AddRequest or completion.
                 lock (_lock)
                 {
-                    Monitor.Wait(_lock);
+                    if (!_disposed && !(_requestQueue.Count > 0 && _activeRequestsCount < MaxRequestsCount))
+                        Monitor.Wait(_lock);
                 }
             } while (!_disposed);
         }
