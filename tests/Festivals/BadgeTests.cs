@@ -140,7 +140,7 @@ namespace Tests.Festivals
 			Assert.Empty(_server.Requests);
 
 			Game.Mail.MailMessenger.AddMessageToInbox(new Game.Mail.ClanNotificationReceived(ClanNotificationType.ApplicationAccepted, null));
-			FestivalsServer.Until(() => _badges.СlanBadge == 4);
+			FestivalsServer.Until(() => _badges.ClanBadge == 4);
 
 			Assert.StartsWith("POST /api/common/badge", _server.Requests[0]);
 		}

@@ -22,12 +22,12 @@ namespace Game
         /// <summary>
         /// Лечит ли хоть какое нибудь лечебное оружие лично себя
         /// </summary>
-        private bool  _сanHealSelf;
+        private bool  _canHealSelf;
         
         /// <summary>
         ///  аксессор для _canHealSelf
         /// </summary>
-        public bool CanHealSelf { get { return _сanHealSelf; } }
+        public bool CanHealSelf { get { return _canHealSelf; } }
         
         /// <summary>
         /// Лечащее оружие которое лечит другие мехи
@@ -61,10 +61,10 @@ namespace Game
         private void SetHealInfo( bool canHealSelf, bool canHealOther )
         {
             // Raises HealerChanged only when one of the flags actually changes.
-            if( _сanHealSelf == canHealSelf && _canHealOther == canHealOther )
+            if( _canHealSelf == canHealSelf && _canHealOther == canHealOther )
                 return;
 
-            _сanHealSelf = canHealSelf;
+            _canHealSelf = canHealSelf;
             _canHealOther = canHealOther;
             HealerChanged.SafeInvoke();
         }
@@ -106,7 +106,7 @@ namespace Game
             // HealerChanged is raised here even when both flags were already false.
             _canHealSelfList.Clear();
             _canHealSelfAndOtherList.Clear();
-            _сanHealSelf = false;
+            _canHealSelf = false;
             _canHealOther = false;
             HealerChanged.SafeInvoke();
         }

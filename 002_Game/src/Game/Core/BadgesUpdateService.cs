@@ -55,7 +55,7 @@ public class BadgesUpdateService : PausableController,
 	/// Clan badge count.
 	/// </summary>
 	private int _clanBadge;
-	public int СlanBadge
+	public int ClanBadge
 	{
 		get
 		{
@@ -156,7 +156,7 @@ public class BadgesUpdateService : PausableController,
 			case BadgeID.Quest:
 				return questBadge;
 			case BadgeID.Clan:
-				return СlanBadge;
+				return ClanBadge;
 
 			default:
 				return 0;
@@ -292,7 +292,7 @@ public class BadgesUpdateService : PausableController,
 
 		BadgeResponseMessage response = sender.Response;
 		questBadge = response.questBadge;
-		СlanBadge = response.clanBadge;
+		ClanBadge = response.clanBadge;
 	}
 
 	#endregion

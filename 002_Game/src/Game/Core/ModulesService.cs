@@ -163,11 +163,11 @@ namespace Game.Core
                 ItemUpdatedMessage.Send(module);
 
                 onSuccess.SafeInvoke(module);
-            }).Catch(exсeption =>
+            }).Catch(error =>
             {
                 // Any other exception is swapped for a default ResourceException, so onFail always
                 // gets a status, code and message.
-                ResourceException exception = exсeption as ResourceException ?? new ResourceException(0, ResponseError.UNKNOWN, null);
+                ResourceException exception = error as ResourceException ?? new ResourceException(0, ResponseError.UNKNOWN, null);
                 onFail.SafeInvoke(exception.Status, exception.Code, exception.ErrorMessage);
             });
         }
@@ -524,10 +524,10 @@ namespace Game.Core
             Player.serverPlayerData.Modules = message.Modules;
         }
 
-        private void OnFail(Exception exсeption)
+        private void OnFail(Exception exception)
         {
             UnityEngine.Debug.LogError("[ModulesService] smth failed :(");
-            throw exсeption;
+            throw exception;
         }
 
         #region voodoo_Magic_part_Past_ from Skin Service

@@ -6,12 +6,12 @@ namespace MVCS.Model
   {
     private int _depotIndex;
     private int _shopIndex;
-    private MechShopMode _сurrentMode = MechShopMode.Undefined;
+    private MechShopMode _currentMode = MechShopMode.Undefined;
 
     public MechShopMode CurrentMode
     {
-      get { return _сurrentMode; }
-      set { _сurrentMode = value; }
+      get { return _currentMode; }
+      set { _currentMode = value; }
     }
 
     public MechFullInfo CurrentMech { get; set; }

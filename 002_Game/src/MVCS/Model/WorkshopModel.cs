@@ -30,7 +30,7 @@ namespace MVCS.Model
     [Inject] private LevelUp _workshopLevelUp;
     [Inject] private IWalletService _wallet;
     private WorkshopLevelUpMessage _unusedLevelupMessage;
-    private WorkshopConversionMessage _сonversionInfo;
+    private WorkshopConversionMessage _conversionInfo;
 
     /// <summary>
     /// A single instance is cleared and refilled for every dispatch, so listeners must not keep it

@@ -36,8 +36,8 @@ namespace Game.UI.ActorMarkers.PlayerStatus
 			// allocating a new one.
 			_onActorChanged = OnActorChanged;
 			_onPlayerChanged = OnPlayerChanged;
-			_onActorStatusChanged = OnActorStatusСhanged;
-			_onPlayerStatusChanged = OnPlayerStatusСhanged;
+			_onActorStatusChanged = OnActorStatusChanged;
+			_onPlayerStatusChanged = OnPlayerStatusChanged;
 		}
 
 		void Start()
@@ -136,12 +136,12 @@ namespace Game.UI.ActorMarkers.PlayerStatus
 			}
 		}
 
-		void OnActorStatusСhanged(PlayerStatusType type)
+		void OnActorStatusChanged(PlayerStatusType type)
 		{
 			UpdateStatus(type);
 		}
 
-		void OnPlayerStatusСhanged(PlayerStatusType type)
+		void OnPlayerStatusChanged(PlayerStatusType type)
 		{
 			// Only the player's dark zone affects this marker.
 			if (type != PlayerStatusType.DarkZone)
