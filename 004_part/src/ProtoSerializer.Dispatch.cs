@@ -8,7 +8,7 @@ using ProtoBuf.Meta;
 public sealed partial class ProtoSerializer : TypeModel
 {
 	/// <summary>
-	/// Type to key. The static constructor in ProtoSerializer.2.cs replaces this table with the
+	/// Type to key. The static constructor in ProtoSerializer.TypeTable.cs replaces this table with the
 	/// full one; a type it doesn't list gets a key past 463 on first use.
 	/// </summary>
 	private static readonly Dictionary<Type, int> knownTypes = new Dictionary<Type, int>();
@@ -21,7 +21,7 @@ public sealed partial class ProtoSerializer : TypeModel
 	private static readonly object _keysLock = new object();
 
 	/// <summary>
-	/// The next key for a type that knownTypes doesn't list; past the 0-463 of ProtoSerializer.2.cs.
+	/// The next key for a type that knownTypes doesn't list; past the 0-463 of ProtoSerializer.TypeTable.cs.
 	/// </summary>
 	private static int _nextKey = 464;
 
