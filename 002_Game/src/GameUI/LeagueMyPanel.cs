@@ -86,10 +86,6 @@ namespace GameUI
                 {
                     Destroy(child.gameObject);
                 }
-                else
-                {
-                    continue;
-                }
             }
 
             for (var i = 0; i < scores.Count; i++)
