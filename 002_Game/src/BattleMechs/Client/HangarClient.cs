@@ -102,7 +102,7 @@ namespace BattleMechs.Client
         {
             Action<OperationResponse> deserialiazeAndInvokeCallback = delegate(OperationResponse opResponse)
             {
-                byte[] data = opResponse.Parameters.ContainsKey((byte)ParameterCode.DATA) ? (byte[])opResponse.Parameters[(byte)ParameterCode.DATA] : new byte[0];
+                byte[] data = opResponse.Parameters.ContainsKey(ParameterCode.DATA) ? (byte[])opResponse.Parameters[ParameterCode.DATA] : new byte[0];
                 object obj = Deserialize(typeof(ResponseT), data);
 
                 onSuccess((ResponseT)obj);
@@ -302,20 +302,20 @@ namespace BattleMechs.Client
         {
             var requestData = new Dictionary<byte, object>();
             
-            requestData[(byte) ParameterCode.REQUEST_ID] = request.requestId;
+            requestData[ParameterCode.REQUEST_ID] = request.requestId;
             
-            requestData[(byte) ParameterCode.REQUEST_NUMBER] = request.requestNumber;
+            requestData[ParameterCode.REQUEST_NUMBER] = request.requestNumber;
             
             if (request.sendData != null)
-                requestData[(byte) ParameterCode.DATA] = request.sendData;
+                requestData[ParameterCode.DATA] = request.sendData;
             
             // This id comes from AbstractResource and is separate from the matchmaking session id
             // kept here.
             if (AbstractResource.SessionId != null)
-                requestData[(byte) ParameterCode.SESSION_ID] = AbstractResource.SessionId;
+                requestData[ParameterCode.SESSION_ID] = AbstractResource.SessionId;
             
             // The third argument asks Photon for reliable delivery.
-            PhotonNetwork.networkingPeer.OpCustom((byte) OperationCode.REQUEST, requestData, true);
+            PhotonNetwork.networkingPeer.OpCustom(OperationCode.REQUEST, requestData, true);
 
             // The payload is dropped once sent. isSended keeps SendPendingRequests from sending it
             // again.
@@ -347,7 +347,7 @@ namespace BattleMechs.Client
         
         private int GetDataLength(Dictionary<byte, object> opParams)
         {
-            return opParams.ContainsKey((byte)ParameterCode.DATA) ? ((byte[])opParams[(byte)ParameterCode.DATA]).Length : 0; 
+            return opParams.ContainsKey(ParameterCode.DATA) ? ((byte[])opParams[ParameterCode.DATA]).Length : 0; 
         }
 
         private void OperationResponseHandler(OperationResponse opResponse)
@@ -360,19 +360,19 @@ namespace BattleMechs.Client
             if (opResponse == null)
                 return;
 
-            if (opResponse.OperationCode == (byte)OperationCode.HELLO || opResponse.OperationCode == (byte)OperationCode.PING)
+            if (opResponse.OperationCode == OperationCode.HELLO || opResponse.OperationCode == OperationCode.PING)
                 return;
 
-            if (opResponse.OperationCode != (byte)OperationCode.REQUEST)
+            if (opResponse.OperationCode != OperationCode.REQUEST)
                 return;
 
             if(opResponse.Parameters == null ||
-               !opResponse.Parameters.ContainsKey((byte)ParameterCode.REQUEST_NUMBER) ||
-               !opResponse.Parameters.ContainsKey((byte)ParameterCode.REQUEST_ID))
+               !opResponse.Parameters.ContainsKey(ParameterCode.REQUEST_NUMBER) ||
+               !opResponse.Parameters.ContainsKey(ParameterCode.REQUEST_ID))
                 return;
 
-            var respReqId =  (int)opResponse[(byte)ParameterCode.REQUEST_NUMBER];
-            var requestId =  (string)opResponse[(byte)ParameterCode.REQUEST_ID];
+            var respReqId =  (int)opResponse[ParameterCode.REQUEST_NUMBER];
+            var requestId =  (string)opResponse[ParameterCode.REQUEST_ID];
             RequestInfo requestInfo;
             // Replies to cancelled, timed-out or already answered requests are dropped here.
             if (!_requests.TryGetValue(respReqId, out requestInfo))
@@ -394,9 +394,9 @@ namespace BattleMechs.Client
 
                 default:
 
-                    if (opResponse.Parameters.ContainsKey((byte) ParameterCode.DATA))
+                    if (opResponse.Parameters.ContainsKey(ParameterCode.DATA))
                     {
-                        fault = (ErrorMessage)Deserialize(typeof (ErrorMessage), (byte[])opResponse[(byte) ParameterCode.DATA]);
+                        fault = (ErrorMessage)Deserialize(typeof (ErrorMessage), (byte[])opResponse[ParameterCode.DATA]);
 
                         // The code must match a ResponseError member name exactly; any other
                         // code leaves errorCode as UNKNOWN.

@@ -47,7 +47,7 @@ namespace Game.Mail
         {
             // Event codes are compared with an OperationCode value, and all other events are
             // ignored.
-            if (eventCode != (byte) OperationCode.PUSH_NOTIFICATION)
+            if (eventCode != OperationCode.PUSH_NOTIFICATION)
                 return;
 
             // The sender id carries the notification type here. Enum.ToObject does not check the
