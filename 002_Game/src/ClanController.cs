@@ -144,7 +144,7 @@ public class ClanController : Service
 	/// </summary>
 	public void ApplyMyClan(ClanWithParticipants details, string myPlayerId)
 	{
-		long? previousClanId = MyClanInstance != null ? MyClanInstance.Id : (long?)null;
+		long? previousClanId = MyClanInstance != null ? MyClanInstance.Id : null;
 		MyClanInstance = details == null ? null : new MyClan(details, myPlayerId);
 		if (MyClanInstance != null && previousClanId != MyClanInstance.Id)
 			ClanEntryTime = ServerTimeUtils.currentServerTime;

@@ -47,7 +47,7 @@ public class ClanViewPanelElementListBase : BaseInfoPanelElement
 			{
 				MenuContext.CoreGameUI.HideLoadingSplash();
 				holder.SafeRelease();
-				ClanCandidateWrapper data = new ClanCandidateWrapper((Clan)element.ClanData, profiles[Player.id].Player);
+				ClanCandidateWrapper data = new ClanCandidateWrapper(element.ClanData, profiles[Player.id].Player);
 				ClanBasePopup.Create(data, element.Source);
 			}, delegate(Holder holder, GetPlayerProfilesFailReason reason)
 			{

@@ -214,7 +214,7 @@ public class ClanViewPanelInviteRequestList : ClanViewPanelElementListBase, IDat
 		// A Type of 0 is shown as an invite; any other value is shown as a join request.
 		ClanListElementType elementType = ((inviteRequest.Type != 0) ? ClanListElementType.JoinRequest : ClanListElementType.Invite);
 		// Members get the player popup for a row, and non-members get the clan popup.
-		Action<ClanListElementData> onRowClick = (MenuContext.ClanController.IsClanMember ? ((Action<ClanListElementData>)OnClanMemberClick) : ((Action<ClanListElementData>)OnClanClick));
+		Action<ClanListElementData> onRowClick = (MenuContext.ClanController.IsClanMember ? OnClanMemberClick : OnClanClick);
 		// Rows are not collected while no list is assigned.
 		if (!(_clanList == null))
 		{

@@ -134,7 +134,7 @@ public class EquipmentAdapter
 		get
 		{
 			var player = Player.ServerPlayerData;
-			return player != null && player.equipment != null ? player.equipment : (IEnumerable<Equipment>)new Equipment[0];
+			return player != null && player.equipment != null ? player.equipment : new Equipment[0];
 		}
 	}
 

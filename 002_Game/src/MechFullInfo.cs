@@ -735,7 +735,7 @@ public class MechFullInfo : AbstractFullInfo, IUpgradableItem, ISellableItem, IH
 			EquipmentFlags slotFlags = GetSlotFlags(i);
 			// Only regular, heavy and mid slots can be placed; ability slots never get a screen
 			// position.
-			bitArray[i] = ((slotFlags & (EquipmentFlags.SlotRegular | EquipmentFlags.SlotHeavy | EquipmentFlags.SlotMid)) != (EquipmentFlags)0);
+			bitArray[i] = ((slotFlags & (EquipmentFlags.SlotRegular | EquipmentFlags.SlotHeavy | EquipmentFlags.SlotMid)) != 0);
 		}
 		// Left slots are taken before right ones. The first goes to LeftTop and the second to
 		// LeftBottom. Each taken bit is cleared so a slot flagged for both sides is not placed
@@ -829,11 +829,11 @@ public class MechFullInfo : AbstractFullInfo, IUpgradableItem, ISellableItem, IH
 			if (_serverMechInfo != null)
 			{
 				CurrencyCount sellPrice = _serverMechInfo.SellPrice;
-				price.Money.Add(sellPrice.CurrencyType, (long)sellPrice.Count);
+				price.Money.Add(sellPrice.CurrencyType, sellPrice.Count);
 			}
 			else if (_mechType != null)
 			{
-				price.Money.Add(Price.CurrencyType.SOFT, (long)_mechType.sellSoftPrice);
+				price.Money.Add(Price.CurrencyType.SOFT, _mechType.sellSoftPrice);
 			}
 			return price;
 		}

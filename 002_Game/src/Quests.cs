@@ -304,7 +304,7 @@ public static class Quests
         var badgeUpdateService = App.Instance.FindController<BadgesUpdateService>();
         if (badgeUpdateService is BadgesUpdateService)
         {
-            (badgeUpdateService as BadgesUpdateService).ForceUpdate();
+            badgeUpdateService.ForceUpdate();
         }
         if (replaceAll)
         {

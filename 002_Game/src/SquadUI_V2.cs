@@ -485,7 +485,7 @@ public class SquadUI_V2 : BaseUIScreenPart, IMailSubscriber<SquadInstanceChanged
 
     private void ShowChangeLeadershipDialog(bool leaveAfterChange = false)
     {
-        ChangeSquadLeadershipPopup.Create(leaveAfterChange, leaveAfterChange ? (Action) LeaveSquad : SilentRefreshSquad);
+        ChangeSquadLeadershipPopup.Create(leaveAfterChange, leaveAfterChange ? LeaveSquad : SilentRefreshSquad);
     }
 
     private void SilentRefreshSquad()

@@ -129,7 +129,7 @@ namespace GameServer
 				LastOrders = new List<WorkshopLastOrderMessage>(),
 				Constants = _workshopConstants,
 				VideoAd = new VideoAdStateMessage { WorkshopBoostMinutes = 30 },
-				PlayerWalletState = new PlayerWalletState { Soft = Data.Player.softMoney, Hard = (int)Data.Player.hardMoney }
+				PlayerWalletState = new PlayerWalletState { Soft = Data.Player.softMoney, Hard = Data.Player.hardMoney }
 			};
 		}
 

@@ -274,7 +274,7 @@ namespace UnityEngine
 			{
 				if (_mesh == null)
 				{
-					_mesh = sharedMesh != null ? (Mesh)Instantiate(sharedMesh) : new Mesh();
+					_mesh = sharedMesh != null ? Instantiate(sharedMesh) : new Mesh();
 					sharedMesh = _mesh;
 				}
 				return _mesh;

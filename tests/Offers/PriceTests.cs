@@ -82,7 +82,7 @@ namespace Tests.Offers
 
 			Assert.Equal(Price.CurrencyType.SOFT, count.CurrencyType);
 			Assert.Equal(900, (count * 3).Count);
-			Assert.True(((CurrencyCount) (IdWithLong) null).IsVoid);
+			Assert.True(((CurrencyCount) null).IsVoid);
 			Assert.True(CurrencyCount.Void.IsVoid);
 		}
 	}

@@ -41,7 +41,7 @@ namespace GameUI
             if (_count >= 1 && _scrollListController != null)
             {
                 var index = _scrollListController.GetNearestElementIndex();
-                value = (float)index / (float)_count;
+                value = (float)index / _count;
             }
         }
 

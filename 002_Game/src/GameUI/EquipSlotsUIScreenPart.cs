@@ -150,7 +150,7 @@ namespace GameUI
             // _selectedMechIndex is kept.
             for (int i = 0; i < _mechs.Count; i++)
             {
-                MechFullInfo mech = _mechs[i] as MechFullInfo;
+                MechFullInfo mech = _mechs[i];
                 if (mech != null && mech.Id == MenuContext.CoreGameUI.GarageSelectedMech.Id)
                 {
                     _selectedMechIndex = i;

@@ -22,8 +22,8 @@ namespace GameUI
 			isTicking = true;
 			// Server times are in milliseconds; both are turned into seconds to match
 			// Time.deltaTime.
-			timeAll = (float)research.duration / 1000f;
-			timeLeft = (float)research.remainingTime / 1000f;
+			timeAll = research.duration / 1000f;
+			timeLeft = research.remainingTime / 1000f;
 		}
 
 		public override void OnClick()

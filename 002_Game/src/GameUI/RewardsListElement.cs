@@ -58,7 +58,7 @@ namespace GameUI
             if (_reward.rewardType.Equals("N_DAY_WIN"))
             {
                 // Count is passed zero-based: day 1 opens index 0.
-                WinBonusPopup.Create((int)_reward.count - 1);
+                WinBonusPopup.Create(_reward.count - 1);
             }
             else
             {

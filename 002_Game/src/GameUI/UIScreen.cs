@@ -39,7 +39,7 @@ namespace GameUI
 		/// </summary>
 		public static void Show(ScreensManager.Screens screen)
 		{
-			Show(screen, (Dictionary<string, string>)null);
+			Show(screen, null);
 		}
 
 		/// <summary>

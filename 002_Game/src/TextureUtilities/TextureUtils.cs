@@ -48,8 +48,8 @@ namespace TextureUtilities
             {
 
                 //*** Figure out x&y
-                float xX = (float)i % xWidth;
-                float xY = Mathf.Floor((float)i / xWidth);
+                float xX = i % xWidth;
+                float xY = Mathf.Floor(i / xWidth);
 
                 //*** Calculate Center
                 vCenter.x = (xX / xWidth) * vSourceSize.x;

@@ -21,7 +21,7 @@ namespace BattleMechs.Client
 		/// </summary>
 		public Holder Login(long? sessionId, Action<LoginMatchMakingResponse> action, ErrorCallback onError)
 		{
-			object msg = sessionId.HasValue ? (object)new BeanWithLong(sessionId.Value) : new object();
+			object msg = sessionId.HasValue ? new BeanWithLong(sessionId.Value) : new object();
 			return DoPost("login", msg, action, onError);
 		}
 

@@ -56,7 +56,7 @@ namespace Game.Core
 			var result = new ResourceLoadRequest();
 			var key = path.ToLower();
 			AddToManifest(key, path);
-			IReferrer referrer = owner != null ? (IReferrer)GameObjectReferrer.Create(owner) : this;
+			IReferrer referrer = owner != null ? GameObjectReferrer.Create(owner) : this;
 			result.Bind(_provider.LoadAsset<UnityEngine.Object>(key, referrer, response =>
 			{
 				if (response.HasErrors)

@@ -46,7 +46,7 @@ namespace Game.Offers
         protected override long? GetNextUpdateTime()
         {
             if (State == OfferState.Invalidated)
-                return _lastComputeTime < Start ? (long?) Start : null;
+                return _lastComputeTime < Start ? Start : null;
             return End;
         }
     }

@@ -36,7 +36,7 @@ namespace Game.Weapon
 					_delayedParticleShotTime = ct + _delayEmitParticle;
 
 					if (null != StartShotingEvent)
-						StartShotingEvent((IShootingWeapon) this);
+						StartShotingEvent(this);
 
 					RequireUpdate();
 				}

@@ -65,7 +65,7 @@ namespace MVCS.Model
     public bool HasTargetShard => !string.IsNullOrEmpty(TargetShardId);
 
     public CurrencyCount LastConversionPrice =>
-      LastConversionMessage == null ? (CurrencyCount) (IdWithLong) null : Price(LastConversionMessage.PurchasePrice);
+      LastConversionMessage == null ? (CurrencyCount) null : Price(LastConversionMessage.PurchasePrice);
 
     public CurrencyCount SkipPrice => Price(SlotData.SkipPrices);
 

@@ -152,7 +152,7 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ResourceFolderResourceProvid
                                        {
                                            if (response.HasErrors)
                                            {
-                                               ((Infrastructure.ResourceRequest)request).Complete(response.Error);
+                                               request.Complete(response.Error);
                                                return;
                                            }
                                            request.Complete(response.Object);

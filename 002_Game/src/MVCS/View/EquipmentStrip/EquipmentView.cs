@@ -324,7 +324,7 @@ namespace MVCS.View.EquipmentStrip
         {
             StripViewMode = viewMode;
             // Any mode other than 0 maps to the second tab.
-            Tabs.SelectTab((int)viewMode == 0 ? 0 : 1);
+            Tabs.SelectTab(viewMode == 0 ? 0 : 1);
         }
         
         private void HandleInterruptedScrollAction()

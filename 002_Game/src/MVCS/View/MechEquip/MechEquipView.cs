@@ -137,7 +137,7 @@ public class MechEquipView : ScreenPartView
             }
             else if (mech.IsUpgradable)
             {
-                var nextLevelItem = (IUpgradableItem)mech.CloneNextLevel();
+                var nextLevelItem = mech.CloneNextLevel();
                 // Gate on the next level's requirement. If it needs level 12 and the player is 10,
                 // the button is locked with the NeedLvl text formatted with 12.
                 if (nextLevelItem.MinPlayerLevel > Player.level)

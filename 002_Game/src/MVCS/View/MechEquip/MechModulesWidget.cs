@@ -69,7 +69,7 @@ namespace MVCS.View.MechEquip
 				var button = buttons[i];
 				var slotInfo = slots[i];
 
-				button.SetSlotNumber((int)slotInfo.SlotNumber);
+				button.SetSlotNumber(slotInfo.SlotNumber);
 				button.SetModule(slotInfo.Module);
 
 				bool isLocked = slotInfo.UnlockLevel > mechLevelForModule;

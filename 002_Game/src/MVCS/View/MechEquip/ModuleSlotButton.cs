@@ -76,7 +76,7 @@ namespace MVCS.View.MechEquip
 			}
 
 			// Item is replaced by the given module.
-			var info = new ModuleFullInfo(module.typeId, (int) module.level, 1);
+			var info = new ModuleFullInfo(module.typeId, module.level, 1);
 			Item = info;
 			_level.TrySetText(module.level.ToString());
 			_moduleImage.GetComponent<RawImage>().texture = module.typeId.GetIconForModuleId();

@@ -247,9 +247,9 @@ namespace MVCS.View.MechShop
 			{
 				_upgradeButton.SetToSimpleState(Game.Localization.Localization.GetText(PromoteKey));
 			}
-			else if (mech.IsUpgradable && ((IUpgradableItem)mech.CloneNextLevel()).MinPlayerLevel > Player.level)
+			else if (mech.IsUpgradable && mech.CloneNextLevel().MinPlayerLevel > Player.level)
 			{
-				_upgradeButton.SetToLockedState(string.Format(Game.Localization.Localization.GetText(NeedLevelKey), ((IUpgradableItem)mech.CloneNextLevel()).MinPlayerLevel));
+				_upgradeButton.SetToLockedState(string.Format(Game.Localization.Localization.GetText(NeedLevelKey), mech.CloneNextLevel().MinPlayerLevel));
 			}
 			else if (mech.IsUpgradable)
 			{

@@ -58,7 +58,7 @@ namespace UI_2._0.Specials.Clan
                 if (division.League == _view.LeagueSelection.Value)
                     indexCenter = _leagueList.Count - 1 - i;
             }
-            _view.ListContainerDataGroup.SetData((IEnumerable<LeagueSelectionListElement>)_dataContainer);
+            _view.ListContainerDataGroup.SetData(_dataContainer);
             _view.ListContainerDataGroup.CenterOn(indexCenter);
         }
 
@@ -66,7 +66,7 @@ namespace UI_2._0.Specials.Clan
         {
             // The same elements are set again so the list redraws them. They share
             // LeagueSelection.
-            _view.ListContainerDataGroup.SetData((IEnumerable<LeagueSelectionListElement>)_dataContainer);
+            _view.ListContainerDataGroup.SetData(_dataContainer);
         }
     }
 }

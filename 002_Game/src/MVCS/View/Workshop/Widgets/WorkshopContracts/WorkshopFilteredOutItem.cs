@@ -89,7 +89,7 @@ namespace MVCS.View.Workshop.Widgets.WorkshopContracts
 			// Only available durations are listed, shortest first; the sort applies only when
 			// Filter hands back a List.
 			var items = data.Components.Filter(x=>x.Available);
-			(items as List<WorkshopComponentItemsMessage>).May(list => list.Sort((x, y) => x.Duration.CompareTo(y.Duration))); 
+			items.May(list => list.Sort((x, y) => x.Duration.CompareTo(y.Duration))); 
 			Times.SetData(items);
 		}
 
