@@ -86,8 +86,7 @@ namespace MVCS.View.Workshop.Widgets.WorkshopContracts
 				Id = data.ShardId,
 				Type = "SHARD"
 			});
-			// Only available durations are listed, shortest first; the sort applies only when
-			// Filter hands back a List.
+			// Only available durations are listed, shortest first.
 			var items = data.Components.Filter(x=>x.Available);
 			items.May(list => list.Sort((x, y) => x.Duration.CompareTo(y.Duration))); 
 			Times.SetData(items);
