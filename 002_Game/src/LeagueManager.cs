@@ -55,12 +55,20 @@ public class LeagueManager : Service
     {
         // After CheckTransitionToNewDivision stores a battle result, this comes from the result's
         // target side, not from the player's server data.
-        get { return _leagueResultMessage == null || _leagueResultMessage.Transition == null || _leagueResultMessage.Transition.To == null ? Player.serverPlayerData.leagueSeasonQualified : _leagueResultMessage.Transition.To.Division != null; }
+        get { return ResultTarget == null ? Player.serverPlayerData.leagueSeasonQualified : ResultTarget.Division != null; }
     }
 
     public int PlayerScore
     {
-        get { return _leagueResultMessage == null || _leagueResultMessage.Transition == null || _leagueResultMessage.Transition.To == null ? Player.leagueScore : _leagueResultMessage.Transition.To.Scores; }
+        get { return ResultTarget == null ? Player.leagueScore : ResultTarget.Scores; }
+    }
+
+    /// <summary>
+    /// The stored battle result's target side; null without a result or its transition.
+    /// </summary>
+    private BattleMechs.Client.Message.battle.League.TransitionEntryMessage ResultTarget
+    {
+        get { return _leagueResultMessage == null || _leagueResultMessage.Transition == null ? null : _leagueResultMessage.Transition.To; }
     }
 
     public Holder GetTopDivisionScoreboard(Action<DivisionScoreboard> onSuccess, ErrorCallback onFail)
