@@ -14,25 +14,36 @@ namespace Tests.Abilities
 	/// </summary>
 	public class EnergyArcTests
 	{
-		[Fact]
-		public void ShotDrawsTheBeamToFullRangeThenItGoesOut()
+		/// <summary>
+		/// A mech's energy arc of range 5 with the given segment lengths, its mech started.
+		/// </summary>
+		private static EnergyArc Arc(float segmentLength, float startSegmentLength, out MeshFilter filter, out MeshRenderer renderer)
 		{
 			EngineLoop.Reset();
 			var mech = new GameObject("mech");
 			var actor = mech.AddComponent<Actor>();
 			var arcObject = new GameObject("arc");
 			arcObject.transform.SetParent(mech.transform);
-			var filter = arcObject.AddComponent<MeshFilter>();
-			var renderer = arcObject.AddComponent<MeshRenderer>();
+			filter = arcObject.AddComponent<MeshFilter>();
+			renderer = arcObject.AddComponent<MeshRenderer>();
 			var arc = arcObject.AddComponent<EnergyArc>();
 			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-			typeof(EnergyArc).GetField("_segmentLength", flags).SetValue(arc, 1f);
-			typeof(EnergyArc).GetField("_startSegmentLength", flags).SetValue(arc, 1f);
+			typeof(EnergyArc).GetField("_segmentLength", flags).SetValue(arc, segmentLength);
+			typeof(EnergyArc).GetField("_startSegmentLength", flags).SetValue(arc, startSegmentLength);
 			typeof(EnergyMeshWeapon).GetField("_meshFilter", flags).SetValue(arc, filter);
 			typeof(EnergyMeshWeapon).GetField("_meshRenderer", flags).SetValue(arc, renderer);
 			arc.ApplyBalance(new EquipBalance { ShotInterval = 1, Ammo = 5, AmmoConsumption = 1, ReloadInterval = 1, ReloadAmmo = 5, MaxRange = 5 });
 			arc.actor = actor;
 			actor.Start();
+			return arc;
+		}
+
+		[Fact]
+		public void ShotDrawsTheBeamToFullRangeThenItGoesOut()
+		{
+			MeshFilter filter;
+			MeshRenderer renderer;
+			var arc = Arc(1f, 1f, out filter, out renderer);
 			Assert.False(renderer.enabled);
 
 			arc.scheduledShotCount = 1;
@@ -46,22 +57,9 @@ namespace Tests.Abilities
 		[Fact]
 		public void BeamReachesARangeBetweenWholeSegments()
 		{
-			EngineLoop.Reset();
-			var mech = new GameObject("mech");
-			var actor = mech.AddComponent<Actor>();
-			var arcObject = new GameObject("arc");
-			arcObject.transform.SetParent(mech.transform);
-			var filter = arcObject.AddComponent<MeshFilter>();
-			var renderer = arcObject.AddComponent<MeshRenderer>();
-			var arc = arcObject.AddComponent<EnergyArc>();
-			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-			typeof(EnergyArc).GetField("_segmentLength", flags).SetValue(arc, 2f);
-			typeof(EnergyArc).GetField("_startSegmentLength", flags).SetValue(arc, 0.1f);
-			typeof(EnergyMeshWeapon).GetField("_meshFilter", flags).SetValue(arc, filter);
-			typeof(EnergyMeshWeapon).GetField("_meshRenderer", flags).SetValue(arc, renderer);
-			arc.ApplyBalance(new EquipBalance { ShotInterval = 1, Ammo = 5, AmmoConsumption = 1, ReloadInterval = 1, ReloadAmmo = 5, MaxRange = 5 });
-			arc.actor = actor;
-			actor.Start();
+			MeshFilter filter;
+			MeshRenderer renderer;
+			var arc = Arc(2f, 0.1f, out filter, out renderer);
 
 			arc.scheduledShotCount = 1;
 			EngineLoop.RunFrames(1);
