@@ -65,8 +65,8 @@ public class SquadManagerAdapter : ISquadManager
 
     private void OnJoinedSquad()
     {
-        // Event handlers attach only after a successful join; StopSquadCreation detaches them only
-        // when a squad exists.
+        // Event handlers attach only after a successful join; StopSquadCreation detaches them
+        // whether or not a squad still exists.
         Player.squadId = adaptee.Squad.SquadID;
         
         adaptee.OnSquadLeaderStartMatching += OnStartMatching;
@@ -113,13 +113,13 @@ public class SquadManagerAdapter : ISquadManager
 
         MatchMakingController.Matchmaker.Cancel();
 
+        adaptee.OnSquadLeaderStartMatching -= OnStartMatching;
+        adaptee.OnSquadLeaderEndMatching -= OnEndMatching;
+        adaptee.OnSquadUpdated -= onSquadUpdated;
+        adaptee.OnReceiveKick -= OnReceiveKick;
+
         if (adaptee.Squad != null)
         {
-            adaptee.OnSquadLeaderStartMatching -= OnStartMatching;
-            adaptee.OnSquadLeaderEndMatching -= OnEndMatching;
-            adaptee.OnSquadUpdated -= onSquadUpdated;
-            adaptee.OnReceiveKick -= OnReceiveKick;
-            
             adaptee.Leave();
         }
 
