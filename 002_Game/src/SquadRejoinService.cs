@@ -122,8 +122,8 @@ public class SquadRejoinService : Service
 	}
 
 	/// <summary>
-	/// Outcomes other than Kicked and InBattle still show a popup, with the Unknown event and no
-	/// reconnect.
+	/// A successful rejoin shows nothing; outcomes other than Success, Kicked and InBattle still
+	/// show a popup, with the Unknown event and no reconnect.
 	/// </summary>
 	private void OnAttemptToRejoinFinished(SquadRejoinResult result)
 	{
@@ -132,6 +132,8 @@ public class SquadRejoinService : Service
 		MenuContext.CoreGameUI.HideLoadingSplash();
 		switch (result)
 		{
+			case SquadRejoinResult.Success:
+				return;
 			case SquadRejoinResult.Kicked:
 				eventGuid = SquadNotificationPopup.SquadStateEvent.YouWereKicked;
 				ApplicationContext.HangarClient.ReconnectToCurrent(null, null, true);
