@@ -84,13 +84,13 @@ namespace GameUI
 
         /// <summary>
         /// Queue of prizes still to be rolled. The head is the prize currently spinning, and it is
-        /// removed when its roll finishes.
+        /// removed when its roll finishes; going back to the chest view drops the rest.
         /// </summary>
         private Collection<RewardItemMessage> _leftRewards = new Collection<RewardItemMessage>();
 
         /// <summary>
         /// Every prize from the current opening, kept for the summary popup. It is cleared once the
-        /// last prize or the summary has been shown.
+        /// last prize or the summary has been shown, and when a new opening starts.
         /// </summary>
         private Collection<RewardItemMessage> _allRewards = new Collection<RewardItemMessage>();
 
@@ -281,8 +281,10 @@ namespace GameUI
         private void ShowChest()
         {
             _rollModeOn = false;
+            _leftRewards.Clear();
             _rollContent.SetActive(false);
             _chestContent.SetActive(true);
+            _mainContent.SetActive(true);
             
             SetButtonsLock(false);
             _pumpkins.SetButtonActive(true);
@@ -292,6 +294,7 @@ namespace GameUI
         private void ShowRoll(int count)
         {
             _rollModeOn = true;
+            _allRewards.Clear();
             _chestContent.SetActive(false);
             _mainContent.SetActive(false);
             _rollContent.SetActive(true);
