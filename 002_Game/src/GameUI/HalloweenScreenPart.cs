@@ -127,7 +127,7 @@ namespace GameUI
             }
             
             // Always start on the chest view, even if the screen was left in the middle of a roll.
-            _rollContent.SetActive(false);
+            ShowChest();
             
             switch (Localization.language)
             {
