@@ -4,6 +4,7 @@ using Game.Abilities;
 using Game.Abilities.Conditions;
 using Game.Abilities.States;
 using Game.Actor;
+using GroundCheckers;
 using GameUI.Gameplay.Abilities;
 using GameUI.Gameplay.Abilities.States;
 using UnityEngine;
@@ -23,6 +24,8 @@ namespace Tests.Abilities
 		/// </summary>
 		private class FlagCondition : Condition
 		{
+			public bool Active;
+
 			public void Set(bool value)
 			{
 				State = value;
@@ -30,10 +33,12 @@ namespace Tests.Abilities
 
 			public override void Activate()
 			{
+				Active = true;
 			}
 
 			public override void Deactivate()
 			{
+				Active = false;
 			}
 		}
 
@@ -53,14 +58,14 @@ namespace Tests.Abilities
 		}
 
 		/// <summary>
-		/// A mech with a two-stage ability: wait for a tap (guarded by the given condition), then
-		/// run for half a second.
+		/// A mech with a two-stage ability: a waiting stage of the given type (its tap guarded by the
+		/// given condition), then run for half a second.
 		/// </summary>
-		private static NetworkAbilityCustomizable MakeAbility(Actor actor, Condition clickCondition)
+		private static NetworkAbilityCustomizable MakeAbility<TWait>(Actor actor, Condition clickCondition) where TWait : AbilityState
 		{
 			var abilityObject = new GameObject("ability");
 			abilityObject.transform.SetParent(actor.transform);
-			var wait = abilityObject.AddComponent<AbilityStateWaitForClick>();
+			var wait = abilityObject.AddComponent<TWait>();
 			var run = abilityObject.AddComponent<AbilityStateWithDuration>();
 			Set(wait, "_components", new Game.Abilities.Components.AbilityComponent[0]);
 			Set(run, "_components", new Game.Abilities.Components.AbilityComponent[0]);
@@ -86,7 +91,7 @@ namespace Tests.Abilities
 		{
 			EngineLoop.Reset();
 			var actor = MakeMech();
-			var ability = MakeAbility(actor, null);
+			var ability = MakeAbility<AbilityStateWaitForClick>(actor, null);
 			var changes = new List<AbilityState>();
 			ability.StateChanged += (previous, next) => changes.Add(next);
 			actor.Start();
@@ -110,7 +115,7 @@ namespace Tests.Abilities
 			EngineLoop.Reset();
 			var actor = MakeMech();
 			var condition = new GameObject("condition").AddComponent<FlagCondition>();
-			var ability = MakeAbility(actor, condition);
+			var ability = MakeAbility<AbilityStateWaitForClick>(actor, condition);
 			actor.Start();
 			var wait = (AbilityStateWaitForClick)ability.States[0];
 			var allowedChanges = new List<bool>();
@@ -128,11 +133,50 @@ namespace Tests.Abilities
 		}
 
 		[Fact]
+		public void TimedTapStageEnteredWithItsTimerRunOutLeavesItsConditionsOff()
+		{
+			EngineLoop.Reset();
+			var actor = MakeMech();
+			var condition = new GameObject("condition").AddComponent<FlagCondition>();
+			var ability = MakeAbility<AbilityStateWithTimerOrClick>(actor, condition);
+			Set(ability, "_timerDuration", 0.5f);
+			Set(ability.States[0], "_stateIndexByTimer", 1);
+			var changes = new List<AbilityState>();
+			ability.StateChanged += (previous, next) => changes.Add(next);
+			actor.Start();
+			Assert.True(condition.Active);
+
+			Assert.True(EngineLoop.RunUntil(() => changes.Count == 4, 120));
+			Assert.Equal(new[] { ability.States[0], ability.States[1], ability.States[0], ability.States[1] }, changes);
+			Assert.False(condition.Active);
+		}
+
+		[Fact]
+		public void LandingTapStageEnteredOnTheGroundLeavesItsConditionsOff()
+		{
+			EngineLoop.Reset();
+			var actor = MakeMech();
+			actor.transform.position = new Vector3(0, 0.6f, 0);
+			new GameObject("ground").AddComponent<BoxCollider>();
+			var condition = new GameObject("condition").AddComponent<FlagCondition>();
+			var ability = MakeAbility<AbilityStateWaitForClickOrGrounded>(actor, condition);
+			var checker = ability.gameObject.AddComponent<GroundChecker>();
+			Set(ability.States[0], "_offGroundChecker", checker);
+			Set(ability.States[0], "_toGroundChecker", checker);
+			Set(ability.States[0], "_waitForUnground", false);
+			Set(ability.States[0], "_stateIndexIfGrounded", 1);
+			actor.Start();
+
+			Assert.Same(ability.States[1], ability.CurrentState);
+			Assert.False(condition.Active);
+		}
+
+		[Fact]
 		public void HudShowsThePartOfTheRunningState()
 		{
 			EngineLoop.Reset();
 			var actor = MakeMech();
-			var ability = MakeAbility(actor, null);
+			var ability = MakeAbility<AbilityStateWaitForClick>(actor, null);
 			actor.Start();
 			PlayerActor.instance = actor;
 			try

@@ -36,10 +36,10 @@ namespace Game.Abilities.States {
 		}
 
 		public override void Activate() {
-			base.Activate();
-
 			_clickConditionIntegrator.Activate();
 			_clickRecommendedIntegrator.Activate();
+
+			base.Activate();
 		}
 
 		public override void Deactivate() {
