@@ -79,12 +79,13 @@ namespace Game.UI
 
 		private void StartCountdown()
 		{
+		  // MaxValue never equals a counter value, which forces the first text update. It is set
+		  // before activation, so a first Awake run by SetActive does not shift the value again.
+		  _intValue = int.MaxValue;
 		  GameObject go = gameObject;
 		  if (!go.activeInHierarchy)
 		    go.SetActive(true);
 
-		  // MaxValue never equals a counter value, which forces the first text update.
-		  _intValue = int.MaxValue;
 		  enabled = true;
 		}
 
