@@ -47,6 +47,36 @@ namespace Tests.GameUi
 		}
 
 		[Fact]
+		public void ElementAddedAsFirstTakesTheFirstSlotAndIndex()
+		{
+			EngineLoop.Reset();
+			var prefab = new GameObject("Row");
+			prefab.AddComponent<RectTransform>();
+			prefab.AddComponent<BaseListElement>();
+			var previous = Resources.AssetLoader;
+			Resources.AssetLoader = (path, type) => path == "UI/Row" ? prefab : null;
+			try
+			{
+				var go = new GameObject("List");
+				var scroll = go.AddComponent<ScrollRect>();
+				scroll.content = new GameObject("Content").AddComponent<RectTransform>();
+				scroll.content.SetParent(go.transform, false);
+				var list = go.AddComponent<BaseListController>();
+
+				var older = list.AddElement("UI/Row");
+				var added = list.AddElement("UI/Row", true);
+
+				Assert.Same(added, list.GetElement(0));
+				Assert.Equal(0f, added.transform.localPosition.y, 3);
+				Assert.Equal(-list.elementOffset, older.transform.localPosition.y, 3);
+			}
+			finally
+			{
+				Resources.AssetLoader = previous;
+			}
+		}
+
+		[Fact]
 		public void ReleaseAfterADragIsNoTap()
 		{
 			EngineLoop.Reset();

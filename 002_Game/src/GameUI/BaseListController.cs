@@ -137,8 +137,8 @@ namespace GameUI
 				Vector3 pos = Vector3.zero;
 				if (scrollDirection == Direction.Vertical)
 				{
-					// Position comes from the running count, not the sibling index, so an element
-					// added as first still takes the slot after the last one.
+					// Position comes from the running count, the slot after the last one; an element
+					// added as first is moved to the first slot below.
 					pos = new Vector3(0, -_elementsCount * elementOffset, 0);
 				}
 				else if (scrollDirection == Direction.Horizontal)
@@ -148,12 +148,31 @@ namespace GameUI
 				rt.localPosition = pos;
 
 				retVal = go.GetComponent<BaseListElement>();
-				_elements.Add(retVal);
+				if (addAsFirst)
+				{
+					// Each element already there moves on to the next slot, from the last one
+					// down, and the new one ends in the first slot.
+					for (int i = _elements.Count - 1; i >= 0; --i)
+					{
+						Vector3 freeSlot = rt.localPosition;
+						rt.localPosition = _elements[i].transform.localPosition;
+						_elements[i].transform.localPosition = freeSlot;
+						if (differentStyleForOddElements)
+						{
+							_elements[i].SetTransparency((i + 1) % 2 == 0);
+						}
+					}
+					_elements.Insert(0, retVal);
+				}
+				else
+				{
+					_elements.Add(retVal);
+				}
 				if (differentStyleForOddElements)
 				{
 					// Parity is taken before the count is incremented, so the first element (count
-					// 0) gets true.
-					retVal.SetTransparency(_elementsCount % 2 == 0);
+					// 0, or one added as first) gets true.
+					retVal.SetTransparency(addAsFirst || _elementsCount % 2 == 0);
 				}
 
 				++_elementsCount;
