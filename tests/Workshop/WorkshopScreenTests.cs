@@ -215,6 +215,32 @@ namespace Tests.Workshop
 			Assert.Equal(hard - 14, _start.Host.Server.Player.hardMoney);
 		}
 
+		[Fact]
+		public void AConversionsSkipIsCheckedAgainstThePriceForTheTimeLeft()
+		{
+			// Eight scout shards worth 8 soft each: 64 s, 2 hard at the start, 1 once a minute is left.
+			_start.Dispose();
+			_start = new MenuStart(host => host.Server.Garage.customParamsMessage.ShardsInfoMessage = new ShardsInfoMessage
+			{
+				List = new Collection<ShardInfo> { new ShardInfo { Id = "shard_mech_scout", SellPriceSoft = 8 } }
+			});
+			ChooseAConversionOfTenShards();
+			// One hard: the conversion's answer brings the wallet the server's balance.
+			_start.Host.Server.Player.hardMoney = 1;
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Convert"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#speed_up_button [button]"));
+
+			// The popup's price falls to 1 as the time runs; the player's one hard covers it.
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.SpeedUp"));
+			const string price = "#speedup-button [button]\n          #price\n            #value \"1\"";
+			_start.WaitFor(() => _start.Host.Screen().Contains(price));
+			Assert.Contains(price, _start.Host.Screen());
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=ConversionSpeedUpPopup.Skip"));
+			_start.WaitFor(() => HeavyShards == 2);
+			Assert.Equal(2, HeavyShards);
+			Assert.Equal(0, _start.Host.Server.Player.hardMoney);
+		}
+
 		private static long HeavyShards
 		{
 			get { return MenuContext.Wallet.GetCurrencyCount(Price.CurrencyType.Generic("shard_mech_heavy")); }

@@ -68,7 +68,7 @@ namespace MVCS.View.Workshop.Popups
             return Promise;
         }
 
-        protected override CurrencyCount GetPrice() => _conversionData.SkipPrice;
+        protected override CurrencyCount GetPrice() => _conversionData.SlotData.UpdateAndGetSkipPrice();
 
         protected override void SetData() => _view.SetData(_conversionData, _contract);
 
