@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using BattleMechs.Client.Message;
 using BattleMechs.Client.Message.Gacha.Reward;
+using BattleMechs.Client.Message.Workshop;
 using Game.Core;
 using MVCS.Controller;
+using MVCS.Model;
 using MVCS.Services;
 using RSG;
 using Tests.Offers;
@@ -135,6 +138,33 @@ namespace Tests.Workshop
 
 			Assert.Equal(soft - 100, _start.Host.Server.Player.softMoney);
 			Assert.Equal("pack_scout", Workshop.Model.Slots[1].ItemId);
+		}
+
+		[Fact]
+		public void ALevelUpTakenWhenTheModelSaysItCameIsTheNewOne()
+		{
+			LoadWorkshop();
+			var model = (WorkshopModel)Workshop.Model;
+			WorkshopLevelUpMessage given = null;
+			MenuContext.ZenjectContainer.Resolve<WorkshopModel.LevelUp>().AddListener(levelUp => given = levelUp);
+			MenuContext.ZenjectContainer.Resolve<WorkshopModel.Changed>().AddListener((change, hasNewLevelUp) =>
+			{
+				if (hasNewLevelUp)
+					model.UseWorkshopLevelup();
+			});
+
+			// A workshop answer that brings a level-up.
+			var newLevelUp = new WorkshopLevelUpMessage();
+			model.ApplyDiff(new WorkshopMessage
+			{
+				WorkshopLevel = 2,
+				LevelUpMessage = newLevelUp,
+				ComponentStatus = new List<WorkshopComponentStatusMessage>(),
+				Slots = new List<WorkshopSlotStatusMessage>(),
+				ConversionSlots = new List<WorkshopSlotStatusMessage>()
+			}, false);
+
+			Assert.Same(newLevelUp, given);
 		}
 	}
 }

@@ -265,10 +265,10 @@ namespace MVCS.Model
         _workshopChange.ConversionSlots.Add(oldSlot);
       }
 
-      _workshopModelChanged.Dispatch(_workshopChange.UpdateExp(this), hasNewLevelUp);
       // Kept until UseWorkshopLevelup is called. A later diff without a level-up replaces it with
-      // null.
+      // null. Stored before the dispatch, so a listener told of the level-up can take it.
       _unusedLevelupMessage = message.LevelUpMessage;
+      _workshopModelChanged.Dispatch(_workshopChange.UpdateExp(this), hasNewLevelUp);
     }
 
     public void ApplyDiff(IList<IdWithLong> messageChangedShards)
