@@ -1,6 +1,12 @@
+using System.Collections.Generic;
 using BattleMechs.Client.Message;
+using BattleMechs.Client.Message.Workshop;
 using Game.Core;
+using GameUI;
+using MVCS.Model;
+using MVCS.Services;
 using Tests.Offers;
+using UnityEngine;
 using Xunit;
 
 namespace Tests.Workshop
@@ -126,6 +132,33 @@ namespace Tests.Workshop
 			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Help"));
 			_start.WaitFor(() => _start.Host.Screen().Contains("Caption \"Conversion\""));
 			Assert.Contains("Caption \"Conversion\"", _start.Host.Screen());
+		}
+
+		[Fact]
+		public void TheConversionBlockOpensTheConversionScreenOnceAfterALevelUpRebuiltTheWorkshop()
+		{
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Hangar.Workshop"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#order-state"));
+			// A workshop answer with a level-up rebuilds the screen, its conversion block with it.
+			((WorkshopModel)MenuContext.ZenjectContainer.Resolve<WorkshopService>().Model).ApplyDiff(new WorkshopMessage
+			{
+				WorkshopLevel = 2,
+				LevelUpMessage = new WorkshopLevelUpMessage(),
+				ComponentStatus = new List<WorkshopComponentStatusMessage>(),
+				Slots = new List<WorkshopSlotStatusMessage>(),
+				ConversionSlots = new List<WorkshopSlotStatusMessage>()
+			}, false);
+			int shown = 0;
+			Object.FindObjectOfType<ScreensManager>().OnScreenShown += screen =>
+			{
+				if (screen.ScreenType == ScreensManager.Screens.ShardsConversion)
+					shown++;
+			};
+
+			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Workshop.Conversion"));
+			_start.WaitFor(() => _start.Host.Screen().Contains("#source_slot"));
+			_start.Host.Wait(1);
+			Assert.Equal(1, shown);
 		}
 
 		[Fact]

@@ -21,6 +21,7 @@ namespace MVCS.View.Workshop.Widgets
 
 		private MVCS.Model.WorkshopSlotData _slot;
 		private Coroutine _timerRoutine;
+		private IDisposable _clickListener;
 
 		private GameObject ProgressState { get { return GetGameObject("#progressState"); } }
 		private GameObject ReadyState { get { return GetGameObject("#readyState"); } }
@@ -29,13 +30,16 @@ namespace MVCS.View.Workshop.Widgets
 		private TimerWithProgressWidget Timer { get { return RequireLinks<TimerWithProgressWidget>("#progressState"); } }
 
 		/// <summary>
-		/// Each call adds another click listener, released only when this block is disposed. A null
+		/// The first call adds the click listener, released only when this block is disposed. A null
 		/// slot leaves both states as they were.
 		/// </summary>
 		public void Setup(MVCS.Model.WorkshopSlotData slot)
 		{
 			_slot = slot;
-			GoToConversionButton.onClick.MapListener(GoToConversionScreen.Dispatch).DisposeWith(this);
+			if (_clickListener == null)
+			{
+				_clickListener = GoToConversionButton.onClick.MapListener(GoToConversionScreen.Dispatch).DisposeWith(this);
+			}
 			if (_slot != null)
 			{
 				// The check is strict, so a slot whose ReadyTime equals the current server time
