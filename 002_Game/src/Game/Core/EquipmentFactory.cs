@@ -198,7 +198,7 @@ namespace Game.Core
 			}
 			else
 			{
-				var slotCollection = actor.FindIface<IEquipmentSlotCollection>();
+				var slotCollection = actor.FindIface<IEquipmentSlotCollection>() as MechEquipmentSlotCollection;
 
 				if (slotCollection == null || slots == null)
 				{
@@ -206,13 +206,15 @@ namespace Game.Core
 				}
 
 				var equipList = new List<IEquipment>();
+				var reportCount = slots.Count + (modules != null ? modules.Count : 0);
 
 				Action<IEquipment> onEquipLoaded = (eq) =>
 				{
 					equipList.Add(eq);
 
-					// All slots reported, so the mech can be marked fully loaded.
-					if (equipList.Count == slots.Count)
+					// All slots and modules reported (a skipped one as null), so the mech can be
+					// marked fully loaded.
+					if (equipList.Count == reportCount)
 					{
 						mechHolder.OnAllFinished();
 					}
@@ -220,14 +222,41 @@ namespace Game.Core
 
 				for (var i = 0; i < slots.Count; ++i)
 				{
-					var slotIdx = slots[i].SlotNumber;
+					var slotIdx = slotCollection.GetSlotIndexForEquiptable(slots[i].SlotNumber, SlotType.Equipment);
 					if (slotIdx < 0 || slotIdx >= slotCollection.count)
 					{
+						onEquipLoaded(null);
 						continue;
 					}
 					var itemType = slots[i].ItemId.FullClassId(slots[i].Level, slots[i].Rank);
 					if (string.IsNullOrEmpty(itemType))
 					{
+						onEquipLoaded(null);
+						continue;
+					}
+
+					MakeEquipmentAsync(itemType, mechHolder, equip =>
+					{
+						MountEquipment(slotCollection[slotIdx], equip);
+						onEquipLoaded(equip);
+					});
+				}
+				if (modules == null)
+				{
+					return;
+				}
+				for (var i = 0; i < modules.Count; ++i)
+				{
+					var slotIdx = slotCollection.GetSlotIndexForEquiptable(modules[i].SlotNumber, SlotType.Module);
+					if (slotIdx < 0 || slotIdx >= slotCollection.count)
+					{
+						onEquipLoaded(null);
+						continue;
+					}
+					var itemType = modules[i].ItemId.FullClassId(modules[i].Level, modules[i].Rank);
+					if (string.IsNullOrEmpty(itemType))
+					{
+						onEquipLoaded(null);
 						continue;
 					}
 
