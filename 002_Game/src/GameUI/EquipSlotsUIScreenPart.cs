@@ -263,18 +263,18 @@ namespace GameUI
                 SetSlotInfo(weaponEquipSlots[(int)OnScreenSlotPosition.LeftBottom], mech, MechFullInfo.EquipmentSlotPosition.RightBottom);
                 SetSlotInfo(weaponEquipSlots[(int)OnScreenSlotPosition.LeftTop], mech, MechFullInfo.EquipmentSlotPosition.RightTop);
 
-                SetSlotInfo(weaponEquipSlots[(int)OnScreenSlotPosition.RightBottom], mech, MechFullInfo.EquipmentSlotPosition.LeftBottom);
+                bool rightBottomActive = SetSlotInfo(weaponEquipSlots[(int)OnScreenSlotPosition.RightBottom], mech, MechFullInfo.EquipmentSlotPosition.LeftBottom);
 
                 // Top takes RightTop when it holds a weapon; LeftTop then falls back to
-                // RightBottom, which LeftBottom may have filled already.
+                // RightBottom, or to the screen's Top when LeftBottom has filled RightBottom already.
                 bool topSlotActive = SetSlotInfo(weaponEquipSlots[(int)OnScreenSlotPosition.RightTop], mech, MechFullInfo.EquipmentSlotPosition.Top);
                 
                 // When Top is absent or an ability, LeftTop takes RightTop instead.
-                SetSlotInfo(weaponEquipSlots[topSlotActive ? (int)OnScreenSlotPosition.RightBottom : (int)OnScreenSlotPosition.RightTop], mech,
+                SetSlotInfo(weaponEquipSlots[topSlotActive ? (rightBottomActive ? (int)OnScreenSlotPosition.Top : (int)OnScreenSlotPosition.RightBottom) : (int)OnScreenSlotPosition.RightTop], mech,
                     MechFullInfo.EquipmentSlotPosition.LeftTop);
 
-                // WARNING: this logic will activate eq slots one by one in order, first RightBottom, then RightTop
-                // and there can be no room for the second and last equipment in case if it's Regular
+                // WARNING: this logic will activate eq slots one by one in order, first RightBottom, then RightTop,
+                // and the screen's Top only when both are taken
 
             }
         }
