@@ -143,6 +143,18 @@ namespace Tests.Zenrivan
         }
 
         [Fact]
+        public void LoadScene_Offline_FailsWhenNotCached()
+        {
+            SimpleResponse response = null;
+
+            _system.LoadScene("arena", _owner, r => response = r, loadMode: LoadMode.Offline);
+
+            Assert.True(Wait.Until(() => response != null, EngineLoop.RunFrame));
+            Assert.True(response.HasErrors);
+            Assert.Empty(_server.Hits);
+        }
+
+        [Fact]
         public void LoadBundles_AnswersOnce_WithTheError()
         {
             var responses = new List<SimpleResponse>();

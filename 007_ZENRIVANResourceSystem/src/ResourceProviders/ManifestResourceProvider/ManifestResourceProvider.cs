@@ -585,13 +585,13 @@ namespace ZENRIVAN.ResourceSystem.ResourceProviders.ManifestResourceProvider
 				// requests cannot delay the scene switch. Progress runs across the 0.5–0.7 band,
 				// while dependencies use 0–0.5 and the scene activation uses 0.7–1.0.
 				LoadBundles(bundleInfos, onSceneBundleLoaded, progress => { loadSceneRequest.OnProgress.Invoke(0.5f + progress * 0.2f); }, true,
-					RequestPriority.Critical);
+					RequestPriority.Critical, loadSceneRequest.LoadMode);
 			};
 
 			if (sceneInfo.Dependencies.Count > 0)
 			{
 				LoadAssets<object>(sceneInfo.Dependencies, loadSceneRequest.Referrer, onAssetsLoaded, progress => { loadSceneRequest.OnProgress.Invoke(progress / 2f); },
-					RequestPriority.Critical, referenceInfo);
+					RequestPriority.Critical, referenceInfo, loadSceneRequest.LoadMode);
 			}
 			else
 			{
