@@ -30,7 +30,6 @@ namespace ZENRIVAN.ResourceSystem.Common
 
         private readonly Dictionary<LoadableContent, LoadRequestBase> _loadRequests;
         private readonly Dictionary<LoadableContent, DownloadRequest> _downloadRequests;
-        private readonly object _lock = new object();
 
         public IFileLoader FileLoader { get; private set; }
 
@@ -90,15 +89,14 @@ namespace ZENRIVAN.ResourceSystem.Common
 
                 OnResponse<TDataType> onRequestResponse = response =>
                     {
-                        // Removal happens under _lock, not the lock that guards additions, so it
-                        // is not serialised with new requests for the same content.
-                        lock(_lock)
+                        // Removal takes the lock that guards additions and comes before the
+                        // callbacks: a request for the same content either joined before it and
+                        // is answered with them, or starts a load of its own.
+                        lock(_loadRequests)
                         {
-                            loadRequest.OnResponse(response);
-                            // The entry is removed only after callbacks run, so a request added
-                            // from inside a callback joins the finishing request.
                             _loadRequests.Remove(content);
                         }
+                        loadRequest.OnResponse(response);
                     };
 
                 var fileInfo = FileCacheFileInfoProvider.GetFileInfo(content);
@@ -252,8 +250,10 @@ namespace ZENRIVAN.ResourceSystem.Common
                                 // The entry is removed before callbacks so that a new request made
                                 // from a callback starts a fresh check of the cache.
                                 _downloadRequests.Remove(content);
-                                downloadRequest.OnResponse(downloadResponse);
                             }
+                            // Callbacks run outside the lock, as a load that waits on this download
+                            // takes the load requests' lock, which is held while downloads start.
+                            downloadRequest.OnResponse(downloadResponse);
                         });
             }
         }
