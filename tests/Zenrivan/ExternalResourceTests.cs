@@ -82,6 +82,27 @@ namespace Tests.Zenrivan
         }
 
         [Fact]
+        public void ResourceLoader_DataAndBundleOfOneContentInFlight_AreBothAnswered()
+        {
+            var cache = new FolderFileCache(_folder);
+            var loader = new ResourceLoader(new HttpFileLoader(), cache, cache);
+            var content = new ExternalContent(_server.Url("files/greeting.txt"));
+            _server.HeldPath = "files/greeting.txt";
+            ObjectResponse<byte[]> data = null;
+            ObjectResponse<AssetBundle> bundle = null;
+
+            loader.LoadData(content, LoadMode.Default, p => { }, r => data = r);
+            loader.LoadBundle(content, LoadMode.Default, p => { }, r => bundle = r);
+            _server.Release.Set();
+
+            Assert.True(Wait.Until(() => data != null && bundle != null, EngineLoop.RunFrame));
+            Assert.Equal("hello", Encoding.UTF8.GetString(data.Object));
+            Assert.True(bundle.Success);
+            Assert.Equal(new[] { "files/greeting.txt" }, _server.Hits);
+            bundle.Object.Unload(true);
+        }
+
+        [Fact]
         public void Requests_RunByPriority_AndACanceledOneNever()
         {
             _system.Dispose();

@@ -73,7 +73,7 @@ namespace ZENRIVAN.ResourceSystem.Common
                 _loadRequests.TryGetValue(content, out var loadRequestBase);
 
                 // A pending request for the same content but a different result type fails this
-                // cast, and the following Add then throws on the duplicate key.
+                // cast; this request then loads on its own and leaves that request's entry alone.
                 var loadRequest = loadRequestBase as LoadRequest<TDataType>;
                 if(loadRequest != null)
                 {
@@ -83,7 +83,10 @@ namespace ZENRIVAN.ResourceSystem.Common
                 }
 
                 loadRequest = new LoadRequest<TDataType>(content, onProgress, onResponse);
-                _loadRequests.Add(content, loadRequest);
+                if(loadRequestBase == null)
+                {
+                    _loadRequests.Add(content, loadRequest);
+                }
 
                 OnProgress onRequestProgress = progress => loadRequest.OnProgress(progress);
 
@@ -94,7 +97,10 @@ namespace ZENRIVAN.ResourceSystem.Common
                         // is answered with them, or starts a load of its own.
                         lock(_loadRequests)
                         {
-                            _loadRequests.Remove(content);
+                            if(loadRequestBase == null)
+                            {
+                                _loadRequests.Remove(content);
+                            }
                         }
                         loadRequest.OnResponse(response);
                     };
