@@ -166,26 +166,31 @@ namespace ZENRIVAN.ResourceSystem.Common
                     onProgress(totalProgress);
                 };
 
+            // Downloads can finish at once on different threads, so the shared list and error
+            // text are updated under a lock.
             Action<LoadableContent, SimpleResponse> onContentResponse = (content, contentResponse) =>
                 {
-                    if(contentResponse.HasErrors)
+                    lock(loadedContent)
                     {
-                        errorStringBuilder.AppendLine(contentResponse.Error.Message);
-                    }
-
-                    // Failed items count as finished too, so the final response still fires when
-                    // some fail.
-                    loadedContent.Add(content);
-
-                    if(loadedContent.Count == contentsCount)
-                    {
-                        if(errorStringBuilder.Length == 0)
+                        if(contentResponse.HasErrors)
                         {
-                            onResponse.Call();
+                            errorStringBuilder.AppendLine(contentResponse.Error.Message);
                         }
-                        else
+
+                        // Failed items count as finished too, so the final response still fires
+                        // when some fail.
+                        loadedContent.Add(content);
+
+                        if(loadedContent.Count == contentsCount)
                         {
-                            onResponse.Call(new Exception(errorStringBuilder.ToString()));
+                            if(errorStringBuilder.Length == 0)
+                            {
+                                onResponse.Call();
+                            }
+                            else
+                            {
+                                onResponse.Call(new Exception(errorStringBuilder.ToString()));
+                            }
                         }
                     }
                 };
