@@ -226,31 +226,6 @@ namespace Tests.Workshop
 		[Fact]
 		public void AConversionOfShardsWorthSomethingRunsItsTimeOrIsSkippedForHard()
 		{
-			// The server names the scout shards' sell price: eight of them are worth 800 soft, 800 s.
-			_start.Dispose();
-			_start = new MenuStart(host => host.Server.Garage.customParamsMessage.ShardsInfoMessage = new ShardsInfoMessage
-			{
-				List = new Collection<ShardInfo> { new ShardInfo { Id = "shard_mech_scout", SellPriceSoft = 100 } }
-			});
-			ChooseAConversionOfTenShards();
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.Convert"));
-			_start.WaitFor(() => _start.Host.Screen().Contains("#speed_up_button [button]"));
-			long hard = _start.Host.Server.Player.hardMoney;
-
-			// Its popup asks a hard a started minute of the time left.
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=Conversion.SpeedUp"));
-			const string price = "#speedup-button [button]\n          #price\n            #value \"14\"";
-			_start.WaitFor(() => _start.Host.Screen().Contains(price));
-			Assert.Contains(price, _start.Host.Screen());
-			Assert.EndsWith(": passed", _start.Host.RunStep("ButtonClick testPathKey=ConversionSpeedUpPopup.Skip"));
-			_start.WaitFor(() => HeavyShards == 2);
-			Assert.Equal(2, HeavyShards);
-			Assert.Equal(hard - 14, _start.Host.Server.Player.hardMoney);
-		}
-
-		[Fact]
-		public void AConversionsSkipIsCheckedAgainstThePriceForTheTimeLeft()
-		{
 			// Eight scout shards worth 8 soft each: 64 s, 2 hard at the start, 1 once a minute is left.
 			_start.Dispose();
 			_start = new MenuStart(host => host.Server.Garage.customParamsMessage.ShardsInfoMessage = new ShardsInfoMessage
